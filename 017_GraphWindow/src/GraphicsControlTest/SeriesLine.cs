@@ -1,0 +1,12 @@
+namespace GraphicsControlTest
+{
+    /// <summary>
+    /// Stroke patterns for a series line.
+    /// </summary>
+    public enum SeriesLine
+    {
+        LINE,
+        DOT,
+        DASH
+    }
+}

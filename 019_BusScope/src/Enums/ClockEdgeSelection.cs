@@ -1,0 +1,11 @@
+namespace BusScope.Enums
+{
+	/// <summary>
+	/// Clock edge used to align captured data.
+	/// </summary>
+	public enum ClockEdgeSelection
+	{
+		RISING,
+		FALLING
+	}
+}

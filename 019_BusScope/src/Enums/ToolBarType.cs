@@ -1,0 +1,11 @@
+namespace BusScope.Enums
+{
+	/// <summary>
+	/// Selects the time or the voltage toolbar.
+	/// </summary>
+	public enum ToolBarType
+	{
+		TIME,
+		VOLT
+	}
+}
