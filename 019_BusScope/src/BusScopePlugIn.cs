@@ -1,10 +1,9 @@
 using System;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using Tektronix.LogicAnalyzer.Common;
-using Tektronix.LogicAnalyzer.PlugIn;
-using Tektronix.LogicAnalyzer.DataAccess.Storage;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.PlugIn;
+using Zalrotor.LogicAnalyzer.TpiNet;
 using BusScope.Model;
 
 namespace BusScope
@@ -62,7 +61,7 @@ namespace BusScope
 		/// <summary>
 		/// Creates the manager, wires platform support and type, then shows the main window.
 		/// </summary>
-		public bool Initialize(Tektronix.LogicAnalyzer.TpiNet.ITlaPlugInSupport support, Boolean initFromUi)
+		public bool Initialize(Zalrotor.LogicAnalyzer.TpiNet.ITlaPlugInSupport support, Boolean initFromUi)
 		{
 			m_objCompMgr = new BsComponentManager();
 

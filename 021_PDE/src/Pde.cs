@@ -8,9 +8,9 @@ using System.Runtime.InteropServices.Expando;
 
 
 
-using Tektronix.LogicAnalyzer.PlugIn;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tektronix.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.PlugIn;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
 
 using PDE.Forms;
 using PDE.Model;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using CommLib.Dialogs;
-using BusDeskewPlugIn;
 using BusDeskew.Model;
 using BusDeskew.Enums;
 using BusDeskew.Forms;

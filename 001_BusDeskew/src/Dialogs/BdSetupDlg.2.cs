@@ -3,25 +3,10 @@ namespace BusDeskew.Dialogs
    using System;
    using System.Drawing;
    using System.Collections.Generic;
-   using TestExecComm;
    using System.Windows.Forms;
    using System.ComponentModel;
-   using TestCommLayer;
    using CommLib.Dialogs;
-   using TlaNetInterfaces;
    using CommLib;
-   using CommLib.CmUtilities;
-   using TlaNetInterfaces.Deskew;
-   using TlaNetInterfaces.Clock;
-   using TlaNetInterfaces.PatternEngine;
-   using TlaNetInterfaces.Support;
-   using TlaNetInterfaces.TestFixture;
-   using TlaNetInterfaces.Instrument;
-   using TlaServiceInterfaces.DataAccess;
-   using InstrumentSetup = TlaNetInterfaces.Instrument.InstrumentSetup;
-   using TlaNetInterfaces.ChannelGroup;
-   using TlaNetInterfaces.Group;
-   using TlaSetupFormat;
 
 	/////////////////////////////////////////////////////////////////////////////
 	// BdSetupDlg

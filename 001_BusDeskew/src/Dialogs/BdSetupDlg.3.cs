@@ -1,12 +1,10 @@
 namespace BusDeskew.Dialogs
 {
 	using BusDeskew.Enums;
-	using BusDeskew.Exceptions;
 	using BusDeskew.Model;
 	using CommLib;
 	using CommLib.Dialogs;
 	using CommLib.Enums;
-	using CommLib.Exceptions;
 	using CommLib.Model;
 	using System.Collections;
 	using System.ComponentModel;

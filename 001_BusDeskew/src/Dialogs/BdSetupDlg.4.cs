@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using Zalrotor.LogicAnalyzer.TpiNet;
-using Zalrotor.LogicAnalyzer.Interfaces;
 using BusDeskew.Model;
 using BusDeskew.Enums;
 using CommLib.Dialogs;

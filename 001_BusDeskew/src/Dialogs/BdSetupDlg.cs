@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zalrotor.LogicAnalyzer.ItsApp.Common;
 using CommLib.Dialogs;
 using Zalrotor.LogicAnalyzer.Common;
 using CommLib;

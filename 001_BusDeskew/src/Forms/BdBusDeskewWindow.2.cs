@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
-using Comm;
 
 namespace BusDeskew.Forms
 {

@@ -7,7 +7,6 @@ namespace BusDeskew.Forms
     using System.Drawing.Printing;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using CommLib.Forms;
     using CommLib.Dialogs;
     using CommLib.Model;
     using CommLib.Enums;
@@ -19,7 +18,6 @@ namespace BusDeskew.Forms
     using BusDeskew.Dialogs;
     using BusDeskew.Enums;
 
-    using ColorPickerMultiCol;
     #endregion
 
     public partial class BdBusDeskewWindow : TlaForm

@@ -12,17 +12,11 @@ using Point = System.Drawing.Point;
 using Timer = System.Timers.Timer;
 
 using BusDeskew.Enums;
-using BusDeskew.Common;
-using BusDeskew.Log;
 using BusDeskew.Model;
-using BusDeskew.Models;
 using BusDeskew.Forms;
-using BusDeskew.Properties;
-using BusDeskew.Resources;
 
 using CommLib.Dialogs;
 using CommLib.Enums;
-using CommLib.TpiNetService;
 
 using Zalrotor.LogicAnalyzer.TpiNet;
 using Zalrotor.LogicAnalyzer.Common;

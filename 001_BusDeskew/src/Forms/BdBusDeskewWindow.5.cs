@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Zalrotor.LogicAnalyzer.Common;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using BusDeskew.Enums;
-using BusDeskew.Forms.Interactive;
 using BusDeskew.Model;
-using BusDeskew.Operations;
 
 namespace BusDeskew.Forms
 {

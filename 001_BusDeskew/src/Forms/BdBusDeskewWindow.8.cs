@@ -5,20 +5,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using BusDeskew.Model;
-using ActiveSetupDialog;
-using BusDeskew.Controls;
 
-using Tektronix.LogicAnalyzer.Scripting;
 
-using Tektronix.LogicAnalyzer.TpiNet;
-using TlaNetInterfaces;
-using Tektronix.LogicAnalyzer.Comm;
-using Common;
-using Tektronix.LogicAnalyzer.Obj;
-using TlaServiceInterfaces;
-using IChannelGroup = Tektronix.LogicAnalyzer.Common.IChannelGroup;
-using IChannelBit = Tektronix.LogicAnalyzer.Common.IChannelBit;
-using IChannelGrouping = Tektronix.LogicAnalyzer.Common.IChannelGrouping;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using IChannelGroup = Zalrotor.LogicAnalyzer.Common.IChannelGroup;
+using IChannelBit = Zalrotor.LogicAnalyzer.Common.IChannelBit;
+using IChannelGrouping = Zalrotor.LogicAnalyzer.Common.IChannelGrouping;
 namespace BusDeskew.Forms
 {
     public partial class BdBusDeskewWindow : TlaForm

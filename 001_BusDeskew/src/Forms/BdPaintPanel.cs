@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using TlaServiceInterfaces;
-using Tektronix.LogicAnalyzer.Scripting;
 
 namespace BusDeskew.Forms
 {

@@ -1,11 +1,9 @@
-using TlaServiceInterfaces;
 using Microsoft.Win32;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using Tektronix.LogicAnalyzer;
+using Zalrotor.LogicAnalyzer;
 
-using Tektronix.LogicAnalyzer.Scripting;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace BusDeskew.Model
 {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using TlaServiceInterfaces;
-using Tektronix.LogicAnalyzer.Scripting;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 using Microsoft.Win32;
 namespace BusDeskew.Model
 {

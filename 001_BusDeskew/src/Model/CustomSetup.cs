@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.Collections;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 using BusDeskew.Enums;
 
 namespace BusDeskew.Model

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace BusDeskew.Model
 {

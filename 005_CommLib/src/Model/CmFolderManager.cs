@@ -18,7 +18,7 @@ namespace CommLib.Model
         /// Path to get the registry settings of the folder path of project, 
         /// protocol path and setup path.
         /// </summary>
-        private string m_sPath = @"SOFTWARE\Tektronix\TLA700";
+        private string m_sPath = @"SOFTWARE\Zalrotor\TLA700";
         
         /// <summary>
         /// Constructor

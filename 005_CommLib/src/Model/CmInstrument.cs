@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tektronix.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
 using System.Runtime.Serialization;
 
 namespace CommLib.Model
@@ -88,7 +88,7 @@ namespace CommLib.Model
         /// <summary>
         /// Stores the IAcquisitionData Interface
         /// </summary>
-        private Tektronix.LogicAnalyzer.Common.IAcquisitionData m_iAcquisitionData = null;
+        private Zalrotor.LogicAnalyzer.Common.IAcquisitionData m_iAcquisitionData = null;
         /// <summary>
         /// Stores Instrument - ILAModule instance
         /// </summary>
@@ -181,7 +181,7 @@ namespace CommLib.Model
         /// <summary>
         /// Gets the data source object
         /// </summary>
-        public Tektronix.LogicAnalyzer.Common.IDataSource DataSource
+        public Zalrotor.LogicAnalyzer.Common.IDataSource DataSource
         {
             get
             {

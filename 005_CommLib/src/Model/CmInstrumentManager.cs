@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using Tektronix.LogicAnalyzer.Common;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace CommLib.Model
 {

@@ -1,5 +1,5 @@
 using CommLib.Enums;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace CommLib.Model
 {

@@ -1,6 +1,6 @@
 using System.Collections;
 using CommLib.Enums;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace CommLib.Model
 {

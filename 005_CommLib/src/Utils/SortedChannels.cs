@@ -4,7 +4,7 @@ namespace CommLib.Utils
 	using System.Collections;
 	using CommLib.Enums;
 	using CommLib.Model;
-    using Tektronix.LogicAnalyzer.Common;
+    using Zalrotor.LogicAnalyzer.Common;
 
 	/// <summary>
 	/// Summary description for SortedChannels.

@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Zalrotor.Tla;
 using CommLib.Utils;
-using CommLib.Database;
 using CommLib.Model;
 using System.Windows.Forms;
-using ColorPickCtrl;
 
 using CommLib;
 using Zalrotor.LogicAnalyzer;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zalrotor.Tla;
 using CommLib;
 using CommLib.Utils;
 using CommLib.Model;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CommLib.Utils;
 using CommLib.Model;
-using GraphWindow.Util;
 using GraphWindow.Model;
 using Zalrotor.LogicAnalyzer.Common;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using GraphWindow.Model;
-using TlaNetInterfaces;
 
 namespace GraphWindow.Dialogs
 {

@@ -8,10 +8,8 @@ using System.Text.RegularExpressions;
 using CommLib;
 using CommLib.Enums;
 using CommLib.Dialogs;
-using CommLib.Globals;
 using CommLib.Model;
 using GraphWindow.Model;
-using TlaSc.TlaExceptions;
 using Zalrotor.LogicAnalyzer.TpiNet;	
 
 

@@ -6,14 +6,11 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using CommLib;
 using CommLib.Model;
-using CommLib.Definitions;
 using CommLib.Dialogs;
 using CommLib.Enums;
-using CommLib.Interfaces;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using GraphWindow.Model;
-using GraphWindow.Model.HelpTopic;
 namespace GraphWindow.Dialogs
 {
     /// <summary>

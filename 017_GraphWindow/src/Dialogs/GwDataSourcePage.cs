@@ -10,7 +10,6 @@ using CommLib.Dialogs;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using GraphWindow.Model;
-using GraphWindow.Model.HelpTopic;
 namespace GraphWindow.Dialogs
 {
     /// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using GraphWindow.Forms;
 using GraphWindow.Model;
-using GraphWindow.Renderer;
 using CommLib;
 using CommLib.Enums;
 using CommLib.Model;

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using CommLib.Dialogs;
 using ColorControl;
 using CommLib;
-using CommLib.Forms;
 using GraphWindow.Forms;
-using GraphWindow.Common;
 
 
 namespace GraphWindow.Dialogs

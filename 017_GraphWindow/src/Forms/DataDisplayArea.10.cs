@@ -1,25 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-using CommLib.Controls;
 using CommLib.Enums;
-using CommLib.EventArgObjects;
-using CommLib.Interfaces;
-using CommLib.Structures;
 using CommLib.Utils;
 
-using CommDlg;
 using GraphWindow.Controls;
-using GraphWindow.EventArgs;
-using GraphWindow.Interfaces;
 using GraphWindow.Model;
-using GraphWindow.Utils;
-using GraphWindow.Scrolling;
 
 using Zalrotor.LogicAnalyzer.Common;
 
-using ColorPickCtrl;
-using MarkBarCore;
 
 namespace GraphWindow.Forms
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Diagnostics;
 using CommLib.Enums;
-using TlaNetInterfaces;
 using GraphWindow.Model;
 using GraphWindow.Controls;
 using Marks;

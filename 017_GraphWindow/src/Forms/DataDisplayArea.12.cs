@@ -5,14 +5,9 @@ using System.Resources;
 using System.Windows.Forms;
 using CommLib;
 using CommLib.Enums;
-using CommLib.Interfaces;
-using TlaNetInterfaces.Controls;
-using TlaNetInterfaces.DataTypes.DataModel;
-using TlaNetInterfaces.DataTypes.DataModel.Acquisition;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.Common;
 using GraphWindow.Model;
-using GraphWindow.Interfaces;
 using Marks;
 
 #endregion

@@ -1,19 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PlugIn;
 using Microsoft.Win32;
 using Zalrotor.LogicAnalyzer.PlugIn;
-using CommLib.Interop;
 using CommLib.Enums;
 using GraphWindow.Model;
 using GraphWindow.Dialogs;
-using Zalrotor.CommonControls;
 using Marks;
-using GraphWindow.Model.HelpTopic;
-using ColorPickCtrl;
-using TLACOMMLib;
-using Commlib_net;
 
 // Disable warnings for unused variables
 #pragma warning disable 0168, 0219

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using CommLib.Enums;
-using CommLib.Structures;
-using GraphWindow.Controller;
 using GraphWindow.Model;
 using GraphWindow.Forms;
-using GraphWindow.ViewLib;
 
 
 namespace GraphWindow.Forms {

@@ -10,7 +10,6 @@ using CommLib.Enums;
 using System.Diagnostics;
 using CommLib.Utils;
 using System.Drawing.Drawing2D;
-using TLANetConfiguration;
 
 namespace GraphWindow.Forms
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using CommLib.Enums;
 using CommLib.Model;
 
-using GraphWindow.Properties;
 using GraphWindow.Model;
 using GraphWindow.Controls;
 

@@ -5,8 +5,6 @@ using System.Threading;
 
 using CommLib;
 using CommLib.Enums;
-using ColorPicker;
-using FlexReference; 
 
 using Marks;
 
@@ -15,7 +13,6 @@ using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.PlugIn;
 using Zalrotor.LogicAnalyzer.Common;
 
-using Zalrotor.Interfaces.DrawableObject;
 
 
 using GraphWindow.Controls;

@@ -2,9 +2,7 @@ using System;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Marks;
-using Traces;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.TLAExpress.GraphWindow.Interface.PluginInterfaces;
 
 namespace GraphWindow.Forms
 {

@@ -4,14 +4,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Resources;
 using System.Windows.Forms;
 using CommLib.Enums;
-using CommLib.Exceptions;
-using CommLib.Interfaces;
 using CommLib.Utils;
 using GraphWindow.Controls;
 using GraphWindow.Model;
 using Marks;
 using Zalrotor.LogicAnalyzer.Common;
-using Tlascpi;
 
 namespace GraphWindow.Forms
 {

@@ -7,14 +7,7 @@ using System.Windows.Forms;
 using MarkBarControl = Marks;
 using CommLib.Enums;
 using CommLib.Utils;
-using GraphWindow.Data;
-using GraphWindow.GwComponents;
-using GraphWindow.GwComponents.ControlProperties;
-using GraphWindow.GwComponents.Controls;
-using GraphWindow.GwComponents.Forms;
-using GraphWindow.GwComponents.GwGlobals;
 using GraphWindow.Model;
-using ProductDataDomains;
 
 
 namespace GraphWindow.Forms

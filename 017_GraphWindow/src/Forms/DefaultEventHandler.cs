@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 using Microsoft.Win32;
 
-using TLACOMMLib;
 using Zalrotor.LogicAnalyzer.PlugIn;
-using CommLib.Interop;
 using CommLib.Enums;
 
 using GraphWindow.Model;

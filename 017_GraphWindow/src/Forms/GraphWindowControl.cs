@@ -10,8 +10,6 @@ using CommLib.Enums;
 
 using Zalrotor.LogicAnalyzer.Common;
 using GraphWindow.Model;
-using GraphWindow.Model.HelpTopic;
-using GraphWindow.ErrorMaster;
 using GraphWindow.Dialogs;
 
 #endregion

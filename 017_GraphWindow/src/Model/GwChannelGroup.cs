@@ -1,6 +1,5 @@
 using CommLib;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.TlaNet;
 using CommLib.Model;
 
 namespace GraphWindow.Model

@@ -1,6 +1,5 @@
 using System.Collections;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.TlaNet;
 using CommLib;
 using CommLib.Model;
 

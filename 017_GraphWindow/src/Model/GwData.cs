@@ -9,7 +9,6 @@ using Zalrotor.LogicAnalyzer.Common;
 using CommLib.Model;
 using CommLib.Enums;
 
-using GraphWindow.Controller;
 
 namespace GraphWindow.Model
 {

@@ -587,8 +587,8 @@ namespace GraphWindow.Model
             String sDataSourceName = String.Empty;
             String sPluginDataSourceName = String.Empty;
             
-            Tektronix.LogicAnalyzer.TpiNet.ITlaSystem TlaSystem = null;
-            Tektronix.LogicAnalyzer.Common.IDataSource PluginDataSource = null;
+            Zalrotor.LogicAnalyzer.TpiNet.ITlaSystem TlaSystem = null;
+            Zalrotor.LogicAnalyzer.Common.IDataSource PluginDataSource = null;
 
             nDataSourceCount = p_info.GetInt32(STR_DATA_SOURCES_COUNT);
 
@@ -1047,7 +1047,7 @@ namespace GraphWindow.Model
             return bCanLockYAxis;
         }
 
-        public void UpdateFilterData(GwInstrument p_objGwInstrument, Tektronix.LogicAnalyzer.TpiNet.IFilter p_objFilter)
+        public void UpdateFilterData(GwInstrument p_objGwInstrument, Zalrotor.LogicAnalyzer.TpiNet.IFilter p_objFilter)
         {
             for (int i = 0; i < m_SeriesList.Count; i++)
             {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using CommLib.Enums;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace GraphWindow.Model
 {

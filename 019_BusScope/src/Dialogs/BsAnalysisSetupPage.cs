@@ -11,7 +11,7 @@ using BusScope.Model;
 using CommLib.Model;
 using CommLib.Utils;
 
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
  
 namespace BusScope.Dialogs
 {

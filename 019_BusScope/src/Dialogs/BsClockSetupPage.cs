@@ -623,7 +623,7 @@ namespace BusScope.Dialogs
                     int nGroupChannelIndex = 0;
                     for(int i=0; i<nChannelArrayListCount; i++)
                     {
-                        sHardwareName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[i]).HardwareName;
+                        sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[i]).HardwareName;
                         if(p_bClock)
                         {
                             if(IsValidChannel(sHardwareName, true))
@@ -687,7 +687,7 @@ namespace BusScope.Dialogs
                 nChannelCount = m_objSelectedInstrument.InstrumentChannels.Count;
                 for(int nIndex=0; nIndex<nChannelCount; nIndex++)
                 {
-                    sHardwareName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[nIndex]).HardwareName;
+                    sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[nIndex]).HardwareName;
                     if(p_bClock)
                     {
                         if(IsValidChannel(sHardwareName, true))
@@ -739,8 +739,8 @@ namespace BusScope.Dialogs
                 nChannelCount = m_objSelectedInstrument.UserChannelNames.Count;
                 for(int nIndex=0; nIndex<nChannelCount; nIndex++)
                 {
-                    sHardwareName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[nIndex]).HardwareName;
-                    sChannelName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[nIndex]).Name;
+                    sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[nIndex]).HardwareName;
+                    sChannelName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[nIndex]).Name;
                     if(p_bClock)
                     {
                         if(IsValidChannel(sHardwareName, true))
@@ -861,7 +861,7 @@ namespace BusScope.Dialogs
                     break;
                 case 2://by name
                     if(this.CName.SelectedIndex != -1)
-                        sClockChannel = ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames
+                        sClockChannel = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames
                             [this.CName.SelectedIndex]).HardwareName;
                     break;
                 default:
@@ -885,7 +885,7 @@ namespace BusScope.Dialogs
                     break;
                 case 2://by name
                     if(this.QName.SelectedIndex != -1)
-                        sQualChannel = ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames
+                        sQualChannel = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames
                             [this.QName.SelectedIndex]).HardwareName;
                     break;
                 default:
@@ -951,7 +951,7 @@ namespace BusScope.Dialogs
                         nChannelArrayListCount = objChannelArrayList.Count;
                         for(int j=0; j<nChannelArrayListCount; j++)
                         {
-                            if(p_sProbeName == ((Tektronix.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[j]).HardwareName)
+                            if(p_sProbeName == ((Zalrotor.LogicAnalyzer.Common.IChannelBit)objChannelArrayList[j]).HardwareName)
                             {
                                 p_sDisplayString = sGroupName + "[" + (nChannelArrayListCount - j - 1).ToString() + "]";
                                 return;
@@ -965,9 +965,9 @@ namespace BusScope.Dialogs
                     case 2://by name
                     for(int j=0; j<m_objSelectedInstrument.UserChannelNames.Count; j++)
                     {
-                        if(p_sProbeName == ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[j]).HardwareName)
+                        if(p_sProbeName == ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[j]).HardwareName)
                         {
-                            p_sDisplayString = ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[j]).Name;
+                            p_sDisplayString = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[j]).Name;
                             break;
                         }
                     }
@@ -1349,7 +1349,7 @@ namespace BusScope.Dialogs
                     // Only modules with exactly 4 analog outputs are offered. m_aModulesArray maps
                     // each combo index to the physical module index, so IsValidChannel can compare
                     // positions later.
-                    if(((Tektronix.LogicAnalyzer.TpiNet.ILAModule)m_objSelectedInstrument.DataSource)
+                    if(((Zalrotor.LogicAnalyzer.TpiNet.ILAModule)m_objSelectedInstrument.DataSource)
                         .PhysicalLAModules[nIndex].NumberAnalogOutputs == 4)
                     {
                         // The slot label advances 2 per module. The minus 2 after a listed module
@@ -1359,7 +1359,7 @@ namespace BusScope.Dialogs
                         sLAMNames[nModuleCount + 1] = "Slots" + 
 		                    (nBaseSlotNumber + nLABussesCount).ToString() + "-" + 
 		                    (nBaseSlotNumber + nLABussesCount + 1).ToString() + " : " + 
-		                ((Tektronix.LogicAnalyzer.TpiNet.IPhysicalModule)((Tektronix.LogicAnalyzer.TpiNet.ILAModule)m_objSelectedInstrument.DataSource)
+		                ((Zalrotor.LogicAnalyzer.TpiNet.IPhysicalModule)((Zalrotor.LogicAnalyzer.TpiNet.ILAModule)m_objSelectedInstrument.DataSource)
                             .PhysicalLAModules[nIndex]).ModelName; 
                         m_aModulesArray[nModuleCount + 1] = nIndex;
                         ClkCombo.Items.Add(sLAMNames[nModuleCount + 1]);
@@ -1545,9 +1545,9 @@ namespace BusScope.Dialogs
                 {
                     // The first user name that matches wins, so a duplicate user name always maps
                     // to its earliest channel.
-                    if(p_sUserChannelName == ((Tektronix.LogicAnalyzer.Common.IChannelBit) m_objSelectedInstrument.UserChannelNames[nIndex]).Name)
+                    if(p_sUserChannelName == ((Zalrotor.LogicAnalyzer.Common.IChannelBit) m_objSelectedInstrument.UserChannelNames[nIndex]).Name)
                     {
-                        p_sProbeName = ((Tektronix.LogicAnalyzer.Common.IChannelBit) 
+                        p_sProbeName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit) 
                             m_objSelectedInstrument.UserChannelNames[nIndex]).HardwareName;
                         break;
                     }
@@ -1760,9 +1760,9 @@ namespace BusScope.Dialogs
                         // has to be looked up first.
                         for(int i=0; i<m_objSelectedInstrument.UserChannelNames.Count; i++)
                         {
-                            if(sPreviousSelected == ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).HardwareName)
+                            if(sPreviousSelected == ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).HardwareName)
                             {
-                                sChannelName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).Name;
+                                sChannelName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).Name;
                                 break;
                             }
                         }
@@ -1866,9 +1866,9 @@ namespace BusScope.Dialogs
                         string sChannelName = "";
                         for(int i=0; i<m_objSelectedInstrument.UserChannelNames.Count; i++)
                         {
-                            if(sPreviousSelected == ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).HardwareName)
+                            if(sPreviousSelected == ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).HardwareName)
                             {
-                                sChannelName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).Name;
+                                sChannelName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames[i]).Name;
                                 break;
                             }
                         }
@@ -2307,7 +2307,7 @@ namespace BusScope.Dialogs
             {
                 // The hardware name is found by using the list position as an index into
                 // UserChannelNames.
-                sHardwareName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)
+                sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)
                     m_objSelectedInstrument.UserChannelNames[QName.SelectedIndex]).HardwareName;
                 if(IsClockAndQualChannelIndentical(
                     m_objBsClockSetup.ClockChannelSelected, sHardwareName))
@@ -2370,7 +2370,7 @@ namespace BusScope.Dialogs
             string sHardwareName = "";
             try
             {
-                sHardwareName = ((Tektronix.LogicAnalyzer.Common.IChannelBit)
+                sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)
                     m_objSelectedInstrument.UserChannelNames[CName.SelectedIndex]).HardwareName;
                 if(IsClockAndQualChannelIndentical(
                     sHardwareName, m_objBsClockSetup.QualChannelSelected))

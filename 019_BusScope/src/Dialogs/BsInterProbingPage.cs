@@ -6,7 +6,6 @@ using System.Diagnostics;
 using CommLib.Utils;
 using TLa = Zalrotor.LogicAnalyzer;
 using TpiNet = Zalrotor.LogicAnalyzer.TpiNet;
-using CommLib.Forms;
 
 using BusScope.Forms;
 using BusScope.Model;

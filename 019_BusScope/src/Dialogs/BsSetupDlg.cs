@@ -15,7 +15,6 @@ using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.Common;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using Tek = AxMultiColTreeCtrlLib;
-using TlaUtility;
 
 
 namespace BusScope.Dialogs

@@ -6,18 +6,12 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using BusScope.Model;
-using BusScope.Utility;
 using BusScope.Enums;
-using CommLib.Controls;
 using CommLib.Enums;
-using CommLib.Interfaces;
 using CommLib.Utils;
-using Tektronix.LogicAnalyzer.Common;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tektronix.LogicAnalyzer.TlaNetInterfaces;
-using Tektronix.LogicAnalyzer.TlaNetServiceInterfaces;
+using Zalrotor.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.TpiNet;
 using AxMultiColTreeCtrlLib;
-using ColorPickCtrl;
 
 namespace BusScope.Forms
 {

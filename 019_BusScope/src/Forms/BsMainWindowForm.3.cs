@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using CommLib.Utils;
 using BusScope.Enums;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace BusScope.Forms
 {

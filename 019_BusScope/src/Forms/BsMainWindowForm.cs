@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CommLib.Dialogs;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using CommLib;
-using CommLib.Data;
 
 namespace BusScope.Forms
 {

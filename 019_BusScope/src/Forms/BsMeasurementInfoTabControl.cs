@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using CommLib.Utils;
-using CommLib.Objects;
 using BusScope.Enums;
 using BusScope.Model;
 

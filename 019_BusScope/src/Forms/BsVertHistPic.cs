@@ -4,7 +4,6 @@ using System.Drawing;
 
 using BusScope;
 using BusScope.Model;
-using Zalrotor.BusScope.CommonTools;
 
 namespace BusScope.Forms
 {

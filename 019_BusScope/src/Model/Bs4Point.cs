@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using BusScope.Enums;
-using Zalrotor.BusScope.CommonTools;
 using BusScope;
 
 namespace BusScope.Model

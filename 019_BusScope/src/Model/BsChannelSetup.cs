@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Runtime.CompilerServices;
 using Zalrotor.LogicAnalyzer.Common;
 using Zalrotor.LogicAnalyzer.TpiNet;
-using BusScope.Packets;
 using CommLib.Utils;
 using CommLib.Model;
 

@@ -19,8 +19,8 @@ namespace BusScope.Model
         /// reach them through the static properties without holding a manager reference; both stay
         /// null until Initialize has run.
         /// </summary>
-        private static Tektronix.LogicAnalyzer.TpiNet.IBusScopeService m_iBsService = null;
-        private static Tektronix.LogicAnalyzer.TpiNet.ITlaPlugInSupport m_objBsPlugInSupport = null;
+        private static Zalrotor.LogicAnalyzer.TpiNet.IBusScopeService m_iBsService = null;
+        private static Zalrotor.LogicAnalyzer.TpiNet.ITlaPlugInSupport m_objBsPlugInSupport = null;
 
         //Manager variables
         private System.Type m_objPlugInType = null;
@@ -28,7 +28,7 @@ namespace BusScope.Model
         //Main Form
         private BsMainWindowForm m_cBsMainWnd = null;
         //Event handlers
-        private Tektronix.LogicAnalyzer.TpiNet.AnalysisStoppedHandler m_hAnalysisStoped = null;
+        private Zalrotor.LogicAnalyzer.TpiNet.AnalysisStoppedHandler m_hAnalysisStoped = null;
 
         //Basic variables
         private static BsInstrument m_objCurrentInstrument = null;
@@ -58,7 +58,7 @@ namespace BusScope.Model
         /// SavedInfo while the instrument manager loads, and it is disposed and set back to null
         /// afterwards.
         /// </summary>
-        private static Tektronix.LogicAnalyzer.TpiNet.PlugInSavedInfo m_objPlugInSavedInfo = null;
+        private static Zalrotor.LogicAnalyzer.TpiNet.PlugInSavedInfo m_objPlugInSavedInfo = null;
 
         #region Constructor/Destructor/Dispose Methods
 
@@ -88,7 +88,7 @@ namespace BusScope.Model
         /// <summary>
         /// Saved Information.
         /// </summary>
-        public static Tektronix.LogicAnalyzer.TpiNet.PlugInSavedInfo SavedInfo
+        public static Zalrotor.LogicAnalyzer.TpiNet.PlugInSavedInfo SavedInfo
         {
             get { return m_objPlugInSavedInfo; }
         }
@@ -96,7 +96,7 @@ namespace BusScope.Model
         /// <summary>
         /// iBusScopeService member variable
         /// </summary>
-        public static Tektronix.LogicAnalyzer.TpiNet.IBusScopeService BsService
+        public static Zalrotor.LogicAnalyzer.TpiNet.IBusScopeService BsService
         {
             get { return m_iBsService; }
         }
@@ -104,7 +104,7 @@ namespace BusScope.Model
         /// <summary>
         /// ITlaPlugInSupport member variable
         /// </summary>
-        public static Tektronix.LogicAnalyzer.TpiNet.ITlaPlugInSupport BsPlugInSupport
+        public static Zalrotor.LogicAnalyzer.TpiNet.ITlaPlugInSupport BsPlugInSupport
         {
             get { return m_objBsPlugInSupport; }
         }
@@ -264,14 +264,14 @@ namespace BusScope.Model
 			//Now update the references.
 			m_objBsPlugInSupport = m_objTlaPlugInSupport;			
 
-			Type BsServiceType = typeof(Tektronix.LogicAnalyzer.TpiNet.IBusScopeService);
+			Type BsServiceType = typeof(Zalrotor.LogicAnalyzer.TpiNet.IBusScopeService);
 			// The service is fetched once here and cached for the plug-in's whole lifetime; every
 			// Start, Stop and Default call goes through it.
-			m_iBsService = (Tektronix.LogicAnalyzer.TpiNet.IBusScopeService)m_objTlaPlugInSupport.GetService(BsServiceType);
+			m_iBsService = (Zalrotor.LogicAnalyzer.TpiNet.IBusScopeService)m_objTlaPlugInSupport.GetService(BsServiceType);
 
 			// A single delegate instance is kept so the same object can be added in StartAnalysis
 			// and removed again in AnalysisStoped.
-			m_hAnalysisStoped = new Tektronix.LogicAnalyzer.TpiNet.AnalysisStoppedHandler(AnalysisStoped);
+			m_hAnalysisStoped = new Zalrotor.LogicAnalyzer.TpiNet.AnalysisStoppedHandler(AnalysisStoped);
 
             //Create the instrument mage.r  This may change depending on the architecture later.
             m_objInstrumentManager = new BsInstrumentManager();
@@ -575,7 +575,7 @@ namespace BusScope.Model
         {
             try
             {
-                Tektronix.LogicAnalyzer.TpiNet.IExternalOscilloscopeModule objAnalyzerGUIModule = null;
+                Zalrotor.LogicAnalyzer.TpiNet.IExternalOscilloscopeModule objAnalyzerGUIModule = null;
 
                 // The checks run in this order so each failure shows its own message. Every
                 // failure returns false before the handler is attached, so no handler is left
@@ -715,7 +715,7 @@ namespace BusScope.Model
         /// </summary>
         /// <param name="p_objSource"></param>
         /// <param name="p_objEventArgs"></param>
-        private void AnalysisStoped(object source, Tektronix.LogicAnalyzer.TpiNet.AnalysisStoppedEventArgs e)
+        private void AnalysisStoped(object source, Zalrotor.LogicAnalyzer.TpiNet.AnalysisStoppedEventArgs e)
         {
                 // Check why the Analysis was stop
                 switch (e.Reason)
@@ -723,7 +723,7 @@ namespace BusScope.Model
                     // Complete and Aborted both do a final fetch (true) and refresh the tool tips.
                     // Cycle is an interim update: it fetches with false, keeps the handler
                     // attached and shows the results as temporary.
-                    case Tektronix.LogicAnalyzer.TpiNet.AnalysisStopReason.Complete:
+                    case Zalrotor.LogicAnalyzer.TpiNet.AnalysisStopReason.Complete:
                         m_cBsMainWnd.AnalysisProgress = 100;
                         // Remove the eventHandler
                         m_iBsService.AnalysisEvent -= m_hAnalysisStoped;
@@ -739,7 +739,7 @@ namespace BusScope.Model
                         m_cBsMainWnd.ShowAcquistionData(false);
                         break;
 
-                    case Tektronix.LogicAnalyzer.TpiNet.AnalysisStopReason.Cycle:
+                    case Zalrotor.LogicAnalyzer.TpiNet.AnalysisStopReason.Cycle:
                         // The progress value is cast to int, so any fraction is dropped; for
                         // example, 42.9 becomes 42.
                         m_cBsMainWnd.AnalysisProgress = (int)(m_iBsService.GetProgress());
@@ -751,7 +751,7 @@ namespace BusScope.Model
                         m_cBsMainWnd.ShowAcquistionData(true);
                         break;
 
-                    case Tektronix.LogicAnalyzer.TpiNet.AnalysisStopReason.Aborted:
+                    case Zalrotor.LogicAnalyzer.TpiNet.AnalysisStopReason.Aborted:
                         // Remove the eventHanlder
                         m_iBsService.AnalysisEvent -= m_hAnalysisStoped;
 
@@ -765,7 +765,7 @@ namespace BusScope.Model
                         m_cBsMainWnd.ShowAcquistionData(false);
                         break;
 
-                    case Tektronix.LogicAnalyzer.TpiNet.AnalysisStopReason.BusScopeError:
+                    case Zalrotor.LogicAnalyzer.TpiNet.AnalysisStopReason.BusScopeError:
                         // An error stop only flags the window and warns the user; it does not
                         // detach the handler or fetch any data.
                         System.Diagnostics.Trace.WriteLine("AnalysisStopReason.BusScopeError");

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Runtime;
 using System.Runtime.Serialization;
 
-using ITla = Tektronix.LogicAnalyzer.TpiNet;
+using ITla = Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace BusScope.Model
 {

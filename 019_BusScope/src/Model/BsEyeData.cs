@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Collections;
 using System.Runtime.Serialization;
 
-using Tektronix.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.Common;
 
 using BusScope.Enums;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Runtime.Serialization;
 
 using CommLib.Utils;
-using CommLib.Common;
 
 using BusScope.Enums;
 

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using Zalrotor.LogicAnalyzer.Common;
 using Zalrotor.LogicAnalyzer.TpiNet;
 
-using CommLib.Common;
 using CommLib.Model;
-using CommLib.Presenter;
 using CommLib.Utils;
 
 namespace BusScope.Model

@@ -3,11 +3,8 @@ using System.ComponentModel;
 using System.Collections;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using TpiTargetIO;
-using Tek.LogicAnalyzer.Controls;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tektronix.LogicAnalyzer.Common;
-using CommLib = CommunicationsSupport;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
 
 namespace BusScope.Model
 {
@@ -39,7 +36,7 @@ namespace BusScope.Model
             m_objVirtualInstrument = null;
         }
 
-        public override CommLib.Model.CmInstrument CreateInstrument(Tektronix.LogicAnalyzer.Common.IDataSource p_iDataSource)
+        public override CommLib.Model.CmInstrument CreateInstrument(Zalrotor.LogicAnalyzer.Common.IDataSource p_iDataSource)
         {
             BsInstrument objNewBsInstrument = null;
 
@@ -86,16 +83,16 @@ namespace BusScope.Model
         /// Returns true as soon as one physical module reports the acquisition type, so a merged
         /// set with any acquisition module qualifies; no modules gives false.
         /// </summary>
-        private bool IsiVerifyAnalysisSupported(Tektronix.LogicAnalyzer.Common.IDataSource p_iDataSource)
+        private bool IsiVerifyAnalysisSupported(Zalrotor.LogicAnalyzer.Common.IDataSource p_iDataSource)
         {
             bool bCreateInstrument = false;
             string strModelname = "";
             int nPhyModCount = -1;
            
-            nPhyModCount = ((Tektronix.LogicAnalyzer.TpiNet.ILAModule)p_iDataSource).PhysicalLAModules.Length;
+            nPhyModCount = ((Zalrotor.LogicAnalyzer.TpiNet.ILAModule)p_iDataSource).PhysicalLAModules.Length;
             for (int i = 0; i < nPhyModCount; i++)
             {
-                strModelname = ((Tektronix.LogicAnalyzer.TpiNet.ILAModule)p_iDataSource).PhysicalLAModules[i].ModelName;
+                strModelname = ((Zalrotor.LogicAnalyzer.TpiNet.ILAModule)p_iDataSource).PhysicalLAModules[i].ModelName;
                 if (CommLib.Model.CmModuleManager.GetModuleType(strModelname) == CommLib.Enums.ModuleType.Acquisition)
                 {
                    bCreateInstrument = true; 
@@ -150,7 +147,7 @@ namespace BusScope.Model
         /// numbering used when saving; read-only sources are positioned by their index in the saved
         /// file.
         /// </summary>
-        public override int IndexofDataSource(Tektronix.LogicAnalyzer.Common.IDataSource p_iDataSource)
+        public override int IndexofDataSource(Zalrotor.LogicAnalyzer.Common.IDataSource p_iDataSource)
         {
             int nRetDSIndex = 0;
             int nFileInstIndex = -1;
@@ -158,7 +155,7 @@ namespace BusScope.Model
 
             for (int i = 0; i < m_aDataSourceList.Count; i++)
             {
-                Tektronix.LogicAnalyzer.Common.IDataSource iDataSource = (IDataSource)m_aDataSourceList[i];
+                Zalrotor.LogicAnalyzer.Common.IDataSource iDataSource = (IDataSource)m_aDataSourceList[i];
                 // Compares the runtime type name text exactly, so a source whose type prints
                 // differently is never counted.
                 if (iDataSource.GetType().ToString() == "LAModule")
@@ -262,7 +259,7 @@ namespace BusScope.Model
                 {
                     // Module order matters: the i-th live physical module must carry the same
                     // model name as the i-th saved one.
-                    sModelNameVs = ((Tektronix.LogicAnalyzer.TpiNet.ILAModule)objVirtInstrument.DataSource).PhysicalLAModules[i].ModelName;
+                    sModelNameVs = ((Zalrotor.LogicAnalyzer.TpiNet.ILAModule)objVirtInstrument.DataSource).PhysicalLAModules[i].ModelName;
                     sModelNameBs = aModelNameList[i].ToString();
                     if (sModelNameVs != sModelNameBs)
                     {
@@ -319,8 +316,8 @@ namespace BusScope.Model
             if (m_objVirtualInstrument == null)
                 return;
 
-            sFile = ((Tektronix.LogicAnalyzer.Common.IDataSource)m_objVirtualInstrument.ModuleInterface).FilePath
-                                + ((Tektronix.LogicAnalyzer.Common.IDataSource)m_objVirtualInstrument.ModuleInterface).FileName;
+            sFile = ((Zalrotor.LogicAnalyzer.Common.IDataSource)m_objVirtualInstrument.ModuleInterface).FilePath
+                                + ((Zalrotor.LogicAnalyzer.Common.IDataSource)m_objVirtualInstrument.ModuleInterface).FileName;
 
             try
             {
@@ -342,7 +339,7 @@ namespace BusScope.Model
                 return;
             }
 
-            sVsName = ((Tektronix.LogicAnalyzer.Common.IDataSource)m_objVirtualInstrument.ModuleInterface).UserName;
+            sVsName = ((Zalrotor.LogicAnalyzer.Common.IDataSource)m_objVirtualInstrument.ModuleInterface).UserName;
 
             nInstCountInFile = objLoadInfo.GetInt16("BsInstCnt");
             for (int i = 0; i < nInstCountInFile; i++)

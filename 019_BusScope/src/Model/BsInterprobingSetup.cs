@@ -1,8 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using TpiTargetIO;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace BusScope.Model
 {

@@ -1,7 +1,5 @@
 using System.Runtime.Serialization;
-using TpiTargetIO;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tek.LogicAnalyzer.Controls;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace BusScope.Model
 {

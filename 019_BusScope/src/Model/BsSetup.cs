@@ -5,15 +5,11 @@ using System.Runtime.Serialization;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
 
-using BusScope.Util;
 using BusScope.Enums;
 
 using CommLib.Enums;
 using CommLib.Model;
-using Beltara.BusVisibility.TLA;
 using Zalrotor.LogicAnalyzer.Common;
-using CommLib.Services;
-using Beltara.ErrorMessage.NetWrapper;
 
 
 

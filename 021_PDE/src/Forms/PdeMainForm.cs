@@ -9,9 +9,6 @@ using System.Data;
 using PDE.ErrorCodes;
 using PDE.Model;
 
-using Zalrotor.StackFileEdit;
-using Zalrotor.DpoAcqProtocolEdit;
-using Zalrotor.Tla.TpiNet;
 using Zalrotor.LogicAnalyzer.TpiNet;
 
 namespace PDE.Forms

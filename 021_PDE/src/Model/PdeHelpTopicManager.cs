@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Media;
 
 //add assembly references to make ITlaPlugInSupport accessible
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 using PDE.Forms;
 

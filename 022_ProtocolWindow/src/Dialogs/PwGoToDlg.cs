@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using CommLib;
 using CommLib.Enums;
-using Lookout;
 using ProtocolWindow;
 using ProtocolWindow.Model;
 namespace ProtocolWindow.Dialogs

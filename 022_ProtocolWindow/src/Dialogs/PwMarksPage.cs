@@ -6,13 +6,7 @@ using PSEMANAGERLib;
 using ColorControl;
 using CommLib;
 using CommLib.Enums;
-using Lookout;
 using ProtocolWindow.Model;
-using CommLib.Structs;
-using Tla.Net.Interfaces;
-using TraceLayerAPI.Enums;
-using WDecode;
-using DL;
 namespace ProtocolWindow.Dialogs
 {
 	/// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CommLib;
 using CommLib.Enums;
-using CommLib.Exceptions;
 using CommLib.Dialogs;
 using ColorControl;
 using ProtocolWindow.Model;

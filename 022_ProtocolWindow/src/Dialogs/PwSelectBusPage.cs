@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 using CommLib;
-using CommLib.Forms;
 using CommLib.Model;
 using ProtocolWindow.Model;
 using Microsoft.Win32;

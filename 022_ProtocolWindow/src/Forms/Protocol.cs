@@ -18,7 +18,6 @@ using ProtocolWindow.Model;
 using ProtocolWindow.Utils;
 using ProtocolWindow.Forms;
 using ProtocolWindow.Dialogs;
-using ColorPickCtrl;
 using CommLib;
 using CommLib.Enums;
 using CommLib.Model;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ProtocolWindow.Model;
 
-using CmErrorManager   = Zalrotor.LogicAnalyzer.Common.ErrorManager;
 using TlaEnums         = CommLib.Enums;
 
 namespace ProtocolWindow.Forms

@@ -1,15 +1,9 @@
 namespace ProtocolWindow.Forms
 {
-    using axPSEMANAGERLib;
-    using CommLib.Interfaces;
     using CommLib.Utils;
-    using FramerCtrl;
     using GridViewControl;
-    using HexView.Src.Dialogs;
-    using HexView.Utils;
     using Marks;
     using ProtocolWindow;
-    using ProtocolWindow.Controls;
     using ProtocolWindow.Dialogs;
     using ProtocolWindow.Model;
     using System;

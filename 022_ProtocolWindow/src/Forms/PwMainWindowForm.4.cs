@@ -3,20 +3,9 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Tektronix.Tla;
-using Tektronix.LogicAnalyzer.Packet;
-using Tektronix.LogicAnalyzer.TlaNet;
-using Tektronix.LogicAnalyzer.TlaNetInterfaces;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tektronix.LogicAnalyzer.UserControlLibrary;
-using Tektronix.LogicAnalyzer;
-using Tektronix.LogicAnalyzer.Model;
-using Tektronix.Util.Connetivity;
-using Tektronix.Framer;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer;
 
-using FramerChipPosition = Tektronix.Framer.ChipPosition;
-using TriggerMachineNumber = Tektronix.LogicAnalyzer.TrigSubSys.TriggerMachineNumber;
-using TriggerSource = Tektronix.LogicAnalyzer.TrigSubSys.TriggerSource;
 using System.Drawing.Imaging;
 
 namespace ProtocolWindow.Forms

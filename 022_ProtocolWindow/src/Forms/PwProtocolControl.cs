@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.LogicAnalyzer.Common.Exceptions;
 using ProtocolWindow;
 
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using ProtocolWindow.Dialogs;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.LogicAnalyzer.Common.Exceptions;
 using ProtocolWindow.Forms;
 using System.Windows.Forms;
 using CommLib;

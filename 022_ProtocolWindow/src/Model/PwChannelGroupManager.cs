@@ -2,7 +2,6 @@ using System.Collections;
 using System.Security.Permissions;
 using CommLib;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.LogicAnalyzer.Common.Exceptions;
 using System.Windows.Forms;
 using ProtocolWindow.Forms;
 using CommLib.Model; 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using Zalrotor.LogicAnalyzer.Common;
-using Zalrotor.LogicAnalyzer.Common.Exceptions;
-using CommLib.Utility;
 using CommLib.Model;
 using ProtocolWindow.Forms;
 using Forms = ProtocolWindow.Forms;

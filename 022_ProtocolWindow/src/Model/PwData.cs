@@ -1,13 +1,11 @@
-using Tektronix.LogicAnalyzer.Common;
-using Tektronix.LogicAnalyzer;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer;
+using Zalrotor.LogicAnalyzer.TpiNet;
 using CommLib.Model;
 using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ColorPickCtrl;
-using FramerCtrl;
 using ProtocolWindow;
 using ProtocolWindow.Forms;
 
@@ -21,11 +19,11 @@ namespace ProtocolWindow.Model
 		
 		private PwInstrument m_objPwInstrument = null;
 		
-		private Tektronix.LogicAnalyzer.Common.IRecordAccess m_iRecordAccess = null;
+		private Zalrotor.LogicAnalyzer.Common.IRecordAccess m_iRecordAccess = null;
 		
-		private Tektronix.LogicAnalyzer.Common.IAcquisitionData m_iAcquisitionData = null;
+		private Zalrotor.LogicAnalyzer.Common.IAcquisitionData m_iAcquisitionData = null;
 		
-		private Tektronix.LogicAnalyzer.TpiNet.ILAModule m_iLAModule = null;
+		private Zalrotor.LogicAnalyzer.TpiNet.ILAModule m_iLAModule = null;
 		public PwFramer m_objPwFramer = null;
 		
 		private PwDataManager m_objPwDataManager = null;
@@ -75,11 +73,11 @@ namespace ProtocolWindow.Model
 		
 		private bool m_bUseGenericFramer = false;
 		
-		private Tektronix.LogicAnalyzer.Common.AcquisitionSummary m_iAcqSummary = null;
+		private Zalrotor.LogicAnalyzer.Common.AcquisitionSummary m_iAcqSummary = null;
 		
 		private bool m_bFilterFlag = false;
 		
-		private Tektronix.LogicAnalyzer.TpiNet.IFilter m_iFilter = null;
+		private Zalrotor.LogicAnalyzer.TpiNet.IFilter m_iFilter = null;
 		
 		private long m_nSampleCount = 0;
 
@@ -180,7 +178,7 @@ namespace ProtocolWindow.Model
 			return(FormCursorTimeStampList(ref p_nPacketIndex));
 		}
 		
-		public Tektronix.LogicAnalyzer.Common.AcquisitionSummary GetAcqSummary()
+		public Zalrotor.LogicAnalyzer.Common.AcquisitionSummary GetAcqSummary()
 		{
 			return m_iAcqSummary;
 		}
@@ -221,13 +219,13 @@ namespace ProtocolWindow.Model
 		{
 			if (m_iAcquisitionData != null)
 			{    
-				Tektronix.LogicAnalyzer.Common.IValidity pValidity = (Tektronix.LogicAnalyzer.Common.IValidity)(m_iAcquisitionData);
+				Zalrotor.LogicAnalyzer.Common.IValidity pValidity = (Zalrotor.LogicAnalyzer.Common.IValidity)(m_iAcquisitionData);
 				return (pValidity.IsValid==true);
 			}
 			return false;
 		}
 		
-		private Tektronix.LogicAnalyzer.Common.IAcquisitionData GetAcquisitionDataInterface()
+		private Zalrotor.LogicAnalyzer.Common.IAcquisitionData GetAcquisitionDataInterface()
 		{
 			return m_iAcquisitionData;
 		}
@@ -260,11 +258,11 @@ namespace ProtocolWindow.Model
 
 				m_iLAModule = m_objPwInstrument.ModuleInterface;
 				m_iAcquisitionData = m_objPwInstrument.GetAcquisitionDataInterface();
-				Tektronix.LogicAnalyzer.Common.IValidity iValidity = (Tektronix.LogicAnalyzer.Common.IValidity)(m_iAcquisitionData);
+				Zalrotor.LogicAnalyzer.Common.IValidity iValidity = (Zalrotor.LogicAnalyzer.Common.IValidity)(m_iAcquisitionData);
 				if (iValidity.IsValid == true)      // got a valid data access
 				{
 				    m_iRecordAccess = m_iAcquisitionData.CreateRecordAccessObject();
-					Tektronix.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
+					Zalrotor.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
 
 					m_nCount = m_iRecordAccess.NumberOfRecords(dataSetValue);
 					if (m_nCount == 0)
@@ -425,7 +423,7 @@ namespace ProtocolWindow.Model
 				// before looking up the sample on or before it.
 				p_nTime = p_nTime + p_nSystemTrigTime;
 				
-				Tektronix.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
+				Zalrotor.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
 				//convert the time to an index by getting a sample on or before the time value
 				p_nSampleIndex = m_iAcquisitionData.GetSampleOnOrBefore(p_nTime, dataSetValue, out p_nSystemTrigTime);
                 p_nFinalPacketIndex = Convert.ToInt64(m_objPwMainWindowForm.FindPacketMatch(p_nSampleIndex));
@@ -441,7 +439,7 @@ namespace ProtocolWindow.Model
 			InitializeMainForm();
 			try
 			{
-				Tektronix.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
+				Zalrotor.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
                 decimal p_nSystemTrigTime = default(decimal);
 				p_nSampleIndex = m_iAcquisitionData.GetSampleOnOrBefore(p_nTime, dataSetValue, out p_nSystemTrigTime);
 			    p_nPacketIndex = Convert.ToUInt64(m_objPwMainWindowForm.FindPacketMatch(p_nSampleIndex));
@@ -460,7 +458,7 @@ namespace ProtocolWindow.Model
 				m_aCurTimeList = new System.Collections.ArrayList();
 				if (m_iRecordAccess != null)
 				{
-					Tektronix.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
+					Zalrotor.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
 					// Reads m_aSampleList before its null check, so a null list ends in the catch
 					// block and returns null. Each entry is the packet time minus the time of the
 					// packet at p_nPacketIndex, so that packet reads as 0.
@@ -502,7 +500,7 @@ namespace ProtocolWindow.Model
 				m_aTrigTimeList = new System.Collections.ArrayList();
 				if (m_iRecordAccess != null)
 				{
-					Tektronix.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
+					Zalrotor.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
 					if (m_iAcqSummary != null)
 					{
 						l_nRefTime = m_iAcqSummary.TriggerTimestamp;
@@ -568,7 +566,7 @@ namespace ProtocolWindow.Model
 					
 					System.Collections.ArrayList l_aRawTimeStamp = null;
 
-					Tektronix.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
+					Zalrotor.LogicAnalyzer.Common.DataSetValue dataSetValue = m_iRecordAccess.DataSet;
 					m_iAcqSummary = m_iAcquisitionData.TimebaseSummary(dataSetValue);
 					for (lCounter = 0; lCounter < p_aSampleList.Count; lCounter++)
 					{
@@ -958,7 +956,7 @@ namespace ProtocolWindow.Model
             }
         }
 		
-		public Tektronix.LogicAnalyzer.TpiNet.IFilter FIlter
+		public Zalrotor.LogicAnalyzer.TpiNet.IFilter FIlter
         {
 			set
 			{	

@@ -3,13 +3,11 @@ using System.Threading;
 using System.Collections;
 using System.Windows.Forms;
 
-using CommLib.Forms;
 using ProtocolWindow.Forms;
 using ProtocolWindow.Dialogs;
 
 using CommLib;
 using CommLib.Enums;
-using TlaCollections;
 
 namespace ProtocolWindow.Model
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
 
-using ProtocolWindow.Views;
-using ProtocolWindow.Orders;
 using ProtocolWindow.Forms;
 
 using CommLib;

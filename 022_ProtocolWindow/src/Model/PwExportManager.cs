@@ -6,7 +6,6 @@ using ProtocolWindow.Forms;
 
 using CommLib;
 using CommLib.Enums;
-using TlaCollections;
 
 namespace ProtocolWindow.Model
 {

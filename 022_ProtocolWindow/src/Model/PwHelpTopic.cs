@@ -1,8 +1,6 @@
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 using ProtocolWindow.Forms;
-using ProtocolWindow.Forms.Menus;
-using ProtocolWindow.Forms.PwDecodePages;
 using CommLib.Model;
 using CommLib.Enums;
 

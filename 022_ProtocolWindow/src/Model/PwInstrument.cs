@@ -2,11 +2,10 @@ using System.Collections;
 using System.Windows.Forms;
 using CommLib.Model;
 using CommLib.Enums;
-using Tektronix.LogicAnalyzer.TpiNet;
-using Tektronix.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
 
 using ProtocolWindow.Forms;
-using ProtocolWindow.Forms.PwDecodePages;
 
 namespace ProtocolWindow.Model
 {

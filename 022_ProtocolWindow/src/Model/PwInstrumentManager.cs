@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Tektronix.LogicAnalyzer.Common;
-using Tektronix.LogicAnalyzer.TpiNet;
+using Zalrotor.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 using CommLib.Model;
 using CommLib.Enums;
 
 using ProtocolWindow.Forms;
-using ProtocolWindow.Forms.PwDecodePages;
 
 namespace ProtocolWindow.Model
 {
