@@ -36,9 +36,8 @@ namespace Zalrotor.LogicAnalyzer.PlugIn
 	}
 
 	/// <summary>A plug-in that imports and exports a module's channel setup.</summary>
-	public interface IImportExportPlugIn
+	public interface IImportExportPlugIn : IPlugIn
 	{
-		bool Initialize(ITlaPlugInSupport support, bool initFromUi);
 		void OpenExportDialog(string instName, IWin32Window owner);
 		void CloseExportDialog();
 		void OpenImportDialog(string instName, IWin32Window owner);

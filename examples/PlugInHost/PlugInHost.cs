@@ -1,0 +1,152 @@
+// The start of the plug-ins: does the host application's part for one plug-in and no more.
+// PlugInHost.exe NAME [export|import] [acquisition file] [session file]
+//   NAME             the plug-in's PlugInIdentity name or class name
+//   export|import    for an import/export plug-in, the dialog to open for the first module
+//   acquisition file the modules and their acquisition (see stubs/TlaHost/Host/AcquisitionFile.cs)
+//   session file     restored at the start when it exists, saved when the plug-in's window closes
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Zalrotor.LogicAnalyzer.PlugIn;
+using Zalrotor.LogicAnalyzer.TpiNet;
+using TlaHost;
+
+namespace PlugInHost
+{
+	public class PlugInHost
+	{
+		[STAThread]
+		public static int Main(string[] p_asArgs)
+		{
+			ArrayList aArgs = new ArrayList(p_asArgs);
+			if (aArgs.Count == 0)
+			{
+				Console.Error.WriteLine("PlugInHost.exe NAME [export|import] [acquisition file] [session file]");
+				return 2;
+			}
+			string sName = (string)aArgs[0];
+			aArgs.RemoveAt(0);
+			string sDialog = aArgs.Count > 0 && ((string)aArgs[0] == "export" || (string)aArgs[0] == "import") ? (string)aArgs[0] : null;
+			if (sDialog != null)
+				aArgs.RemoveAt(0);
+			string sAcquisitionFile = aArgs.Count > 0 ? Path.GetFullPath((string)aArgs[0]) : null;
+			string sSessionFile = aArgs.Count > 1 ? Path.GetFullPath((string)aArgs[1]) : null;
+
+			WriteInstallationValues();
+			TlaSystem objSystem = new TlaSystem(sAcquisitionFile);
+			PlugInSupport objSupport = new PlugInSupport(objSystem);
+			AddServices(objSupport, objSystem);
+			if (sSessionFile != null && File.Exists(sSessionFile))
+				objSystem.FilePath = sSessionFile;
+
+			Type objType = FindPlugIn(sName);
+			if (objType == null)
+			{
+				Console.Error.WriteLine("No plug-in " + sName);
+				return 2;
+			}
+			Application.EnableVisualStyles();
+			IPlugIn iPlugIn = CreatePlugIn(objType, objSystem);
+			objSystem.PlugIns.Add(iPlugIn);
+			if (iPlugIn is IDataWindowPlugIn && !objSystem.DataWindows.Contains(iPlugIn))
+				objSystem.AddDataWindow(iPlugIn);
+			if (!iPlugIn.Initialize(objSupport, objSystem.FilePath == ""))
+				return 1;
+
+			if (iPlugIn is IImportExportPlugIn)
+			{
+				string sModule = ((LAModule)objSystem.DataSources[0]).UserName;
+				if (sDialog == "import")
+					((IImportExportPlugIn)iPlugIn).OpenImportDialog(sModule, null);
+				else
+					((IImportExportPlugIn)iPlugIn).OpenExportDialog(sModule, null);
+				iPlugIn.Dispose();
+				return 0;
+			}
+			if (iPlugIn is IDataWindowPlugIn)
+				ShowSystemWindow(objSystem, (IDataWindowPlugIn)iPlugIn);
+			Application.Run(iPlugIn.PrimaryForm);
+			if (sSessionFile != null)
+				Session.Save(sSessionFile, objSystem.PlugIns);
+			return 0;
+		}
+
+		/// <summary>The host's installation values: folders of what ships with the plug-ins.</summary>
+		private static void WriteInstallationValues()
+		{
+			string sShipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shipped") + Path.DirectorySeparatorChar;
+			RegistryKey objKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zalrotor\TLA700");
+			foreach (string sFolder in new string[] { "Framers", "Protocols", "BusDefinitions", "Stacks" })
+			{
+				Directory.CreateDirectory(sShipped + sFolder);
+				objKey.SetValue(sFolder + "Path", sShipped + sFolder + Path.DirectorySeparatorChar);
+			}
+			objKey.Close();
+		}
+
+		/// <summary>The instrument's measurement services.</summary>
+		private static void AddServices(PlugInSupport p_objSupport, TlaSystem p_objSystem)
+		{
+		}
+
+		/// <summary>A plug-in class of the assemblies beside this program, by identity or class name.</summary>
+		private static Type FindPlugIn(string p_sName)
+		{
+			foreach (string sFile in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+			{
+				Type[] aTypes;
+				try
+				{
+					aTypes = Assembly.LoadFrom(sFile).GetTypes();
+				}
+				catch (Exception)
+				{
+					continue;
+				}
+				foreach (Type objType in aTypes)
+				{
+					if (!typeof(IPlugIn).IsAssignableFrom(objType) || objType.IsAbstract)
+						continue;
+					object[] aIdentity = objType.GetCustomAttributes(typeof(PlugInIdentityAttribute), false);
+					if (objType.Name == p_sName || objType.FullName == p_sName
+						|| (aIdentity.Length > 0 && ((PlugInIdentityAttribute)aIdentity[0]).Name == p_sName))
+						return objType;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>A new plug-in, or the saved one of the session file through its load constructor.</summary>
+		private static IPlugIn CreatePlugIn(Type p_objType, TlaSystem p_objSystem)
+		{
+			if (p_objSystem.FilePath != "" && typeof(IDataWindowPlugIn).IsAssignableFrom(p_objType))
+			{
+				SerializationInfo[] aInfos = Session.Load(p_objSystem.FilePath, p_objType);
+				if (aInfos.Length > 0)
+					return (IPlugIn)Activator.CreateInstance(p_objType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+						null, new object[] { aInfos[0], new StreamingContext(StreamingContextStates.File) }, null);
+			}
+			return (IPlugIn)Activator.CreateInstance(p_objType);
+		}
+
+		/// <summary>The host's System window: the data window's icon control and a Run button.</summary>
+		private static void ShowSystemWindow(TlaSystem p_objSystem, IDataWindowPlugIn p_iDataWindow)
+		{
+			Form objForm = new Form();
+			objForm.Text = "System";
+			objForm.ClientSize = new System.Drawing.Size(200, 140);
+			Button objRun = new Button();
+			objRun.Text = "Run";
+			objRun.Dock = DockStyle.Bottom;
+			objRun.Click += delegate { ((RunControl)p_objSystem.RunControl).Run(); };
+			objForm.Controls.Add(objRun);
+			if (p_iDataWindow.SystemWindowControl != null)
+				objForm.Controls.Add(p_iDataWindow.SystemWindowControl);
+			objForm.Show();
+		}
+	}
+}
