@@ -720,6 +720,31 @@ public class CmErrorManager
 	}	// End of GetErrorMessage()
 
 
+	// Shows an internal TLA message based on error type passed, with the "TLA" caption
+	public static DialogResult Show( CmErrorManager.ErrorType p_nErrorNum )
+	{
+		return Show( p_nErrorNum, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1 );
+
+	}	// End of Show()
+
+
+	// Shows an internal TLA message based on error type passed, with the caption passed
+	public static DialogResult Show( CmErrorManager.ErrorType p_nErrorNum, string p_sPlugInName )
+	{
+		return Show( p_nErrorNum, p_sPlugInName, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1 );
+
+	}	// End of Show()
+
+
+	// Shows an internal TLA message based on error type passed, with the first button as default
+	public static DialogResult Show( CmErrorManager.ErrorType p_nErrorNum, TlaPlugInType p_nPlugInType,
+                                     MessageBoxButtons p_nButtons, MessageBoxIcon p_nIcon )
+	{
+		return Show( p_nErrorNum, p_nPlugInType, p_nButtons, p_nIcon, MessageBoxDefaultButton.Button1 );
+
+	}	// End of Show()
+
+
 	// Shows an internal TLA message based on error type passed
 	public static DialogResult Show( CmErrorManager.ErrorType p_nErrorNum, TlaPlugInType p_nPlugInType )
 	{

@@ -102,6 +102,19 @@ namespace GridViewControl
         // PROPERTIES END
 
         /// <summary>
+        /// Creates the header, the event arguments it reuses and the default font.
+        /// </summary>
+        public GcGridControl()
+        {
+            InitializeComponent();
+            m_objMarkInfoEventArgs = new MarkInfoEventArgs();
+            m_objGcDispInfoEventArgs = new GcDispInfoEventArgs();
+            m_nFontSize = 8;
+            m_objFont = new Font("Lucida Console", (float)m_nFontSize);
+            RowHeight = (ulong)m_objFont.Height;
+        }
+
+        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         protected override void Dispose(bool disposing)

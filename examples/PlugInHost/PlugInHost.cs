@@ -88,9 +88,13 @@ namespace PlugInHost
 			objKey.Close();
 		}
 
-		/// <summary>The instrument's measurement services.</summary>
+		/// <summary>The instrument's measurement services: each service stand-in of the host, on this system.</summary>
 		private static void AddServices(PlugInSupport p_objSupport, TlaSystem p_objSystem)
 		{
+			foreach (Type objType in typeof(TlaSystem).Assembly.GetTypes())
+				foreach (Type objInterface in objType.GetInterfaces())
+					if (!objType.IsAbstract && objInterface.Namespace == typeof(ITlaSystem).Namespace && objInterface.Name.EndsWith("Service"))
+						p_objSupport.AddService(objInterface, Activator.CreateInstance(objType, p_objSystem));
 		}
 
 		/// <summary>A plug-in class of the assemblies beside this program, by identity or class name.</summary>

@@ -568,7 +568,7 @@ namespace CommLib.Dialogs
 
 				// A negative result means the name is not in the file's list, and the setup is
 				// accepted without a compatibility check.
-				nInstruments = m_aInstrumentNames.BinarySearch(sInstrumentName);
+				nInstruments = m_aInstrumentNames.IndexOf(sInstrumentName);
 				//Check if the setups can be loaded based 
 
 				if ( nInstruments >= 0 && !m_objInstrumentManager.IsCompatible(m_objInstrument.InstrumentName, nInstruments, m_sFileName))

@@ -211,10 +211,10 @@ namespace CommLib.Model
         public static string GetFileTitleFromPath(ref string p_sFilePathName)
         {
             string sFileTitle = string.Empty;
-            // Only the last backslash counts. For "C:\a\b.txt" the index is 4, so the title is
-            // "b.txt".
-            int nSlashIndex = p_sFilePathName.LastIndexOf( @"\" );
-            // A path with no backslash (-1) or one starting with it (0) leaves the title empty. It
+            // Only the last separator (backslash or slash) counts. For "C:\a\b.txt" the index is
+            // 4, so the title is "b.txt".
+            int nSlashIndex = p_sFilePathName.LastIndexOfAny( new char[] { '\\', '/' } );
+            // A path with no separator (-1) or one starting with it (0) leaves the title empty. It
             // is not treated as a bare file name, so "file.txt" yields "".
             if ( nSlashIndex > 0 && nSlashIndex < p_sFilePathName.Length) {
                 sFileTitle = p_sFilePathName.Substring ( nSlashIndex + 1 );

@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using GridViewControl;
+using Xunit;
+
+namespace GridViewControl.Tests
+{
+	public class GridTests
+	{
+		[Fact]
+		public void OwnerDataGridAsksForTheTextOfEachVisibleCell()
+		{
+			Grid objGrid = new Grid();
+			objGrid.Size = new Size(300, 200);
+			objGrid.Initialize();
+			objGrid.OwnerData = true;
+			objGrid.InsertColumn(0, "Packet", 80);
+			objGrid.InsertColumn(1, "Time", 80);
+			objGrid.SetRowCount(3);
+			ArrayList aAsked = new ArrayList();
+			objGrid.OnGetDispInfo += delegate(object sender, System.EventArgs e)
+			{
+				GcDispInfoEventArgs objArgs = (GcDispInfoEventArgs)e;
+				aAsked.Add(objArgs.RowIndex + ":" + objArgs.ColumnIndex);
+				objArgs.GridText = "x";
+			};
+			Form objForm = new Form();
+			objForm.Controls.Add(objGrid);
+			objForm.Show();
+			Application.DoEvents();
+			objForm.Close();
+
+			Assert.True(aAsked.Contains("2:1"));
+			Assert.False(aAsked.Contains("3:0"));
+		}
+	}
+}
