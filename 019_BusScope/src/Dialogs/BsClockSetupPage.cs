@@ -810,7 +810,7 @@ namespace BusScope.Dialogs
                     if(nModulesSelected>2)
                     {
                         CmErrorManager.Show
-                            (CmErrorManager.ErrorType.ER_GENERIC_QUEUE_OP_DECLINED,
+                            (CmErrorManager.ErrorType.MSG_DESELECT_CHANNELS,
                             CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
                             MessageBoxButtons.OK, MessageBoxIcon.Information,
                             MessageBoxDefaultButton.Button1);
@@ -1496,7 +1496,7 @@ namespace BusScope.Dialogs
             if(p_sClockChannelName == p_sQualChannelName)
             {
                 CmErrorManager.Show
-                    (CmErrorManager.ErrorType.ER_CLOCK_QUAL_SAME_CHANNEL,
+                    (CmErrorManager.ErrorType.MSG_CLOCK_QUAL_SAME,
                     CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                     MessageBoxDefaultButton.Button1);
@@ -1700,7 +1700,7 @@ namespace BusScope.Dialogs
                             if(!m_bStartInitialize)
                             {
                                 CmErrorManager.Show
-                                    (CmErrorManager.ErrorType.ER_UNSUCCESSFUL_OPERATION,
+                                    (CmErrorManager.ErrorType.MSG_GROUPS_EMPTY,
                                     CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
@@ -1776,7 +1776,7 @@ namespace BusScope.Dialogs
                             if(!m_bStartInitialize)
                             {
                                 CmErrorManager.Show
-                                    (CmErrorManager.ErrorType.ER_USER_CHN_NOT_FOUND,
+                                    (CmErrorManager.ErrorType.MSG_NO_USER_DEFINED_NAMES,
                                     CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
@@ -1815,7 +1815,7 @@ namespace BusScope.Dialogs
                             if(!m_bStartInitialize)
                             {
                                 CmErrorManager.Show
-                                    (CmErrorManager.ErrorType.ER_UNSUCCESSFUL_OPERATION,
+                                    (CmErrorManager.ErrorType.MSG_GROUPS_EMPTY,
                                     CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
@@ -1882,7 +1882,7 @@ namespace BusScope.Dialogs
                             if(!m_bStartInitialize)
                             {
                                 CmErrorManager.Show
-                                    (CmErrorManager.ErrorType.ER_USER_CHN_NOT_FOUND,
+                                    (CmErrorManager.ErrorType.MSG_NO_USER_DEFINED_NAMES,
                                     CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);

@@ -292,8 +292,8 @@ namespace BusScope.Dialogs
 			// ulx< urx, through max errors
 			if( m_cBusScopeWindowPage.m_c4ULTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c4URTUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_TIME_GREATER_THAN_UPPER_RIGHT_TIME_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_ULT_LESS_THAN_URT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -306,8 +306,8 @@ namespace BusScope.Dialogs
 			// below the minimum once the left ones pass.
 			if( m_cBusScopeWindowPage.m_c4ULTUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_TIME_LESS_THAN_EYE_MINIMUM_TIME_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_ULT_LESS_THAN_MIN_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -318,8 +318,8 @@ namespace BusScope.Dialogs
 			// llx< lrx, through max errors
 			if( m_cBusScopeWindowPage.m_c4LLTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c4LRTUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_LEFT_TIME_GREATER_THAN_LOWER_RIGHT_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_LLT_LESS_THAN_LRT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -329,8 +329,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_c4LLTUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_LEFT_TIME_LESS_THAN_EYE_MINIMUM_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_LLT_GREAT_THAN_MIN_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -341,8 +341,8 @@ namespace BusScope.Dialogs
 			// urx > eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c4URTUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_TIME_GREATER_THAN_EYE_MAXIMUM_TIME_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_URT_LES_THAN_MAX_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -353,8 +353,8 @@ namespace BusScope.Dialogs
 			// lrx > eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c4LRTUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_RIGHT_TIME_GREATER_THAN_EYE_MAXIMUM_TIME_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_LRT_LESS_THAN_MAX_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -365,8 +365,8 @@ namespace BusScope.Dialogs
 			// uly > lly, through max errors
 			if( m_cBusScopeWindowPage.m_c4ULVUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_c4LLVUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_VOLTAGE_LESS_THAN_LOWER_LEFT_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_ULV_GREAT_THAN_LLV, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -377,8 +377,8 @@ namespace BusScope.Dialogs
 			// uly < eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c4ULVUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_VOLTAGE_GREATER_THAN_EYE_MAXIMUM_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_ULV_LESS_THAN_MAX_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -389,8 +389,8 @@ namespace BusScope.Dialogs
 			// lly > eye min, through max errors
 			if( m_cBusScopeWindowPage.m_c4LLVUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_LEFT_VOLTAGE_LESS_THAN_EYE_MINIMUM_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_LLV_GREAT_THAN_MIN_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -401,8 +401,8 @@ namespace BusScope.Dialogs
 			// ury > lry, through max errors
 			if( m_cBusScopeWindowPage.m_c4URVUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_c4LRVUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_RIGHT_VOLTAGE_LESS_THAN_LOWER_RIGHT_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_URV_GREAT_THAN_LRV, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -413,8 +413,8 @@ namespace BusScope.Dialogs
 			// ury < eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c4URVUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_RIGHT_VOLTAGE_GREATER_THAN_EYE_MAXIMUM_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_URV_LESS_THAN_MAX_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -425,8 +425,8 @@ namespace BusScope.Dialogs
 			// lry > eye min, through max errors
 			if( m_cBusScopeWindowPage.m_c4LRVUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_RIGHT_VOLTAGE_LESS_THAN_EYE_MINIMUM_VOLTAGE_4PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_4P_LRV_GREAT_THAN_MIN_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -454,8 +454,8 @@ namespace BusScope.Dialogs
 			// ulx< urx, through max errors
 			if( m_cBusScopeWindowPage.m_c6ULTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c6URTUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_TIME_GREATER_THAN_UPPER_RIGHT_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_ULT_LESS_THAN_URT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -465,8 +465,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_c6ULTUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_TIME_LESS_THAN_EYE_MINIMUM_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_ULT_GREAT_THAN_MIN_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -477,8 +477,8 @@ namespace BusScope.Dialogs
 			// urx > eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c6URTUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_TIME_GREATER_THAN_EYE_MAXIMUM_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_URT_LESS_THAN_MAX_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -489,8 +489,8 @@ namespace BusScope.Dialogs
 			// mlx<mrx, through max errors
 			if( m_cBusScopeWindowPage.m_c6MLTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c6MRTUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_MIDDLE_LEFT_TIME_GREATER_THAN_MIDDLE_RIGHT_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_MLT_LESS_THAN_MRT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -501,8 +501,8 @@ namespace BusScope.Dialogs
 			// mlx > eye min, trhough max errors
 			if( m_cBusScopeWindowPage.m_c6MLTUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_MIDDLE_LEFT_TIME_LESS_THAN_EYE_MINIMUM_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_MLT_GREAT_THAN_MIN_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -513,8 +513,8 @@ namespace BusScope.Dialogs
 			// mrx> eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c6MRTUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_MIDDLE_RIGHT_TIME_GREATER_THAN_EYE_MAXIMUM_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_MRT_LESS_THAN_MAX_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -525,8 +525,8 @@ namespace BusScope.Dialogs
 			// llx< lrx, through max errors
 			if( m_cBusScopeWindowPage.m_c6LLTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c6LRTUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_LEFT_TIME_GREATER_THAN_LOWER_RIGHT_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_LLT_LESS_THAN_LRT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -537,8 +537,8 @@ namespace BusScope.Dialogs
 			// llx > eye min, through max errors
 			if( m_cBusScopeWindowPage.m_c6LLTUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_LEFT_TIME_LESS_THAN_EYE_MINIMUM_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_LLT_GREAT_THAN_MIN_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -549,8 +549,8 @@ namespace BusScope.Dialogs
 			// lrx < eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c6LRTUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_RIGHT_TIME_GREATER_THAN_EYE_MAXIMUM_TIME_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_LRT_LESS_THAN_MAX_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -562,8 +562,8 @@ namespace BusScope.Dialogs
 			// uly > mly, through max errors
 			if( m_cBusScopeWindowPage.m_c6ULVUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_c6MLVUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_VOLTAGE_LESS_THAN_MIDDLE_LEFT_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_ULV_GREAT_THAN_MLV, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -574,8 +574,8 @@ namespace BusScope.Dialogs
 			// uly < eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c6ULVUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_LEFT_VOLTAGE_GREATER_THAN_EYE_MAXIMUM_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_ULV_LESS_THAN_MAX_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -586,8 +586,8 @@ namespace BusScope.Dialogs
 			// ury > mry, through max errors
 			if( m_cBusScopeWindowPage.m_c6URVUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_c6MRVUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_RIGHT_VOLTAGE_LESS_THAN_MIDDLE_RIGHT_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_URV_GREAT_THAN_MRV, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -598,8 +598,8 @@ namespace BusScope.Dialogs
 			// ury < eye max, through max errors
 			if( m_cBusScopeWindowPage.m_c6URVUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_RIGHT_VOLTAGE_GREATER_THAN_EYE_MAXIMUM_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_URV_LESS_THAN_MAX_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -610,8 +610,8 @@ namespace BusScope.Dialogs
 			// mly > lly, through max errors
 			if( m_cBusScopeWindowPage.m_c6MLVUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_c6LLVUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_MIDDLE_LEFT_VOLTAGE_LESS_THAN_LOWER_LEFT_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_MLV_GREAT_THAN_LLV, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -622,8 +622,8 @@ namespace BusScope.Dialogs
 			// mry > lry, through max errors
 			if( m_cBusScopeWindowPage.m_c6MRVUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_c6LRVUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_MIDDLE_RIGHT_VOLTAGE_LESS_THAN_LOWER_RIGHT_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_MRV_GREAT_THAN_LRV, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -634,8 +634,8 @@ namespace BusScope.Dialogs
 			// lly > eye min, through max errors
 			if( m_cBusScopeWindowPage.m_c6LLVUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_LEFT_VOLTAGE_LESS_THAN_EYE_MINIMUM_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_LLV_GREAT_THAN_MIN_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -646,8 +646,8 @@ namespace BusScope.Dialogs
 			// lry > eye min, through max errors
 			if( m_cBusScopeWindowPage.m_c6LRVUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_RIGHT_VOLTAGE_LESS_THAN_EYE_MINIMUM_VOLTAGE_6PT, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_6P_LRV_GREAT_THAN_MIN_VOLT, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -664,8 +664,8 @@ namespace BusScope.Dialogs
 
 			if( m_cBusScopeWindowPage.m_cELCVoltageUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_ELC_VOLTAGE_LESS_THAN_EYE_MIN, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_ELC_VOLT_MIN, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -675,8 +675,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_cELCVoltageUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_ELC_VOLTAGE_GREATER_THAN_EYE_MAX, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_ELC_VOLT_MAX, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -686,8 +686,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_cELCTimeUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_ELC_TIME_LESS_THAN_EYE_MIN, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_ELC_TIME_MIN, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -697,8 +697,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_cELCTimeUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_ELC_TIME_GREATER_THAN_EYE_MAX, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_ELC_TIME_MAX, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -716,8 +716,8 @@ namespace BusScope.Dialogs
 			// uppper mask < lower mask
 			if( m_cBusScopeWindowPage.m_cUMPosUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_cLMPosUpDown.DecimalActualValue )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_MASK_LESS_THEN_LOWER_MASK, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_INVALID_ULM_POS, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -728,8 +728,8 @@ namespace BusScope.Dialogs
 			// upper mask < eye max
 			if( m_cBusScopeWindowPage.m_cUMPosUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_UPPER_MASK_GREATER_THEN_EYE_MAX, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_ULM_UM_VOLT_MAX, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -740,8 +740,8 @@ namespace BusScope.Dialogs
 			// lowermask > eye min
 			if( m_cBusScopeWindowPage.m_cLMPosUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_LOWER_MASK_LESS_THEN_EYE_MIN, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_ULM_LM_VOLT_MIN, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -765,8 +765,8 @@ namespace BusScope.Dialogs
 					&& (m_cBusScopeWindowPage.m_cSlopePt2VoltUpDown.DecimalActualValue!=0)
 					&& (m_cBusScopeWindowPage.m_cSlopePt1VoltUpDown.DecimalActualValue!=0) )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINTS_ARE_IDENTICAL, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_VALID_SLOPE_POINTS, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -782,8 +782,8 @@ namespace BusScope.Dialogs
 					&& (m_cBusScopeWindowPage.m_cSlopePt2TimeUpDown.DecimalActualValue!=0)
 					&& (m_cBusScopeWindowPage.m_cSlopePt1TimeUpDown.DecimalActualValue!=0) )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINTS_ARE_IDENTICAL, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_VALID_SLOPE_POINTS, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -798,8 +798,8 @@ namespace BusScope.Dialogs
 				// pt1 time < eye min
 				if( m_cBusScopeWindowPage.m_cSlopePt1TimeUpDown.DecimalActualValue < fMinTime )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT1_TIME_LESS_THEN_EYE_MIN, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT1_TIME_MIN, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -810,8 +810,8 @@ namespace BusScope.Dialogs
 				// pt1 time > eye max
 				if( m_cBusScopeWindowPage.m_cSlopePt1TimeUpDown.DecimalActualValue > fMaxTime )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT1_TIME_GREATER_THEN_EYE_MAX, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT1_TIME_MAX, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -822,8 +822,8 @@ namespace BusScope.Dialogs
 				// pt2 time < eye min
 				if( m_cBusScopeWindowPage.m_cSlopePt2TimeUpDown.DecimalActualValue < fMinTime )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT2_TIME_LESS_THEN_EYE_MIN, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT2_TIME_MIN, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -834,8 +834,8 @@ namespace BusScope.Dialogs
 				// pt2 time > eye max
 				if( m_cBusScopeWindowPage.m_cSlopePt2TimeUpDown.DecimalActualValue > fMaxTime )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT2_TIME_GREATER_THEN_EYE_MAX, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT2_TIME_MAX, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -846,8 +846,8 @@ namespace BusScope.Dialogs
 				// pt1 voltage < eye min
 				if( m_cBusScopeWindowPage.m_cSlopePt1VoltUpDown.DecimalActualValue < fMinVolt )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT1_VOLTAGE_LESS_THEN_EYE_MIN, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT1_VOLT_MIN, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -858,8 +858,8 @@ namespace BusScope.Dialogs
 				// pt1 voltage > eye max
 				if( m_cBusScopeWindowPage.m_cSlopePt1VoltUpDown.DecimalActualValue > fMaxVolt )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT1_VOLTAGE_GREATER_THEN_EYE_MAX, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT1_VOLT_MAX, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -870,8 +870,8 @@ namespace BusScope.Dialogs
 				// pt2 voltage < eye min
 				if( m_cBusScopeWindowPage.m_cSlopePt2VoltUpDown.DecimalActualValue < fMinVolt )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT2_VOLTAGE_LESS_THEN_EYE_MIN, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT2_VOLT_MIN, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -882,8 +882,8 @@ namespace BusScope.Dialogs
 				// pt2 voltage > eye max
 				if( m_cBusScopeWindowPage.m_cSlopePt2VoltUpDown.DecimalActualValue > fMaxVolt )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_SLOPE_POINT2_VOLTAGE_GREATER_THEN_EYE_MAX, 
-                                  CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SLOPE_POINT2_VOLT_MAX, 
+                                  CommLib.Enums.TlaPlugInType.IVERIFY,
                                   MessageBoxButtons.OK, 
 								  MessageBoxIcon.Information,
                                   MessageBoxDefaultButton.Button1 );
@@ -897,8 +897,8 @@ namespace BusScope.Dialogs
 			 */
 			if( m_cBusScopeWindowPage.m_cHorzVoltageUpDown.DecimalActualValue < fMinVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_HORZ_VOLT_HISTOGRAM_LESS_THEN_EYE_MIN, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_HORZ_HIST_MIN_VOLTAGE, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -908,8 +908,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_cHorzVoltageUpDown.DecimalActualValue > fMaxVolt )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_HORZ_VOLT_HISTOGRAM_GREATER_THEN_EYE_MAX, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_HORZ_HIST_MAX_VOLTAGE, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -922,8 +922,8 @@ namespace BusScope.Dialogs
 			 */
 			if( m_cBusScopeWindowPage.m_cVertTimeUpDown.DecimalActualValue < fMinTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_VERT_TIME_HISTOGRAM_LESS_THEN_EYE_MIN, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_VERT_HIST_MIN_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );
@@ -933,8 +933,8 @@ namespace BusScope.Dialogs
 			}
 			if( m_cBusScopeWindowPage.m_cVertTimeUpDown.DecimalActualValue > fMaxTime )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.PROPERTIES_VERT_TIME_HISTOGRAM_GREATER_THEN_EYE_MAX, 
-                               CommLib.Enums.TlaPlugInType.BUS_SCOPE,
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_VERT_HIST_MAX_TIME, 
+                               CommLib.Enums.TlaPlugInType.IVERIFY,
                                MessageBoxButtons.OK, 
 							   MessageBoxIcon.Information,
                                MessageBoxDefaultButton.Button1 );

@@ -248,12 +248,12 @@ namespace BusScope.Dialogs
 
                 if (sClockChannel == aAnalysisChannels[0].HardwareName)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.CLOCK_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                     return false;
                 }
                 if ((m_cClockSetupTbPg.m_cSelectQualChkBx.Checked == true) && (sQualChannel == aAnalysisChannels[0].HardwareName))
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.QUAL_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_QUAL_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                     return false;
                 }
             }
@@ -263,7 +263,7 @@ namespace BusScope.Dialogs
             {
                 if (sClockChannel == sQualChannel)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.CLKQUAL_NOT_SAME, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_SAME, TlaPlugInType.IVERIFY);
                     return false;
                 }
                 if (m_objBsSetup.ChannelSetup.AnalysisChannelsCount == 2)
@@ -295,7 +295,7 @@ namespace BusScope.Dialogs
                     {
                         if (sQualChannel == aAnalysisChannels[1].HardwareName)
                         {
-                            CmErrorManager.Show(CmErrorManager.ErrorType.CLOCK_QUAL_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                            CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                             return false;
                         }
                     }
@@ -303,7 +303,7 @@ namespace BusScope.Dialogs
                     {
                         if (sQualChannel == aAnalysisChannels[0].HardwareName)
                         {
-                            CmErrorManager.Show(CmErrorManager.ErrorType.CLOCK_QUAL_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                            CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                             return false;
                         }
                     }
@@ -326,7 +326,7 @@ namespace BusScope.Dialogs
                     {
                         if (!m_objBsSetup.ModulesSelected[nSelectedModuleIndex])
                         {
-                            CmErrorManager.Show(CmErrorManager.ErrorType.CLK_SELECTED_MODULE_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                            CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_CLOCK_CHANNEL, TlaPlugInType.IVERIFY);
                             return false;
                         }
                     }
@@ -334,7 +334,7 @@ namespace BusScope.Dialogs
                     // whenever these checks run, whatever the clock module is.
                     if (!m_objBsSetup.ModulesSelected[0])
                     {
-                        CmErrorManager.Show(CmErrorManager.ErrorType.CLK_SELECTED_MODULE_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                        CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_CLOCK_CHANNEL, TlaPlugInType.IVERIFY);
                         return false;
                     }
                     if (m_cClockSetupTbPg.m_cSelectQualChkBx.Checked == true)
@@ -344,7 +344,7 @@ namespace BusScope.Dialogs
                         {
                             if (!m_objBsSetup.ModulesSelected[nSelectedModuleIndex])
                             {
-                                CmErrorManager.Show(CmErrorManager.ErrorType.QUAL_SELECTED_MODULE_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_QUALIFIER, TlaPlugInType.IVERIFY);
                                 return false;
                             }
                         }
@@ -648,7 +648,7 @@ namespace BusScope.Dialogs
             // nothing selected, the by-name lookup has already run with the default index.
             if (m_cClockSetupTbPg.ClockChannel == "")
             {
-                CmErrorManager.Show(CmErrorManager.ErrorType.CLK_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_CLOCK_SELECTED, TlaPlugInType.IVERIFY);
                 m_cSetupTbCtrl.SelectedTab = m_cClockSetupTbPg;
                 return false;
             }
@@ -657,13 +657,13 @@ namespace BusScope.Dialogs
             // qualifier below.
             if (sClockChannel == "Status(0)" || sClockChannel == "Status(1)" || sClockChannel == "Status(2)" || sClockChannel == "Status(3)" || sClockChannel == "Gap")
             {
-                CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_CLK, TlaPlugInType.BUSSCOPE);
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_STATUS_GAP_BITS_AS_CLOCK, TlaPlugInType.IVERIFY);
                 m_cSetupTbCtrl.SelectedIndex = 1;
                 return false;
             }
             if (!IsBanjoModule(sClockChannel, objInstrument))
             {
-                CmErrorManager.Show(CmErrorManager.ErrorType.CLK_MUST_BE_BANJO, TlaPlugInType.BUSSCOPE);
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NON_BANJO_MODULE_CHANNEL_AS_CLOCK, TlaPlugInType.IVERIFY);
                 m_cSetupTbCtrl.SelectedIndex = 1;
                 return false;
             }
@@ -688,19 +688,19 @@ namespace BusScope.Dialogs
 
                 if (m_cClockSetupTbPg.QualifierChannel == "")
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.QUAL_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_QUAL_SELECTED, TlaPlugInType.IVERIFY);
                     m_cSetupTbCtrl.SelectedTab = m_cClockSetupTbPg;
                     return false;
                 }
                 if (sQualChannel == "Status(0)" || sQualChannel == "Status(1)" || sQualChannel == "Status(2)" || sQualChannel == "Status(3)" || sQualChannel == "Gap")
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_QUAL, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_STATUS_GAP_BITS_AS_QUAL, TlaPlugInType.IVERIFY);
                     m_cSetupTbCtrl.SelectedIndex = 1;
                     return false;
                 }
                 if (!IsBanjoModule(sQualChannel, objInstrument))
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.QUAL_MUST_BE_BANJO, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NON_BANJO_MODULE_CHANNEL_AS_QUAL, TlaPlugInType.IVERIFY);
                     m_cSetupTbCtrl.SelectedIndex = 1;
                     return false;
                 }
@@ -732,13 +732,13 @@ namespace BusScope.Dialogs
 
                 if (sClockChannel == aAnalysisChannels[0].HardwareName)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.CLOCK_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                     m_cSetupTbCtrl.SelectedIndex = 1;
                     return false;
                 }
                 if ((m_cClockSetupTbPg.m_cSelectQualChkBx.Checked == true) && (sQualChannel == aAnalysisChannels[0].HardwareName))
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.QUAL_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_QUAL_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                     m_cSetupTbCtrl.SelectedIndex = 1;
                     return false;
                 }
@@ -747,7 +747,7 @@ namespace BusScope.Dialogs
             {
                 if (sClockChannel == sQualChannel)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.CLKQUAL_NOT_SAME, TlaPlugInType.BUSSCOPE);
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_SAME, TlaPlugInType.IVERIFY);
                     m_cSetupTbCtrl.SelectedIndex = 1;
                     return false;
                 }
@@ -780,7 +780,7 @@ namespace BusScope.Dialogs
                     {
                         if (sQualChannel == aAnalysisChannels[1].HardwareName)
                         {
-                            CmErrorManager.Show(CmErrorManager.ErrorType.CLOCK_QUAL_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                            CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                             m_cSetupTbCtrl.SelectedIndex = 1;
                             return false;
                         }
@@ -789,7 +789,7 @@ namespace BusScope.Dialogs
                     {
                         if (sQualChannel == aAnalysisChannels[0].HardwareName)
                         {
-                            CmErrorManager.Show(CmErrorManager.ErrorType.CLOCK_QUAL_SELECTION_UNAVAILABLE, TlaPlugInType.BUSSCOPE);
+                            CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_CANNOT_BE_ANALYZED, TlaPlugInType.IVERIFY);
                             m_cSetupTbCtrl.SelectedIndex = 1;
                             return false;
                         }
@@ -811,14 +811,14 @@ namespace BusScope.Dialogs
                     {
                         if (!m_objBsSetup.ModulesSelected[nCounter])
                         {
-                            CmErrorManager.Show(CmErrorManager.ErrorType.CLK_SELECTED_MODULE_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                            CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_CLOCK_CHANNEL, TlaPlugInType.IVERIFY);
                             m_cSetupTbCtrl.SelectedIndex = 1;
                             return false;
                         }
                     }
                     if (!m_objBsSetup.ModulesSelected[0])
                     {
-                        CmErrorManager.Show(CmErrorManager.ErrorType.CLK_SELECTED_MODULE_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                        CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_CLOCK_CHANNEL, TlaPlugInType.IVERIFY);
                         m_cSetupTbCtrl.SelectedIndex = 1;
                         return false;
                     }
@@ -829,7 +829,7 @@ namespace BusScope.Dialogs
                         {
                             if (!m_objBsSetup.ModulesSelected[nCounter])
                             {
-                                CmErrorManager.Show(CmErrorManager.ErrorType.QUAL_SELECTED_MODULE_NOT_SELECTED, TlaPlugInType.BUSSCOPE);
+                                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_QUALIFIER, TlaPlugInType.IVERIFY);
                                 m_cSetupTbCtrl.SelectedIndex = 1;
                                 return false;
                             }
@@ -862,7 +862,7 @@ namespace BusScope.Dialogs
                 {
                     return false;
                 }
-                CmErrorManager.Show(CmErrorManager.ErrorType.HORIZONTAL_DATA_INCORRECT, TlaPlugInType.BUSSCOPE);
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_HORIZONTAL_VALUES, TlaPlugInType.IVERIFY);
                 m_cSetupTbCtrl.SelectedIndex = 2;
                 m_cAnalysisSetupTbPg.m_cHorzMinDmUpDwn.Focus();
                 return false;
@@ -873,7 +873,7 @@ namespace BusScope.Dialogs
                 {
                     return false;
                 }
-                CmErrorManager.Show(CmErrorManager.ErrorType.VERTICAL_DATA_INCORRECT, TlaPlugInType.BUSSCOPE);
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_VERTICAL_VALUES, TlaPlugInType.IVERIFY);
                 m_cSetupTbCtrl.SelectedIndex = 2;
                 m_cAnalysisSetupTbPg.m_cVertMinDmUpDwn.Focus();
                 return false;
@@ -999,8 +999,8 @@ namespace BusScope.Dialogs
             // Resets all pages of the setup now shown to defaults after the user confirms. The
             // setup itself changes now; Cancel can still roll it back.
             DialogResult result;
-            result = CmErrorManager.Show(CmErrorManager.ErrorType.CONFIRM_DEFAULT_SETUP, 
-                TlaPlugInType.BUSSCOPE, MessageBoxButtons.OKCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+            result = CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DEFAULT_IVERIFY_SETUP, 
+                TlaPlugInType.IVERIFY, MessageBoxButtons.OKCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
             if (result == DialogResult.OK)
             {
@@ -1203,7 +1203,7 @@ namespace BusScope.Dialogs
             // Only real instruments can get new setups; files opened read-only do not count.
             if (m_objInstrumentMgr.RealInstrumentCount == 0)
             {
-                CmErrorManager.Show(CmErrorManager.ErrorType.NO_INSTRUMENT_FOUND, TlaPlugInType.BUSSCOPE);
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_REAL_INSTRUMENT, TlaPlugInType.IVERIFY);
                 return;
             }
             string sName = "";
@@ -1687,8 +1687,8 @@ namespace BusScope.Dialogs
             {
                 // The commit above stays if the user cancels this prompt; the dialog then stays
                 // open.
-                if (CmErrorManager.Show(CmErrorManager.ErrorType.NO_ANALYSIS_CHANNELS_SELECTED, 
-                        TlaPlugInType.BUSSCOPE, MessageBoxButtons.OKCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1) == DialogResult.Cancel)
+                if (CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_CHANNELS_SELECTED4, 
+                        TlaPlugInType.IVERIFY, MessageBoxButtons.OKCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1) == DialogResult.Cancel)
                 {
                     return;
                 }

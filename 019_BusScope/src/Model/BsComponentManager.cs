@@ -582,21 +582,21 @@ namespace BusScope.Model
                 // subscribed.
                 if (m_objTlaPlugInSupport.System.RunControl.IsRunning == true)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.ModuleAnalysisIsRunning, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SYSTEM_RUNNING2, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                     return false;
                 }
 
                 if (m_objInstrumentManager.InstrumentCount == 0)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.NoInstrumentAvailable, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_IVERIFY_COMPATIBLE_MODULES, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return false;
                 }
 
                 if (m_objCurrentInstrument == null)
                 {
-					CmErrorManager.Show(CmErrorManager.ErrorType.NoInstrumentAvailable, TlaPlugInType.BusScope,
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_IVERIFY_SETUP, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                     return false;
                 }
@@ -604,14 +604,14 @@ namespace BusScope.Model
                 // Can't use this current model plug-in.
                 if (m_objCurrentInstrument.ReadOnly == true)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.CannotUseIVerifyReadOnlyModel, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_READ_ONLY_SETUP, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                     return false;
                 }
 
                 if ( m_objCurrentData == null )
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.NoDataAvailable, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_ACTIVE_SETUP, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                     return false;
                 }
@@ -623,7 +623,7 @@ namespace BusScope.Model
 
                 if (!m_objCurrentInstrument.ModuleInterface.IsEnabled)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.CurrentSlotNotAssociated, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_LA_MODULE_DISABLED2, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return false;
                 }
@@ -648,7 +648,7 @@ namespace BusScope.Model
 
                 if (!objAnalyzerGUIModule.IsEnabled)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.GuiModuleNotAssociatedWithIVerify, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SCOPE_DISABLED, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return false;
                 }
@@ -673,11 +673,11 @@ namespace BusScope.Model
                 }
                 catch (Exception ex)
                 {                    
-                    sErrorMsg = CmErrorManager.GetErrorMessage (CmErrorManager.ErrorType.CannotStartIVerifyAnalysis);
+                    sErrorMsg = CmErrorManager.GetErrorMessage (CmErrorManager.ErrorType.MSG_ERROR_PERFORMING_IVERIFY);
                     // The whole exception text, not only its message, is added to the error shown
                     // to the user.
                     sErrorMsg = sErrorMsg + " " + ex;
-                    CmErrorManager.Show(sErrorMsg, TlaPlugInType.BusScope,
+                    CmErrorManager.Show(sErrorMsg, TlaPlugInType.IVERIFY,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
                     return false;
@@ -771,7 +771,7 @@ namespace BusScope.Model
                         System.Diagnostics.Trace.WriteLine("AnalysisStopReason.BusScopeError");
                         m_cBsMainWnd.SetAnalysisError();
 
-                        CmErrorManager.Show(CmErrorManager.ErrorType.iVerifyAnalysisStopped, TlaPlugInType.BusScope,
+                        CmErrorManager.Show(CmErrorManager.ErrorType.MSG_IVERIFY_ANALYSIS_ERROR, TlaPlugInType.IVERIFY,
                                             MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                         break;
                 }

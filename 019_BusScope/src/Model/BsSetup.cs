@@ -485,7 +485,7 @@ namespace BusScope.Model
 				// Generate message
 				if(p_bAnalyze)
 				{
-					CmErrorManager.Show(CmErrorManager.ErrorType.NO_DATA_CHANNELS, TlaPlugInType.BUSSCOPE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_CHANNELS_SELECTED3, TlaPlugInType.IVERIFY, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				}
 
 				return(false);
@@ -543,7 +543,7 @@ namespace BusScope.Model
 			{
 				if(p_bAnalyze)
 				{
-					CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_CLOCK_CHANNEL, TlaPlugInType.BUSSCOPE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_INIT, TlaPlugInType.IVERIFY, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 					return(false);
 				}
 			}
@@ -657,7 +657,7 @@ namespace BusScope.Model
 			{
 				if(p_bAnalyze)
 				{
-					CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_VERTICAL_SET_ANALYSIS, TlaPlugInType.BUSSCOPE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_VERTICAL_RANGE, TlaPlugInType.IVERIFY, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				}
 				return(false);
 			}
@@ -670,7 +670,7 @@ namespace BusScope.Model
 			{
 				if(p_bAnalyze)
 				{
-					CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_HORIZONTAL_SET_ANALYSIS, TlaPlugInType.BUSSCOPE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_HORIZONTAL_RANGE, TlaPlugInType.IVERIFY, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				}
 				return(false);
 			}
