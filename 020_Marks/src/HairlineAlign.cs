@@ -9,5 +9,9 @@ namespace Marks
         Center = 0,
         Bottom = 1,
         Top = 2,
+        /// <summary>
+        /// The bar draws no hairline into the display; the owner draws its own.
+        /// </summary>
+        None = 3,
     };
 }

@@ -24,7 +24,7 @@ namespace Marks
 			m_objMarkBitmap = null;
 		}
 
-		public MarkBarEventHandlerArgs(Orientation pOrient)
+		public MarkBarEventHandlerArgs(System.Windows.Forms.Orientation pOrient)
 		{
 			m_BarOrientation = pOrient;
 		}
