@@ -97,7 +97,7 @@ namespace PlugInHost
 						p_objSupport.AddService(objInterface, Activator.CreateInstance(objType, p_objSystem));
 		}
 
-		/// <summary>A plug-in class of the assemblies beside this program, by identity or class name.</summary>
+		/// <summary>A plug-in class of the assemblies beside this program, by identity, class or assembly name.</summary>
 		private static Type FindPlugIn(string p_sName)
 		{
 			foreach (string sFile in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
@@ -116,7 +116,7 @@ namespace PlugInHost
 					if (!typeof(IPlugIn).IsAssignableFrom(objType) || objType.IsAbstract)
 						continue;
 					object[] aIdentity = objType.GetCustomAttributes(typeof(PlugInIdentityAttribute), false);
-					if (objType.Name == p_sName || objType.FullName == p_sName
+					if (objType.Name == p_sName || objType.FullName == p_sName || objType.Assembly.GetName().Name == p_sName
 						|| (aIdentity.Length > 0 && ((PlugInIdentityAttribute)aIdentity[0]).Name == p_sName))
 						return objType;
 				}

@@ -78,7 +78,7 @@ namespace TlaHost
 							break;
 						case "trigger": objModule.Acquisition.TriggerSample = long.Parse(asToken[1]); break;
 						case "date":
-							objModule.Acquisition.Date = DateTime.ParseExact(asToken[1], "yyyy-MM-dd HH:mm:ss",
+							objModule.Acquisition.Date = DateTime.ParseExact(String.Join(" ", asToken, 1, asToken.Length - 1), "yyyy-MM-dd HH:mm:ss",
 								CultureInfo.InvariantCulture);
 							break;
 						case "samples": bSamples = true; break;
