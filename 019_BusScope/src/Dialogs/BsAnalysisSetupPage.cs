@@ -870,15 +870,15 @@ namespace BusScope.Dialogs
             
 
             //To get the scope acquisition modes
-            if (l_eScopeAcqMetModes == BusScopeRunControl.FastAcq)
+            if (l_eScopeAcqMetModes == BusScopeRunControl.MODE_FAST)
             {
                 l_eScopeAcqMode = ScopeAcquisitionMode.FASTACQ;
             }
-            else if (l_eScopeAcqMetModes == BusScopeRunControl.WaveFormDB)
+            else if (l_eScopeAcqMetModes == BusScopeRunControl.MODE_NORMAL)
             {
                 l_eScopeAcqMode = ScopeAcquisitionMode.WFMDB;
             }
-            else if (l_eScopeAcqMetModes == BusScopeRunControl.FastAcqAndWaveFormDB)
+            else if (l_eScopeAcqMetModes == BusScopeRunControl.MODE_FAST_AND_NORMAL)
             {
                 l_eScopeAcqMode = ScopeAcquisitionMode.FASTACQ_WFMDB;
             }

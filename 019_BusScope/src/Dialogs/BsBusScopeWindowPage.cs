@@ -1076,9 +1076,7 @@ namespace BusScope.Dialogs
             m_cELCVoltageUpDown.Size = new System.Drawing.Size(130, 20);
             m_cELCVoltageUpDown.TabIndex = 3;
             m_cELCVoltageUpDown.Text = "0V";
-            // This voltage box is given the TIME control type, unlike the other voltage boxes. Its
-            // suffix and any type-dependent formatting follow ToolBarType.TIME.
-            m_cELCVoltageUpDown.ControlType = ToolBarType.TIME;
+            m_cELCVoltageUpDown.ControlType = ToolBarType.VOLT;
             m_cELCVoltageUpDown.TextAlign = HorizontalAlignment.Left;
             m_cELCVoltageUpDown.Leave += new System.EventHandler(m_cELCVoltageUpDown_Leave);
             m_cELCVoltageUpDown.KeyDown += new System.Windows.Forms.KeyEventHandler(m_cELCVoltageUpDown_KeyDown);

@@ -811,7 +811,7 @@ namespace BusScope.Dialogs
                     {
                         CmErrorManager.Show
                             (CmErrorManager.ErrorType.MSG_DESELECT_CHANNELS,
-                            CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
+                            CommLib.Enums.TlaPlugInType.IVERIFY,
                             MessageBoxButtons.OK, MessageBoxIcon.Information,
                             MessageBoxDefaultButton.Button1);
                         m_cSelectQualChkBx.Checked = false;
@@ -1497,7 +1497,7 @@ namespace BusScope.Dialogs
             {
                 CmErrorManager.Show
                     (CmErrorManager.ErrorType.MSG_CLOCK_QUAL_SAME,
-                    CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
+                    CommLib.Enums.TlaPlugInType.IVERIFY,
                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                     MessageBoxDefaultButton.Button1);
                 return true;
@@ -1701,7 +1701,7 @@ namespace BusScope.Dialogs
                             {
                                 CmErrorManager.Show
                                     (CmErrorManager.ErrorType.MSG_GROUPS_EMPTY,
-                                    CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
+                                    CommLib.Enums.TlaPlugInType.IVERIFY,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
                             }
@@ -1777,7 +1777,7 @@ namespace BusScope.Dialogs
                             {
                                 CmErrorManager.Show
                                     (CmErrorManager.ErrorType.MSG_NO_USER_DEFINED_NAMES,
-                                    CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
+                                    CommLib.Enums.TlaPlugInType.IVERIFY,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
                             }
@@ -1816,7 +1816,7 @@ namespace BusScope.Dialogs
                             {
                                 CmErrorManager.Show
                                     (CmErrorManager.ErrorType.MSG_GROUPS_EMPTY,
-                                    CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
+                                    CommLib.Enums.TlaPlugInType.IVERIFY,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
                             }
@@ -1883,7 +1883,7 @@ namespace BusScope.Dialogs
                             {
                                 CmErrorManager.Show
                                     (CmErrorManager.ErrorType.MSG_NO_USER_DEFINED_NAMES,
-                                    CommLib.Enums.TlaPlugInType.CMN_PLUGIN,
+                                    CommLib.Enums.TlaPlugInType.IVERIFY,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
                             }

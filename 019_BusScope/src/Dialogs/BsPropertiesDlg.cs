@@ -235,7 +235,7 @@ namespace BusScope.Dialogs
 		//-------------------------------------------------------------------------------
 		private void m_cHelp_Click(object sender, EventArgs e)
 		{
-			BsComponentManager.BsPlugInSupport.ShowHelpTopic((int)HelpContexts.PROPERTIES_DLG, "");
+			BsComponentManager.BsPlugInSupport.ShowHelpTopic((int)CommLib.Enums.HelpId.OVR_BusScope_Properties_dialog_box, "");
 		}
 		//-------------------------------------------------------------------------------
 		private bool CheckForConditions()

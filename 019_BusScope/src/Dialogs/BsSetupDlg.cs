@@ -197,7 +197,7 @@ namespace BusScope.Dialogs
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_NAME)
             {
                 GetClockChannelIndex(ref nClockIndex);
-                sModuleString = objInstrument.UserChannelNames[nClockIndex].HardwareName;
+                sModuleString = ((IChannelBit)objInstrument.UserChannelNames[nClockIndex]).HardwareName;
                 sClockChannel = sModuleString;
             }
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_GROUP)
@@ -210,7 +210,7 @@ namespace BusScope.Dialogs
                 GetQualChannelIndex(ref nQualIndex);
                 if (nQualIndex != -1)
                 {
-                    sHardwareNameQual = objInstrument.UserChannelNames[nQualIndex].HardwareName;
+                    sHardwareNameQual = ((IChannelBit)objInstrument.UserChannelNames[nQualIndex]).HardwareName;
                 }
                 sQualChannel = sHardwareNameQual;
             }
@@ -599,9 +599,8 @@ namespace BusScope.Dialogs
             {
                 return false;
             }
-            // Only the BUS1 module type is excluded. Every other known or unknown model counts as
-            // banjo.
-            if (CmModuleManager.GetModuleType(sModel) == ModuleType.BUS1)//logic module
+            // Only the banjo (TLA7AXX) module type is accepted.
+            if (CmModuleManager.GetModuleType(sModel) != ModuleType.BANJO)//logic module
             {
                 return false;
             }
@@ -636,7 +635,7 @@ namespace BusScope.Dialogs
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_NAME)
             {
                 GetClockChannelIndex(ref nClockIndex);
-                sHardwareNameClock = objInstrument.UserChannelNames[nClockIndex].HardwareName;
+                sHardwareNameClock = ((IChannelBit)objInstrument.UserChannelNames[nClockIndex]).HardwareName;
                 sClockChannel = sHardwareNameClock;
             }
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_GROUP)
@@ -676,7 +675,7 @@ namespace BusScope.Dialogs
                     GetQualChannelIndex(ref nQualIndex);
                     if (nQualIndex != -1)
                     {
-                        sHardwareNameQual = objInstrument.UserChannelNames[nQualIndex].HardwareName;
+                        sHardwareNameQual = ((IChannelBit)objInstrument.UserChannelNames[nQualIndex]).HardwareName;
                     }
                     sQualChannel = sHardwareNameQual;
                 }

@@ -554,14 +554,14 @@ namespace BusScope.Forms
   {
    try
    {
-    if(m_nHorzScrollPos == p_nHorzScrollPos)
+    if(m_nHorzScrollPos == p_nHorzScrollPos / m_nXDotsPerPoint)
     {
      return false;
     }
 
     // A one-step scroll that lands between data points only updates the stored position and
     // returns false. No redraw happens until the position reaches a whole point.
-    if((Math.Abs(m_nHorzScrollPos - p_nHorzScrollPos) == 1) && ((p_nHorzScrollPos % m_nXDotsPerPoint) != 0))
+    if((Math.Abs(m_nHorzScrollPos * m_nXDotsPerPoint - p_nHorzScrollPos) == 1) && ((p_nHorzScrollPos % m_nXDotsPerPoint) != 0))
     {
      m_nHorzScrollPos = p_nHorzScrollPos / m_nXDotsPerPoint;
      return false;
@@ -587,14 +587,14 @@ namespace BusScope.Forms
   {
    try
    {
-    if(m_nVertScrollPos == p_nVertScrollPos)
+    if(m_nVertScrollPos == p_nVertScrollPos / m_nYDotsPerPoint)
     {
      return false;
     }
     
     
     // This is the vertical counterpart of the sub-point scroll case in SetHorzScrollPos.
-    if((Math.Abs(m_nVertScrollPos - p_nVertScrollPos) == 1) && ((p_nVertScrollPos % m_nYDotsPerPoint) != 0))
+    if((Math.Abs(m_nVertScrollPos * m_nYDotsPerPoint - p_nVertScrollPos) == 1) && ((p_nVertScrollPos % m_nYDotsPerPoint) != 0))
     {
      m_nVertScrollPos = p_nVertScrollPos / m_nYDotsPerPoint;
      return false;
@@ -744,7 +744,7 @@ namespace BusScope.Forms
 
      // Positive and negative edges swap which of the two clock-strip lines (y = 5 or y = 20) forms
      // the low and high level.
-     if(m_objEyeData.AnalysedClockEdge == ClockEdgeType.POSITIVE)
+     if(m_objEyeData.AnalysedClockEdge == ClockEdgeSelection.RISING)
      {
       // When the trigger is left of the view, an arrow at the left edge marks the clock as
       // off-screen.

@@ -375,7 +375,7 @@ namespace BusScope.Forms
 			this.m_cVoltSettingsTlBr.Size = new System.Drawing.Size(626, 39);
 			this.m_cVoltSettingsTlBr.TabIndex = 3;
 			this.m_cVoltSettingsTlBr.TabStop = true;
-			this.m_cVoltSettingsTlBr.ToolBar = BusScope.Enums.ToolBarType.TIME;
+			this.m_cVoltSettingsTlBr.ToolBar = BusScope.Enums.ToolBarType.VOLT;
 			this.m_cTimeSettingsTlBr.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.m_cTimeSettingsTlBr.DropDownArrows = true;
 			this.m_cTimeSettingsTlBr.Location = new System.Drawing.Point(0, 322);

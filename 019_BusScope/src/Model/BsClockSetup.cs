@@ -592,7 +592,7 @@ namespace BusScope.Model
         for (int i = 0; i < l_nModuleCount; i++)
         {
           l_sModuleName = ((IPhysicalModule)((ILAModule)m_objInstrument.DataSource).PhysicalLAModules[i]).ModelName;
-          if (CmModuleManager.GetModuleType(l_sModuleName) == CommLib.Enums.ModuleType.BRD_203X200)
+          if (CmModuleManager.GetModuleType(l_sModuleName) == CommLib.Enums.ModuleType.BANJO)
           {
             GetDefaultClockForModuleRef(i, ref l_sClockString);
             m_sClockChannel = l_sClockString;
@@ -619,7 +619,7 @@ namespace BusScope.Model
         for (int i = 0; i < l_nModuleCount; i++)
         {
           l_sModuleName = ((IPhysicalModule)((ILAModule)m_objInstrument.DataSource).PhysicalLAModules[i]).ModelName;
-          if (CmModuleManager.GetModuleType(l_sModuleName) == CommLib.Enums.ModuleType.BRD_203X200)
+          if (CmModuleManager.GetModuleType(l_sModuleName) == CommLib.Enums.ModuleType.BANJO)
           {
             GetDefaultQualForModuleRef(i, ref l_sQualString);
             m_sQualChannel = l_sQualString;

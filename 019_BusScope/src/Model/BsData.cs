@@ -34,6 +34,7 @@ namespace BusScope.Model
             m_objInstrument = p_objInstrument;
 
             m_objEyeData = new BsEyeData();
+            m_objEyeData.Instrument = p_objInstrument;
             m_objEyeData.Initialize();
 
             m_objEyeProperties = new BsEyeProperties();
@@ -43,7 +44,6 @@ namespace BusScope.Model
             m_objMeasurementProperties.Initialize();
 
 			m_objSetup = new BsSetup();
-			// The setup is created last and is the only part given the instrument here.
 			m_objSetup.Initialize(p_objInstrument);
         }
 

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 
 using Zalrotor.LogicAnalyzer.Common;
+using Zalrotor.LogicAnalyzer.TpiNet;
 
 using BusScope.Enums;
 
@@ -223,6 +224,7 @@ namespace BusScope.Model
 					if (nClockEdgeIndex == 1)
 						m_eAnalysedClockEdge = ClockEdgeSelection.FALLING;
 
+					m_objDateTime = DateTime.Parse(p_objLoadInfo.GetString("BsDatDateTime" + p_sInstrumentSetupIndex));
 					// SaveEyeData skips triggers and channel bits when they are empty, so an empty
 					// set throws here and the rest of the load is skipped, leaving HasData true.
 					m_aTriggers = (long[])p_objLoadInfo.GetValue("BsDatTriggers" + p_sInstrumentSetupIndex, typeof(long[]));
@@ -310,8 +312,7 @@ namespace BusScope.Model
 		}
 
 		/// <summary>
-		/// Writes nothing beyond HasData when there is no data. The acquisition time is saved as a
-		/// string but never read back by LoadEyeData.
+		/// Writes nothing beyond HasData when there is no data.
 		/// </summary>
 		public void SaveEyeData(int p_nInstIndex,
 									int p_nSetupIndex,
@@ -350,10 +351,10 @@ namespace BusScope.Model
 							for (int i = 0; i < m_aChannelBit.Length; i++)
 							{
 								sChannel = m_aChannelBit[i].HardwareName;
-								// The index comes from the current instrument's sorted channel
-								// list, which must match the list LoadEyeData indexes with. If a
-								// name is not found, nIndex keeps the previous channel's value.
-								BsComponentManager.CurrentInstrument.SortChannels.GetChannelIndexByHardwareName(sChannel, ref nIndex);
+								// The index comes from the instrument's sorted channel list, the
+								// list LoadEyeData indexes with. If a name is not found, nIndex
+								// keeps the previous channel's value.
+								m_objInstrument.SortChannels.GetChannelIndexByHardwareName(sChannel, ref nIndex);
 								aChannelBit[i] = nIndex;
 							}
 							if (aChannelBit.Length != 0)
@@ -405,6 +406,115 @@ namespace BusScope.Model
 				Trace.WriteLine("BsEyeData - ChannelHitAt " + exc.Message);
 			}
 			return 0;
+		}
+
+		/// <summary>
+		/// Takes the eye data the scope service has measured so far for the analysed channels of
+		/// the setup: the hit matrix of each channel over the setup's time and voltage ranges, the
+		/// number of waveforms laid over each, and the largest hit. An interim fetch (a cycle of
+		/// the analysis) adds the channels measured since the previous one; the final fetch
+		/// (complete or aborted) also stamps the acquisition time, and the next analysis starts
+		/// afresh. The hits of the shown channels are then rebuilt.
+		/// </summary>
+		public void GetAcquistionData(bool p_bFinal, BsChannelSetup p_objChannelSetup)
+		{
+			try
+			{
+				IBusScopeService iService = BsComponentManager.BsService;
+				BsSetup objSetup = BsComponentManager.CurrentSetup;
+				ArrayList aInstrumentChannels = BsComponentManager.CurrentInstrument.InstrumentChannels;
+				ArrayList aAnalysedChannels = new ArrayList();
+				long[] aWaveformCounts = null;
+				uint nMaxHits = 0;
+				int[][,] aResults = iService.GetResults(out aWaveformCounts, out nMaxHits);
+				int nCount = 0;
+
+				// The service measures the channels in the order SetChannelsInfo gave them.
+				for (int i = 0; i < aInstrumentChannels.Count; i++)
+				{
+					if (p_objChannelSetup.SelectionList[i].Analysis)
+						aAnalysedChannels.Add(aInstrumentChannels[i]);
+				}
+				nCount = Math.Min(aResults.Length, aAnalysedChannels.Count);
+
+				if (p_bFinal || nCount > m_nPrevAnalyzedCount)
+				{
+					m_aChannelBit = new IChannelBit[nCount];
+					m_aResults = new int[nCount][,];
+					m_aTriggers = new long[nCount];
+					for (int i = 0; i < nCount; i++)
+					{
+						m_aChannelBit[i] = (IChannelBit)aAnalysedChannels[i];
+						m_aResults[i] = aResults[i];
+						m_aTriggers[i] = aWaveformCounts[i];
+					}
+					m_bHasData = nCount > 0;
+					if (m_bHasData)
+					{
+						m_nSamplesPerCol = aResults[0].GetLength(0);
+						m_nSamplesPerRow = aResults[0].GetLength(1);
+						m_nMinTime = objSetup.AnalysisSetup.HorizontalMin;
+						m_nMaxTime = objSetup.AnalysisSetup.HorizontalMax;
+						m_nMinVolt = objSetup.AnalysisSetup.VerticalMin;
+						m_nMaxVolt = objSetup.AnalysisSetup.VerticalMax;
+						m_nHorzResolution = (m_nMaxTime - m_nMinTime) / m_nSamplesPerRow;
+						m_nVertResolution = (m_nMaxVolt - m_nMinVolt) / m_nSamplesPerCol;
+						// the column of the clock edge, time 0
+						m_nTriggerPos = -m_nMinTime / m_nHorzResolution;
+						m_eAnalysedClockEdge = objSetup.ClockSetup.ClockEdge;
+						m_sExternalScopeName = ((IDataSource)iService.CurrentScopeModule).UserName;
+						m_sExternalScopeType = ((IPhysicalModule)iService.CurrentScopeModule).ModelName;
+					}
+					m_nMaxHits = nMaxHits;
+					m_nPrevAnalyzedCount = nCount;
+					UpdateShowResults(p_objChannelSetup);
+					CalculatePeakToPeak();
+				}
+				if (p_bFinal)
+				{
+					m_objDateTime = DateTime.Now;
+					m_nPrevAnalyzedCount = 0;
+				}
+			}
+			catch (Exception exc)
+			{
+				Trace.WriteLine("BsEyeData - GetAcquistionData " + exc.Message);
+			}
+		}
+
+		/// <summary>
+		/// Builds the hits that are drawn: for every cell the sum of the hits of the analysed
+		/// channels that are shown, and the largest of these sums.
+		/// </summary>
+		public void UpdateShowResults(BsChannelSetup p_objChannelSetup)
+		{
+			try
+			{
+				m_aHits = null;
+				m_nMaxHits = 0;
+				if (!m_bHasData || m_aResults == null)
+					return;
+
+				m_aHits = new uint[m_nSamplesPerCol, m_nSamplesPerRow];
+				for (int i = 0; i < m_aChannelBit.Length; i++)
+				{
+					if (!p_objChannelSetup.IsShowEnabled(m_aChannelBit[i]))
+						continue;
+					for (int nRow = 0; nRow < m_nSamplesPerCol; nRow++)
+					{
+						for (int nCol = 0; nCol < m_nSamplesPerRow; nCol++)
+						{
+							m_aHits[nRow, nCol] += (uint)m_aResults[i][nRow, nCol];
+							if (m_aHits[nRow, nCol] > m_nMaxHits)
+								m_nMaxHits = m_aHits[nRow, nCol];
+						}
+					}
+				}
+			}
+			catch (Exception exc)
+			{
+				Trace.WriteLine("BsEyeData - UpdateShowResults " + exc.Message);
+			}
 		}
 
 		public void ClearData()

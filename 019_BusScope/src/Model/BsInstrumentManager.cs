@@ -93,7 +93,7 @@ namespace BusScope.Model
             for (int i = 0; i < nPhyModCount; i++)
             {
                 strModelname = ((Zalrotor.LogicAnalyzer.TpiNet.ILAModule)p_iDataSource).PhysicalLAModules[i].ModelName;
-                if (CommLib.Model.CmModuleManager.GetModuleType(strModelname) == CommLib.Enums.ModuleType.Acquisition)
+                if (CommLib.Model.CmModuleManager.GetModuleType(strModelname) == CommLib.Enums.ModuleType.BANJO)
                 {
                    bCreateInstrument = true; 
                    return bCreateInstrument;
@@ -178,7 +178,7 @@ namespace BusScope.Model
                         GetInstrumentIndexFromFile(ref nFileInstIndex, ref sFileInstModelName); // find index of instrument with same name in the file
                         if (nFileInstIndex == -1)
                             return -1;
-                        if (CommLib.Model.CmModuleManager.GetModuleType(sFileInstModelName) == CommLib.Enums.ModuleType.Acquisition)
+                        if (CommLib.Model.CmModuleManager.GetModuleType(sFileInstModelName) == CommLib.Enums.ModuleType.BANJO)
                         {
                             if (p_iDataSource == iDataSource)
                                 return (nRetDSIndex + nFileInstIndex);

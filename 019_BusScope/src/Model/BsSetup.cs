@@ -555,13 +555,12 @@ namespace BusScope.Model
 		private void CheckRisingOrFallingEdge(EDGE p_eEdge, ref string p_sEdgeString)
 		/////////////////////////////////////////////////////
 		{
-			// Both-edge clocking sends no prefix; a single edge sends "/", so rising and falling
-			// produce the same string.
+			// A falling edge sends the "\" prefix and a rising edge sends "/".
 			if(p_eEdge == EDGE.CLOCK)
 			{
-				if(m_objClockSetup.ClockEdge == EdgeType.BOTH)
+				if(m_objClockSetup.ClockEdge == ClockEdgeSelection.FALLING)
 				{
-					p_sEdgeString = "";
+					p_sEdgeString = "\\";
 				}
 				else
 				{
@@ -570,9 +569,9 @@ namespace BusScope.Model
 			}
 			else
 			{
-				if(m_objClockSetup.QualEdge == EdgeType.BOTH)
+				if(m_objClockSetup.QualEdge == QualEdgeSelection.FALLING)
 				{
-					p_sEdgeString = "";
+					p_sEdgeString = "\\";
 				}
 				else
 				{

@@ -421,6 +421,12 @@ namespace Zalrotor.LogicAnalyzer.TpiNet
 		void Start();
 		void Stop();
 		double GetProgress();
+		/// <summary>
+		/// The eye data measured so far: the hit matrix [row from the highest voltage, column
+		/// from the earliest time] of each analysed channel measured yet, in the order of
+		/// SetAnalyzeChannels, the number of waveforms laid over each and the largest hit.
+		/// </summary>
+		int[][,] GetResults(out long[] waveformCounts, out uint maxHits);
 		int GetLAModuleForDSOChannel(int dsoChannel);
 		int GetLAMuxChannelForDSOChannel(int dsoChannel);
 		event AnalysisStoppedHandler AnalysisEvent;
