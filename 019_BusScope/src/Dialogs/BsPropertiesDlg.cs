@@ -287,7 +287,7 @@ namespace BusScope.Dialogs
 				&& (m_cBusScopeWindowPage.m_c4LLVUpDown.DecimalActualValue==0)
 				&& (m_cBusScopeWindowPage.m_c4LRTUpDown.DecimalActualValue==0)
 				&& (m_cBusScopeWindowPage.m_c4LRVUpDown.DecimalActualValue==0) )
-				return true;
+				goto SixPointCheck;
 
 			// ulx< urx, through max errors
 			if( m_cBusScopeWindowPage.m_c4ULTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c4URTUpDown.DecimalActualValue )
@@ -434,6 +434,7 @@ namespace BusScope.Dialogs
 				m_cBusScopeWindowPage.m_cMeasurementOptionCombo.SelectedItem = "4 Point Mask";
 				return false;
 			}
+		SixPointCheck:
 			/*
 			 * Check for 6 Point Mask
 			 */
@@ -449,7 +450,7 @@ namespace BusScope.Dialogs
 				&& (m_cBusScopeWindowPage.m_c6LLVUpDown.DecimalActualValue==0)
 				&& (m_cBusScopeWindowPage.m_c6LRTUpDown.DecimalActualValue==0)
 				&& (m_cBusScopeWindowPage.m_c6LRVUpDown.DecimalActualValue==0) )
-				return true;
+				goto ELCursorCheck;
 
 			// ulx< urx, through max errors
 			if( m_cBusScopeWindowPage.m_c6ULTUpDown.DecimalActualValue > m_cBusScopeWindowPage.m_c6URTUpDown.DecimalActualValue )
@@ -655,12 +656,13 @@ namespace BusScope.Dialogs
 				m_cBusScopeWindowPage.m_cMeasurementOptionCombo.SelectedItem = "6 Point Mask";
 				return false;
 			}
+		ELCursorCheck:
 			/*
 			 * Check for EYE limit cursors
 			 */
 			if( (m_cBusScopeWindowPage.m_cELCVoltageUpDown.DecimalActualValue==0) 
 				&& (m_cBusScopeWindowPage.m_cELCTimeUpDown.DecimalActualValue==0) )
-				return true;
+				goto ULMaskCheck;
 
 			if( m_cBusScopeWindowPage.m_cELCVoltageUpDown.DecimalActualValue < fMinVolt )
 			{
@@ -706,12 +708,13 @@ namespace BusScope.Dialogs
 				m_cBusScopeWindowPage.m_cMeasurementOptionCombo.SelectedItem = "Eye Limit Cursor";
 				return false;
 			}
+		ULMaskCheck:
 			/*
 			 * Check for Upper/Lower Mask
 			 */
 			if( (m_cBusScopeWindowPage.m_cUMPosUpDown.DecimalActualValue==0) 
 				&& (m_cBusScopeWindowPage.m_cLMPosUpDown.DecimalActualValue==0) )
-				return true;
+				goto SlopeCheck;
 
 			// uppper mask < lower mask
 			if( m_cBusScopeWindowPage.m_cUMPosUpDown.DecimalActualValue < m_cBusScopeWindowPage.m_cLMPosUpDown.DecimalActualValue )
@@ -749,6 +752,7 @@ namespace BusScope.Dialogs
 				m_cBusScopeWindowPage.m_cMeasurementOptionCombo.SelectedItem = "Upper/Lower Mask";
 				return false;
 			}
+		SlopeCheck:
 			/*
 			 * Check for Slope Pt 1 and Pt 2
 			 */
@@ -756,7 +760,7 @@ namespace BusScope.Dialogs
 				&& (m_cBusScopeWindowPage.m_cSlopePt2TimeUpDown.DecimalActualValue==0) 
 				&& (m_cBusScopeWindowPage.m_cSlopePt1VoltUpDown.DecimalActualValue==0) 
 				&& (m_cBusScopeWindowPage.m_cSlopePt2VoltUpDown.DecimalActualValue==0) )
-				return true;
+				goto HistogramCheck;
 
 			// inform user, could have a single isolated point
 			if( m_cBusScopeWindowPage.m_cSlopePt1TimeUpDown.DecimalActualValue == m_cBusScopeWindowPage.m_cSlopePt2TimeUpDown.DecimalActualValue )
@@ -892,6 +896,7 @@ namespace BusScope.Dialogs
 					return false;
 				}
 			} // full error checking
+		HistogramCheck:
 			/*
 			 * Check for Horizontal Histogram Limit
 			 */
@@ -942,7 +947,7 @@ namespace BusScope.Dialogs
 				m_cBusScopeWindowPage.m_cMeasurementOptionCombo.SelectedItem = "Vertical Histogram";
 				return false;
 			}
-			// This is reached only when every group had a non-zero setting and all of them passed.
+			// Groups whose values are all zero are not in use and were skipped.
 			return true;
 		}
 		//--------------------------------------------------------------------------------

@@ -203,24 +203,14 @@ namespace BusScope.Model
                 IsInitialized = p_objLoadInfo.GetBoolean("Bs4PtIsInitialized" + p_sInstrumentSetupIndex);
                 // Colour is stored as a packed ARGB int by Save4Point.
                 m_objColor = System.Drawing.Color.FromArgb((int)p_objLoadInfo.GetInt32("Bs4PtColor" + p_sInstrumentSetupIndex));
-                BsEyeData l_objTmpEyeData = BsComponentManager.CurrentEyeData;
-
-                if (l_objTmpEyeData == null)
+                // Hit arrays are written only when the mask is visible, so they are read back
+                // under the same condition to avoid a missing-key exception.
+                if (Visible)
                 {
-                    return;
-                }
-                if (l_objTmpEyeData.HasData)
-                {
-                    // Hit arrays are written only when eye data is present and the mask is
-                    // visible, so they are read back under the same conditions to avoid a
-                    // missing-key exception.
-                    if (Visible)
-                    {
-                        m_aTotalHits = (uint[])p_objLoadInfo.GetValue("Bs4PtTotalHits" + p_sInstrumentSetupIndex,
-                                                                typeof(uint[]));
-                        m_aMinHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMinHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
-                        m_aMaxHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMaxHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
-                    }
+                    m_aTotalHits = (uint[])p_objLoadInfo.GetValue("Bs4PtTotalHits" + p_sInstrumentSetupIndex,
+                                                            typeof(uint[]));
+                    m_aMinHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMinHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
+                    m_aMaxHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMaxHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
                 }
             }
             catch
@@ -236,21 +226,11 @@ namespace BusScope.Model
             // Key suffix is instrument-setup, for example 2-3. It must match the string passed to
             // Load4Point.
             string l_sInstSetupIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
-            BsEyeData l_objTmpEyeData = BsComponentManager.CurrentEyeData;
-            if (l_objTmpEyeData == null)
+            if (Visible)
             {
-                // Returning here means no keys are written at all, so a later Load4Point finds no
-                // keys and ends in its catch block.
-                return;
-            }
-            if (l_objTmpEyeData.HasData)
-            {
-                if (Visible)
-                {
-                    p_objSaveInfo.AddValue("Bs4PtTotalHits" + l_sInstSetupIndex, m_aTotalHits);
-                    p_objSaveInfo.AddValue("Bs4PtMinHit" + l_sInstSetupIndex, m_aMinHit);
-                    p_objSaveInfo.AddValue("Bs4PtMaxHit" + l_sInstSetupIndex, m_aMaxHit);
-                }
+                p_objSaveInfo.AddValue("Bs4PtTotalHits" + l_sInstSetupIndex, m_aTotalHits);
+                p_objSaveInfo.AddValue("Bs4PtMinHit" + l_sInstSetupIndex, m_aMinHit);
+                p_objSaveInfo.AddValue("Bs4PtMaxHit" + l_sInstSetupIndex, m_aMaxHit);
             }
             p_objSaveInfo.AddValue("Bs4PtULTime" + l_sInstSetupIndex, m_nUpperLeftTime);
             p_objSaveInfo.AddValue("Bs4PtULVolt" + l_sInstSetupIndex, m_nUpperLeftVolt);

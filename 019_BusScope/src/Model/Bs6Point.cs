@@ -6,7 +6,7 @@ namespace BusScope.Model
     /// <summary>
     /// One mask of six points (upper, middle and lower, each with a left and a right point) placed
     /// on the eye diagram in time and volt units. It also holds per-channel hit statistics that are
-    /// only stored while eye data is present and the mask is visible.
+    /// only stored while the mask is visible.
     /// </summary>
     public class Bs6Point : BsMeasurement
     {
@@ -232,13 +232,7 @@ namespace BusScope.Model
                 // The colour is stored as a packed ARGB integer, matching the ToArgb call in
                 // Save6Point.
                 m_objColor = System.Drawing.Color.FromArgb(p_objLoadInfo.GetInt32("Bs6PtColor" + p_sInstrumentSetupIndex));
-                // Without current eye data, the statistics are not read and keep their previous
-                // arrays.
-                BsEyeData objEyeData = BsComponentManager.CurrentEyeData;
-                if (objEyeData == null)
-                    return;
-
-                if (objEyeData.HasData == true && Visible == true)
+                if (Visible == true)
                 {
                     m_aTotalHits = (uint[])p_objLoadInfo.GetValue("Bs6PtTotalHits" + p_sInstrumentSetupIndex, typeof(uint[]));
                     m_aMinHit = (decimal[])p_objLoadInfo.GetValue("Bs6PtMinHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
@@ -252,20 +246,14 @@ namespace BusScope.Model
         }
 
         /// <summary>
-        /// The key suffix is "inst-setup", for example "2-0" for instrument 2, setup 0. When there
-        /// is no current eye data the method returns before writing any key, so neither the
-        /// coordinates nor the colour are saved in that case.
+        /// The key suffix is "inst-setup", for example "2-0" for instrument 2, setup 0.
         /// </summary>
         public void Save6Point(int p_nInstIndex, int p_nSetupIndex, SerializationInfo p_objSaveInfo)
         {
             string sSetupInd = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
-            BsEyeData objEyeData = BsComponentManager.CurrentEyeData;
-            if (objEyeData == null)
-                return;
-
             // This is the same condition under which Load6Point reads the statistics. The keys are
-            // only present in the file when both are true at save time.
-            if (objEyeData.HasData == true && Visible == true)
+            // only present in the file when it is true at save time.
+            if (Visible == true)
             {
                 p_objSaveInfo.AddValue("Bs6PtTotalHits" + sSetupInd, (object)this.m_aTotalHits);
                 p_objSaveInfo.AddValue("Bs6PtMinHit" + sSetupInd, (object)this.m_aMinHit);

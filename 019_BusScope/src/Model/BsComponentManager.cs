@@ -660,9 +660,8 @@ namespace BusScope.Model
                     return false;
                 }
 
-                // Attached just before Start; Complete and Aborted detach it. Neither the Start
-                // failure below nor a BusScopeError stop detaches it, so the next StartAnalysis
-                // adds a second copy.
+                // Attached just before Start; a Start failure, Complete, Aborted and a BusScopeError
+                // stop detach it.
                 m_iBsService.AnalysisEvent += m_hAnalysisStoped;
 
                 string sErrorMsg;
@@ -673,6 +672,7 @@ namespace BusScope.Model
                 }
                 catch (Exception ex)
                 {                    
+                    m_iBsService.AnalysisEvent -= m_hAnalysisStoped;
                     sErrorMsg = CmErrorManager.GetErrorMessage (CmErrorManager.ErrorType.MSG_ERROR_PERFORMING_IVERIFY);
                     // The whole exception text, not only its message, is added to the error shown
                     // to the user.
@@ -766,8 +766,9 @@ namespace BusScope.Model
                         break;
 
                     case Zalrotor.LogicAnalyzer.TpiNet.AnalysisStopReason.BusScopeError:
-                        // An error stop only flags the window and warns the user; it does not
-                        // detach the handler or fetch any data.
+                        // An error stop detaches the handler, flags the window and warns the user; it
+                        // fetches no data.
+                        m_iBsService.AnalysisEvent -= m_hAnalysisStoped;
                         System.Diagnostics.Trace.WriteLine("AnalysisStopReason.BusScopeError");
                         m_cBsMainWnd.SetAnalysisError();
 

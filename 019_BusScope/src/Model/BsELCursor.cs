@@ -6,8 +6,8 @@ namespace BusScope.Model
 {
 	/// <summary>
 	/// On-screen cursor over the eye diagram, holding a time and volt position plus the window
-	/// edges it is drawn against; window edges are saved and loaded only while eye data exists and
-	/// the cursor is visible.
+	/// edges it is drawn against; window edges are saved and loaded only while the cursor is
+	/// visible.
 	/// </summary>
 	public class BsELCursor : BsMeasurement
 	{
@@ -107,14 +107,9 @@ namespace BusScope.Model
 				this.IsInitialized = p_objLoadInfo.GetBoolean("BsELCurIsInitialized" + p_sInstrumentSetupIndex);
 				this.m_objColor = System.Drawing.Color.FromArgb(p_objLoadInfo.GetInt32("BsELCurColor" + p_sInstrumentSetupIndex));
 
-                BsEyeData objEyeData = BsComponentManager.CurrentEyeData;
-				if (null == objEyeData)
-					// perhaps first time
-					return;
-
-				// Window edges were written only when eye data existed and the cursor was visible,
-				// so reading them under other conditions would throw on the missing keys.
-				if (objEyeData.HasData && this.Visible)
+				// Window edges were written only when the cursor was visible, so reading them under
+				// other conditions would throw on the missing keys.
+				if (this.Visible)
 				{
 					m_nTopVolt = p_objLoadInfo.GetDecimal("BsELCurTopVolt" + p_sInstrumentSetupIndex);
 					m_nBottomVolt = p_objLoadInfo.GetDecimal("BsELCurBtmVolt" + p_sInstrumentSetupIndex);
@@ -137,22 +132,14 @@ namespace BusScope.Model
 									SerializationInfo p_objSaveInfo)
 		{
 			string sSetupInstIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
-            BsEyeData objEyeData = BsComponentManager.CurrentEyeData;
-			// With no eye data nothing is written at all, not even time, volt or color, so a later
-			// load of this setup hits missing keys and keeps earlier values.
-			if (null == objEyeData)
-				// perhaps first time
-				return;
-
-			if (objEyeData.HasData && this.Visible)
+			if (this.Visible)
 			{
 				p_objSaveInfo.AddValue("BsELCurTopVolt" + sSetupInstIndex, m_nTopVolt);
 				p_objSaveInfo.AddValue("BsELCurBtmVolt" + sSetupInstIndex, m_nBottomVolt);
 				p_objSaveInfo.AddValue("BsELCurLeftTime" + sSetupInstIndex, m_nLeftTime);
 				p_objSaveInfo.AddValue("BsELCurRightTime" + sSetupInstIndex, m_nRightTime);
 			}
-			// These keys are written whenever eye data exists, whether or not the cursor is
-			// visible.
+			// These keys are written whether or not the cursor is visible.
 			p_objSaveInfo.AddValue("BsELCurTime" + sSetupInstIndex, m_nTime);
 			p_objSaveInfo.AddValue("BsELCurVolt" + sSetupInstIndex, m_nVolt);
 			p_objSaveInfo.AddValue("BsELCurColor" + sSetupInstIndex, this.m_objColor.ToArgb());

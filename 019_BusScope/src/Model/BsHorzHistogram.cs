@@ -112,19 +112,9 @@ namespace BusScope.Model
                 IsInitialized = p_objLoadInfo.GetBoolean("BsHorzHistoIsInitialized" + p_sInstrumentSetupIndex);
                 m_objColor = System.Drawing.Color.FromArgb(p_objLoadInfo.GetInt32("BsHorzHistoColor" + p_sInstrumentSetupIndex));
 
-                BsEyeData objEyeData = BsComponentManager.CurrentEyeData;
-                if (objEyeData == null)
+                if (this.Visible)
                 {
-                    // With no current eye data the method returns before reading any hits, leaving
-                    // the old hit array in place.
-                    return;
-                }
-                // load hits only if we have the current data
-                if (objEyeData.HasData && this.Visible)
-                {
-                    // Hits are read only when the matching save condition held; this assumes the
-                    // same eye data state as when the session was saved, or GetValue throws on the
-                    // missing key.
+                    // Hits are read only when the matching save condition held.
                     m_aHorzHits = (uint[])(p_objLoadInfo.GetValue("BsHorzHistoHits" + p_sInstrumentSetupIndex, typeof(uint[])));
                 }
             }
@@ -145,19 +135,10 @@ namespace BusScope.Model
             // The key suffix is instrument index, a dash, then setup index, matching the string
             // passed to LoadHorzHistogram.
             string sPropertyIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
-            BsEyeData objEyeData = BsComponentManager.CurrentEyeData;
-            if (objEyeData == null)
+            if (this.Visible)
             {
-                // With no current eye data nothing is written at all, not even the level or
-                // colour, so a later load of this setup hits missing keys and fails into its catch
-                // block.
-                return;
-            }
-
-            if (objEyeData.HasData && this.Visible)
-            {
-                // Hits are written only when there is data and the histogram is visible; otherwise
-                // the key is absent.
+                // Hits are written only when the histogram is visible; otherwise the key is
+                // absent.
                 p_objSaveInfo.AddValue("BsHorzHistoHits" + sPropertyIndex, m_aHorzHits);
             }
 

@@ -92,8 +92,7 @@ namespace BusScope.Model
 		// Data derived from the points below.
 		private decimal m_nSlope;							// Slope
 		/// <summary>
-		/// The slope value and infinite flag are only saved and loaded while eye data exists and
-		/// the slope is visible.
+		/// The slope value and infinite flag are only saved and loaded while the slope is visible.
 		/// </summary>
 		private bool m_bInfinite;							// Slope goes to infinty
 
@@ -176,15 +175,7 @@ namespace BusScope.Model
 				IsInitialized = p_objLoadInfo.GetBoolean("BsSlopeIsInitialized" + p_sInstrumentSetupIndex);
 				m_objColor = Color.FromArgb(p_objLoadInfo.GetInt32("BsSlopeColor" + p_sInstrumentSetupIndex));
 
-				BsEyeData eObjBsEyeData = BsComponentManager.CurrentEyeData;
-				// Without current eye data, loading stops after the points, color and flags; the
-				// slope value is kept.
-				if (eObjBsEyeData == null)
-				{
-					return;
-				}
-
-				if ((eObjBsEyeData.HasData) && (Visible))
+				if (Visible)
 				{
 					m_nSlope = p_objLoadInfo.GetDecimal("BsSlopeSlopeVal" + p_sInstrumentSetupIndex);
 					m_bInfinite = p_objLoadInfo.GetBoolean("BsSlopeInfinite" + p_sInstrumentSetupIndex);
@@ -200,15 +191,7 @@ namespace BusScope.Model
 		{
 			string sIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
 
-			BsEyeData eObjBsEyeData = BsComponentManager.CurrentEyeData;
-			// Without current eye data nothing at all is written, so a later load of these keys
-			// throws and is only traced.
-			if (eObjBsEyeData == null)
-			{
-				return;
-			}
-
-			if ((eObjBsEyeData.HasData) && (Visible))
+			if (Visible)
 			{
 				p_objSaveInfo.AddValue("BsSlopeSlopeVal" + sIndex, m_nSlope);
 				p_objSaveInfo.AddValue("BsSlopeInfinite" + sIndex, m_bInfinite);

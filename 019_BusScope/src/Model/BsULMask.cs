@@ -5,8 +5,8 @@ using System.Drawing;
 namespace BusScope.Model
 {
 	/// <summary>
-	/// Upper/lower voltage mask measurement; hit arrays are persisted only when eye data exists and
-	/// the mask is visible.
+	/// Upper/lower voltage mask measurement; hit arrays are persisted only when the mask is
+	/// visible.
 	/// </summary>
 	public class BsULMask : BsMeasurement
 	{
@@ -117,14 +117,9 @@ namespace BusScope.Model
 				m_objColor = Color.FromArgb(p_objLoadInfo.GetInt32("BsULMaskColor" +
 													p_sInstrumentSetupIndex));
 
-				BsEyeData objCurrentEyeData =
-								BsComponentManager.CurrentEyeData;
-				if (objCurrentEyeData == null)
-					return;
-
 				// Hit arrays are read under the same condition used when saving, since they are
 				// absent from the setup otherwise.
-				if (objCurrentEyeData.HasData && this.Visible == true)
+				if (this.Visible == true)
 				{
 					m_aUpperViolation = (uint[])p_objLoadInfo.GetValue("BsULMaskUpperVio" +
 														p_sInstrumentSetupIndex, typeof(uint[]));
@@ -149,14 +144,7 @@ namespace BusScope.Model
 			// Keys look like "BsULMaskUpperPos2-0" for instrument 2, setup 0.
 			String sIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
 
-			BsEyeData objCurrentEyeData =
-							BsComponentManager.CurrentEyeData;
-			// With no current eye data nothing is written, not even the positions, so a later load
-			// falls into its catch.
-			if (objCurrentEyeData == null)
-				return;
-
-			if (objCurrentEyeData.HasData && this.Visible == true)
+			if (this.Visible == true)
 			{
 				p_objSaveInfo.AddValue("BsULMaskUpperVio" + sIndex, m_aUpperViolation);
 				p_objSaveInfo.AddValue("BsULMaskRegionHits" + sIndex, m_aMaskRegionHits);

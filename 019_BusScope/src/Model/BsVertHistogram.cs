@@ -104,13 +104,7 @@ namespace BusScope.Model
 					Color.FromArgb(p_objLoadInfo.GetInt32("BsVertHistoColor" +
 														p_sInstrumentSetupIndex));
 
-				BsEyeData objCurrentEyeData =
-								BsComponentManager.CurrentEyeData;
-
-				if (objCurrentEyeData == null)
-					return;
-
-				if (objCurrentEyeData.HasData && this.Visible == true)
+				if (this.Visible == true)
 				{
 					// This key uses a lower-case "v" in both save and load, so the two must stay
 					// identical.
@@ -128,14 +122,7 @@ namespace BusScope.Model
 		{
 			String sIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
 
-			BsEyeData objCurrentEyeData =
-							BsComponentManager.CurrentEyeData;
-
-			// Without current eye data nothing is saved, so a later load throws into its catch.
-			if (objCurrentEyeData == null)
-				return;
-
-			if (objCurrentEyeData.HasData && this.Visible == true)
+			if (this.Visible == true)
 			{
 				p_objSaveInfo.AddValue("BsvertHistoHits" + sIndex, m_aVertHits);
 			}
