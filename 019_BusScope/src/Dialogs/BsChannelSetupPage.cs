@@ -213,12 +213,11 @@ namespace BusScope.Dialogs
 			p_cTree.CreateTreeGrid();
 			p_cTree.HideRowHeader();
 			p_cTree.EnableScrollBar(true);
-			p_cTree.EnableToolTip(true);
-			p_cTree.SetColumnHeader(1, ANALYZE_COLUMN, "Analyze");
-			p_cTree.SetColumnHeader(1, SHOW_COLUMN, "Show");
-			p_cTree.SetColumnHeader(1, GROUP_COLUMN, p_sColumn3);
-			p_cTree.SetColumnHeader(1, 4, p_sColumn4);
-			p_cTree.SetColumnHeader(1, 5, p_sColumn5);
+			p_cTree.SetCellText(0, ANALYZE_COLUMN, "Analyze");
+			p_cTree.SetCellText(0, SHOW_COLUMN, "Show");
+			p_cTree.SetCellText(0, GROUP_COLUMN, p_sColumn3);
+			p_cTree.SetCellText(0, 4, p_sColumn4);
+			p_cTree.SetCellText(0, 5, p_sColumn5);
 		}
 
 		/// <summary>

@@ -1758,7 +1758,8 @@ namespace BusScope.Dialogs
                     }
                 case 1://By Label
                     {
-                        p_sQualChannel = m_cClockSetupTbPg.QProbe.SelectedItem.ToString();
+                        if (m_cClockSetupTbPg.QProbe.SelectedIndex != -1)
+                            p_sQualChannel = m_cClockSetupTbPg.QProbe.SelectedItem.ToString();
                         break;
                     }
                 case 2://By Name

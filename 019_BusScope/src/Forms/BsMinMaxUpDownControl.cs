@@ -91,6 +91,19 @@ namespace BusScope.Forms
 			set { m_eControlType = value; }
 		}
 
+		/// <summary>
+		/// Text set from code is no edit of the user, which is checked when the box is left.
+		/// </summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				ChangingText = true;
+				base.Text = value;
+			}
+		}
+
 		#endregion
 
 		#region Public Methods
@@ -118,6 +131,7 @@ namespace BusScope.Forms
 
 		protected override void ValidateEditText()
 		{
+			UserEdit = false;
 			decimal nValue = 0;
 			if (!GetValue(Text, ref nValue) || nValue < m_nMinimum || nValue > m_nMaximum)
 			{

@@ -104,6 +104,19 @@ namespace BusScope.Forms
 			set { m_eControlType = value; }
 		}
 
+		/// <summary>
+		/// Text set from code is no edit of the user, which is checked when the box is left.
+		/// </summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				ChangingText = true;
+				base.Text = value;
+			}
+		}
+
 		#endregion
 
 		#region Public Methods
@@ -115,6 +128,8 @@ namespace BusScope.Forms
 		{
 			decimal nValue = m_nMaximum;
 
+			// The old selection goes with the old items
+			SelectedIndex = -1;
 			m_aValues.Clear();
 			Items.Clear();
 			for (int nIndex = 0; nIndex < m_nNumberOfZoom && nValue >= m_nMinimum; nIndex++)
@@ -171,6 +186,7 @@ namespace BusScope.Forms
 
 		protected override void ValidateEditText()
 		{
+			UserEdit = false;
 			int nIndex = -1;
 			try
 			{

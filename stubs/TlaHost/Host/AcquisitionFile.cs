@@ -17,9 +17,14 @@
 //                                             holds the value
 //   trigger <sample>                          the trigger sample (default 0)
 //   date <yyyy-MM-dd HH:mm:ss>                the acquisition date
+//   scope <user name> <model name>            the external oscilloscope on the module's analog
+//                                             outputs (read by the eye analysis, BusScopeService)
+//   volts <bit> <bit> ...                     channels (hardware names) whose voltages follow on
+//                                             each sample line
 //   samples                                   the samples follow, one a line:
-//   <time in ps> <hex value of each group, in group order> [gap]
-//                                             "gap" marks a gap in acquisition before the sample
+//   <time in ps> <hex value of each group, in group order> [gap] [volts of each "volts" channel]
+//                                             "gap" marks a gap in acquisition before the sample;
+//                                             the voltages are in volts
 using System;
 using System.Collections;
 using System.Globalization;
@@ -82,6 +87,7 @@ namespace TlaHost
 								CultureInfo.InvariantCulture);
 							break;
 						case "samples": bSamples = true; break;
+						case "scope": case "volts": break;
 						default: throw new FormatException("unknown statement " + asToken[0]);
 					}
 				}
@@ -94,7 +100,7 @@ namespace TlaHost
 		}
 
 		/// <summary>Splits a line into tokens; "quoted text" is one token; '#' ends the line.</summary>
-		private static string[] Split(string p_sLine)
+		internal static string[] Split(string p_sLine)
 		{
 			ArrayList aTokens = new ArrayList();
 			StringBuilder sbToken = null;
