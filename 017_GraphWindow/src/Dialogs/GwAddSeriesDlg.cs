@@ -1697,7 +1697,7 @@ namespace GraphWindow.Dialogs
                 if ( ! bGoodGroup  )
 				{
 					// The series is not created, so the Remove button states are left unchanged.
-					CmErrorManager.Show(CmErrorManager.ErrorType.GwUnableGroup,CommLib.Enums.TlaPlugInType.GRAPH_WND,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_GW_SUPPORT,CommLib.Enums.TlaPlugInType.GRAPH_WINDOW,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
                     return;
 
 				}
@@ -1927,7 +1927,7 @@ namespace GraphWindow.Dialogs
 		{
 			try
 			{
-                HelpTopic.ShowHelpTopic(HelpId.GraphWndAddSeriesForm);
+                HelpTopic.ShowHelpTopic(HelpId.OVR_Add_Series_dialog_box);
 			}
 			catch
 			{
@@ -2034,7 +2034,7 @@ namespace GraphWindow.Dialogs
 				if (m_nXMouseHeight < nTotalheight)
 				{
 					if (!FormSelectedSeriesandStore()) {
-						CmErrorManager.Show(CmErrorManager.ErrorType.GwUnableGroup,CommLib.Enums.TlaPlugInType.GRAPH_WND,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
+						CmErrorManager.Show(CmErrorManager.ErrorType.MSG_GW_SUPPORT,CommLib.Enums.TlaPlugInType.GRAPH_WINDOW,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
 						return;
 					}
 				}
@@ -2063,7 +2063,7 @@ namespace GraphWindow.Dialogs
 				if (m_nYMouseHeight < nTotalheight)
 				{
 					if (!FormSelectedSeriesandStore()) {
-						CmErrorManager.Show(CmErrorManager.ErrorType.GwUnableGroup,CommLib.Enums.TlaPlugInType.GRAPH_WND,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
+						CmErrorManager.Show(CmErrorManager.ErrorType.MSG_GW_SUPPORT,CommLib.Enums.TlaPlugInType.GRAPH_WINDOW,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
 						return;
 					}
 				}

@@ -11,6 +11,7 @@ using CommLib.Enums;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using GraphWindow.Model;
+using static GraphWindow.Model.HelpTopic;
 namespace GraphWindow.Dialogs
 {
     /// <summary>
@@ -394,8 +395,8 @@ namespace GraphWindow.Dialogs
 										// Kept in step with the activated page so Help shows the
 										// axis page topic.
 										m_cSelectedPage = 2;
-										CmErrorManager.Show(CmErrorManager.ErrorType.GroupingRestricted_InGw,
-											TlaPlugInType.GraphWindow, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+										CmErrorManager.Show(CmErrorManager.ErrorType.MSG_GW_SUPPORT,
+											TlaPlugInType.GRAPH_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 										this.DialogResult = DialogResult.None;
 										return;
 									}
@@ -417,8 +418,8 @@ namespace GraphWindow.Dialogs
 									{
 										ActivatePage(1);
 										m_cSelectedPage = 2;
-										CmErrorManager.Show(CmErrorManager.ErrorType.GroupingRestricted_InGw,
-											TlaPlugInType.GraphWindow, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+										CmErrorManager.Show(CmErrorManager.ErrorType.MSG_GW_SUPPORT,
+											TlaPlugInType.GRAPH_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 										this.DialogResult = DialogResult.None;
 										return;
 									}

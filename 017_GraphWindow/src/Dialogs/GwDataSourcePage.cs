@@ -10,6 +10,7 @@ using CommLib.Dialogs;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using GraphWindow.Model;
+using static GraphWindow.Model.HelpTopic;
 namespace GraphWindow.Dialogs
 {
     /// <summary>

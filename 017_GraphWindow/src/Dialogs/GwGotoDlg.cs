@@ -516,7 +516,7 @@ namespace GraphWindow.Dialogs
     
        private void m_cHelpButton_Click(object sender, System.EventArgs e) 
        { 
-          GraphWindow.Model.HelpTopic.ShowHelpTopic(CommLib.Enums.HelpId.GraphWndGoToDlg_txt); 
+          GraphWindow.Model.HelpTopic.ShowHelpTopic(CommLib.Enums.HelpId.OVR_Graph_window_Go_To_dialog_box); 
        } 
     
        private void m_cGoToButton_Click(object sender, System.EventArgs e) 

@@ -383,7 +383,7 @@ namespace GraphWindow.Dialogs
 						// the name written below is never empty.
 						if(string.CompareOrdinal(l_sMarkText, string.Empty)==0)
 						{
-							CmErrorManager.Show(CmErrorManager.ErrorType.GW_MARK_BLANK_NAME, TlaPlugInType.GRAPHWINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+							CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BLANK_COMMENT, TlaPlugInType.GRAPH_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 							this.m_cMkTextBx.Text = l_objMark.MarkName;
 							l_sMarkText = l_objMark.MarkName;
 						}

@@ -86,7 +86,7 @@ namespace GraphWindow.Dialogs
 				return false;
 			}
 
-			Wizard.SetWizardButtons(WizardButton.NEXT|WizardButton.CANCEL);
+			Wizard.SetWizardButtons(WizardButton.Next);
 
 			return true;
 		}

@@ -1188,12 +1188,12 @@ namespace GraphWindow.Dialogs
                 }
                 else if (this.m_cSfLineStyleCmbBx.SelectedIndex == 1)
                 {
-                    m_objGraphControl.LineStyle = GraphicsControlTest.SeriesLine.DASH;
+                    m_objGraphControl.LineStyle = GraphicsControlTest.SeriesLine.DOT;
                     this.Invalidate();
                 }
                 else if (this.m_cSfLineStyleCmbBx.SelectedIndex == 2)
                 {
-                    m_objGraphControl.LineStyle = GraphicsControlTest.SeriesLine.DOT;
+                    m_objGraphControl.LineStyle = GraphicsControlTest.SeriesLine.DASH;
                     this.Invalidate();
                 }
             }

@@ -51,7 +51,7 @@ namespace GraphWindow.Forms
                     // sample from the original scale to the logical scale the up-down controls
                     // use.
                     l_lMarkData = m_iAcquisitionData.GetSampleOnOrBefore(l_Curr2TimeStamp, l_objDataSetValue, out l_decTimeStamp);
-                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData,GraphAxisType.Y);
+                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData,GraphAxisType.YAXIS);
                 }
                 if (-1 != l_lMarkData)
                 {
@@ -60,7 +60,7 @@ namespace GraphWindow.Forms
                     {
                         // This goes from logical to original to absolute timestamp, so the delta
                         // is in time and not in sample counts.
-                        l_Curr2TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY2DomainUpDown.DomainValue, GraphAxisType.Y);
+                        l_Curr2TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY2DomainUpDown.DomainValue, GraphAxisType.YAXIS);
                         l_Curr2TimeStamp = (decimal)l_SeriesInstance.YGwData.GetAbsoluteTimeStampData((ulong)l_Curr2TimeStamp);
                     }
                     // The delta is always cursor 2 minus cursor 1, so it is negative when cursor 2
@@ -106,7 +106,7 @@ namespace GraphWindow.Forms
                     }
                     if (null != l_SeriesInstance)
                     {
-                        l_Curr2TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY2DomainUpDown.DomainValue, GraphAxisType.Y);
+                        l_Curr2TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY2DomainUpDown.DomainValue, GraphAxisType.YAXIS);
                         l_Curr2TimeStamp = (decimal)l_SeriesInstance.YGwData.GetAbsoluteTimeStampData((ulong)l_Curr2TimeStamp);
                     }
                     m_cYDeltaDomainUpDown.DomainValue = (double)l_Curr2TimeStamp - (double)l_Cur1TimeStamp;
@@ -133,14 +133,14 @@ namespace GraphWindow.Forms
                     // This finds the sample on or before cursor 1's timestamp, which is the mirror
                     // of the cursor 2 case above.
                     l_lMarkData = m_iAcquisitionData.GetSampleOnOrBefore(l_Cur1TimeStamp, l_objDataSetValue, out l_decTimeStamp);
-                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData, GraphAxisType.Y);
+                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData, GraphAxisType.YAXIS);
                 }
                 if(-1 != l_lMarkData)
                 {
                     m_cY1DomainUpDown.DomainValue = l_lMarkData;
                     if (null != l_SeriesInstance)
                     {
-                        l_Cur1TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY1DomainUpDown.DomainValue, GraphAxisType.Y);
+                        l_Cur1TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY1DomainUpDown.DomainValue, GraphAxisType.YAXIS);
                         l_Cur1TimeStamp = (decimal)l_SeriesInstance.YGwData.GetAbsoluteTimeStampData((ulong)l_Cur1TimeStamp);
                     }
                     m_cYDeltaDomainUpDown.DomainValue = (double)l_Curr2TimeStamp - (double)l_Cur1TimeStamp;
@@ -180,7 +180,7 @@ namespace GraphWindow.Forms
                     }
                     if(null != l_SeriesInstance)
                     {
-                        l_Cur1TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY1DomainUpDown.DomainValue, GraphAxisType.Y);
+                        l_Cur1TimeStamp = (decimal)m_objGwProperties.GetOrigValueFromLogicalValue(m_cY1DomainUpDown.DomainValue, GraphAxisType.YAXIS);
                         l_Cur1TimeStamp = (decimal)l_SeriesInstance.YGwData.GetAbsoluteTimeStampData((ulong)l_Cur1TimeStamp);
                     }
                     m_cYDeltaDomainUpDown.DomainValue = (double)l_Curr2TimeStamp - (double)l_Cur1TimeStamp;
@@ -395,12 +395,12 @@ namespace GraphWindow.Forms
             long l_nMin = 0;
 
             // For any other axis type both bounds stay 0, so every value clamps to 0.
-            if (p_eAxisType == GraphAxisType.X)
+            if (p_eAxisType == GraphAxisType.XAXIS)
             {
                 l_nMax = (long)m_objGwProperties.XRangeLogicalMax;
                 l_nMin = (long)m_objGwProperties.XRangeLogicalMin;
             }
-            else if (p_eAxisType == GraphAxisType.Y)
+            else if (p_eAxisType == GraphAxisType.YAXIS)
             {
                 l_nMax = (long)m_objGwProperties.YRangeLogicalMax;
                 l_nMin = (long)m_objGwProperties.YRangeLogicalMin;
@@ -521,7 +521,7 @@ namespace GraphWindow.Forms
             if (l_SeriesInstance != null)
             {
                 deltastamp = GetDeltaTime(l_SeriesInstance.XAxisInfo, l_SeriesInstance.XGwData,
-                                          p_lCursor1Value, p_lCursor2Value, GraphAxisType.X);
+                                          p_lCursor1Value, p_lCursor2Value, GraphAxisType.XAXIS);
             }
             return deltastamp;
         }
@@ -533,7 +533,7 @@ namespace GraphWindow.Forms
             if(l_SeriesInstance != null)
             {
                 deltastamp = this.GetDeltaTime(l_SeriesInstance.YAxisInfo, l_SeriesInstance.YGwData, 
-                                               p_lCursor1Value, p_lCursor2Value, GraphAxisType.Y);
+                                               p_lCursor1Value, p_lCursor2Value, GraphAxisType.YAXIS);
             }
             return deltastamp;
         }
@@ -765,7 +765,7 @@ namespace GraphWindow.Forms
                 try
                 {
 
-                    ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.X);
+                    ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.XAXIS);
                 }
                 catch
                 {
@@ -782,7 +782,7 @@ namespace GraphWindow.Forms
                         LockDelta();
 
                     }
-                    LockWindowsWithLockDelta(GraphAxisType.X);
+                    LockWindowsWithLockDelta(GraphAxisType.XAXIS);
 
             }
         }
@@ -801,7 +801,7 @@ namespace GraphWindow.Forms
                 //Convert the text entered into numbers.
                 try
                 {
-                    ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.X);
+                    ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.XAXIS);
                 }
                 catch
                 {
@@ -815,7 +815,7 @@ namespace GraphWindow.Forms
                 {
                     LockDelta();
                 }
-                LockWindowsWithLockDelta(GraphAxisType.X);
+                LockWindowsWithLockDelta(GraphAxisType.XAXIS);
             }
         }
 
@@ -831,7 +831,7 @@ namespace GraphWindow.Forms
                 //Convert the text entered into numbers.
             try
             {
-                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.X);
+                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.XAXIS);
             }
             catch
             {
@@ -845,18 +845,18 @@ namespace GraphWindow.Forms
             {
                 LockDelta();
             }
-            LockWindowsWithLockDelta(GraphAxisType.X);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
         }
 
         private void LockWindowsWithLockDelta(GraphAxisType p_eAxisType)
         {            
             bool l_bCanlock = false;
 
-            if (p_eAxisType == GraphAxisType.X)
+            if (p_eAxisType == GraphAxisType.XAXIS)
             {
                 l_bCanlock = m_objGwSeriesManager.CanLockXAxis();
             }
-            else if(p_eAxisType == GraphAxisType.Y)
+            else if(p_eAxisType == GraphAxisType.YAXIS)
             {
                 l_bCanlock = m_objGwSeriesManager.CanLockYAxis();
             }
@@ -893,7 +893,7 @@ namespace GraphWindow.Forms
             //Convert the text entered into numbers.
             try
             {
-                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.X);
+                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.XAXIS);
             }
             catch
             {
@@ -907,7 +907,7 @@ namespace GraphWindow.Forms
             {
                 LockDelta();
             }
-            LockWindowsWithLockDelta(GraphAxisType.X);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
         }
 
         private void ValidateX1Text(ref string l_sTextEntered)
@@ -972,7 +972,7 @@ namespace GraphWindow.Forms
                 ////Convert the text entered into numbers.
             try
             {
-                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.Y);
+                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.YAXIS);
             }
             catch
             {
@@ -1001,7 +1001,7 @@ namespace GraphWindow.Forms
             ////Convert the text entered into numbers.
             try
             {
-                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.Y);
+                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.YAXIS);
             }
             catch
             {
@@ -1029,7 +1029,7 @@ namespace GraphWindow.Forms
             ////Convert the text entered into numbers.
             try
             {
-                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.Y);
+                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.YAXIS);
             }
             catch
             {
@@ -1057,7 +1057,7 @@ namespace GraphWindow.Forms
                 ////Convert the text entered into numbers.
             try
             {
-                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.Y);
+                ConvertTextIntoLong(ref l_lMarkData, l_sTextEntered, l_bTimestamp, GraphAxisType.YAXIS);
             }
             catch
             {

@@ -51,17 +51,17 @@ namespace GraphWindow.Forms
 		                    nLeftMarkDataValue++;
 		                    if (m_cLDValuesChkBox.Checked)
 		                    {
-		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, true, GraphAxisType.Y);
+		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, true, GraphAxisType.YAXIS);
 		                    }
 		                    break;
 		                case AxisType.TimeStampPrevious:
 		                case AxisType.TimeStampAbsolute:
 		                    // Timestamp axes don't step by one. The value jumps to the
 		                    // neighbouring recorded timestamp in the direction given.
-		                    GetNextOrPreviousTimeStamp(ref nLeftMarkDataValue, l_bDirection, GraphAxisType.Y);
+		                    GetNextOrPreviousTimeStamp(ref nLeftMarkDataValue, l_bDirection, GraphAxisType.YAXIS);
 		                    if (m_cLDValuesChkBox.Checked)
 		                    {
-		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, true, GraphAxisType.Y);
+		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, true, GraphAxisType.YAXIS);
 		                    }
 		                    break;
 		            }
@@ -78,15 +78,15 @@ namespace GraphWindow.Forms
 		                    nLeftMarkDataValue--;
 		                    if (m_cLDValuesChkBox.Checked)
 		                    {
-		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, false, GraphAxisType.Y);
+		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, false, GraphAxisType.YAXIS);
 		                    }
 		                    break;
 		                case AxisType.TimeStampPrevious:
 		                case AxisType.TimeStampAbsolute:
-		                    GetNextOrPreviousTimeStamp(ref nLeftMarkDataValue, l_bDirection, GraphAxisType.Y);
+		                    GetNextOrPreviousTimeStamp(ref nLeftMarkDataValue, l_bDirection, GraphAxisType.YAXIS);
 		                    if (m_cLDValuesChkBox.Checked)
 		                    {
-		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, false, GraphAxisType.Y);
+		                        CheckLockDelta(nLastSelectedCursorID, gwSeries.YAxisInfo, false, GraphAxisType.YAXIS);
 		                    }
 		                    break;
 		            }
@@ -191,7 +191,7 @@ namespace GraphWindow.Forms
 							  break;
 						  case AxisType.TimeStampPrevious :
 						  case AxisType.TimeStampAbsolute:
-							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.Y);
+							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.YAXIS);
 							  break;
 					  }
 				  }              
@@ -208,7 +208,7 @@ namespace GraphWindow.Forms
 							  break;
 						  case AxisType.TimeStampPrevious :
 						  case AxisType.TimeStampAbsolute:
-							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.Y);
+							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.YAXIS);
 							  break;
 					  }
 				  }
@@ -309,7 +309,7 @@ namespace GraphWindow.Forms
 							  break;
 						  case AxisType.TimeStampPrevious :
 						  case AxisType.TimeStampAbsolute:
-							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.X);
+							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.XAXIS);
 							  break;
 					  }
 				  }              
@@ -326,7 +326,7 @@ namespace GraphWindow.Forms
 							  break;
 						  case AxisType.TimeStampPrevious :
 						  case AxisType.TimeStampAbsolute:
-							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.X);
+							  GetNextOrPreviousTimeStamp(ref nMarkTopMarkDataVal,l_bDirection,GraphAxisType.XAXIS);
 							  break;
 					  }
 				  }
@@ -430,7 +430,7 @@ namespace GraphWindow.Forms
             {
                 // If the text can't be converted, the box reverts to the last value the readout
                 // refresh showed. The step then starts from that value.
-                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX1Text, bIsX1ComponentTimeStamp, GraphAxisType.X);
+                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX1Text, bIsX1ComponentTimeStamp, GraphAxisType.XAXIS);
             }            
             catch
             {
@@ -461,7 +461,7 @@ namespace GraphWindow.Forms
             
             try
             {
-                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX1Text, bIsX1ComponentTimeStamp, GraphAxisType.X);
+                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX1Text, bIsX1ComponentTimeStamp, GraphAxisType.XAXIS);
             }            
             catch
             {
@@ -487,7 +487,7 @@ namespace GraphWindow.Forms
 
             try
             {
-                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX2Text, bIsX2ComponentTimeStamp, GraphAxisType.X);
+                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX2Text, bIsX2ComponentTimeStamp, GraphAxisType.XAXIS);
             }
             catch
             {
@@ -515,7 +515,7 @@ namespace GraphWindow.Forms
 
             try
             {
-                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX2Text, bIsX2ComponentTimeStamp, GraphAxisType.X);
+                ConvertTextIntoLong(ref nMarkTopMarkDataVal, strX2Text, bIsX2ComponentTimeStamp, GraphAxisType.XAXIS);
             }
             catch
             {
@@ -567,7 +567,7 @@ namespace GraphWindow.Forms
 			int nOtherCursorID  = 0;
 		    long nMarkTimeStamp = 0;
 
-		    if (p_nAxisType == GraphAxisType.X)
+		    if (p_nAxisType == GraphAxisType.XAXIS)
 		    {
 		        if (p_nSelectedCursorID == m_objGwMarksManager.Cursor1)
 		        {
@@ -580,7 +580,7 @@ namespace GraphWindow.Forms
 		            nOtherCursorID = m_objGwMarksManager.Cursor1;
 		        }
 		    }
-		    else if (p_nAxisType == GraphAxisType.Y)
+		    else if (p_nAxisType == GraphAxisType.YAXIS)
 		    {
 		        if (p_nSelectedCursorID == m_objGwMarksManager.Cursor1)
 		        {
@@ -618,7 +618,7 @@ namespace GraphWindow.Forms
 			              
 			// The partner is clamped to the logical range on every axis type. The selected cursor
 			// on a row-number axis is clamped to the acquisition depth instead.
-			if( p_nAxisType == GraphAxisType.X )
+			if( p_nAxisType == GraphAxisType.XAXIS )
 			{
                 if (nMarkTimeStamp < m_objGwProperties.XRangeLogicalMin)
                 {
@@ -687,16 +687,16 @@ namespace GraphWindow.Forms
 							if(m_cLDValuesChkBox.Checked)
 							{
 								CheckLockDelta(nLastSelectedCursorID,gwSeries.XAxisInfo,
-									true,GraphAxisType.X);
+									true,GraphAxisType.XAXIS);
 							}
 							break;
 						case AxisType.TimeStampPrevious   :					
 						case AxisType.TimeStampAbsolute	   :
-							GetNextOrPreviousTimeStamp(ref nTopMarkDataVal,l_bDirection,GraphAxisType.X);
+							GetNextOrPreviousTimeStamp(ref nTopMarkDataVal,l_bDirection,GraphAxisType.XAXIS);
 							if(m_cLDValuesChkBox.Checked)
 							{
 								CheckLockDelta(nLastSelectedCursorID,gwSeries.XAxisInfo,
-									true,GraphAxisType.X);
+									true,GraphAxisType.XAXIS);
 							}
 							break;
 					}
@@ -714,16 +714,16 @@ namespace GraphWindow.Forms
 							if(m_cLDValuesChkBox.Checked)
 							{
 								CheckLockDelta(nLastSelectedCursorID,gwSeries.XAxisInfo,
-									false,GraphAxisType.X);
+									false,GraphAxisType.XAXIS);
 							}
 							break;
 						case AxisType.TimeStampPrevious :					
 						case AxisType.TimeStampAbsolute :
-							GetNextOrPreviousTimeStamp(ref nTopMarkDataVal,l_bDirection,GraphAxisType.X);
+							GetNextOrPreviousTimeStamp(ref nTopMarkDataVal,l_bDirection,GraphAxisType.XAXIS);
 							if(m_cLDValuesChkBox.Checked)
 							{
 								CheckLockDelta(nLastSelectedCursorID,gwSeries.XAxisInfo,
-									false,GraphAxisType.X);
+									false,GraphAxisType.XAXIS);
 							}
 							break;
 					}
@@ -878,7 +878,7 @@ namespace GraphWindow.Forms
 					LockYDelta();
 				}
 				
-				LockWindowsWithLockDelta(GraphAxisType.Y);
+				LockWindowsWithLockDelta(GraphAxisType.YAXIS);
                 UpdateLeftCursorPositionToY1andY2DomainUpDown(e.ID);
 			}
 			// This stores e.MarkValue, whereas the readout refresh above uses e.ID.
@@ -978,7 +978,7 @@ namespace GraphWindow.Forms
                     LockYDelta();
                 }
 
-                LockWindowsWithLockDelta(GraphAxisType.Y);
+                LockWindowsWithLockDelta(GraphAxisType.YAXIS);
                 UpdateLeftCursorPositionToY1andY2DomainUpDown(e.ID);
             }
             StoreMarkPos(e.MarkValue);

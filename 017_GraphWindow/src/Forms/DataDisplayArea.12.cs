@@ -109,24 +109,24 @@ namespace GraphWindow.Forms
             // method then returns without changing l_nDataValue.
             if (null != objGwSeries)
             {
-                if (p_nAxisType == GraphAxisType.X)
+                if (p_nAxisType == GraphAxisType.XAXIS)
                 {
                     tempGwData = objGwSeries.XGwData;
                 }
-                else if (p_nAxisType == GraphAxisType.Y)
+                else if (p_nAxisType == GraphAxisType.YAXIS)
                 {
                     tempGwData = objGwSeries.YGwData;
                 }
             }
             if (null != tempGwData)
             {
-                eDataSet = (p_nAxisType == GraphAxisType.X) ? m_iXRecordAccess.DataSet : m_iYRecordAccess.DataSet;
+                eDataSet = (p_nAxisType == GraphAxisType.XAXIS) ? m_iXRecordAccess.DataSet : m_iYRecordAccess.DataSet;
                 // Both branches of this conditional pick the same acquisition data. Only the data
                 // set differs between the axes.
-                Zalrotor.LogicAnalyzer.Common.IAcquisitionData iAcqData = (p_nAxisType == GraphAxisType.X) ? m_iAcquisitionData : m_iAcquisitionData;
+                Zalrotor.LogicAnalyzer.Common.IAcquisitionData iAcqData = (p_nAxisType == GraphAxisType.XAXIS) ? m_iAcquisitionData : m_iAcquisitionData;
                 // Finds the sample at or before the current value. The next or previous time stamp
                 // is then read from the sample one step past it in the requested direction.
-                nSampleNumber = iAcqData.GetSampleOnOrBefore(iDataMultiple, eDataSet, ref iDataMultiple);
+                nSampleNumber = iAcqData.GetSampleOnOrBefore(iDataMultiple, eDataSet, out iDataMultiple);
                 if (p_bDirection)
                 {
                     dTimeStampValue = (decimal)tempGwData.GetAbsoluteTimeStampData((ulong)(nSampleNumber + 1));
@@ -155,10 +155,10 @@ namespace GraphWindow.Forms
             long nDataValue = 0;
             switch (p_eGraphAxisType)
             {
-                case GraphAxisType.X:
+                case GraphAxisType.XAXIS:
                     GetTopMarkDataValue(p_nMarkID, ref nDataValue);
                     break;
-                case GraphAxisType.Y:
+                case GraphAxisType.YAXIS:
                     GetLeftMarkDataValue(p_nMarkID, ref nDataValue);
                     break;
             }
@@ -229,8 +229,8 @@ namespace GraphWindow.Forms
                 }
                 // Windows linked by lock delta are updated on both axes, whether or not the local
                 // checkbox is set.
-                LockWindowsWithLockDelta(GraphAxisType.X);
-                LockWindowsWithLockDelta(GraphAxisType.Y);
+                LockWindowsWithLockDelta(GraphAxisType.XAXIS);
+                LockWindowsWithLockDelta(GraphAxisType.YAXIS);
             }
             UpdateTopCursorPositionToX1andX2DomainUpDown(m_nSelectedCursorID);
             UpdateLeftCursorPositionToY1andY2DomainUpDown(m_nSelectedCursorID);
@@ -255,7 +255,7 @@ namespace GraphWindow.Forms
                 LockDelta();
             }
             // Linked windows are updated before the boxes are refreshed from the mark bar.
-            LockWindowsWithLockDelta(GraphAxisType.X);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
             UpdateTopCursorPositionToX1andX2DomainUpDown(m_objGwMarksManager.Cursor1);
             m_cX1Lbl.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold,
                    GraphicsUnit.Point, ((byte)(0)));
@@ -280,7 +280,7 @@ namespace GraphWindow.Forms
             {
                 LockDelta();
             }
-            LockWindowsWithLockDelta(GraphAxisType.X);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
             UpdateTopCursorPositionToX1andX2DomainUpDown(m_objGwMarksManager.Cursor2);
             m_cX1Lbl.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular,
                    GraphicsUnit.Point, ((byte)(0)));
@@ -303,7 +303,7 @@ namespace GraphWindow.Forms
             {
                 LockYDelta();
             }
-            LockWindowsWithLockDelta(GraphAxisType.Y);
+            LockWindowsWithLockDelta(GraphAxisType.YAXIS);
             UpdateLeftCursorPositionToY1andY2DomainUpDown(m_objGwMarksManager.Cursor1);
             m_cY1Lbl.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold,
                       GraphicsUnit.Point, ((byte)(0)));
@@ -330,7 +330,7 @@ namespace GraphWindow.Forms
             {
                 LockYDelta();
             }
-            LockWindowsWithLockDelta(GraphAxisType.Y);
+            LockWindowsWithLockDelta(GraphAxisType.YAXIS);
             UpdateLeftCursorPositionToY1andY2DomainUpDown(m_objGwMarksManager.Cursor2);
             m_cY1Lbl.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular,
                   GraphicsUnit.Point, ((byte)(0)));
@@ -342,7 +342,7 @@ namespace GraphWindow.Forms
             // methods don't raise it here.
             if (m_objGwSeriesManager.CanLockYAxis())
             {
-                GraphWindowForm.TriggerCursorChanged(CommLib.Enums.LockType.Cursor, HorCurID);
+                GraphWindowForm.TriggerCursorChanged(LockType.Cursor, HorCurID);
             }
             m_cDisplayAreaPictureBox.Invalidate();
         }
@@ -372,8 +372,8 @@ namespace GraphWindow.Forms
                 LockYDelta();
             }
 
-            LockWindowsWithLockDelta(GraphAxisType.X);
-            LockWindowsWithLockDelta(GraphAxisType.Y);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
+            LockWindowsWithLockDelta(GraphAxisType.YAXIS);
             // The X and Y boxes are both refreshed for Cursor1 only after the locks have had a
             // chance to move Cursor2.
             UpdateTopCursorPositionToX1andX2DomainUpDown(m_objGwMarksManager.Cursor1);
@@ -405,8 +405,8 @@ namespace GraphWindow.Forms
                 LockYDelta();
             }
 
-            LockWindowsWithLockDelta(GraphAxisType.X);
-            LockWindowsWithLockDelta(GraphAxisType.Y);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
+            LockWindowsWithLockDelta(GraphAxisType.YAXIS);
             UpdateTopCursorPositionToX1andX2DomainUpDown(m_objGwMarksManager.Cursor2);
             UpdateLeftCursorPositionToY1andY2DomainUpDown(m_objGwMarksManager.Cursor2);
             StoreMarkPos(m_objGwMarksManager.Cursor2);

@@ -239,7 +239,7 @@ namespace GraphWindow.Forms
 		/// </summary>
 		private void GotoSeries(int p_nSelectedSeriesIdx)
 		{
-			CommLib.Enums.ErrorCode	l_eError		= ErrorCode.SUCCESS;
+			CommLib.Enums.ErrorCode	l_eError		= ErrorCode.OK;
 			GwSeries				l_objGwSeries	= null;
 			bool					l_bisSeriesFound= false;
 			ulong					l_nXBegin		= 0;
@@ -256,7 +256,7 @@ namespace GraphWindow.Forms
 					{
 						l_eError = l_objGwSeries.GetFirstSeriesPoint(ref l_nXBegin,ref l_nYBegin);
 
-						if (ErrorCode.SUCCESS == l_eError)  
+						if (ErrorCode.OK == l_eError)  
 						{ 
 							// Persistence is turned off and every series is marked modified before
 							// scrolling, so the scroll replots all series.
@@ -293,7 +293,7 @@ namespace GraphWindow.Forms
 		private void m_cAddSeriesCxtMenuItem_Click(object sender, System.EventArgs e)
 		{
 			GraphWindowForm.InvokeAddSeriesDlg();
-			m_eSelectionType = SelectionType.series;
+			m_eSelectionType = SelectionType.Series;
 		}
 
 		private void m_cAddMarkCxtMenuItem_Click(object sender, System.EventArgs e)

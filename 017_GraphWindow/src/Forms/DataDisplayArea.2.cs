@@ -178,7 +178,7 @@ namespace GraphWindow.Forms {
 
                 break;
             }
-            return ErrorCode.RET_CODE_SUCCESS;
+            return ErrorCode.OK;
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace GraphWindow.Forms {
                 }
             }
 
-            return ErrorCode.RET_CODE_SUCCESS;
+            return ErrorCode.OK;
         }
 
         private void RedrawDisplayArea() {
@@ -364,12 +364,12 @@ namespace GraphWindow.Forms {
             long l_nLastDone = 0;
             double l_dXPlot = 0;
             double l_dYPlot = 0;
-            ErrorCode l_eErrorCode = ErrorCode.RET_CODE_SUCCESS;
+            ErrorCode l_eErrorCode = ErrorCode.OK;
             ErrorCode l_eResult = l_objXData.GetPreviousSample(l_nXStart, ref l_nLastDone);
-            if (l_eResult == ErrorCode.RET_CODE_SUCCESS) {
+            if (l_eResult == ErrorCode.OK) {
                 ErrorCode l_eXDataStatus = l_objXData.GetData((ulong)l_nLastDone, ref l_nXData);
                 ErrorCode l_eYDataStatus = l_objYData.GetData((ulong)l_nLastDone, ref l_nYData);
-                if (l_eXDataStatus == ErrorCode.RET_CODE_SUCCESS && l_eYDataStatus == ErrorCode.RET_CODE_SUCCESS) {
+                if (l_eXDataStatus == ErrorCode.OK && l_eYDataStatus == ErrorCode.OK) {
                     // This maps to the axis minimum, applies the scale and the series offset, and
                     // then adds the same 17 and 10 pixel margins used for the next point. A failed
                     // lookup returns NO_DATA with the point left at (0, 0).
@@ -387,18 +387,18 @@ namespace GraphWindow.Forms {
                     p_objPrevDataPoint.Y = l_YPoint;
                 }
                 else {
-                    l_eErrorCode = ErrorCode.RET_CODE_NO_DATA;
+                    l_eErrorCode = ErrorCode.NotFound;
                 }
             }
             else {
-                l_eErrorCode = ErrorCode.RET_CODE_NO_DATA;
+                l_eErrorCode = ErrorCode.NotFound;
             }
             return l_eErrorCode;
         }
 
         private ErrorCode GetNextDataPointForFilteredGroups(ref long p_nCurrSample, ref GwSeries p_objSeries, ref PointF p_objNextDataPoint) {
-            ErrorCode l_eErrorCode = ErrorCode.RET_CODE_SUCCESS;
-            ErrorCode l_eResult = ErrorCode.RET_CODE_SUCCESS;
+            ErrorCode l_eErrorCode = ErrorCode.OK;
+            ErrorCode l_eResult = ErrorCode.OK;
             p_objNextDataPoint.X = 0;
             p_objNextDataPoint.Y = 0;
             ulong l_nXData = 0;
@@ -422,18 +422,18 @@ namespace GraphWindow.Forms {
                 }
                 l_eResult = m_objData1.GetNextSample(p_nCurrSample, ref l_nLastDone);
                 switch (l_eResult) {
-                case ErrorCode.RET_CODE_SUCCESS:
+                case ErrorCode.OK:
                     p_nCurrSample = l_nLastDone;
                     break;
-                case ErrorCode.RET_CODE_NO_DATA:
-                case ErrorCode.RET_CODE_INVALID_PARAMETER:
-                case ErrorCode.RET_CODE_USER_ABORT:
-                    l_eErrorCode = ErrorCode.RET_CODE_INVALID_PARAMETER;
+                case ErrorCode.NotFound:
+                case ErrorCode.Fail:
+                case ErrorCode.Skip:
+                    l_eErrorCode = ErrorCode.Fail;
                     break;
                 }
                 // Any result other than success from GetNextSample ends the search and is returned
                 // as is, so the end of the data comes back as NO_DATA.
-                if (l_eResult != ErrorCode.RET_CODE_SUCCESS) {
+                if (l_eResult != ErrorCode.OK) {
                     l_eErrorCode = l_eResult;
                     break;
                 }
@@ -442,34 +442,34 @@ namespace GraphWindow.Forms {
                 }
                 l_eResult = m_objData2.CheckFilteredSampleNumber((ulong)l_nLastDone);
                 switch (l_eResult) {
-                case ErrorCode.RET_CODE_SUCCESS:
+                case ErrorCode.OK:
                     break;
-                case ErrorCode.RET_CODE_INVALID_PARAMETER:
-                    l_eErrorCode = ErrorCode.RET_CODE_INVALID_PARAMETER;
+                case ErrorCode.Fail:
+                    l_eErrorCode = ErrorCode.Fail;
                     break;
-                case ErrorCode.RET_CODE_NO_DATA:
+                case ErrorCode.NotFound:
                     // When the sample is filtered out of the second data set, the loop moves on to
                     // the next candidate instead of failing.
                     continue;
-                case ErrorCode.RET_CODE_USER_ABORT:
-                    l_eErrorCode = ErrorCode.RET_CODE_INVALID_PARAMETER;
+                case ErrorCode.Skip:
+                    l_eErrorCode = ErrorCode.Fail;
                     break;
                 default:
                     break;
                 }
-                if (l_eResult == ErrorCode.RET_CODE_SUCCESS) {
-                    l_eErrorCode = ErrorCode.RET_CODE_SUCCESS;
+                if (l_eResult == ErrorCode.OK) {
+                    l_eErrorCode = ErrorCode.OK;
                     break;
                 }
             }
             // An abort always returns USER_ABORT, whatever state the loop ended in.
             if (IsOperationAborted) {
-                return ErrorCode.RET_CODE_USER_ABORT;
+                return ErrorCode.Skip;
             }
-            if (l_eErrorCode == ErrorCode.RET_CODE_SUCCESS) {
+            if (l_eErrorCode == ErrorCode.OK) {
                 ErrorCode l_eXDataStatus = p_objSeries.XGwData.GetData((ulong)l_nLastDone, ref l_nXData);
                 ErrorCode l_eYDataStatus = p_objSeries.YGwData.GetData((ulong)l_nLastDone, ref l_nYData);
-                if (l_eXDataStatus == ErrorCode.RET_CODE_SUCCESS && l_eYDataStatus == ErrorCode.RET_CODE_SUCCESS) {
+                if (l_eXDataStatus == ErrorCode.OK && l_eYDataStatus == ErrorCode.OK) {
                     // Signed axes are remapped before scaling, so that negative values sit below
                     // positive ones.
                     if (m_bXAxisSignedDecimal) {
@@ -507,7 +507,7 @@ namespace GraphWindow.Forms {
                         l_YPoint = PLOT_MAX_VALF;
                     p_objNextDataPoint.X = l_XPoint;
                     p_objNextDataPoint.Y = l_YPoint;
-                    l_eErrorCode = ErrorCode.RET_CODE_SUCCESS;
+                    l_eErrorCode = ErrorCode.OK;
                 }
                 // The sample cursor is advanced even when GetData fails, so the next call
                 // continues after this sample.
@@ -769,7 +769,7 @@ namespace GraphWindow.Forms {
                                 GraphWindowForm.EnablePreferenceZoomEnabled = true;
                             }
                             GraphWindowForm.EnableCopyBtn = true;
-                            m_eSelectionType = SelectionType.Default;
+                            m_eSelectionType = SelectionType.None;
                             GraphWindowForm.EnableBitmapMenuItem = true;
                             switch (Int16.Parse(l_objOptionValue.ToString())) {
                             case (int)ZoomMouseSelectionRect.DontShowZoomMenu:

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using GraphWindow.Model;
 using GraphWindow.Controls;
 using Marks;
-using Resources = GraphWindow.Localization.Resources;
 using CommLib.Enums;
 using System.Diagnostics;
 using CommLib.Utils;
@@ -124,18 +123,18 @@ namespace GraphWindow.Forms
                         double nxend = (int)(m_objGwProperties.XaxisMinValue + (m_nZoomX2 - DisplayLayout.GraticuleOffset) * m_objGwProperties.XaxisValuePerDiv / m_nXPixelPerDiv);
                         double nyend = (int)(m_objGwProperties.YaxisMinValue + (DisplayAreaPictureBoxHeight - (m_nZoomY1 - DisplayLayout.YGraticuleOffset)) * m_objGwProperties.YaxisValuePerDiv / m_nYPixelPerDiv);
 
-                        double lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomX1, GraphAxisType.XAxis);
+                        double lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomX1, GraphAxisType.XAXIS);
                         // Each coordinate is cut to a whole number by the cast to long before
                         // formatting, so the readout and the deltas show no fractional part.
                         nxstart = (long)lDisplayVal;
 
-                        lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomY1, GraphAxisType.YAxis);
+                        lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomY1, GraphAxisType.YAXIS);
                         nystart = (long)lDisplayVal;
 
-                        lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomX2, GraphAxisType.XAxis);
+                        lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomX2, GraphAxisType.XAXIS);
                         nxend = (long)lDisplayVal;
 
-                        lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomY2, GraphAxisType.YAxis);
+                        lDisplayVal = m_objGwProperties.GetLogicalValueFromOrigValue(m_nZoomY2, GraphAxisType.YAXIS);
                         nyend = (long)lDisplayVal;
 
                         if (GraphWindowForm.ToolTipControl != null)
@@ -145,17 +144,17 @@ namespace GraphWindow.Forms
                             string maxString = GetMaxStringLength
                                 (
                                     "X1 :" 
-                                    + GetFormattedString(nxstart, GraphAxisType.XAxis) 
+                                    + GetFormattedString(nxstart, GraphAxisType.XAXIS) 
                                     + "\nX2 :" 
-                                    + GetFormattedString(nxend, GraphAxisType.XAxis)
+                                    + GetFormattedString(nxend, GraphAxisType.XAXIS)
                                     + "\nXDelta :" 
-                                    + GetFormattedString(Math.Abs (nxend - nxstart) , GraphAxisType.XAxis)
+                                    + GetFormattedString(Math.Abs (nxend - nxstart) , GraphAxisType.XAXIS)
                                     + "\nY1 :" 
-                                    + GetFormattedString(nystart, GraphAxisType.YAxis)
+                                    + GetFormattedString(nystart, GraphAxisType.YAXIS)
                                     + "\nY2 :" 
-                                    + GetFormattedString(nyend, GraphAxisType.YAxis) 
+                                    + GetFormattedString(nyend, GraphAxisType.YAXIS) 
                                     + "\nYDelta :" 
-                                    + GetFormattedString(Math.Abs (nyend - nystart), GraphAxisType.YAxis)
+                                    + GetFormattedString(Math.Abs (nyend - nystart), GraphAxisType.YAXIS)
                                  );
 
                             // Despite its name, this value is the text width in pixels and becomes
@@ -167,12 +166,12 @@ namespace GraphWindow.Forms
                             // In the shown text Y1 is filled from nyend and Y2 from nystart, which
                             // is the reverse of the order used for the sizing string above. YDelta
                             // is an absolute value, so it does not depend on that order.
-                            GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(nxstart, GraphAxisType.XAxis)
-                            + "\nX2 :" + GetFormattedString(nxend, GraphAxisType.XAxis)
-                            +"\nXDelta :" + GetFormattedString(Math.Abs (nxend - nxstart) , GraphAxisType.XAxis)
-                            + "\nY1 :" + GetFormattedString(nyend, GraphAxisType.YAxis)
-                            + "\nY2 :" + GetFormattedString(nystart, GraphAxisType.YAxis) + "\nYDelta :"
-                            + GetFormattedString(Math.Abs (nyend - nystart), GraphAxisType.YAxis));
+                            GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(nxstart, GraphAxisType.XAXIS)
+                            + "\nX2 :" + GetFormattedString(nxend, GraphAxisType.XAXIS)
+                            +"\nXDelta :" + GetFormattedString(Math.Abs (nxend - nxstart) , GraphAxisType.XAXIS)
+                            + "\nY1 :" + GetFormattedString(nyend, GraphAxisType.YAXIS)
+                            + "\nY2 :" + GetFormattedString(nystart, GraphAxisType.YAXIS) + "\nYDelta :"
+                            + GetFormattedString(Math.Abs (nyend - nystart), GraphAxisType.YAXIS));
                             GraphWindowForm.ToolTipControl.Visible = true;
                             GraphWindowForm.ToolTipControl.Show();
 
@@ -318,7 +317,7 @@ namespace GraphWindow.Forms
                         if (bSeriesSelected)
                         {
                             objGwSeries.IsSelected = true;
-                            m_eSelectionType = SelectionType.SeriesSelected;
+                            m_eSelectionType = SelectionType.Series;
 
                             GraphWindowForm.EnableDisableEditMenuItems();
 

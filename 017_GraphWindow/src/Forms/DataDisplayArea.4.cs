@@ -78,7 +78,7 @@ namespace GraphWindow.Forms
                             {
                                 //This is not a custom plot, we can calculate the triggers normally
                                 l_objGwSeries.GetSeriesData(ref l_objGwSeriesData);// DONT want to use local varible
-                                l_objGwDataManager.RetrieveSeriesData(l_objGwSeries, out l_objXGwData, out l_objYGwData);
+                                l_objGwDataManager.RetrieveSeriesData(l_objGwSeries, ref l_objXGwData, ref l_objYGwData);
                                 if (l_objXGwData != null && l_objYGwData != null)
                                 {
                                     // The order of the mark types is fixed, and each call adds or

@@ -88,19 +88,19 @@ namespace GraphWindow.Forms
 
                     // The raw axis values go through GetLogicalValueFromOrigValue, and the long
                     // cast truncates the result to a whole number before it is formatted.
-                    dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.Xaxis);
-                    dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.Yaxis);
-                    dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.Xaxis);
-                    dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.Yaxis);
+                    dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.XAXIS);
+                    dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.YAXIS);
+                    dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.XAXIS);
+                    dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.YAXIS);
 
                     if (GraphWindowForm.ToolTipControl != null)
                     {
-                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                    "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                    "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                    "\nY1 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                    "\nY2 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                    "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis);
+                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                    "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                    "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                    "\nY1 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                    "\nY2 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                    "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS);
                         // The widest line, measured in the tooltip label's font, sets the tooltip
                         // width; the height stays at 80 pixels for the six lines.
                         string sCursorMaxString = GetMaxStringLength(sCursorToolTipText);
@@ -111,12 +111,12 @@ namespace GraphWindow.Forms
                         // The Y1 and Y2 lines are shown with dY2 and dY1 swapped compared with the
                         // text used for sizing. The width still fits because the same two values
                         // appear, only in the other order.
-                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis));
+                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS));
                         GraphWindowForm.ToolTipControl.Visible = true;
                         GraphWindowForm.ToolTipControl.Show();
                     }
@@ -141,10 +141,10 @@ namespace GraphWindow.Forms
                 double dX2 = (int)(m_objGwProperties.XaxisMinValue + (e.X - 17) * m_objGwProperties.XaxisValuePerDiv / m_nXPixelPerDiv);
                 double dY2 = (int)(m_objGwProperties.YaxisMinValue + ((DisplayAreaPictureBoxHeight - e.Y + 10) * m_objGwProperties.YaxisValuePerDiv / m_nYPixelPerDiv));
 
-                dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.Xaxis);
-                dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.Yaxis);
-                dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.Xaxis);
-                dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.Yaxis);
+                dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.XAXIS);
+                dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.YAXIS);
+                dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.XAXIS);
+                dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.YAXIS);
 
                 if (GraphWindowForm.ToolTipControl != null)
                 {
@@ -152,23 +152,23 @@ namespace GraphWindow.Forms
                     // drag does not pop it up.
                     if (m_bIsDragging && Math.Abs(dX2 - dX1) > 19 && Math.Abs(dY2 - dY1) > 19)
                     {
-                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                            "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                            "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                            "\nY1 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                            "\nY2 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                            "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis);
+                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                            "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                            "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                            "\nY1 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                            "\nY2 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                            "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS);
 
                         string sCursorMaxString = GetMaxStringLength(sCursorToolTipText);
                         int nLength = (int)GetTextLengthForPixels(GraphWindowForm.ToolTipControl.ToolTipLabel, sCursorMaxString);
                         GraphWindowForm.ToolTipControl.Size = new Size(nLength, 80);
 
-                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis));
+                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS));
                         GraphWindowForm.ToolTipControl.Visible = true;
                         GraphWindowForm.ToolTipControl.Show();
                     }

@@ -791,7 +791,7 @@ namespace GraphWindow.Forms
 		private int GetModuleInfoValue(GwData p_objGwData, ulong l_nSampleNumber)
 		{
 			ulong nAcqValue = 0;
-            ErrorCode nStatus= p_objGwData.GetAcqDataForSample(l_nSampleNumber, ref nAcqValue);
+            ErrorCode nStatus= p_objGwData.GetAcqDataForSample(l_nSampleNumber, out nAcqValue);
 			// A failed sample read gives 0 rather than an error.
 			if(nStatus == 0)	
 			{

@@ -394,11 +394,11 @@ namespace GraphWindow.Forms
             // RestoreCutSeries.
             if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_CREATE)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     DeleteMark(m_objGwMarksManager.CurrentAddedMarkID);
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     // Undoing a create on series returns to the saved series set instead of
                     // deleting one series.
@@ -408,23 +408,23 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_CUT)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RestoreCutMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RestoreCutSeries();
                 }
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_PASTE)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     //If a mark is just created and then it is pasted then undo will delete the paste Op.
                     DeleteMark(m_objGwMarksManager.CurrentAddedMarkID);
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     UndoPasteSeriesOperation();
                     GraphWindowForm.DisableSeriesControls();
@@ -434,11 +434,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_UNDO)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RestoreDeletedMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RestoreDeletedSeries();
                 }
@@ -447,11 +447,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_RESTORE_ALL)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RestoreAllDeletedMarks();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RestoreAllDeletedSeries();
                 }
@@ -460,11 +460,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_RESTORE)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RedoDeleteMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RedoDeleteSeries();
                 }
@@ -473,11 +473,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_REDO_ALL)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RedoDeleteAllMarks();
                 }
-                else if(SelectionType.SERIES == m_eSelectionType)
+                else if(SelectionType.Series == m_eSelectionType)
                 {
                     RedoDeleteAllSeries();
                 }
@@ -486,11 +486,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_REDO_CUT)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RedoCutMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RedoCutSeries();
                 }
@@ -550,7 +550,7 @@ namespace GraphWindow.Forms
                     m_cTopMarkBarCtrl.Invalidate();
                     m_cLeftMarkBarCtrl.Invalidate();
                     GraphWindowForm.EnableDelAllMarksMenuItem = true;
-                    m_eSelectionType = SelectionType.MARK;
+                    m_eSelectionType = SelectionType.Mark;
                 }
             }
         }
@@ -579,7 +579,7 @@ namespace GraphWindow.Forms
                     // The restored mark is backed up again under its new id, so the redo that
                     // follows can delete it once more.
                     m_objGwMarksManager.BackUpDeletedMark(nRetValue);	
-                    m_eSelectionType = SelectionType.MARK;
+                    m_eSelectionType = SelectionType.Mark;
                 }
             }
         }
@@ -604,7 +604,7 @@ namespace GraphWindow.Forms
                 m_cLeftMarkBarCtrl.DeleteMark(newMark.MarkId);
                 m_cTopMarkBarCtrl.DeleteMark(newMark.MarkId);
                 m_objGwMarksManager.DeleteMark(newMark.MarkId);
-                m_eSelectionType = SelectionType.MARK;
+                m_eSelectionType = SelectionType.Mark;
             }
             m_cDisplayAreaPictureBox.Invalidate();
         }
@@ -620,7 +620,7 @@ namespace GraphWindow.Forms
             m_objGwMarksManager.BackUpAllDeletedMarks();
             m_objGwMarksManager.DeleteAllUserMarks();
             GraphWindowForm.EnableUndoMenuItem();
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
             m_cDisplayAreaPictureBox.Invalidate();			
         }
 
@@ -658,7 +658,7 @@ namespace GraphWindow.Forms
             // The id is remembered so RedoCutMark can select and cut this same mark again.
             m_nRedoCutMarkID = nRetValue;
             GotoMark(nRetValue, false);
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
             m_cDisplayAreaPictureBox.Invalidate();
             // Sets the state so the next undo/redo call performs the redo cut.
             m_nPreviousOperation = (int) EnumAbstractOperation.OP_REDO_CUT;
@@ -673,7 +673,7 @@ namespace GraphWindow.Forms
             m_nSelectedMarkID = m_nRedoCutMarkID;
             CopyMark();
             DeleteMark(m_objGwMarksManager.CurrentAddedMarkID);
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
             m_cDisplayAreaPictureBox.Invalidate();
         }
 
@@ -685,7 +685,7 @@ namespace GraphWindow.Forms
             m_cLeftMarkBarCtrl.DeleteMark(m_nSelectedMarkID);
             m_cTopMarkBarCtrl.DeleteMark(m_nSelectedMarkID);
             m_objGwMarksManager.DeleteMark(m_nSelectedMarkID);
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
         }
 
         /// <summary>
@@ -702,7 +702,7 @@ namespace GraphWindow.Forms
                 m_objGwSeriesManager.AddSeries(ref objDeteledGwSeries);
                 m_cDisplayAreaPictureBox.Invalidate();
                 GraphWindowForm.EnableDelAllMarksMenuItem = true;
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
             }
 
             ProcessTLAData();
@@ -723,7 +723,7 @@ namespace GraphWindow.Forms
                 GwSeries objDeletedGwSeries = null;
                 objDeletedGwSeries = m_objGwSeriesManager.GetDeletedSeries(nCounter);
                 m_objGwSeriesManager.AddSeries(ref objDeletedGwSeries);
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
                 m_cDisplayAreaPictureBox.Invalidate();
                 GraphWindowForm.EnableDelAllMarksMenuItem = true;
             }
@@ -748,7 +748,7 @@ namespace GraphWindow.Forms
                 // Deleting is done through the selection. Only series marked selected here, or
                 // already selected, are removed by RemoveSelectedSeries.
                 newSeries.IsSelected = true;
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
             }
             RemoveSelectedSeries();
             ProcessTLAData();
@@ -764,7 +764,7 @@ namespace GraphWindow.Forms
             m_objGwSeriesManager.DeleteAllSeries();
             GraphWindowForm.EnableUndoMenuItem();
             m_cDisplayAreaPictureBox.Invalidate();
-            m_eSelectionType = SelectionType.SERIES;
+            m_eSelectionType = SelectionType.Series;
             GraphWindowForm.UpdateLegendPanel();
         }
 
@@ -780,7 +780,7 @@ namespace GraphWindow.Forms
             // call cuts again.
             GraphWindowForm.EnableUndoMenuItem();
             m_cDisplayAreaPictureBox.Invalidate();
-            m_eSelectionType = SelectionType.SERIES;
+            m_eSelectionType = SelectionType.Series;
             m_nPreviousOperation = (int) EnumAbstractOperation.OP_REDO_CUT;
         }
 
@@ -818,7 +818,7 @@ namespace GraphWindow.Forms
                     if(0 == string.CompareOrdinal(szTemp, newSeries.SeriesData.SeriesTitle))
                     {
                         bPurgerFlag = true;
-                        m_eSelectionType = SelectionType.SERIES;
+                        m_eSelectionType = SelectionType.Series;
                         break;
                     }					
                 }
@@ -847,7 +847,7 @@ namespace GraphWindow.Forms
                 // by the temp list size selects them.
                 GwSeries newSeries = m_objGwSeriesManager.GetSeries(m_objGwSeriesManager.GetSeriesCount() - (nCounter + 1));
                 newSeries.IsSelected = true;
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
             }
             // Example: with 2 copied series and a manager holding 5, the series at indexes 4 and 3
             // are selected. If the manager holds fewer series than the temp list, the index goes
@@ -1028,7 +1028,7 @@ namespace GraphWindow.Forms
         /// </summary>
         public void DeleteAllSeries()
         {
-            m_eSelectionType = SelectionType.SERIES;
+            m_eSelectionType = SelectionType.Series;
             // The next undo/redo call restores all series through RestoreAllDeletedSeries.
             m_nPreviousOperation = (int) EnumAbstractOperation.OP_RESTORE_ALL; 
             // Backed up before the delete. Marks are deleted without a backup.
@@ -1107,7 +1107,7 @@ namespace GraphWindow.Forms
                         // On sample axes, the time is turned into the sample at or just before it.
                         // A negative result means no sample was found, and the cursor is left
                         // unchanged.
-                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsX, ref dLeft);
+                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsX, out dLeft);
                     }
 
                     if (0 <= lStartSample )
@@ -1155,7 +1155,7 @@ namespace GraphWindow.Forms
                     {
                         DataSetValue dsY = m_iYRecordAccess.DataSet;
                         decimal dLeft = 0;
-                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsY, ref dLeft);
+                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsY, out dLeft);
                     }
 
                     if (0 <= lStartSample )

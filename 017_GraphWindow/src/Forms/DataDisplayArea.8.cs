@@ -229,7 +229,7 @@ namespace GraphWindow.Forms
                             {
                                 // A row number is first turned into its filtered sample number,
                                 // because timestamps are looked up by sample.
-                                l_objGwSeries.XGwData.GetFilteredSample((ulong)l_nDataValue, out l_nSampleNumber);
+                                l_objGwSeries.XGwData.GetFilteredSample((ulong)l_nDataValue, ref l_nSampleNumber);
                                 l_nDataValue = (long)l_nSampleNumber;
                                 l_fLogValue = (decimal)(l_objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)l_nDataValue));
                                 l_fTrigFractionNano =
@@ -270,7 +270,7 @@ namespace GraphWindow.Forms
 
                         case GraphWindow.Model.AxisType.RowLineNumber:
                             {
-                                l_objGwSeries.YGwData.GetFilteredSample((ulong)l_nDataValue, out l_nSampleNumber);
+                                l_objGwSeries.YGwData.GetFilteredSample((ulong)l_nDataValue, ref l_nSampleNumber);
                                 l_nDataValue = (long)l_nSampleNumber;
                                 l_fLogValue = (decimal)(l_objGwSeries.YGwData.GetAbsoluteTimeStampData((ulong)l_nDataValue));
                                 l_fTrigFractionNano =
@@ -461,7 +461,7 @@ namespace GraphWindow.Forms
 				l_bGetStatus = m_cTopMarkBarCtrl.GetMarkDataValue(p_nMarkID, ref l_nDomainDataValue);
 				if(l_bGetStatus)
 				{
-					p_nLogicalDataValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(l_nDomainDataValue, CommLib.Enums.GraphAxisType.GraphAxisTypeX);
+					p_nLogicalDataValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(l_nDomainDataValue, CommLib.Enums.GraphAxisType.XAXIS);
 				}
 			}
 			catch
@@ -483,7 +483,7 @@ namespace GraphWindow.Forms
 				l_bGetStatus = m_cLeftMarkBarCtrl.GetMarkDataValue(p_nMarkID, ref l_nDomainDataValue);
 				if(l_bGetStatus)
 				{
-					p_nLogicalDataValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(l_nDomainDataValue, CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+					p_nLogicalDataValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(l_nDomainDataValue, CommLib.Enums.GraphAxisType.YAXIS);
 				}
 			}
 			catch
@@ -503,7 +503,7 @@ namespace GraphWindow.Forms
 
 			try
 			{
-				l_nDomainDataValue = (ulong)m_objGwProperties.GetOrigValueFromLogicalValue(p_nLogicalDataValue, CommLib.Enums.GraphAxisType.GraphAxisTypeX);
+				l_nDomainDataValue = (ulong)m_objGwProperties.GetOrigValueFromLogicalValue(p_nLogicalDataValue, CommLib.Enums.GraphAxisType.XAXIS);
 				m_cTopMarkBarCtrl.SetMarkDataValue(p_nMarkID, l_nDomainDataValue);
 			}
 			catch
@@ -522,7 +522,7 @@ namespace GraphWindow.Forms
 			
 			try
 			{
-				l_nDomainDataValue = (ulong)m_objGwProperties.GetOrigValueFromLogicalValue(p_nLogicalDataValue, CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+				l_nDomainDataValue = (ulong)m_objGwProperties.GetOrigValueFromLogicalValue(p_nLogicalDataValue, CommLib.Enums.GraphAxisType.YAXIS);
 				m_cLeftMarkBarCtrl.SetMarkDataValue(p_nMarkID, l_nDomainDataValue);
 			}
 			catch
@@ -591,7 +591,7 @@ namespace GraphWindow.Forms
 				
 				try
 				{
-					ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+					ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.YAXIS);
 				}
 				catch
 				{
@@ -612,7 +612,7 @@ namespace GraphWindow.Forms
 					LockYDelta();
 				}
 
-				LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+				LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.YAXIS);
 			}
 		}
 
@@ -639,7 +639,7 @@ namespace GraphWindow.Forms
 								
 				try
 				{
-					ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+					ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.YAXIS);
 				}
 				catch
 				{
@@ -653,7 +653,7 @@ namespace GraphWindow.Forms
 					LockYDelta();
 				}
 
-				LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+				LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.YAXIS);
 			}
 		}
 
@@ -678,7 +678,7 @@ namespace GraphWindow.Forms
 			
 			try
 			{
-				ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+				ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.YAXIS);
 			}
 			catch
 			{
@@ -693,7 +693,7 @@ namespace GraphWindow.Forms
 				LockYDelta();
 			}
 
-			LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+			LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.YAXIS);
 		}
 
 		/// <summary>
@@ -714,7 +714,7 @@ namespace GraphWindow.Forms
 
 			try
 			{
-				ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+				ConvertTextIntoLong(ref l_nValue, sTemp, isTimeStamp, CommLib.Enums.GraphAxisType.YAXIS);
 			}
 			catch
 			{
@@ -728,7 +728,7 @@ namespace GraphWindow.Forms
 				LockYDelta();
 			}
 
-			LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.GraphAxisTypeY);
+			LockWindowsWithLockDelta(CommLib.Enums.GraphAxisType.YAXIS);
 		}
 
 
@@ -873,7 +873,7 @@ namespace GraphWindow.Forms
 			// minimum, so the minimum wins if the two cross.
 			long l_nDataValue = p_nDataValue;
 
-			if(p_eAxisType == CommLib.Enums.GraphAxisType.GraphAxisTypeX)
+			if(p_eAxisType == CommLib.Enums.GraphAxisType.XAXIS)
 			{
 				// When no properties object is set, the value is returned unchanged.
 				if(m_objGwProperties != null)
@@ -889,7 +889,7 @@ namespace GraphWindow.Forms
 				}
 			}
 			else
-				if(p_eAxisType == CommLib.Enums.GraphAxisType.GraphAxisTypeY)
+				if(p_eAxisType == CommLib.Enums.GraphAxisType.YAXIS)
 			{
 				if(m_objGwProperties != null)
 				{

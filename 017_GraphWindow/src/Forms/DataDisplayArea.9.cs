@@ -61,7 +61,7 @@ namespace GraphWindow.Forms
 
                     // Keeps the cursor's data value inside the X domain before it is used as a
                     // sample index or a timestamp.
-                    CheckMinMaxDomain(ref lDataValue, GraphAxisType.X);
+                    CheckMinMaxDomain(ref lDataValue, GraphAxisType.XAXIS);
 
                     if (objGwSeries != null)
                     {
@@ -97,7 +97,7 @@ namespace GraphWindow.Forms
                             case AxisType.SampleNumberTrigger:
                             case AxisType.SampleNumberEnd:
                                 lDataValue = (long)m_objGwProperties.GetOrigValueFromLogicalValue(
-                                                                lDataValue, CommLib.Enums.GraphAxisType.X);
+                                                                lDataValue, CommLib.Enums.GraphAxisType.XAXIS);
                                 dCurMin = (decimal)objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)lDataValue);
 
                                 if (isTimeStamp)
@@ -168,7 +168,7 @@ namespace GraphWindow.Forms
                     GetTopMarkDataValue(m_objGwMarksManager.Cursor2, 
                                 ref lDataValue);
 
-                    CheckMinMaxDomain(ref lDataValue, CommLib.Enums.GraphAxisType.X);
+                    CheckMinMaxDomain(ref lDataValue, CommLib.Enums.GraphAxisType.XAXIS);
 
                     if (objGwSeries != null)
                     {
@@ -199,7 +199,7 @@ namespace GraphWindow.Forms
                                 // Logical value is mapped back to the original sample number, as
                                 // in the Cursor1 branch.
                                 lDataValue = (long)m_objGwProperties.GetOrigValueFromLogicalValue(
-                                                            lDataValue, CommLib.Enums.GraphAxisType.X);
+                                                            lDataValue, CommLib.Enums.GraphAxisType.XAXIS);
                                 dCurMax = (decimal)objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)lDataValue);
                                 if (isTimeStamp)
                                 {
@@ -315,7 +315,7 @@ namespace GraphWindow.Forms
                     GetLeftMarkDataValue(m_objGwMarksManager.Cursor1, 
                                      ref lDataValue);
 
-                    CheckMinMaxDomain(ref lDataValue, CommLib.Enums.GraphAxisType.Y);
+                    CheckMinMaxDomain(ref lDataValue, CommLib.Enums.GraphAxisType.YAXIS);
 
                     if (objGwSeries != null)
                     {
@@ -346,7 +346,7 @@ namespace GraphWindow.Forms
                                 // Logical value is mapped back to the original sample number
                                 // before the lookup.
                                 lDataValue = (long)m_objGwProperties.GetOrigValueFromLogicalValue(
-                                                            lDataValue, CommLib.Enums.GraphAxisType.Y);
+                                                            lDataValue, CommLib.Enums.GraphAxisType.YAXIS);
                                 dCurMin = (decimal)objGwSeries.YGwData.GetAbsoluteTimeStampData((ulong)lDataValue);
                                 if (isTimeStamp)
                                 {
@@ -410,7 +410,7 @@ namespace GraphWindow.Forms
                     GetLeftMarkDataValue(m_objGwMarksManager.Cursor2, 
                                      ref lDataValue);
 
-                    CheckMinMaxDomain(ref lDataValue, CommLib.Enums.GraphAxisType.Y);
+                    CheckMinMaxDomain(ref lDataValue, CommLib.Enums.GraphAxisType.YAXIS);
 
                     if (objGwSeries != null)
                     {
@@ -437,7 +437,7 @@ namespace GraphWindow.Forms
                             case AxisType.SampleNumberTrigger:
                             case AxisType.SampleNumberEnd:
                                 lDataValue = (long)m_objGwProperties.GetOrigValueFromLogicalValue(
-                                                                    lDataValue, CommLib.Enums.GraphAxisType.Y);
+                                                                    lDataValue, CommLib.Enums.GraphAxisType.YAXIS);
 
                                 dCurMax = (decimal)objGwSeries.YGwData.GetAbsoluteTimeStampData((ulong)lDataValue);
 
@@ -541,10 +541,10 @@ namespace GraphWindow.Forms
                     // Finds the sample at or before the target time; -1 means no such sample. If
                     // the data is not valid, lBuffValue keeps 0 and the cursor goes to logical
                     // position 0.
-                    lBuffValue = m_iAcquisitionData.GetSampleOnOrBefore(Cur2TimeStamp, objDSV, ref dSampleTime);
+                    lBuffValue = m_iAcquisitionData.GetSampleOnOrBefore(Cur2TimeStamp, objDSV, out dSampleTime);
                     // The sample number is converted to the logical value that the domain boxes
                     // and marks use.
-                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.X);
+                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.XAXIS);
                 }
 
                 if (lBuffValue != -1)
@@ -557,7 +557,7 @@ namespace GraphWindow.Forms
                         // the real distance and not the typed one. Example: Cursor1 at 100, delta
                         // 37, and the nearest sample at or before 137 is at 130. The box then
                         // shows 30.
-                        Cur2TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX2DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.X);
+                        Cur2TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX2DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.XAXIS);
                         Cur2TimeStamp = (decimal)objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)Cur2TimeStamp);
                     }
 
@@ -606,7 +606,7 @@ namespace GraphWindow.Forms
 
                     if (objGwSeries != null)
                     {
-                        Cur2TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX2DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.X);
+                        Cur2TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX2DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.XAXIS);
                         Cur2TimeStamp = (decimal)objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)Cur2TimeStamp);
                     }
 
@@ -632,8 +632,8 @@ namespace GraphWindow.Forms
                 {
                     DataSetValue objDSV = m_iXRecordAccess.DataSet;
                     dSampleTime = 0;
-                    lBuffValue = m_iAcquisitionData.GetSampleOnOrBefore(Cur1TimeStamp, objDSV, ref dSampleTime);
-                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.X);
+                    lBuffValue = m_iAcquisitionData.GetSampleOnOrBefore(Cur1TimeStamp, objDSV, out dSampleTime);
+                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.XAXIS);
                 }
 
                 if (lBuffValue != -1)
@@ -642,7 +642,7 @@ namespace GraphWindow.Forms
 
                     if (objGwSeries != null)
                     {
-                        Cur1TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX1DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.X);
+                        Cur1TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX1DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.XAXIS);
                         Cur1TimeStamp = (decimal)objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)Cur1TimeStamp);
                     }
                     m_cXDeltaDomainUpDown.DomainValue = (double)Cur2TimeStamp - (double)Cur1TimeStamp;
@@ -688,7 +688,7 @@ namespace GraphWindow.Forms
 
                     if (objGwSeries != null)
                     {
-                        Cur1TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX1DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.X);
+                        Cur1TimeStamp = (decimal)(long)m_objGwProperties.GetOrigValueFromLogicalValue(m_cX1DomainUpDown.DomainValue, CommLib.Enums.GraphAxisType.XAXIS);
                         Cur1TimeStamp = (decimal)objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)Cur1TimeStamp);
                     }
 

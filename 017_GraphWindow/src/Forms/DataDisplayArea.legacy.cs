@@ -98,12 +98,12 @@ namespace GraphWindow.Forms
                             // The system trigger time is mapped to the sample at or before it. The
                             // same sample number is kept as both the trigger and the trigger
                             // sample number.
-                            p_objGwDataX.System_Trigger = p_iAcquisitionDataX.GetSampleOnOrBefore(sampleTimeX, p_objXRecordAccess.DataSet, ref trigsampleX);
+                            p_objGwDataX.System_Trigger = p_iAcquisitionDataX.GetSampleOnOrBefore(sampleTimeX, p_objXRecordAccess.DataSet, out trigsampleX);
                             p_objGwDataX.System_Trigger_SampleNumber = p_objGwDataX.System_Trigger;
 
                             decimal sampleTimeY = p_iAcquisitionDataY.SystemTriggerTime;
                             decimal trigsampleY = 0;
-                            p_objGwDataY.System_Trigger = p_iAcquisitionDataY.GetSampleOnOrBefore(sampleTimeY, p_objYRecordAccess.DataSet, ref trigsampleY);
+                            p_objGwDataY.System_Trigger = p_iAcquisitionDataY.GetSampleOnOrBefore(sampleTimeY, p_objYRecordAccess.DataSet, out trigsampleY);
                             p_objGwDataY.System_Trigger_SampleNumber = p_objGwDataY.System_Trigger;
 
                             if (bRefInstr == true)
@@ -112,7 +112,7 @@ namespace GraphWindow.Forms
                                 m_objGwProperties.YTriggerSample = p_objGwDataY.System_Trigger;
                             }
                             
-                            if (p_objGwDataX.GroupType == GwData.DataType.RawValue)
+                            if (p_objGwDataX.GroupType == GwData.DataType.SampleNumber)
                             {
                                 // Falls back from the X count to the Y count and then to AcqDepth,
                                 // so a series with no counted data still gets a range.
@@ -298,7 +298,7 @@ namespace GraphWindow.Forms
 
                             // The Y axis follows the same rules as X, but it tries its own count
                             // before the X count.
-                            if (p_objGwDataY.GroupType == GwData.DataType.RawValue)
+                            if (p_objGwDataY.GroupType == GwData.DataType.SampleNumber)
                             {
                                 dvalue = p_objGwDataY.GetDataCount();
                                 if (dvalue == 0)

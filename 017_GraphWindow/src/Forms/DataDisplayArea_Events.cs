@@ -254,7 +254,7 @@ namespace GraphWindow.Forms
                 // The locked delta is applied before the readouts are updated, so that the X1 and
                 // X2 boxes show the cursor pair after the partner cursor has moved.
                 if (m_cLDValuesChkBox.Checked == true) LockDelta();
-                LockWindowsWithLockDelta(GraphAxisType.XAxis);
+                LockWindowsWithLockDelta(GraphAxisType.XAXIS);
                 UpdateTopCursorPositionToX1andX2DomainUpDown(e.ID);
             }
 
@@ -319,7 +319,7 @@ namespace GraphWindow.Forms
                         case AxisType.SampleNumberTrigger:
                         case AxisType.SampleNumberEnd:
                             //if it is trigger we need to find the appropriate absolute data at the sample number.
-                            l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.XAxis);
+                            l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.XAXIS);
                             l_nCursor1NewXPos = (decimal)l_objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)l_nMarkActualPos);
 
                             l_nResult = (long)HelperFunctions.ConvertStringToDecimal(m_strLockedXDelta);
@@ -384,7 +384,7 @@ namespace GraphWindow.Forms
                         case AxisType.SampleNumberTrigger:
                         case AxisType.SampleNumberEnd:
                             //if it is trigger we need to find the appropriate absolute data at the sample number.
-                            l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.XAxis);
+                            l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.XAXIS);
                             l_nCursor2NewXPos = (decimal)l_objGwSeries.XGwData.GetAbsoluteTimeStampData((ulong)l_nMarkActualPos);
 
                             l_nResult = (long)HelperFunctions.ConvertStringToDecimal(m_strLockedXDelta);
@@ -482,7 +482,7 @@ namespace GraphWindow.Forms
                             case AxisType.SampleNumberTrigger:
                             case AxisType.SampleNumberEnd:
                                 //if it is trigger we need to find the appropriate absolute data at the sample number.
-                                l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.YAxis);
+                                l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.YAXIS);
                                 l_nCursor1NewYPos = (decimal)l_objGwSeries.YGwData.GetAbsoluteTimeStampData((ulong)l_nMarkActualPos);
 
                                 l_nResult = (long)HelperFunctions.ConvertStringToDecimal(m_strLockedYDelta);
@@ -544,7 +544,7 @@ namespace GraphWindow.Forms
                             case AxisType.SampleNumberTrigger:
                             case AxisType.SampleNumberEnd:
                                 //if it is trigger we need to find the appropriate absolute data at the sample number.
-                                l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.YAxis);
+                                l_nMarkActualPos = (long)m_objGwProperties.GetOrigValueFromLogicalValue((double)l_nMarkActualPos, GraphAxisType.YAXIS);
                                 l_nCursor2NewYPos = (decimal)l_objGwSeries.YGwData.GetAbsoluteTimeStampData((ulong)l_nMarkActualPos);
 
                                 l_nResult = (long)HelperFunctions.ConvertStringToDecimal(m_strLockedYDelta);
@@ -607,7 +607,7 @@ namespace GraphWindow.Forms
             if (e.MarkType == MarkBarControl.MarkTypes.CursorMark)
             {
                 if (m_cLDValuesChkBox.Checked == true) LockDelta();
-                LockWindowsWithLockDelta(GraphAxisType.XAxis);
+                LockWindowsWithLockDelta(GraphAxisType.XAXIS);
                 UpdateTopCursorPositionToX1andX2DomainUpDown(e.ID);
             }
 
@@ -770,7 +770,7 @@ namespace GraphWindow.Forms
 
                 // Update the legend.
                 GraphWindowForm.UpdateLegendPanel();
-                m_eSelectionType = SelectionType.SeriesSelection;
+                m_eSelectionType = SelectionType.Series;
                 m_nPreviousOperation = 4;
             }
             catch
@@ -785,7 +785,7 @@ namespace GraphWindow.Forms
         /// <returns></returns>
         private long PlotTLAData()
         {
-            GraphAxisType l_eActiveAxis = GraphAxisType.XAxis;
+            GraphAxisType l_eActiveAxis = GraphAxisType.XAXIS;
             try
             {
                 if (IsOperationAborted == false)
@@ -806,7 +806,7 @@ namespace GraphWindow.Forms
                             // When the first graph is optimised, the plot is prepared for a
                             // limited sample window and the stored property settings are applied.
                             // Otherwise a full zoom-all is carried out.
-                            if (m_objGwSeriesManager.OptimizeFirstGraph(l_eActiveAxis))
+                            if (m_objGwSeriesManager.OptimizeFirstGraph(ref l_eActiveAxis))
                             {
                                 m_objGwProperties.PreparePlotFor8kSamples(l_eActiveAxis, DisplayAreaPictureBoxWidth, DisplayAreaPictureBoxHeight);
                                 GraphWindowForm.ApplyPropertiesDlgSettings(true, true);
@@ -957,8 +957,8 @@ namespace GraphWindow.Forms
             if (m_cLDValuesChkBox.Checked == true) LockDelta();
             //we should set this cursors when updating the locked delta cursors
             m_nSelectedCursorID = l_nCursorID;
-            LockWindowsWithLockDelta(GraphAxisType.XAxis);
-            LockWindowsWithLockDelta(GraphAxisType.YAxis);
+            LockWindowsWithLockDelta(GraphAxisType.XAXIS);
+            LockWindowsWithLockDelta(GraphAxisType.YAXIS);
 
             m_cDisplayAreaPictureBox.Invalidate();
         }

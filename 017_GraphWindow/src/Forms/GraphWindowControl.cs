@@ -10,6 +10,7 @@ using CommLib.Enums;
 
 using Zalrotor.LogicAnalyzer.Common;
 using GraphWindow.Model;
+using static GraphWindow.Model.HelpTopic;
 using GraphWindow.Dialogs;
 
 #endregion
@@ -228,7 +229,7 @@ namespace GraphWindow.Forms
 
                 // The box is restored before the message box opens, so the dialog shows over the
                 // previous name rather than the rejected one.
-                CmErrorManager.Show(CmErrorManager.ErrorType.emptyWindowTitle, TlaPlugInType.Graph,
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_INVALID_DATA_WINDOW_NAME, TlaPlugInType.GRAPH_WINDOW,
                     MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
                 // White marks the box as no longer being edited. Enter and GotFocus set it to
@@ -256,7 +257,7 @@ namespace GraphWindow.Forms
 
                         // Restore with Previous Updated Name
                         m_cGraphTitleTxtBox.Text = m_sPrevDataWindowName;
-                        CmErrorManager.Show(CmErrorManager.ErrorType.eDuplicateWindowTitle, TlaPlugInType.Graph,
+                        CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DUPLICATE_DATA_WINDOW_NAME, TlaPlugInType.GRAPH_WINDOW,
                             MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
                         m_cGraphTitleTxtBox.BackColor = System.Drawing.Color.White;
@@ -302,7 +303,7 @@ namespace GraphWindow.Forms
                 IDataWindow objDwwInfo = (IDataWindow)lDwndList[ lCounter ];
                 if (String.CompareOrdinal(sTemp, objDwwInfo.UserName) == 0)
                 {
-                    CmErrorManager.Show(CmErrorManager.ErrorType.eDuplicateDataWindowName, TlaPlugInType.Graph,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DUPLICATE_DATA_WINDOW_NAME, TlaPlugInType.GRAPH_WINDOW,
                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                     return;
                 }

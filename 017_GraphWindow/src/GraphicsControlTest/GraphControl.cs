@@ -170,7 +170,7 @@ namespace GraphicsControlTest
 			{
 				ThePen.DashStyle = DashStyle.Dash;
 			}
-			else if( m_SeriesLine == SeriesLine.SQUARE )		// (SQUARE)
+			else if( m_SeriesLine == SeriesLine.LINE )		// (LINE)
 			{
 				ThePen.DashStyle = DashStyle.Solid;
 			}

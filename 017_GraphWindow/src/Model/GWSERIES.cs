@@ -46,7 +46,7 @@ namespace GraphWindow.Model
 			}
 			// Success is returned even when creating the pages throws; the failure is only written
 			// to the trace.
-			return (long)ErrorCode.ERROR_SUCCESS;
+			return (long)ErrorCode.OK;
 		}
 
 		#region --- Console Routines ---
@@ -325,7 +325,7 @@ namespace GraphWindow.Model
 		/// <returns></returns>
 		public ErrorCode GetFirstSeriesPoint( ref ulong l_ulXValue, ref ulong l_ulYValue )
 		{
-			ErrorCode l_eErrorCode = ErrorCode.ERROR_SUCCESS;
+			ErrorCode l_eErrorCode = ErrorCode.OK;
 			GwData l_objGwXData = null;
 			GwData l_objGwYData = null;
 
@@ -339,14 +339,14 @@ namespace GraphWindow.Model
 				l_eErrorCode = GetFirstDataPoint( ref l_objGwXData, ref l_ulXValue );
 				// The Y value is read only when the X read succeeds, so on failure l_ulYValue
 				// keeps the caller's value.
-				if ( l_eErrorCode == ErrorCode.ERROR_SUCCESS )
+				if ( l_eErrorCode == ErrorCode.OK )
 				{
 					l_eErrorCode = GetFirstDataPoint( ref l_objGwYData, ref l_ulYValue );
 				}
 			}
 			else
 			{
-				l_eErrorCode = ErrorCode.ERROR_BAD_COMMAND;
+				l_eErrorCode = ErrorCode.Fail;
 			}
 			return l_eErrorCode;
 		}
@@ -359,7 +359,7 @@ namespace GraphWindow.Model
 		/// <returns></returns>
 		ErrorCode GetFirstDataPoint( ref GwData p_objGwData, ref ulong p_ulValue )
 		{
-			ErrorCode l_eErrorCode = ErrorCode.ERROR_SUCCESS;
+			ErrorCode l_eErrorCode = ErrorCode.OK;
 			// The search starts at index 0, so a filtered axis returns its first sample that
 			// passes the filter.
 			ulong l_ulIndex = 0;
@@ -380,7 +380,7 @@ namespace GraphWindow.Model
 			}
 			else
 			{
-				l_eErrorCode = ErrorCode.ERROR_BAD_COMMAND;
+				l_eErrorCode = ErrorCode.Fail;
 			}
 			return l_eErrorCode;
 		}
@@ -414,7 +414,7 @@ namespace GraphWindow.Model
 				m_objGwSeriesData.YaxisMaxDataRange = m_objYGwData.MaxValue;
 			}
 
-			return (long)ErrorCode.ERROR_SUCCESS;
+			return (long)ErrorCode.OK;
 		}
 		/// <summary>
 		/// This function check if the module slected is referenced by this series
@@ -1532,64 +1532,6 @@ namespace GraphWindow.Model
 		/// This variable indicates the whether the bitmap data needs to be disposed when data is modified
 		/// </summary>
 		private bool m_bDisposeWhenModified = true;
-		#endregion
-
-		#region --- Enums ---
-		/// <summary>
-		/// This enum indicates the modification of the series
-		/// </summary>
-		public enum SeriesOperationType
-		{
-			/// <summary>
-			/// No Modification
-			/// </summary>
-			None,
-			/// <summary>
-			/// Used when filters are modified
-			/// </summary>
-			FilterModification,
-			/// <summary>
-			/// used wehn modules groups are modified
-			/// </summary>
-			ModuleGroupModification,
-			/// <summary>
-			/// User when different session is previously loaded and it is modified
-			/// </summary>
-			OlderSessionModification,
-			/// <summary>
-			/// Used when we are refreshing the acquisition data
-			/// </summary>
-			AcqDataModification,
-			/// <summary>
-			/// Used when we are refreshing the acquisition type data
-			/// </summary>
-			AcqTypeModification,
-			/// <summary>
-			/// Used when graph offset is changed
-			/// </summary>
-			GraphOffsetModification
-		}
-		#endregion
-
-		#region --- Axis Type ---
-		/// <summary>
-		/// Various options available for Axis.
-		/// </summary>
-		public enum AxisType
-		{
-			/// <summary>
-			/// Axis is mapped with data. 
-			/// </summary>
-			Groups,
-			/// <summary>
-			/// Axis is mapped with time. 
-			/// </summary>
-			Time,
-			/// <summary>
-			/// Axis is mapped with sample index. 
-			/// </summary>
-			SampleIndex
-		}
 		#endregion
 	}
 }

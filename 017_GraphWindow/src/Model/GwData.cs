@@ -278,7 +278,7 @@ namespace GraphWindow.Model
             // With AcqDepth 0 the unsigned subtraction wraps before the cast to long and gives -1,
             // so every request returns OutOfRange.
             if ((long)(CurrentSampleNumber) >= (long)(m_nAcqDepth - 1))
-                return ErrorCode.OutOfRange;
+                return ErrorCode.EndOfData;
 
             if (m_iFilter != null)
             {
@@ -291,13 +291,13 @@ namespace GraphWindow.Model
                 NextSampleNumber = (long)(CurrentSampleNumber + 1);
             }
             if (NextSampleNumber < 0)
-                return ErrorCode.DataNotFound;
+                return ErrorCode.NotFound;
 
-            return ErrorCode.Success;
+            return ErrorCode.OK;
         }
         public CommLib.Enums.ErrorCode GetPreviousSample(long CurrentSampleNumber, ref long PreviousSampleNumber)
         {
-            ErrorCode retVal = ErrorCode.Success;
+            ErrorCode retVal = ErrorCode.OK;
             // Without a filter the result stays -1, so this method reports DataNotFound for every
             // sample unless a filter is set.
             PreviousSampleNumber = -1;
@@ -310,17 +310,17 @@ namespace GraphWindow.Model
                     PreviousSampleNumber = m_iFilter.ShownAtOrBefore((CurrentSampleNumber - 1), (long)m_nAcqDepth);
                 }
                 else
-                    retVal = ErrorCode.DataNotFound;
+                    retVal = ErrorCode.NotFound;
             }
             if (PreviousSampleNumber < 0)
-                retVal = ErrorCode.DataNotFound;
+                retVal = ErrorCode.NotFound;
 
             return retVal;
         }
 
         public CommLib.Enums.ErrorCode GetData( ulong sampleNumber, ref ulong p_ulData)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             // The filter check runs only when a filter is attached and filtering is switched on. A
             // sample the filter hides gives DataNotFound and is never read.
             if ((m_iFilter != null) && m_bFilterFlag == true)
@@ -328,24 +328,24 @@ namespace GraphWindow.Model
                 e = CheckFilteredSampleNumber(sampleNumber);
             }
 
-            if (e == CommLib.Enums.ErrorCode.Success)
+            if (e == CommLib.Enums.ErrorCode.OK)
                 e = GetAcqData((ulong)sampleNumber, ref p_ulData);
 
             return e;
         }
         public CommLib.Enums.ErrorCode GetNextFilteredSampleData(ref ulong m_nSearchSampleNo, ref ulong p_ulData)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             long lTemp = 0;
             // The search starts at the sample passed in, so that sample itself can match.
             lTemp = m_iFilter.ShownAtOrAfter((long)m_nSearchSampleNo, (long)m_nAcqDepth);
 
             if (lTemp >= 0)
-                e = CommLib.Enums.ErrorCode.Success;
+                e = CommLib.Enums.ErrorCode.OK;
             else
-                e = CommLib.Enums.ErrorCode.Failed;
+                e = CommLib.Enums.ErrorCode.Fail;
 
-            if (e == CommLib.Enums.ErrorCode.Success)
+            if (e == CommLib.Enums.ErrorCode.OK)
             {
                 // The cursor moves one past the sample just found, so the next call continues
                 // after it. It moves even when the read below fails.
@@ -356,9 +356,9 @@ namespace GraphWindow.Model
             return e;
         }
 
-        public CommLib.Enums.ErrorCode GetAcqDataForSample(ulong p_ulSampleNumber, ref ulong p_ulData)
+        public CommLib.Enums.ErrorCode GetAcqDataForSample(ulong p_ulSampleNumber, out ulong p_ulData)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             // The output starts at zero because the bytes are OR'ed into it. A failed read
             // therefore leaves 0.
             p_ulData = 0;
@@ -404,7 +404,7 @@ namespace GraphWindow.Model
             }
             catch (Exception x)
             {
-                e = CommLib.Enums.ErrorCode.Failed;
+                e = CommLib.Enums.ErrorCode.Fail;
                 Trace.WriteLine("Exception - GwData::GetAcqDataForSample " + x.Source + " " + x.Message);
             }
             return e;
@@ -412,7 +412,7 @@ namespace GraphWindow.Model
 
         public CommLib.Enums.ErrorCode GetAcqData(ulong p_ulSampleNumber, ref ulong p_ulData)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             p_ulData = 0;
 
             try
@@ -483,7 +483,7 @@ namespace GraphWindow.Model
             }
             catch (Exception x)
             {
-                e = CommLib.Enums.ErrorCode.Failed;
+                e = CommLib.Enums.ErrorCode.Fail;
                 Trace.WriteLine("Exception - GwData::GetAcqData " + x.Source + " " + x.Message);
             }
             return e;
@@ -492,7 +492,7 @@ namespace GraphWindow.Model
         public CommLib.Enums.ErrorCode GetDataBlock()
         {
 
-            CommLib.Enums.ErrorCode retVal = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode retVal = CommLib.Enums.ErrorCode.OK;
             try
             {
                 ulong nBlockSize = m_nBlockSize;
@@ -519,7 +519,7 @@ namespace GraphWindow.Model
             }
             catch (Exception x)
             {
-                retVal = CommLib.Enums.ErrorCode.Failed;
+                retVal = CommLib.Enums.ErrorCode.Fail;
                 System.Diagnostics.Trace.WriteLine(x.Source + " " + x.Message);
             }
             return retVal;
@@ -697,7 +697,7 @@ namespace GraphWindow.Model
 
         public CommLib.Enums.ErrorCode CheckFilteredSampleNumber(ulong p_nSampleNumber)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             try
             {
                 long lTemp = 0;
@@ -712,13 +712,13 @@ namespace GraphWindow.Model
                 // sample itself.
                 if (lTemp != (long)p_nSampleNumber)
                 {
-                    e = CommLib.Enums.ErrorCode.DataNotFound;
+                    e = CommLib.Enums.ErrorCode.NotFound;
                     return e;
                 }
             }
             catch (Exception x)
             {
-                e = CommLib.Enums.ErrorCode.Failed;
+                e = CommLib.Enums.ErrorCode.Fail;
                 Trace.WriteLine(x.Source + " " + x.Message);
             }
 
@@ -777,7 +777,7 @@ namespace GraphWindow.Model
 
         public CommLib.Enums.ErrorCode GetFilteredSample(ulong p_nRowNo, ref ulong p_nSampleNo)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             ulong rowCounter = 0;
             long prevSample = 0;
             p_nSampleNo = 0;
@@ -801,7 +801,7 @@ namespace GraphWindow.Model
 
                 if (-1 == prevSample)
                 {
-                    e = CommLib.Enums.ErrorCode.DataNotFound;
+                    e = CommLib.Enums.ErrorCode.NotFound;
                 }
                 // On DataNotFound this stores (ulong)-1, which is ulong.MaxValue.
                 p_nSampleNo = (ulong)prevSample;
@@ -821,7 +821,7 @@ namespace GraphWindow.Model
         /// </summary>
         public CommLib.Enums.ErrorCode GetFilteredSampleNo(ulong p_nSampleNo, ref ulong p_nRowNo)
         {
-            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.Success;
+            CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             long prevSample = 0;
             p_nRowNo = 0;
 

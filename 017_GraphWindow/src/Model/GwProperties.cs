@@ -805,7 +805,7 @@ namespace GraphWindow.Model
 			
 			try
 			{
-				if(GraphAxisType.GraphAxisTypeX == p_eGraphAxisType && m_objSeriesManager.NormalizedXchkState )
+				if(GraphAxisType.XAXIS == p_eGraphAxisType && m_objSeriesManager.NormalizedXchkState )
 				{
 					dData = Math.Abs(m_objSeriesManager.NormalizedXmaxRange - m_objSeriesManager.NormalizedXminRange );
 					// A zero XRange gives division by zero on doubles, which yields Infinity or
@@ -815,7 +815,7 @@ namespace GraphWindow.Model
 					strValue = dResult.ToString();
 				}
 				else
-					if(GraphAxisType.GraphAxisTypeY == p_eGraphAxisType && m_objSeriesManager.NormalizedYchkState )
+					if(GraphAxisType.YAXIS == p_eGraphAxisType && m_objSeriesManager.NormalizedYchkState )
 				{
 					dData = Math.Abs(m_objSeriesManager.NormalizedYmaxRange - m_objSeriesManager.NormalizedYminRange );
 					dResult = m_objSeriesManager.NormalizedYminRange + ((dData/this.YRange) * (double)p_dOrigValue);
@@ -824,7 +824,7 @@ namespace GraphWindow.Model
 				}
 				else
 				{
-					strRadix = (p_eGraphAxisType == GraphAxisType.GraphAxisTypeX)? this.XaxisReadoutRadix: this.YaxisReadoutRadix;
+					strRadix = (p_eGraphAxisType == GraphAxisType.XAXIS)? this.XaxisReadoutRadix: this.YaxisReadoutRadix;
 					dValue = GetLogicalValueFromOrigValue(p_dOrigValue, p_eGraphAxisType);
 					// The cast truncates toward zero, so fractional positions lose their fraction
 					// before formatting.
@@ -847,7 +847,7 @@ namespace GraphWindow.Model
 		/// </summary>
 		public double GetLogicalValueFromOrigValue(double p_dOrigValue, GraphAxisType p_eAxisType)
 		{
-			if (p_eAxisType == GraphAxisType.GraphAxisTypeX)
+			if (p_eAxisType == GraphAxisType.XAXIS)
 			{
 				switch(this.XAxisType)
 				{
@@ -865,7 +865,7 @@ namespace GraphWindow.Model
 						break;
 				}
 			}
-			else if (p_eAxisType == GraphAxisType.GraphAxisTypeY)
+			else if (p_eAxisType == GraphAxisType.YAXIS)
 			{		
 				switch(this.YAxisType)
 				{
@@ -892,7 +892,7 @@ namespace GraphWindow.Model
 		/// </summary>
 		public double GetLogicalValueFromOrigValue(double p_dOrigValue, GraphAxisType p_eAxisType, string p_sRadix)
 		{
-			if (p_eAxisType == GraphAxisType.GraphAxisTypeX)
+			if (p_eAxisType == GraphAxisType.XAXIS)
 			{
 				switch(this.XAxisType)
 				{
@@ -910,7 +910,7 @@ namespace GraphWindow.Model
 						break;
 				}
 			}
-			else if (p_eAxisType == GraphAxisType.GraphAxisTypeY)
+			else if (p_eAxisType == GraphAxisType.YAXIS)
 			{		
 				switch(this.YAxisType)
 				{
@@ -937,7 +937,7 @@ namespace GraphWindow.Model
 		/// </summary>
 		public double GetOrigValueFromLogicalValue(double p_dLogicalValue, GraphAxisType p_eAxisType)
 		{
-			if (p_eAxisType == GraphAxisType.GraphAxisTypeX)
+			if (p_eAxisType == GraphAxisType.XAXIS)
 			{
 				switch(this.XAxisType)
 				{
@@ -955,7 +955,7 @@ namespace GraphWindow.Model
 						break;
 				}
 			}
-			else if (p_eAxisType == GraphAxisType.GraphAxisTypeY)
+			else if (p_eAxisType == GraphAxisType.YAXIS)
 			{		
 				switch(this.YAxisType)
 				{
@@ -978,7 +978,7 @@ namespace GraphWindow.Model
 
 		public double GetOrigValueFromLogicalValue(double p_dLogicalValue, GraphAxisType p_eAxisType, string p_sRadix)
 		{
-			if (p_eAxisType == GraphAxisType.GraphAxisTypeX)
+			if (p_eAxisType == GraphAxisType.XAXIS)
 			{
 				switch(this.XAxisType)
 				{
@@ -996,7 +996,7 @@ namespace GraphWindow.Model
 						break;
 				}
 			}
-			else if (p_eAxisType == GraphAxisType.GraphAxisTypeY)
+			else if (p_eAxisType == GraphAxisType.YAXIS)
 			{		
 				switch(this.YAxisType)
 				{
@@ -1019,42 +1019,42 @@ namespace GraphWindow.Model
 
 		public double GetLogicalXMinFromXMin()
 		{
-			return GetLogicalValueFromOrigValue(this.XaxisMinValue, GraphAxisType.GraphAxisTypeX);
+			return GetLogicalValueFromOrigValue(this.XaxisMinValue, GraphAxisType.XAXIS);
 		}
 
 		public double GetLogicalXMaxFromXMax()
 		{
-			return GetLogicalValueFromOrigValue(this.XaxisMaxValue, GraphAxisType.GraphAxisTypeX);
+			return GetLogicalValueFromOrigValue(this.XaxisMaxValue, GraphAxisType.XAXIS);
 		}
 
 		public double GetLogicalYMinFromYMin()
 		{
-			return GetLogicalValueFromOrigValue(this.YaxisMinValue, GraphAxisType.GraphAxisTypeY);
+			return GetLogicalValueFromOrigValue(this.YaxisMinValue, GraphAxisType.YAXIS);
 		}
 
 		public double GetLogicalYMaxFromYMax()
 		{
-			return GetLogicalValueFromOrigValue(this.YaxisMaxValue, GraphAxisType.GraphAxisTypeY);
+			return GetLogicalValueFromOrigValue(this.YaxisMaxValue, GraphAxisType.YAXIS);
 		}
 
 		public double GetXMinFromLogicalXMin()
 		{
-			return GetOrigValueFromLogicalValue(this.XaxisLogicalMinValue, GraphAxisType.GraphAxisTypeX);
+			return GetOrigValueFromLogicalValue(this.XaxisLogicalMinValue, GraphAxisType.XAXIS);
 		}
 
 		public double GetXMaxFromLogicalXMax()
 		{
-			return GetOrigValueFromLogicalValue(this.XaxisLogicalMaxValue, GraphAxisType.GraphAxisTypeX);
+			return GetOrigValueFromLogicalValue(this.XaxisLogicalMaxValue, GraphAxisType.XAXIS);
 		}
 
 		public double GetYMinFromLogicalYMin()
 		{
-			return GetOrigValueFromLogicalValue(this.YaxisLogicalMinValue, GraphAxisType.GraphAxisTypeY);
+			return GetOrigValueFromLogicalValue(this.YaxisLogicalMinValue, GraphAxisType.YAXIS);
 		}
 
 		public double GetYMaxFromLogicalYMax()
 		{
-			return GetOrigValueFromLogicalValue(this.YaxisLogicalMaxValue, GraphAxisType.GraphAxisTypeY);
+			return GetOrigValueFromLogicalValue(this.YaxisLogicalMaxValue, GraphAxisType.YAXIS);
 		}
 
 		public long UpdateLogicalValuesFromOriginal()
@@ -1074,11 +1074,11 @@ namespace GraphWindow.Model
 		/// </summary>
 		public void UpdateLogicalRangeValuesFromOrig(string p_sXRadix,string p_sYRadix)
 		{
-			this.XRangeLogicalMin = GetLogicalValueFromOrigValue(0,  GraphAxisType.GraphAxisTypeX, p_sXRadix);
-			this.XRangeLogicalMax = GetLogicalValueFromOrigValue(this.XRange,  GraphAxisType.GraphAxisTypeX, p_sXRadix);
+			this.XRangeLogicalMin = GetLogicalValueFromOrigValue(0,  GraphAxisType.XAXIS, p_sXRadix);
+			this.XRangeLogicalMax = GetLogicalValueFromOrigValue(this.XRange,  GraphAxisType.XAXIS, p_sXRadix);
 
-			this.YRangeLogicalMin = GetLogicalValueFromOrigValue(0,  GraphAxisType.GraphAxisTypeY, p_sYRadix);
-			this.YRangeLogicalMax = GetLogicalValueFromOrigValue(this.YRange,  GraphAxisType.GraphAxisTypeY, p_sYRadix);
+			this.YRangeLogicalMin = GetLogicalValueFromOrigValue(0,  GraphAxisType.YAXIS, p_sYRadix);
+			this.YRangeLogicalMax = GetLogicalValueFromOrigValue(this.YRange,  GraphAxisType.YAXIS, p_sYRadix);
 		}
 
 		/// <summary>
@@ -1245,14 +1245,14 @@ namespace GraphWindow.Model
 			{
 				switch(p_eOptimizedGraphAxis)
 				{
-					case GraphAxisType.GraphAxisTypeX:
+					case GraphAxisType.XAXIS:
 						if(this.XaxisMaxValue > 16383)
 						{
 							this.XaxisMaxValue = 16383;
 						}
 						XaxisValuePerDiv = Math.Round((XaxisMaxValue - XaxisMinValue) / p_nWidth * PixelPerDivision, 2 );
 						break;
-					case GraphAxisType.GraphAxisTypeY:
+					case GraphAxisType.YAXIS:
 						if(this.YaxisMaxValue > 16383)
 						{
 							this.YaxisMaxValue = 16383;

@@ -1152,7 +1152,7 @@ namespace GraphWindow.Model
         /// </summary>
         /// <param name="p_eOptimizedGraphAxis">gives which axis is fixed...Req only if opt=true.</param>
         /// <returns>TRUE / FALSE</returns>
-        public Boolean OptimizeFirstGraph(Enums.GraphAxisType p_eOptimizedGraphAxis)
+        public Boolean OptimizeFirstGraph(ref CommLib.Enums.GraphAxisType p_eOptimizedGraphAxis)
         {
             GwSeries pGwSeriesTemp = null;
             Boolean bOptimizeFirstGraph = false;
@@ -1168,9 +1168,7 @@ namespace GraphWindow.Model
                     case AxisType.SampleNumberEnd:
                         {
                             bOptimizeFirstGraph = true;
-                            // The parameter is passed by value, so this assignment does not reach
-                            // the caller; only the return value does.
-                            p_eOptimizedGraphAxis = Enums.GraphAxisType.XAxis;
+                            p_eOptimizedGraphAxis = CommLib.Enums.GraphAxisType.XAXIS;
                         }
                         break;
 
@@ -1183,7 +1181,7 @@ namespace GraphWindow.Model
                                 //the x axis is not a filter in this case
 
                                 bOptimizeFirstGraph = true;
-                                p_eOptimizedGraphAxis = Enums.GraphAxisType.XAxis;
+                                p_eOptimizedGraphAxis = CommLib.Enums.GraphAxisType.XAXIS;
                             }
                         }
                         break;
@@ -1203,7 +1201,7 @@ namespace GraphWindow.Model
                         case AxisType.SampleNumberEnd:
                             {
                                 bOptimizeFirstGraph = true;
-                                p_eOptimizedGraphAxis = Enums.GraphAxisType.YAxis;
+                                p_eOptimizedGraphAxis = CommLib.Enums.GraphAxisType.YAXIS;
                             }
                             break;
 
@@ -1216,7 +1214,7 @@ namespace GraphWindow.Model
                                     //the y axis is not a filter in this case
 
                                     bOptimizeFirstGraph = true;
-                                    p_eOptimizedGraphAxis = Enums.GraphAxisType.YAxis;
+                                    p_eOptimizedGraphAxis = CommLib.Enums.GraphAxisType.YAXIS;
                                 }
                             }
                             break;
