@@ -411,7 +411,7 @@ namespace GraphWindow.Dialogs
           for (int j = 0; j < l_nMarkCount; j++) 
           { 
              GwMark objGwMark = m_objGwMarksManager.GetMark(j); 
-             if (Marks.MarkTypes.SystemMark == objGwMark.Type) 
+             if (Marks.MarkTypes.System_Trigger == objGwMark.Type) 
              { 
                 m_cGotoListBox.Items.Add(objGwMark.MarkName); 
                 // m_anMarkIds runs parallel to the list box. The id for the item just added goes
@@ -429,7 +429,7 @@ namespace GraphWindow.Dialogs
           for (int j = 0; j < l_nMarkCount; j++) 
           { 
              GwMark objGwMark = m_objGwMarksManager.GetMark(j); 
-             if (Marks.MarkTypes.ModuleTrigger == objGwMark.Type) 
+             if (Marks.MarkTypes.Module_Trigger == objGwMark.Type) 
              { 
                 m_cGotoListBox.Items.Add(objGwMark.MarkName); 
                 m_anMarkIds[m_cGotoListBox.Items.Count - 1] = objGwMark.MarkId; 
@@ -445,8 +445,8 @@ namespace GraphWindow.Dialogs
           for (int j = 0; j < l_nMarkCount; j++) 
           { 
              GwMark objGwMark = m_objGwMarksManager.GetMark(j); 
-             if (Marks.MarkTypes.ModuleBegin == objGwMark.Type 
-                || Marks.MarkTypes.ModuleEnd == objGwMark.Type) 
+             if (Marks.MarkTypes.Module_Begin == objGwMark.Type 
+                || Marks.MarkTypes.Module_End == objGwMark.Type) 
              { 
                 m_cGotoListBox.Items.Add(objGwMark.MarkName); 
                 m_anMarkIds[m_cGotoListBox.Items.Count - 1] = objGwMark.MarkId; 
@@ -462,7 +462,7 @@ namespace GraphWindow.Dialogs
           for (int j = 0; j < l_nMarkCount; j++) 
           { 
              GwMark objGwMark = m_objGwMarksManager.GetMark(j); 
-             if (Marks.MarkTypes.CursorMark == objGwMark.Type) 
+             if (Marks.MarkTypes.Cursor == objGwMark.Type) 
              { 
                 m_cGotoListBox.Items.Add(objGwMark.MarkName); 
                 m_anMarkIds[m_cGotoListBox.Items.Count - 1] = objGwMark.MarkId; 
@@ -478,7 +478,7 @@ namespace GraphWindow.Dialogs
           for (int j = 0; j < l_nMarkCount; j++) 
           { 
              GwMark objGwMark = m_objGwMarksManager.GetMark(j); 
-             if (Marks.MarkTypes.UserDefinedMark == objGwMark.Type) 
+             if (Marks.MarkTypes.Mark == objGwMark.Type) 
              { 
                 m_cGotoListBox.Items.Add(objGwMark.MarkName); 
                 m_anMarkIds[m_cGotoListBox.Items.Count - 1] = objGwMark.MarkId; 

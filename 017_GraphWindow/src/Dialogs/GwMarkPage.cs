@@ -185,7 +185,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.SYSTEM && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.System_Trigger && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					// Records the combo position of the right-clicked mark. For example, if it is
@@ -213,7 +213,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.MODULETRIGGER && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Module_Trigger && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					if (l_objInputGwMk.MarkId == m_nMarkId)
@@ -237,7 +237,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.MODULEBEGIN || l_objInputGwMk.Type == Marks.MarkTypes.MODULEEND) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Module_Begin || l_objInputGwMk.Type == Marks.MarkTypes.Module_End) 
 				{
 					if (l_objInputGwMk != null) 
 					{
@@ -264,7 +264,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.CURSOR && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Cursor && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					if (l_objInputGwMk.MarkId == m_nMarkId)
@@ -288,7 +288,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.USERDEFINED && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Mark && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					if (l_objInputGwMk.MarkId == m_nMarkId)

@@ -871,7 +871,7 @@ namespace GraphWindow.Forms
 		public void m_cLeftMarkBarCtrl_MarkDrag(System.Object sender, Marks.MarkEventHandlerArgs e)
 		{
 			m_eLastScrollType = ScrollType.YAxis;
-			if(e.MarkType == MarkTypes.ActiveMark)
+			if(e.MarkType == MarkTypes.Cursor)
 			{
 				if(m_cLDValuesChkBox.Checked)
 				{
@@ -971,7 +971,7 @@ namespace GraphWindow.Forms
         private void m_cRightMarkBarCtrl_MarkDrag(object sender, Marks.MarkEventHandlerArgs e)
         {
             m_eLastScrollType = ScrollType.YAxis;
-            if (e.MarkType == Marks.MarkTypes.ActiveMark)
+            if (e.MarkType == Marks.MarkTypes.Cursor)
             {
                 if (m_cLDValuesChkBox.Checked)
                 {

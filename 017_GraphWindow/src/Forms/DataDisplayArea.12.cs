@@ -578,7 +578,7 @@ namespace GraphWindow.Forms
                 GwMark objGwMarkValue = m_objGwMarksManager.GetMarkById(m_nSelectedMarkID);
 
                 // Only vertical marks are copied. For any other mark type, Copy does nothing.
-                if (objGwMarkValue.Type == MarkTypes.Vertical)
+                if (objGwMarkValue.Type == MarkTypes.Mark)
                 {
                     CopyMark();     //To perform copy operation for marks
                 }
@@ -814,8 +814,8 @@ namespace GraphWindow.Forms
             MarkTypes objMarkType = m_cTopMarkBarCtrl.GetMarkTypesById(m_nSelectedMarkID);
 
             // These mark types can't be moved to the mouse, whatever the current selection is.
-            if (objMarkType == MarkTypes.Bundle || objMarkType == MarkTypes.Color ||
-                objMarkType == MarkTypes.Chart || objMarkType == MarkTypes.Bus)
+            if (objMarkType == MarkTypes.System_Trigger || objMarkType == MarkTypes.Module_Trigger ||
+                objMarkType == MarkTypes.Module_Begin || objMarkType == MarkTypes.Module_End)
             {
                 m_cMoveSelectedMarkCxtMenuItem.Enabled = false;
             }

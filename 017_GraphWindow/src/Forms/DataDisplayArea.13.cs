@@ -103,7 +103,7 @@ namespace GraphWindow.Forms
 		/// </summary>
 		private void m_cBottomMarkBarCtrl_MarkDoubleClick(object sender, Marks.MarkEventHandlerArgs e)
 		{
-			m_nSelectedMarkBar	= Marks.MarkBarStyles.BottomMarkBar;
+			m_nSelectedMarkBar	= Marks.MarkBarStyles.Bottom;
 
 			SetMarkSelection(e.ID, false);
 			MakeSelectedY1andY2CursorLblBold(e.ID);
@@ -113,7 +113,7 @@ namespace GraphWindow.Forms
 
 		private void m_cRightMarkBarCtrl_MarkDoubleClick(object sender, Marks.MarkEventHandlerArgs e)
 		{
-			m_nSelectedMarkBar	= Marks.MarkBarStyles.RightMarkBar;
+			m_nSelectedMarkBar	= Marks.MarkBarStyles.Right;
 			SetMarkSelection(e.ID, false);
 			MakeSelectedY1andY2CursorLblBold(e.ID);
 			InvokeMarkPropertiesPage(m_nSelectedMarkID);

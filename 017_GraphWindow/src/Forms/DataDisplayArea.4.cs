@@ -83,10 +83,10 @@ namespace GraphWindow.Forms
                                 {
                                     // The order of the mark types is fixed, and each call adds or
                                     // updates the marks for both the X and Y data of this series.
-                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.eTriggerMark);
-                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.eBeginMark);
-                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.eEndMark);
-                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.eSysTriggerMark);
+                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.Module_Trigger);
+                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.Module_Begin);
+                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.Module_End);
+                                    AddSystemMarks(l_objXGwData, l_objYGwData, MarkTypes.System_Trigger);
                                 }
                             }
                         }
@@ -104,12 +104,12 @@ namespace GraphWindow.Forms
                     while ((l_nMarkId = m_cTopMarkBarCtrl.IsMarkFound("Cursor 1")) == -1)
                     {
                         l_bAnyNewMarkAdded = true;
-                        l_nMarkId = m_cTopMarkBarCtrl.AddMark("Cursor 1", MarkTypes.eCursorMark, objMarkXPos, Color.Cyan, true);
-                        m_cLeftMarkBarCtrl.AddMark("Cursor 1", MarkTypes.eCursorMark, objMarkYPos, Color.Cyan, true);
+                        l_nMarkId = m_cTopMarkBarCtrl.AddMark("Cursor 1", MarkTypes.Cursor, objMarkXPos, Color.Cyan, true);
+                        m_cLeftMarkBarCtrl.AddMark("Cursor 1", MarkTypes.Cursor, objMarkYPos, Color.Cyan, true);
                         // The id returned by the top bar is reused as the mark id in the marks
                         // manager. Because of this, Cursor1 and Cursor2 can be passed straight to
                         // SetMarkDataValue on both bars.
-                        m_objGwMarksManager.CreateMark("Cursor 1", Color.Cyan, MarkTypes.eCursorMark, true, l_nMarkId, objMarkXPos, objMarkYPos);
+                        m_objGwMarksManager.CreateMark("Cursor 1", Color.Cyan, MarkTypes.Cursor, true, l_nMarkId, objMarkXPos, objMarkYPos);
                         m_objGwMarksManager.Cursor1 = l_nMarkId;
                         Trace.WriteLine("Adding Cursor1");
                         break;
@@ -118,9 +118,9 @@ namespace GraphWindow.Forms
                     while ((l_nMarkId = m_cTopMarkBarCtrl.IsMarkFound("Cursor 2")) == -1)
                     {
                         l_bAnyNewMarkAdded = true;
-                        l_nMarkId = m_cTopMarkBarCtrl.AddMark("Cursor 2", MarkTypes.eCursorMark, objMarkXPos, Color.LightGreen, true);
-                        m_cLeftMarkBarCtrl.AddMark("Cursor 2", MarkTypes.eCursorMark, objMarkYPos, Color.LightGreen, true);
-                        m_objGwMarksManager.CreateMark("Cursor 2", Color.LightGreen, MarkTypes.eCursorMark, true, l_nMarkId, objMarkXPos, objMarkYPos);
+                        l_nMarkId = m_cTopMarkBarCtrl.AddMark("Cursor 2", MarkTypes.Cursor, objMarkXPos, Color.LightGreen, true);
+                        m_cLeftMarkBarCtrl.AddMark("Cursor 2", MarkTypes.Cursor, objMarkYPos, Color.LightGreen, true);
+                        m_objGwMarksManager.CreateMark("Cursor 2", Color.LightGreen, MarkTypes.Cursor, true, l_nMarkId, objMarkXPos, objMarkYPos);
                         m_objGwMarksManager.Cursor2 = l_nMarkId;
                         m_objGwMarksManager.Cursor2 = l_nMarkId;
                         Trace.WriteLine("Adding Cursor1");
@@ -263,7 +263,7 @@ namespace GraphWindow.Forms
             l_szYInstrumentName = p_objYGwData.InstrumentName;
             switch (p_eMarkTypes)
             {
-                case MarkTypes.eTriggerMark:
+                case MarkTypes.Module_Trigger:
                     // Get the X offset
                     p_objXGwData.GetAcqDataForSample((ulong)p_objXGwData.Module_Trigger_SampleNumber, out objXMarkXPos);
                     p_objYGwData.GetAcqDataForSample((ulong)p_objYGwData.Module_Trigger_SampleNumber, out objYMarkXPos);
@@ -281,9 +281,9 @@ namespace GraphWindow.Forms
                     int l_nMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":Trigger");
                     if (-1 == l_nMarkId)
                     {
-                        l_nMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.eTriggerMark, objXMarkXPos, Color.Red, false);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.eTriggerMark, objYMarkXPos, Color.Red, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Trigger", Color.Red, MarkTypes.eTriggerMark, false, l_nMarkId, objXMarkXPos, objYMarkXPos);
+                        l_nMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.Module_Trigger, objXMarkXPos, Color.Red, false);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.Module_Trigger, objYMarkXPos, Color.Red, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Trigger", Color.Red, MarkTypes.Module_Trigger, false, l_nMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     else
                     {
@@ -302,9 +302,9 @@ namespace GraphWindow.Forms
                     l_nMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":Trigger");
                     if (-1 == l_nMarkId)
                     {
-                        l_nMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.eTriggerMark, objXMarkXPos, Color.Red, false);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.eTriggerMark, objYMarkXPos, Color.Red, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Trigger", Color.Red, MarkTypes.eTriggerMark, false, l_nMarkId, objXMarkXPos, objYMarkXPos);
+                        l_nMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.Module_Trigger, objXMarkXPos, Color.Red, false);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Trigger", MarkTypes.Module_Trigger, objYMarkXPos, Color.Red, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Trigger", Color.Red, MarkTypes.Module_Trigger, false, l_nMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     else
                     {
@@ -312,7 +312,7 @@ namespace GraphWindow.Forms
                         m_cLeftMarkBarCtrl.SetMarkDataValue(l_nMarkId, objYMarkXPos);
                     }
                     break;
-                case MarkTypes.eBeginMark:
+                case MarkTypes.Module_Begin:
                     p_objXGwData.GetAcqDataForSample((ulong)p_objXGwData.Module_Begin_SampleNumer, out objXMarkXPos);
                     p_objYGwData.GetAcqDataForSample((ulong)p_objYGwData.Module_Begin_SampleNumer, out objYMarkXPos);
                     l_szMarkName = "";
@@ -326,12 +326,12 @@ namespace GraphWindow.Forms
                     }
                     // The existence check for the first Begin lookup also filters by mark type.
                     // The other Begin, End and Trigger lookups use the name alone.
-                    int l_nBeginMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":Begin", MarkTypes.eBeginMark);
+                    int l_nBeginMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":Begin", MarkTypes.Module_Begin);
                     if (-1 == l_nBeginMarkId)
                     {
-                        l_nBeginMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.eBeginMark, objXMarkXPos, Color.Magenta, false);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.eBeginMark, objYMarkXPos, Color.Magenta, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Begin", Color.Magenta, MarkTypes.eBeginMark, false, l_nBeginMarkId, objXMarkXPos, objYMarkXPos);
+                        l_nBeginMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.Module_Begin, objXMarkXPos, Color.Magenta, false);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.Module_Begin, objYMarkXPos, Color.Magenta, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Begin", Color.Magenta, MarkTypes.Module_Begin, false, l_nBeginMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     else
                     {
@@ -350,9 +350,9 @@ namespace GraphWindow.Forms
                     l_nBeginMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":Begin");
                     if (-1 == l_nBeginMarkId)
                     {
-                        l_nBeginMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.eBeginMark, objXMarkXPos, Color.Magenta, false);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.eBeginMark, objYMarkXPos, Color.Magenta, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Begin", Color.Magenta, MarkTypes.eBeginMark, false, l_nBeginMarkId, objXMarkXPos, objYMarkXPos);
+                        l_nBeginMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.Module_Begin, objXMarkXPos, Color.Magenta, false);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":Begin", MarkTypes.Module_Begin, objYMarkXPos, Color.Magenta, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName + ":Begin", Color.Magenta, MarkTypes.Module_Begin, false, l_nBeginMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     else
                     {
@@ -360,7 +360,7 @@ namespace GraphWindow.Forms
                         m_cLeftMarkBarCtrl.SetMarkDataValue(l_nBeginMarkId, objYMarkXPos);
                     }
                     break;
-                case MarkTypes.eEndMark:
+                case MarkTypes.Module_End:
                     p_objXGwData.GetAcqDataForSample((ulong)p_objXGwData.Module_End_SampleNumber, out objXMarkXPos);
                     p_objYGwData.GetAcqDataForSample((ulong)p_objYGwData.Module_End_SampleNumber, out objYMarkXPos);
                     l_szMarkName = "";
@@ -375,9 +375,9 @@ namespace GraphWindow.Forms
                     int l_nEndMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":End");
                     if (-1 == l_nEndMarkId)
                     {
-                        l_nEndMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.eEndMark, objXMarkXPos, Color.Magenta, false);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.eEndMark, objYMarkXPos, Color.Magenta, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName + ":End", Color.Magenta, MarkTypes.eEndMark, false, l_nEndMarkId, objXMarkXPos, objYMarkXPos);
+                        l_nEndMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.Module_End, objXMarkXPos, Color.Magenta, false);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.Module_End, objYMarkXPos, Color.Magenta, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName + ":End", Color.Magenta, MarkTypes.Module_End, false, l_nEndMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     else
                     {
@@ -396,9 +396,9 @@ namespace GraphWindow.Forms
                     l_nEndMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName + ":End");
                     if (-1 == l_nEndMarkId)
                     {
-                        l_nEndMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.eEndMark, objXMarkXPos, Color.Magenta, false);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.eEndMark, objYMarkXPos, Color.Magenta, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName + ":End", Color.Magenta, MarkTypes.eEndMark, false, l_nEndMarkId, objXMarkXPos, objYMarkXPos);
+                        l_nEndMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.Module_End, objXMarkXPos, Color.Magenta, false);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName + ":End", MarkTypes.Module_End, objYMarkXPos, Color.Magenta, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName + ":End", Color.Magenta, MarkTypes.Module_End, false, l_nEndMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     else
                     {
@@ -406,7 +406,7 @@ namespace GraphWindow.Forms
                         m_cLeftMarkBarCtrl.SetMarkDataValue(l_nEndMarkId, objYMarkXPos);
                     }
                     break;
-                case MarkTypes.eSysTriggerMark:
+                case MarkTypes.System_Trigger:
                     // A System Trigger mark is created only once per name, and an existing one is
                     // never moved. Its name has no instrument part, so every series with live data
                     // shares a single mark.
@@ -419,15 +419,15 @@ namespace GraphWindow.Forms
                     {
                         l_szMarkName = "System Trigger";
                     }
-                    int l_nSysTriggerMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName, MarkTypes.eSysTriggerMark);
+                    int l_nSysTriggerMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName, MarkTypes.System_Trigger);
                     if (-1 == l_nSysTriggerMarkId)
                     {
                         // The positions are read here only when the mark is new.
                         p_objXGwData.GetAcqDataForSample((ulong)p_objXGwData.System_Trigger_SampleNumber, out objXMarkXPos);
-                        l_nSysTriggerMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.eSysTriggerMark, objXMarkXPos, Color.Red, false);
+                        l_nSysTriggerMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.System_Trigger, objXMarkXPos, Color.Red, false);
                         p_objYGwData.GetAcqDataForSample((ulong)p_objXGwData.System_Trigger_SampleNumber, out objYMarkXPos);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.eSysTriggerMark, objYMarkXPos, Color.Red, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName, Color.Red, MarkTypes.eSysTriggerMark, false, l_nSysTriggerMarkId, objXMarkXPos, objYMarkXPos);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.System_Trigger, objYMarkXPos, Color.Red, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName, Color.Red, MarkTypes.System_Trigger, false, l_nSysTriggerMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     if (p_objYGwData.IsDataSourceFromFile)
                     {
@@ -437,14 +437,14 @@ namespace GraphWindow.Forms
                     {
                         l_szMarkName = "System Trigger";
                     }
-                    l_nSysTriggerMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName, MarkTypes.eSysTriggerMark);
+                    l_nSysTriggerMarkId = m_cTopMarkBarCtrl.IsMarkFound(l_szMarkName, MarkTypes.System_Trigger);
                     if (-1 == l_nSysTriggerMarkId)
                     {
                         p_objXGwData.GetAcqDataForSample((ulong)p_objYGwData.System_Trigger_SampleNumber, out objXMarkXPos);
-                        l_nSysTriggerMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.eSysTriggerMark, objXMarkXPos, Color.Red, false);
+                        l_nSysTriggerMarkId = m_cTopMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.System_Trigger, objXMarkXPos, Color.Red, false);
                         p_objYGwData.GetAcqDataForSample((ulong)p_objYGwData.System_Trigger_SampleNumber, out objYMarkXPos);
-                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.eSysTriggerMark, objYMarkXPos, Color.Red, false);
-                        m_objGwMarksManager.CreateMark(l_szMarkName, Color.Red, MarkTypes.eSysTriggerMark, false, l_nSysTriggerMarkId, objXMarkXPos, objYMarkXPos);
+                        m_cLeftMarkBarCtrl.AddMark(l_szMarkName, MarkTypes.System_Trigger, objYMarkXPos, Color.Red, false);
+                        m_objGwMarksManager.CreateMark(l_szMarkName, Color.Red, MarkTypes.System_Trigger, false, l_nSysTriggerMarkId, objXMarkXPos, objYMarkXPos);
                     }
                     break;
             }// END - switch block

@@ -711,9 +711,9 @@ namespace GraphWindow.Forms
             //the position of the new mark id based on the data display area will be same as
             //mouse left button in the data display area 
 
-            nMarkBarId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            nMarkBarId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                         m_nXPos, Color.Magenta, true);
-            nMarkBarId = m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            nMarkBarId = m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                         m_nYPos, Color.Magenta, true);
             // -1 means the bar could not add the mark; in that case no manager mark is created.
             // StoreMarkPos is still called with that id.
@@ -766,9 +766,9 @@ namespace GraphWindow.Forms
 
             // The mark is placed at the middle of the box in pixels. Only the top bar's id is
             // checked and is also used to read the left bar.
-            nTopMarkId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            nTopMarkId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                             DisplayAreaPictureBoxWidth / 2, Color.Magenta, true);
-            m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                             DisplayAreaPictureBoxHeight / 2, Color.Magenta, true);
 
             if (-1 != nTopMarkId)

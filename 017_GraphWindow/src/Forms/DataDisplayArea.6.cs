@@ -41,9 +41,9 @@ namespace GraphWindow.Forms
 					{
 						// A user mark is recreated on both bars and registered with the manager
 						// under the id the top bar returns, so both bars share that id.
-						case MarkTypes.userDefined: 
-							nMarkId = m_cTopMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.userDefined, objMark.MarkXpos, objMark.MarkColor, objMark.ShowHairLine);
-							m_cLeftMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.userDefined, objMark.MarkYpos, objMark.MarkColor, objMark.ShowHairLine);
+						case MarkTypes.Mark: 
+							nMarkId = m_cTopMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.Mark, objMark.MarkXpos, objMark.MarkColor, objMark.ShowHairLine);
+							m_cLeftMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.Mark, objMark.MarkYpos, objMark.MarkColor, objMark.ShowHairLine);
 							m_objGwMarksManager.CreateUserDefinedMark(objMark.MarkName, objMark.MarkColor, nMarkId, objMark.MarkXpos, objMark.MarkYpos, objMark.ShowHairLine);
 							
 							break;
@@ -57,7 +57,7 @@ namespace GraphWindow.Forms
 								// Only ONegative marks take their saved data position back; other
 								// built-in marks keep their position and just get colour and
 								// hairline settings.
-								if (eMarkType == MarkTypes.ONegative)
+								if (eMarkType == MarkTypes.Cursor)
 								{
 									m_cTopMarkBarCtrl.SetMarkDataValue(nMarkId, objMark.MarkXpos);
 								} 
@@ -65,7 +65,7 @@ namespace GraphWindow.Forms
 								m_cLeftMarkBarCtrl.SetColor(nMarkId, objMark.MarkColor);
 								m_cLeftMarkBarCtrl.SetShowHairline(nMarkId, objMark.ShowHairLine);
 							
-								if (eMarkType == MarkTypes.ONegative)
+								if (eMarkType == MarkTypes.Cursor)
 								{
 									m_cLeftMarkBarCtrl.SetMarkDataValue(nMarkId, objMark.MarkYpos);
 								} 

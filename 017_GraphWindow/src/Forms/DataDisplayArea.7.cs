@@ -537,10 +537,10 @@ namespace GraphWindow.Forms
                 GwMark newMark = m_objGwMarksManager.GetDeletedMark(nCounter);
                 MarkTypes type = newMark.Type;
                 // Only marks of type Y are restored. Other deleted mark types are skipped.
-                if(Marks.MarkTypes.Y == type)
+                if(Marks.MarkTypes.Mark == type)
                 {
-                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
-                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
                     // The manager entry gets the id returned by the left bar's AddMark, so the
                     // manager and the left bar use the same id. The top bar's return value is
                     // overwritten.
@@ -568,10 +568,10 @@ namespace GraphWindow.Forms
             {
                 GwMark newMark = m_objGwMarksManager.GetDeletedMark(nCounter);
                 MarkTypes type = newMark.Type;
-                if(Marks.MarkTypes.Y == type)
+                if(Marks.MarkTypes.Mark == type)
                 {
-                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
-                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
                     m_objGwMarksManager.CreateUserDefinedMark(newMark.MarkName, newMark.MarkColor, nRetValue,
                         newMark.MarkXpos, newMark.MarkYpos, newMark.ShowHairLine);
                     m_cDisplayAreaPictureBox.Invalidate();					
@@ -637,8 +637,8 @@ namespace GraphWindow.Forms
             m_objGwMarksManager.GetEmptyMark(ref nTempMarkID);
 
             key = "Mark " + nTempMarkID;
-            nRetValue = m_cLeftMarkBarCtrl.AddMark(key, MarkTypes.Y, m_nCutMarkYPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
-            nRetValue = m_cTopMarkBarCtrl.AddMark(key, MarkTypes.Y, m_nCutMarkXPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
+            nRetValue = m_cLeftMarkBarCtrl.AddMark(key, MarkTypes.Mark, m_nCutMarkYPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
+            nRetValue = m_cTopMarkBarCtrl.AddMark(key, MarkTypes.Mark, m_nCutMarkXPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
 
             // Only the return of the second AddMark call, on the top bar, is checked. A failure on
             // the left bar alone is not detected here.

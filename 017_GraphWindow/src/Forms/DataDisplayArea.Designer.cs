@@ -700,8 +700,8 @@ namespace GraphWindow.Forms
             this.m_cRightMarkBarCtrl.DisplayCtrlMarkBitmap = null;
             this.m_cRightMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.None;
             this.m_cRightMarkBarCtrl.Location = new System.Drawing.Point(849, 23);
-            this.m_cRightMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Y2Axis;
-            this.m_cRightMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Right;
+            this.m_cRightMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Right;
+            this.m_cRightMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Default;
             this.m_cRightMarkBarCtrl.MasterBar = null;
             this.m_cRightMarkBarCtrl.Name = "m_cRightMarkBarCtrl";
             this.m_cRightMarkBarCtrl.OverViewBar = null;
@@ -729,8 +729,8 @@ namespace GraphWindow.Forms
             this.m_cBottomMarkBarCtrl.DisplayCtrlMarkBitmap = null;
             this.m_cBottomMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.None;
             this.m_cBottomMarkBarCtrl.Location = new System.Drawing.Point(0, 286);
-            this.m_cBottomMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Time;
-            this.m_cBottomMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Right;
+            this.m_cBottomMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Bottom;
+            this.m_cBottomMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Default;
             this.m_cBottomMarkBarCtrl.MasterBar = null;
             this.m_cBottomMarkBarCtrl.Name = "m_cBottomMarkBarCtrl";
             this.m_cBottomMarkBarCtrl.OverViewBar = null;
@@ -758,8 +758,8 @@ namespace GraphWindow.Forms
             this.m_cLeftMarkBarCtrl.DisplayCtrlMarkBitmap = null;
             this.m_cLeftMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.None;
             this.m_cLeftMarkBarCtrl.Location = new System.Drawing.Point(0, 23);
-            this.m_cLeftMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Y1Axis;
-            this.m_cLeftMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Right;
+            this.m_cLeftMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Left;
+            this.m_cLeftMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Default;
             this.m_cLeftMarkBarCtrl.MasterBar = null;
             this.m_cLeftMarkBarCtrl.Name = "m_cLeftMarkBarCtrl";
             this.m_cLeftMarkBarCtrl.OverViewBar = null;
@@ -788,8 +788,8 @@ namespace GraphWindow.Forms
             this.m_cTopMarkBarCtrl.DisplayCtrlMarkBitmap = null;
             this.m_cTopMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.None;
             this.m_cTopMarkBarCtrl.Location = new System.Drawing.Point(0, 1);
-            this.m_cTopMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Samples;
-            this.m_cTopMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Right;
+            this.m_cTopMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Top;
+            this.m_cTopMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Default;
             this.m_cTopMarkBarCtrl.MasterBar = null;
             this.m_cTopMarkBarCtrl.Name = "m_cTopMarkBarCtrl";
             this.m_cTopMarkBarCtrl.OverViewBar = null;

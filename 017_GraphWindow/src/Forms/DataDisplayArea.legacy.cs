@@ -925,12 +925,12 @@ namespace GraphWindow.Forms
                 switch (m_nSelectedMarkBar)
                 {
                    
-                    case MarkBarStyles.TopMarkBar:   // If the mark selection happenes in the X top bar
-                    case MarkBarStyles.BottomMarkBar:   // If the mark selection happenes in the X Bottom bar
+                    case MarkBarStyles.Top:   // If the mark selection happenes in the X top bar
+                    case MarkBarStyles.Bottom:   // If the mark selection happenes in the X Bottom bar
                         m_objSelectedMark.MarkXpos = p_nDataValue;
                         break;
-                    case MarkBarStyles.RightMarkBar: // If the mark selection happenes in the Y right bar
-                    case MarkBarStyles.LeftMarkBar:   // If the mark selection happenes in the Y left bar
+                    case MarkBarStyles.Right: // If the mark selection happenes in the Y right bar
+                    case MarkBarStyles.Left:   // If the mark selection happenes in the Y left bar
                         m_objSelectedMark.MarkYpos = p_nDataValue;
                         break;
                 }
@@ -941,21 +941,21 @@ namespace GraphWindow.Forms
         {
             // The bar is recorded first, so StoreMarkPos can tell which axis the selected mark
             // belongs to.
-            m_nSelectedMarkBar = MarkBarStyles.TopMarkBar;
+            m_nSelectedMarkBar = MarkBarStyles.Top;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }
 
         private void m_cLeftMarkBarCtrl_MarkRightClick(object sender, MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarStyles.LeftMarkBar;
+            m_nSelectedMarkBar = MarkBarStyles.Left;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }
 
         private void m_cBottomMarkBarCtrl_MarkRightClick(object sender, MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarStyles.BottomMarkBar;
+            m_nSelectedMarkBar = MarkBarStyles.Bottom;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }

@@ -22,7 +22,7 @@ namespace GraphWindow.Forms
         /// <param name="e"></param>
         private void m_cRightMarkBarCtrl_MarkRightClick(object sender, MarkBarControl.MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.MarkbarRight;
+            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.Right;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }
@@ -45,12 +45,12 @@ namespace GraphWindow.Forms
         /// </summary>
         public void MarkBar_DoubleClick_Top(object sender, MarkBarControl.MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.MarkbarTop;
+            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.Top;
             SetMarkSelection(e.ID, false);
             MakeSelectedX1andX2CursorLblBold(e.ID);
 
             // Restore back top marker bar selection.
-            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.MarkbarTop;
+            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.Top;
 
             // Open the mark properties dlg on double-click.
             InvokeMarkPropertiesPage(m_nSelectedMarkID);
@@ -63,7 +63,7 @@ namespace GraphWindow.Forms
         /// </summary>
         public void MarkBar_DoubleClick_Left(object sender, MarkBarControl.MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.MarkbarLeft;
+            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.Left;
             SetMarkSelection(e.ID, false);
             MakeSelectedY1andY2CursorLblBold(e.ID);
 
@@ -94,11 +94,11 @@ namespace GraphWindow.Forms
                     GotoXMark(p_nMarkID, false);
                     GotoYMark(p_nMarkID, true);
                 }
-                else if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarTop || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarBottom)
+                else if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Top || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Bottom)
                 {
                     GotoXMark(p_nMarkID, true);
                 }
-                else if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarLeft || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarRight)
+                else if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Left || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Right)
                 {
                     GotoYMark(p_nMarkID, true);
                 }
@@ -157,7 +157,7 @@ namespace GraphWindow.Forms
         /// </summary>
         public void MarkBar_Select_Top(object sender, MarkBarControl.MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.MarkbarTop;
+            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.Top;
             SetMarkSelection(e.ID, false);
             MakeSelectedX1andX2CursorLblBold(e.ID);
             m_cDisplayAreaPictureBox.Invalidate();
@@ -169,7 +169,7 @@ namespace GraphWindow.Forms
         /// </summary>
         public void MarkBar_Select_Left(object sender, MarkBarControl.MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.MarkbarLeft;
+            m_nSelectedMarkBar = MarkBarControl.MarkBarStyles.Left;
             SetMarkSelection(e.ID, false);
             MakeSelectedY1andY2CursorLblBold(e.ID);
             m_cDisplayAreaPictureBox.Invalidate();
@@ -195,11 +195,11 @@ namespace GraphWindow.Forms
             {
                 // Only the other bar is selected here. The bar that raised the event already shows
                 // the mark as selected.
-                if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarTop || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarBottom)
+                if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Top || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Bottom)
                 {
                     m_cLeftMarkBarCtrl.SelectMark(m_nSelectedMarkID);
                 }
-                if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarLeft || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.MarkbarRight)
+                if (m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Left || m_nSelectedMarkBar == MarkBarControl.MarkBarStyles.Right)
                 {
                     m_cTopMarkBarCtrl.SelectMark(m_nSelectedMarkID);
                 }
@@ -249,7 +249,7 @@ namespace GraphWindow.Forms
             m_eLastScrollType = ScrollType.XAxis;
 
             // update the values in the DomainUpDown controls if the mark being dragged is a cursor
-            if (e.MarkType == MarkBarControl.MarkTypes.CursorMark)
+            if (e.MarkType == MarkBarControl.MarkTypes.Cursor)
             {
                 // The locked delta is applied before the readouts are updated, so that the X1 and
                 // X2 boxes show the cursor pair after the partner cursor has moved.
@@ -604,7 +604,7 @@ namespace GraphWindow.Forms
             m_eLastScrollType = ScrollType.XAxis;
 
             // update the values in the DomainUpDown controls if the mark being dragged is a cursor
-            if (e.MarkType == MarkBarControl.MarkTypes.CursorMark)
+            if (e.MarkType == MarkBarControl.MarkTypes.Cursor)
             {
                 if (m_cLDValuesChkBox.Checked == true) LockDelta();
                 LockWindowsWithLockDelta(GraphAxisType.XAXIS);
@@ -878,12 +878,12 @@ namespace GraphWindow.Forms
 
             // Copy the details of the selected Mark. Will be used during pasting the Mark.
             GwMark l_cMark = m_objGwMarksManager.GetMarkById(m_nSelectedMarkID);
-            if (l_cMark.Type == MarkBarControl.MarkTypes.UserMark)
+            if (l_cMark.Type == MarkBarControl.MarkTypes.Mark)
             {
                 switch (m_nSelectedMarkBar)
                 {
-                    case MarkBarControl.MarkBarStyles.MarkbarTop:
-                    case MarkBarControl.MarkBarStyles.MarkbarBottom:
+                    case MarkBarControl.MarkBarStyles.Top:
+                    case MarkBarControl.MarkBarStyles.Bottom:
                         m_sCopiedMarkName = m_cTopMarkBarCtrl.GetMarkName(m_nSelectedMarkID);
                         // Both data values are always read, from the top bar for X and from the
                         // left bar for Y, whichever bar holds the selection.
@@ -894,8 +894,8 @@ namespace GraphWindow.Forms
                         m_nCopiedmarkID = m_nSelectedMarkID;
                         break;
 
-                    case MarkBarControl.MarkBarStyles.MarkbarLeft:
-                    case MarkBarControl.MarkBarStyles.MarkbarRight:
+                    case MarkBarControl.MarkBarStyles.Left:
+                    case MarkBarControl.MarkBarStyles.Right:
                         m_sCopiedMarkName = m_cLeftMarkBarCtrl.GetMarkName(m_nSelectedMarkID);
                         m_cTopMarkBarCtrl.GetMarkDataValue(m_nSelectedMarkID, ref m_nCutMarkXPosition);
                         m_cLeftMarkBarCtrl.GetColor(m_nSelectedMarkID, ref m_nCopiedMarkColor);
@@ -917,7 +917,7 @@ namespace GraphWindow.Forms
 
             // Cursors and other non-user marks are never deleted. Even so, the previous-operation
             // code is still set to 4.
-            if (l_cMark.Type == MarkBarControl.MarkTypes.UserMark)
+            if (l_cMark.Type == MarkBarControl.MarkTypes.Mark)
             {
                 // The mark is backed up before it is removed from the bars and the manager, so
                 // that undo can restore it.
@@ -994,8 +994,8 @@ namespace GraphWindow.Forms
 
                 // The pasted mark goes at the centre of each bar, not at the copied position. The
                 // ID returned by the top bar is used for the mark on both bars.
-                l_nTmpMarkId = m_cTopMarkBarCtrl.AddMark(l_sMarkName, MarkBarControl.MarkTypes.UserMark, DisplayAreaPictureBoxWidth / 2, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
-                m_cLeftMarkBarCtrl.AddMark(l_sMarkName, MarkBarControl.MarkTypes.UserMark, DisplayAreaPictureBoxHeight / 2, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
+                l_nTmpMarkId = m_cTopMarkBarCtrl.AddMark(l_sMarkName, MarkBarControl.MarkTypes.Mark, DisplayAreaPictureBoxWidth / 2, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
+                m_cLeftMarkBarCtrl.AddMark(l_sMarkName, MarkBarControl.MarkTypes.Mark, DisplayAreaPictureBoxHeight / 2, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
 
                 //mark is paste at the center.
                 if (-1 != l_nTmpMarkId)

@@ -129,7 +129,7 @@ namespace GraphWindow.Model
 			{				
 				
 				// Duplicates are checked only against other user-defined marks with the same name.
-				if(!IsMarkPresent(p_strMarkName,MarkTypes.UserDefined))
+				if(!IsMarkPresent(p_strMarkName,MarkTypes.Mark))
 				{
 					GwMark l_objMark = new GwMark();
 					l_objMark.Initialize();
@@ -139,7 +139,7 @@ namespace GraphWindow.Model
 					l_objMark.MarkComment = l_objMark.MarkName;
 					l_objMark.UserDefined = true;
 					l_objMark.MarkId = p_nMarkId;
-					l_objMark.Type = MarkTypes.UserDefined;
+					l_objMark.Type = MarkTypes.Mark;
 					l_objMark.MarkXpos = p_nMarkXpos;
 					l_objMark.MarkYpos = p_nMarkYpos;
 					// Updated only when a mark is actually added; a duplicate name leaves the
@@ -194,24 +194,24 @@ namespace GraphWindow.Model
 
 					if(l_oMark.MarkId == p_nMarkId)
 					{
-						// Only user-defined marks are removed here. Cursor, regime and trigger
+						// Only user-defined marks are removed here. Cursors and the trigger, begin and end
 						// marks keep their place even when their ID matches.
 						switch(l_oMark.Type)
 						{
-							case MarkTypes.UserDefined:
+							case MarkTypes.Mark:
 								m_aMarksList.Remove(l_oMark);
 								break;
 						
-							case MarkTypes.Cursor1:
+							case MarkTypes.Module_Begin:
 								break;
 						
-							case MarkTypes.Cursor2:
+							case MarkTypes.Module_End:
 								break;
 
-							case MarkTypes.Regime:
+							case MarkTypes.System_Trigger:
 								break;
 
-							case MarkTypes.Trigger:
+							case MarkTypes.Module_Trigger:
 								break;
 						}
 					}
@@ -774,11 +774,11 @@ namespace GraphWindow.Model
 				{
 					l_oMark = (GwMark)m_aMarksList[l_nMarkIndex];
 				
-					// Regime, Trigger and both cursor marks count as system marks. User-defined
+					// The trigger, begin and end marks are the system marks. Cursors, user-defined
 					// marks and any other type stay in the list.
 					switch(l_oMark.Type)
 					{
-						case MarkTypes.Regime:
+						case MarkTypes.System_Trigger:
 							m_aMarksList.Remove(l_oMark);
 							l_oMark.Dispose();
 							l_oMark = null;
@@ -786,19 +786,19 @@ namespace GraphWindow.Model
 							// marks down by one place.
 							l_nMarkIndex--;
 							break;
-						case MarkTypes.Trigger:
+						case MarkTypes.Module_Trigger:
 							m_aMarksList.Remove(l_oMark);
 							l_oMark.Dispose();
 							l_oMark = null;
 							l_nMarkIndex--;
 							break;
-						case MarkTypes.Cursor1:
+						case MarkTypes.Module_Begin:
 							m_aMarksList.Remove(l_oMark);
 							l_oMark.Dispose();
 							l_oMark = null;
 							l_nMarkIndex--;
 							break;
-						case MarkTypes.Cursor2:
+						case MarkTypes.Module_End:
 							m_aMarksList.Remove(l_oMark);
 							l_oMark.Dispose();
 							l_oMark = null;
