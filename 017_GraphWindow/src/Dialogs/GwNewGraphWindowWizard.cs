@@ -51,8 +51,12 @@ namespace GraphWindow.Dialogs
 			m_objGwDataSourcePage = new GwDataSourcePage();
 			m_objGwAxisTypePage = new GwAxisTypePage();
 			m_objGwNamePage = new GwNamePage();
-			// Add the wizard pages
+			// Add the wizard pages; each fills the wizard above its buttons
 			Controls.AddRange(new Control[] { m_objGwDataSourcePage, m_objGwAxisTypePage, m_objGwNamePage });
+			foreach (Control objPage in new Control[] { m_objGwDataSourcePage, m_objGwAxisTypePage, m_objGwNamePage })
+			{
+				objPage.Size = new System.Drawing.Size(ClientSize.Width, m_cNextButton.Top - 8);
+			}
 		}
 
 		protected override void Dispose(bool disposing)
@@ -120,7 +124,8 @@ namespace GraphWindow.Dialogs
 			this.ClientSize = new System.Drawing.Size(500, 365);
 			this.Name = "GwNewGraphWindowWizard";
 			this.Text = "New Graph Window";
-			this.ResumeLayout(false);
+			// The inherited buttons follow the new size only when the layout is performed here.
+			this.ResumeLayout(true);
 		}
 
 		public void EnableNextButton()

@@ -197,7 +197,7 @@ namespace GraphWindow.Forms
 
             long nSample = -1;
             PointF objPoint = new PointF();
-            while (GetNextDataPointForFilteredGroups(ref nSample, ref p_objGwSeries, ref objPoint) == ErrorCode.OK)
+            while (GetNextDataPoint(ref nSample, ref p_objGwSeries, ref objPoint) == ErrorCode.OK)
             {
                 aPoints.Add(objPoint);
                 int nX = (int)objPoint.X;
@@ -210,6 +210,41 @@ namespace GraphWindow.Forms
             }
             p_objGwSeries.DataPoints = anDataPoints;
             return (PointF[])aPoints.ToArray(typeof(PointF));
+        }
+
+        /// <summary>
+        /// The pixel of the next sample of the series: a filtered series walks its shown samples,
+        /// any other series every sample.
+        /// </summary>
+        private ErrorCode GetNextDataPoint(ref long p_nCurrSample, ref GwSeries p_objSeries, ref PointF p_objNextDataPoint)
+        {
+            if (p_objSeries.IsFilterUsed())
+                return GetNextDataPointForFilteredGroups(ref p_nCurrSample, ref p_objSeries, ref p_objNextDataPoint);
+
+            ulong l_nXData = 0;
+            ulong l_nYData = 0;
+            long l_nSample = p_nCurrSample + 1;
+            if (IsOperationAborted)
+                return ErrorCode.Skip;
+            if ((ulong)l_nSample >= Math.Min(p_objSeries.XGwData.AcqDepth, p_objSeries.YGwData.AcqDepth))
+                return ErrorCode.EndOfData;
+            p_nCurrSample = l_nSample;
+            ErrorCode l_eXDataStatus = p_objSeries.XGwData.GetData((ulong)l_nSample, ref l_nXData);
+            ErrorCode l_eYDataStatus = p_objSeries.YGwData.GetData((ulong)l_nSample, ref l_nYData);
+            if (l_eXDataStatus != ErrorCode.OK || l_eYDataStatus != ErrorCode.OK)
+                return ErrorCode.NotFound;
+
+            // The same mapping as for the filtered groups: signed remap, normalization, offset,
+            // the view's minimum and scale, then the margins; Y grows upwards.
+            if (m_bXAxisSignedDecimal)
+                l_nXData = ToSignedDecimalForPlot(l_nXData, m_dXRange);
+            if (m_bYAxisSignedDecimal)
+                l_nYData = ToSignedDecimalForPlot(l_nYData, m_dYRange);
+            double l_dXPlot = (l_nXData * p_objSeries.NormalizedScaleFactorForXAxis + m_dXOffPlot - m_dXMinPlot) / m_dXScale;
+            double l_dYPlot = (l_nYData * p_objSeries.NormalizedScaleFactorForYAxis + m_dYOffPlot - m_dYMinPlot) / m_dYScale;
+            p_objNextDataPoint.X = Math.Max(PLOT_MIN_VALF, Math.Min(PLOT_MAX_VALF, (float)(l_dXPlot + DisplayLayout.GraticuleOffset)));
+            p_objNextDataPoint.Y = Math.Max(PLOT_MIN_VALF, Math.Min(PLOT_MAX_VALF, (float)(DisplayAreaPictureBoxHeight - l_dYPlot) + DisplayLayout.YGraticuleOffset));
+            return ErrorCode.OK;
         }
 
         /// <summary>

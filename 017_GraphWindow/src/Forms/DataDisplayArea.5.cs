@@ -26,9 +26,9 @@ namespace GraphWindow.Forms
             Focus();
             m_cDisplayAreaPictureBox.Focus();
 
-            // GetAsyncKeyState reads the Ctrl key (virtual key 17) at the moment of the move, not
-            // from the event; the high bit 0x8000 is set only while the key is held down.
-            int nCtrlPressed = GetAsyncKeyState(17) & 0x8000;
+            // Control.ModifierKeys reads the Ctrl key at the moment of the move, not from the
+            // event; 0x8000 stands for the key held down.
+            int nCtrlPressed = (Control.ModifierKeys & Keys.Control) == Keys.Control ? 0x8000 : 0;
             if (0 != nCtrlPressed)
             {
                 CtrlKeyPressed = true;

@@ -860,26 +860,25 @@ namespace GraphWindow.Forms
 
         /// <summary>
         /// This method tells us the button pressed on the mouse.
-        /// GetAsyncKeyState will return non-zero if the mouse button is still being pressed.
+        /// Control.MouseButtons tells whether a mouse button is still being pressed.
         /// </summary>
         /// <returns>Returns true if the mouse button is pressed else returns false.</returns>
         public bool IsMouseButtonDown()
         {
             try
             {
-                // GetAsyncKeyState sets the high bit, 0x8000, while the key is down. Virtual keys
-                // 1, 2 and 4 are the left, right and middle mouse buttons.
-                if( 0 != (GetAsyncKeyState(1) & 0x8000))
+                // The left, right and middle mouse buttons, while they are held down.
+                if( 0 != (Control.MouseButtons & MouseButtons.Left))
                 {
                     Trace.WriteLine("Left Mouse Pressed");
                     return true;
                 }
-                else if(0 != (GetAsyncKeyState(2) & 0x8000))
+                else if(0 != (Control.MouseButtons & MouseButtons.Right))
                 {
                     Trace.WriteLine("Right Mouse Pressed");
                     return true;
                 }
-                else if(0 != (GetAsyncKeyState(4) & 0x8000))
+                else if(0 != (Control.MouseButtons & MouseButtons.Middle))
                 {
                     Trace.WriteLine("Middle Mouse Pressed");
                     return true;

@@ -24,20 +24,13 @@ namespace GraphWindow.Forms {
         #region Recours Variables
 
         /// <summary>
-        /// Virtual-key codes passed to GetAsyncKeyState: left, right and middle mouse buttons and
+        /// Virtual-key codes of the left, right and middle mouse buttons and
         /// the Ctrl key.
         /// </summary>
         private const int VK_LEFT_MOUSE_BUTTON = 0x01;
         private const int VK_RIGHT_MOUSE_BUTTON = 0x02;
         private const int VK_MIDDLE_MOUSE_BUTTON = 0x04;
         private const int VK_CONTROL_KEY = 0x11;
-        /// <summary>
-        /// This function determines whether a key is up or down at the time the function is called.
-        /// </summary>
-        /// <param name="p_nVKey">Virtual-key code.</param>
-        /// <returns>Short</returns>
-        [DllImport("user32.dll")]
-        public static extern short GetAsyncKeyState(int p_nVKey);
 
         #endregion
 

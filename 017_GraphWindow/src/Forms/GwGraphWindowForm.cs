@@ -406,7 +406,7 @@ namespace GraphWindow.Forms
 			this.Text = "Graph";
 			this.HelpID = (int)HelpId.OVR_Graph_window;
 			this.Closed += new EventHandler(this.GwGraphWindowForm_Closed);
-			this.Resize += new EventHandler(this.GwGraphWindowForm_Resize);
+			this.m_cDataDisplayArea.DisplayAreaPictureBox.SizeChanged += new EventHandler(this.GwGraphWindowForm_Resize);
 			this.ResumeLayout(false);
 		}
 
@@ -627,7 +627,7 @@ namespace GraphWindow.Forms
 				objGwSeries.GetSeriesFormat(ref objGwSeriesFormat);
 				Label cLabel = new Label();
 				cLabel.Dock = DockStyle.Top;
-				cLabel.Height = 44;
+				cLabel.Height = 48;
 				cLabel.ForeColor = objGwSeriesFormat.SeriesLineColor;
 				cLabel.BackColor = Color.Black;
 				cLabel.Text = objGwSeries.SeriesData.SeriesTitle + "\nX: " + objGwSeries.XAxisGroupName + "\nY: " + objGwSeries.YAxisGroupName;
@@ -1071,14 +1071,14 @@ namespace GraphWindow.Forms
 		}
 
 		/// <summary>
-		/// A new size of the plot needs a new graticule and new bitmaps.
+		/// A new size of the plot area needs a new graticule and new bitmaps.
 		/// </summary>
 		private void GwGraphWindowForm_Resize(object sender, EventArgs e)
 		{
 			if (m_objGwSeriesManager == null || WindowState == FormWindowState.Minimized)
 				return;
 			m_cDataDisplayArea.DrawGraticuleBitmap();
-			if (m_objGwSeriesManager.IsDataAvailableInSingleSeries())
+			if (m_objGwSeriesManager.IsDataAvailableInSingleSeries() && m_cDataDisplayArea.CanUnblockRun())
 				m_cDataDisplayArea.ReDrawPlot();
 		}
 
