@@ -308,10 +308,10 @@ namespace GraphWindow.Dialogs
         {
             GwNewGraphWindowWizard l_object = (GwNewGraphWindowWizard)Parent;
 
-            // The branch is taken only for a null parent, so the call inside would throw.
+            // Without a wizard there are no buttons to set.
             if (l_object == null)//PRQA S 3355
             {
-                l_object.DisableNextButton();
+                return;
             }
             if (m_cDataFromRdBtn.Checked)
             {

@@ -415,8 +415,8 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Commits the current edits, then copies each temporary mark into the manager mark at the
-		/// same loop index. Always returns true.
+		/// Commits the current edits, then copies each temporary mark into the manager mark of the
+		/// same id. Always returns true.
 		/// </summary>
 		public bool SaveMarkPage()
 		{
@@ -432,7 +432,7 @@ namespace GraphWindow.Dialogs
 				for (int i=0; i<m_aTempMarkList.Count; i++)
 				{
 					l_objMarkChange =	(GwMark)m_aTempMarkList[i];
-					l_objMarkOriginal = m_objGwMarksManager.GetMark(i);					
+					l_objMarkOriginal = m_objGwMarksManager.GetMarkById(l_objMarkChange.MarkId);					
 					l_objMarkOriginal.Copy(ref l_objMarkChange);
 				}
 								

@@ -36,7 +36,6 @@ namespace GraphWindow.Dialogs
 		/// Set by Apply and cleared by OK, so an OK that follows an Apply does not save twice.
 		/// </summary>
 		private bool m_bApply = false;
-		private bool m_bModified = false;
 		private System.ComponentModel.IContainer components = null;
 
 		#endregion
@@ -223,7 +222,7 @@ namespace GraphWindow.Dialogs
 		private void m_cPropertiesDlgOKBtn_Click(object sender, EventArgs e)
 		{
 			if (!m_bApply || m_cPropertiesDlgApplyBtn.Enabled)
-				m_bModified |= SaveAllPages();
+				SaveAllPages();
 			m_bApply = false;
 		}
 
@@ -233,7 +232,6 @@ namespace GraphWindow.Dialogs
 		private void m_cPropertiesDlgApplyBtn_Click(object sender, EventArgs e)
 		{
 			bool bModified = SaveAllPages();
-			m_bModified |= bModified;
 			m_bApply = true;
 			SetApplyButton(false);
 			if (m_objGwGraphWindowForm != null)

@@ -319,9 +319,9 @@ namespace GraphWindow.Forms
         /// </summary>
         public void MoveHorCur2Here()
         {
-            // This literal is passed as the cursor number in the cursor-changed event below. It is
-            // raised only when the Y axis can be locked.
-            int HorCurID = 2;
+            // Cursor 2 is passed in the cursor-changed event below. It is raised only when the Y
+            // axis can be locked.
+            int HorCurID = m_objGwMarksManager.Cursor2;
 
             m_eLastScrollType = ScrollType.YAxis;
             m_cLeftMarkBarCtrl.SetMarkPosition(m_objGwMarksManager.Cursor2, m_nYPos);

@@ -145,10 +145,12 @@ namespace GraphWindow.Forms
                 m_objDataPointBrush = new SolidBrush(m_objCurrentSeriesFormat.DataPointColor);
                 m_nDataPtThickness = m_objCurrentSeriesFormat.SeriesDataPtThickness;
 
+                // With persistence the new acquisition is drawn over the picture of the earlier ones.
+                bool bPersist = GraphWindowForm.EnablePersistenceMenuItem;
                 Bitmap objSeriesBitmap = null;
                 if (m_objCurrentSeriesFormat.SeriesBitmapAvailable && m_nPlotArray.Length > 1)
                 {
-                    objSeriesBitmap = new Bitmap(nWidth, nHeight);
+                    objSeriesBitmap = NewSeriesBitmap(bPersist ? m_objCurrentSeries.SeriesBitmap : null, nWidth, nHeight);
                     using (Graphics objGraphics = Graphics.FromImage(objSeriesBitmap))
                     {
                         if (m_objCurrentSeriesFormat.SeriesType == GwSeriesFormat.SeriesTypeStyle.CurvedLinesWithDataPoints
@@ -162,7 +164,7 @@ namespace GraphWindow.Forms
                 Bitmap objDataPointsBitmap = null;
                 if (m_objCurrentSeriesFormat.DataPtBitmapAvailable)
                 {
-                    m_objCurrSeriesBmp = new Bitmap(nWidth, nHeight);
+                    m_objCurrSeriesBmp = NewSeriesBitmap(bPersist ? m_objCurrentSeries.DataPointsBitmap : null, nWidth, nHeight);
                     m_objCurrSeriesBmpGraphics = Graphics.FromImage(m_objCurrSeriesBmp);
                     DrawDataPointsType();
                     m_objCurrSeriesBmpGraphics.Dispose();
@@ -179,6 +181,16 @@ namespace GraphWindow.Forms
             }
             GraphWindowForm.SetProgressValue(99);
             RedrawDisplayArea();
+        }
+
+        /// <summary>
+        /// A bitmap of the plot's size: a copy of the earlier one when it is kept, else empty.
+        /// </summary>
+        private Bitmap NewSeriesBitmap(Bitmap p_objKept, int p_nWidth, int p_nHeight)
+        {
+            if (p_objKept != null && p_objKept.Width == p_nWidth && p_objKept.Height == p_nHeight)
+                return new Bitmap(p_objKept);
+            return new Bitmap(p_nWidth, p_nHeight);
         }
 
         /// <summary>

@@ -749,7 +749,7 @@ namespace GraphWindow.Forms
 		#region Private Methods
 		private void WaitForPlotThreadCompletion()
 		{
-			Trace.WriteLine("Waiting for Min max thread completion");
+			Trace.WriteLine("Waiting for plot thread completion");
 			if (m_objPlotThread != null)
 			{
 				while (m_objPlotThread.IsAlive)
@@ -767,8 +767,8 @@ namespace GraphWindow.Forms
 				}
 			}
 
-			Trace.WriteLine("MinMax Thread Ended");
-			m_objMinMaxThread = null;
+			Trace.WriteLine("Plot Thread Ended");
+			m_objPlotThread = null;
 		}
 
 		private void InvokePlotSeriesDataThread()

@@ -371,9 +371,7 @@ namespace GraphWindow.Forms
             #endregion
 
             existingSearchedList.Clear();
-            // Only the local variable is reassigned. GraphWindowForm.BeforeAddSeriesList keeps the
-            // list that was just cleared.
-            existingSearchedList = backupeSearchedStateList;
+            GraphWindowForm.BeforeAddSeriesList = backupeSearchedStateList;
             ProcessTLAData();
 
             GraphWindowForm.UpdateLegendPanel();

@@ -301,7 +301,7 @@ namespace GraphWindow.Forms
             for (int lCounter = 0; lCounter < lDwndList.Count; lCounter++)
             {
                 IDataWindow objDwwInfo = (IDataWindow)lDwndList[ lCounter ];
-                if (String.CompareOrdinal(sTemp, objDwwInfo.UserName) == 0)
+                if (objDwwInfo != dwwToTest && String.CompareOrdinal(sTemp, objDwwInfo.UserName) == 0)
                 {
                     CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DUPLICATE_DATA_WINDOW_NAME, TlaPlugInType.GRAPH_WINDOW,
                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
@@ -348,8 +348,10 @@ namespace GraphWindow.Forms
 								 ref objGwHitFrequency);
 			// The window caption is appended after " - ", so each dialog names the graph it edits.
 			objSettingsDlg.Text += " - " + m_objGwGraphWindowForm.Text;
-			// ShowDialog blocks until the dialog is closed.
-			objSettingsDlg.ShowDialog();
+			objSettingsDlg.SetGwGraphWindowForm(m_objGwGraphWindowForm);
+			// ShowDialog blocks until the dialog is closed; OK applies the settings to the window.
+			if (objSettingsDlg.ShowDialog() == DialogResult.OK)
+				m_objGwGraphWindowForm.ApplyPropertiesDlgSettings(true, true);
         }
 
         private void m_cGraphTitleTxtBox_KeyDown(object sender, KeyEventArgs e)

@@ -408,7 +408,7 @@ namespace GraphWindow.Model
 				{
 					l_oGwMarkFound = (GwMark)m_aMarksList[nIndex];
 					if(p_nMarkId == l_oGwMarkFound.MarkId)
-						break;
+						return l_oGwMarkFound;
 				}
 			}
 			catch
@@ -416,7 +416,7 @@ namespace GraphWindow.Model
 				Trace.WriteLine("GwMarksManager:GetMarkById");
 			}
 
-			return l_oGwMarkFound;
+			return null;
 		}
 
 		/// <param name="p_sMarkName"></param>
@@ -434,7 +434,7 @@ namespace GraphWindow.Model
 				{
 					l_oGwMarkFound = (GwMark)m_aMarksList[nIndex];
 					if(p_sMarkName == l_oGwMarkFound.MarkName)
-						break;
+						return l_oGwMarkFound;
 				}
 			}
 			catch
@@ -442,7 +442,7 @@ namespace GraphWindow.Model
 				Trace.WriteLine("GwMarksManager:GetMarkByName");
 			}
 
-			return l_oGwMarkFound;
+			return null;
 		}
 
 		/// <returns></returns>
@@ -555,6 +555,7 @@ namespace GraphWindow.Model
 
 					Trace.WriteLine("Saving "+l_objMark.MarkName+":"+l_objMark.MarkXpos+","+l_objMark.MarkYpos);
 				}
+				p_info.AddValue("ActiveCursor", m_bActiveCursor);
 			}
 			catch
 			{
