@@ -64,28 +64,53 @@ namespace GraphWindow.Tests
 
 		public bool Initialize(Action<GwNewGraphWindowWizard> p_objFill)
 		{
-			System.Windows.Forms.Timer objTimer = new System.Windows.Forms.Timer();
-			objTimer.Interval = 50;
-			objTimer.Tick += delegate
-			{
-				foreach (Form objForm in Application.OpenForms)
-				{
-					GwNewGraphWindowWizard objWizard = objForm as GwNewGraphWindowWizard;
-					if (objWizard != null && objWizard.Visible)
-					{
-						objTimer.Stop();
-						p_objFill(objWizard);
-						return;
-					}
-				}
-			};
-			objTimer.Start();
+			System.Windows.Forms.Timer objTimer = OnDialog<GwNewGraphWindowWizard>(p_objFill);
 			bool bResult = Graph.Initialize(Support, true);
-			objTimer.Stop();
 			objTimer.Dispose();
 			if (bResult)
 				WaitForPlot();
 			return bResult;
+		}
+
+		/// <summary>
+		/// Acts once on the first shown form of the type (or whose type name holds the name), from
+		/// a timer that runs while a modal dialog is shown.
+		/// </summary>
+		public static System.Windows.Forms.Timer OnDialog<T>(Action<T> p_objAct, string p_sTypeName = null) where T : Form
+		{
+			System.Windows.Forms.Timer objTimer = new System.Windows.Forms.Timer();
+			objTimer.Interval = 50;
+			objTimer.Tick += delegate
+			{
+				T objFound = null;
+				foreach (Form objForm in Application.OpenForms)
+				{
+					T objDialog = objForm as T;
+					if (objDialog != null && objDialog.Visible && (p_sTypeName == null || objForm.GetType().Name.Contains(p_sTypeName)))
+						objFound = objDialog;
+				}
+				if (objFound != null)
+				{
+					objTimer.Stop();
+					p_objAct(objFound);
+				}
+			};
+			objTimer.Start();
+			return objTimer;
+		}
+
+		/// <summary>
+		/// Closes the next message box and keeps its text.
+		/// </summary>
+		public static System.Windows.Forms.Timer CloseMessageBox(Action<string> p_objText)
+		{
+			return OnDialog<Form>(delegate (Form p_objBox)
+			{
+				// Mono's message box paints its text, which it keeps in a field.
+				p_objText((string)p_objBox.GetType().GetField("msgbox_text", global::System.Reflection.BindingFlags.Instance
+					| global::System.Reflection.BindingFlags.NonPublic).GetValue(p_objBox));
+				p_objBox.Close();
+			}, "MessageBox");
 		}
 
 		/// <summary>

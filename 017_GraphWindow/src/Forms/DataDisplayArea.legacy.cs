@@ -601,6 +601,10 @@ namespace GraphWindow.Forms
             UpdateWindow();
             this.Cursor = Cursors.Default;
             PlotTLAData();
+            // Without data in any series nothing may be plotted; the operation then ends here, so
+            // the run blocked for it is released.
+            if (!m_objGwSeriesManager.IsDataAvailableInSingleSeries() && (m_objPlotThread == null || !m_objPlotThread.IsAlive))
+                Operation = OperationType.None;
             Trace.WriteLine("ProcessTLAData Plottladataend");
         }
 

@@ -999,13 +999,20 @@ namespace GraphWindow.Forms
 		private void m_cGraphToolbarMenuItem_Click(object sender, EventArgs e)
 		{
 			m_cGraphToolbarMenuItem.Checked = !m_cGraphToolbarMenuItem.Checked;
+			if (m_cGraphToolbarMenuItem.Checked)
+				m_cDataDisplayArea.ShowGraphToolbar();
+			else
+				m_cDataDisplayArea.HideGraphToolbar();
 			m_cDataDisplayArea.InvokeGraphToolBarOperation();
 		}
 
 		private void m_cCursorToolbarMenuItem_Click(object sender, EventArgs e)
 		{
 			m_cCursorToolbarMenuItem.Checked = !m_cCursorToolbarMenuItem.Checked;
-			m_cDataDisplayArea.InvokeCursorToolBarOperation();
+			if (m_cCursorToolbarMenuItem.Checked)
+				m_cDataDisplayArea.ShowCursorToolbar();
+			else
+				m_cDataDisplayArea.HideCursorToolbar();
 		}
 
 		private void m_cGoToMenuItem_Click(object sender, EventArgs e)

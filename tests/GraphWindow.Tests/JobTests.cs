@@ -1,0 +1,354 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using CommLib.Enums;
+using GraphWindow.Dialogs;
+using GraphWindow.Forms;
+using GraphWindow.Model;
+using TlaHost;
+using Xunit;
+using Zalrotor.LogicAnalyzer.Common;
+
+namespace GraphWindow.Tests
+{
+	/// <summary>
+	/// One test per job of the Graph window, through the plug-in as the host starts it: a window of
+	/// "Wave" (a sine) against the sample number of graph.acq.
+	/// </summary>
+	public class JobTests
+	{
+		private static GraphHost NewWaveWindow()
+		{
+			GraphHost objHost = new GraphHost();
+			Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+			return objHost;
+		}
+
+		private static T Find<T>(Control p_objParent, string p_sName) where T : Control
+		{
+			return (T)p_objParent.Controls.Find(p_sName, true)[0];
+		}
+
+		[Fact]
+		public void J1_WizardCreatesTheWindowWithItsSeries()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				Assert.Equal("Graph A", objHost.Form.Text);
+				Assert.Equal("Graph A", objHost.Graph.UserName);
+				Assert.Equal("Graph A", ((GraphWindowControl)objHost.Graph.SystemWindowControl).GetGraphTitleTxtBox().Text);
+				GwSeries objSeries = objHost.Series.GetSeries(0);
+				Assert.Equal("Sample Number - Begin", objSeries.XAxisGroupName);
+				Assert.Equal("Wave", objSeries.YAxisGroupName);
+				Assert.Same(objHost.System.DataSources[0], objHost.Graph.GetDataSources()[0]);
+			}
+		}
+
+		[Fact]
+		public void J2_ProcessedSeriesIsPlottedAtItsValues()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GwSeries objSeries = objHost.Series.GetSeries(0);
+				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+				// Zoom all: 64 samples over the width, 8-bit values over the height.
+				Assert.Equal(63, objProperties.XaxisMaxValue);
+				Assert.Equal(255, objProperties.YaxisMaxValue);
+				Assert.NotNull(objSeries.SeriesBitmap);
+				Assert.NotNull(objSeries.DataPointsBitmap);
+				// Sample 8 holds 0xE4 = 228: its point is at 17 + 8 * 40 / x-per-div pixels, and
+				// 228 * 40 / y-per-div above the bottom of the plot.
+				int nX = (int)(17 + 8 * 40 / objProperties.XaxisValuePerDiv);
+				int nY = (int)(objHost.Area.DisplayAreaPictureBoxHeight + 10 - 228 * 40 / objProperties.YaxisValuePerDiv);
+				Assert.Equal(1, objSeries.DataPoints[nX, nY]);
+				int nPoints = 0;
+				foreach (int nHit in objSeries.DataPoints)
+					nPoints += nHit;
+				Assert.Equal(64, nPoints);
+			}
+		}
+
+		[Fact]
+		public void J3_ZoomOneToOneAndBack()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+				double dXPerDiv = objProperties.XaxisValuePerDiv;
+				objHost.Area.InvokeZoom1To1Operation();
+				objHost.WaitForPlot();
+				Assert.Equal(40, objProperties.XaxisValuePerDiv);
+				objHost.Area.ZoomToPreviousState();
+				objHost.WaitForPlot();
+				Assert.Equal(dXPerDiv, objProperties.XaxisValuePerDiv);
+			}
+		}
+
+		[Fact]
+		public void J4_ScrollAndGoToMark()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+				for (int i = 0; i < 3; i++)
+					objHost.Area.InvokeHorizontalZoomInOperation();
+				objHost.WaitForPlot();
+				double dMin = objProperties.XaxisMinValue;
+				objHost.Area.HScrollToDataValue(40, false, true, false);
+				objHost.WaitForPlot();
+				Assert.True(objProperties.XaxisMinValue > dMin);
+				// Go To the trigger mark of the module brings sample 16 back into view.
+				GwMark objTrigger = objHost.Form.GetGwMarksManagerReference().GetMarkByName("LA 1:Trigger");
+				objHost.Area.GotoMark(objTrigger.MarkId, false);
+				objHost.WaitForPlot();
+				Assert.True(objProperties.XaxisMinValue <= 16 && objProperties.XaxisMaxValue >= 16);
+			}
+		}
+
+		[Fact]
+		public void J5_CursorMovesToATimeAndTheReadoutsFollow()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GwMarksManager objMarks = objHost.Form.GetGwMarksManagerReference();
+				int nCursor1 = objMarks.Cursor1;
+				decimal nTime = 100000;	// 100 ns after the trigger at sample 16: sample 26
+				objHost.Area.MoveCursor(ref nCursor1, ref nTime);
+				objHost.Area.InitializeCursorReadouts();
+				Assert.Equal(100000m, objHost.Area.GetCursorTimeStamp(objMarks.Cursor1));
+				Assert.Equal("26", Find<Control>(objHost.Area, "m_cX1DomainUpDown").Text);
+				// Cursor 2 stays at the last sample: 63 - 26 samples of 10 ns.
+				Assert.Equal("370.000 ns", Find<Control>(objHost.Area, "m_cXDeltaDomainUpDown").Text);
+			}
+		}
+
+		[Fact]
+		public void J6_MarkAddedDeletedAndRestoredByUndo()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GwMarksManager objMarks = objHost.Form.GetGwMarksManagerReference();
+				int nCount = objMarks.GetMarkCount();
+				objHost.Area.AddMarkAtCenter();
+				GwMark objMark = objMarks.GetMarkByName("Mark 1");
+				Assert.Equal(nCount + 1, objMarks.GetMarkCount());
+				objHost.Area.DeleteMark(objMark.MarkId);
+				Assert.Null(objMarks.GetMarkByName("Mark 1"));
+				objHost.Area.InvokeUndoRedoOperation();
+				Assert.NotNull(objMarks.GetMarkByName("Mark 1"));
+			}
+		}
+
+		[Fact]
+		public void J7_SeriesAddedThroughTheDialogCutAndUndone()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwAddSeriesDlg>(delegate (GwAddSeriesDlg p_objDialog)
+				{
+					Find<Button>(p_objDialog, "m_cAddSeriesBtn").PerformClick();
+					Find<Button>(p_objDialog, "m_cAddSeriesOkBtn").PerformClick();
+				});
+				objHost.Form.InvokeAddSeriesDlg();
+				objTimer.Dispose();
+				objHost.WaitForPlot();
+				Assert.Equal(2, objHost.Series.GetSeriesCount());
+				Assert.Equal("Ramp", objHost.Series.GetSeries(1).YAxisGroupName);
+				Assert.NotNull(objHost.Series.GetSeries(1).SeriesBitmap);
+
+				objHost.Series.GetSeries(1).IsSelected = true;
+				objHost.Area.SelectionTypeStatus = SelectionType.Series;
+				objHost.Area.Cut();
+				objHost.WaitForPlot();
+				Assert.Equal(1, objHost.Series.GetSeriesCount());
+				objHost.Area.InvokeUndoRedoOperation();
+				objHost.WaitForPlot();
+				Assert.Equal(2, objHost.Series.GetSeriesCount());
+			}
+		}
+
+		[Fact]
+		public void J8_PropertiesDialogChangesTheHitFrequencyScheme()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwPropertiesDlg>(delegate (GwPropertiesDlg p_objDialog)
+				{
+					Assert.Equal(4, p_objDialog.m_cPropertiesTbCtrl.TabCount);
+					((ComboBox)p_objDialog.m_objHitFrequencyPage.Controls.Find("m_cHfColorSchemeCmbBx", true)[0]).SelectedIndex = 2;
+					Find<Button>(p_objDialog, "m_cPropertiesDlgOKBtn").PerformClick();
+				});
+				objHost.Form.InvokePropertiesDlg();
+				objTimer.Dispose();
+				Assert.Equal(GwHitFrequency.ColorSchemeType.MONOCHROME_GRAY, objHost.Form.GetGwHitFrequencyReference().HfColorScheme);
+			}
+		}
+
+		[Fact]
+		public void J9_HitFrequencyColoursThePointsByHits()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				((MenuItem)FindMenu(objHost.Form.Menu, "&Hit Frequency")).PerformClick();
+				objHost.WaitForPlot();
+				GwHitFrequency objHitFrequency = objHost.Form.GetGwHitFrequencyReference();
+				Assert.True(objHitFrequency.IsEnabled);
+				Assert.True(objHost.Area.GetMaxHitCount() >= 1);
+				Assert.Equal(objHitFrequency.HitColor(1), objHitFrequency.HitColor(objHost.Area.GetMaxHitCount()));
+			}
+		}
+
+		/// <summary>
+		/// Mono's clipboard keeps no images, so only the copy itself and the end of the selection
+		/// are seen here.
+		/// </summary>
+		[Fact]
+		public void J10_CopyBitmapOfTheSelection()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				objHost.Area.SelectionTypeStatus = SelectionType.None;
+				SetZoomRectangle(objHost.Area, 20, 20, 120, 80);
+				objHost.Area.RectVisibleStatus = true;
+				objHost.Area.Copy();
+				Assert.False(objHost.Area.RectVisibleStatus);
+			}
+		}
+
+		[Fact]
+		public void J11_IconControlRenamesAndDeletesTheWindow()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GraphWindowControl objControl = (GraphWindowControl)objHost.Graph.SystemWindowControl;
+				objControl.GetGraphTitleTxtBox().Text = "Sines";
+				objControl.ValidateGraphTitle();
+				Assert.Equal("Sines", objHost.Graph.UserName);
+				Assert.Equal("Sines", objHost.Form.Text);
+				((MenuItem)FindMenu(Find<Button>(objControl, "m_cGraphImagebutton").ContextMenu, "Delete")).PerformClick();
+				Application.DoEvents();
+				Assert.True(objHost.Graph.IsGarbage);
+			}
+		}
+
+		[Fact]
+		public void J12_SessionFileRestoresTheWindow()
+		{
+			string sSession = Path.GetTempFileName();
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				objHost.Area.AddMarkAtCenter();
+				Session.Save(sSession, new object[] { objHost.Graph });
+			}
+			using (GraphHost objHost = new GraphHost())
+			{
+				SerializationInfo objInfo = Session.Load(sSession, typeof(Graph))[0];
+				objHost.Graph = new Graph(objInfo, new StreamingContext(StreamingContextStates.File));
+				objHost.System.AddDataWindow(objHost.Graph);
+				Assert.True(objHost.Graph.Initialize(objHost.Support, false));
+				objHost.WaitForPlot();
+				Assert.Equal("Graph A", objHost.Form.Text);
+				Assert.Equal("Wave", objHost.Series.GetSeries(0).YAxisGroupName);
+				Assert.NotNull(objHost.Form.GetGwMarksManagerReference().GetMarkByName("Mark 1"));
+				Assert.NotNull(objHost.Series.GetSeries(0).SeriesBitmap);
+			}
+			File.Delete(sSession);
+		}
+
+		[Fact]
+		public void J13_RunFilterListAndModuleChangesAreFollowed()
+		{
+			string sFile = Path.GetTempFileName();
+			File.Copy(GraphHost.AcquisitionFile, sFile, true);
+			using (GraphHost objHost = new GraphHost(sFile))
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				// The next run acquires 0x10 on Wave at every sample.
+				File.WriteAllLines(sFile, Array.ConvertAll(File.ReadAllLines(sFile), delegate (string p_sLine)
+				{
+					string[] asToken = p_sLine.Split(' ');
+					return asToken.Length == 3 && char.IsDigit(p_sLine[0]) ? asToken[0] + " " + asToken[1] + " 10" : p_sLine;
+				}));
+				objHost.Run();
+				ulong nValue = 0;
+				objHost.Series.GetSeries(0).YGwData.GetAcqData(8, ref nValue);
+				Assert.Equal(0x10ul, nValue);
+
+				LAModule objModule = (LAModule)objHost.System.DataSources[0];
+				objModule.FilterList.Add(new Filter("Wave 80", objModule, "Wave", 0x80));
+				objHost.WaitForPlot();
+				// A module removed from the system takes its series with it.
+				objHost.System.DataSources.Remove(objModule);
+				GwComponentManager.ComponentManager.DataSourceChanged(objHost.System, new Zalrotor.LogicAnalyzer.TpiNet.SystemCollectionEventArgs(objModule, false));
+				objHost.WaitForPlot();
+				Assert.Equal(0, objHost.Series.GetSeriesCount());
+				Assert.False(objHost.Support.Blocked);
+			}
+			File.Delete(sFile);
+		}
+
+		[Fact]
+		public void J14_ToolbarsHideAndShow()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				Control objCursorToolBar = Find<Control>(objHost.Area, "m_cGwCursorToolBar");
+				((MenuItem)FindMenu(objHost.Form.Menu, "&Cursor Toolbar")).PerformClick();
+				((MenuItem)FindMenu(objHost.Form.Menu, "&Graph Toolbar")).PerformClick();
+				Assert.False(objCursorToolBar.Visible);
+				Assert.False(objHost.Form.GetGwToolbar.Visible);
+				((MenuItem)FindMenu(objHost.Form.Menu, "&Cursor Toolbar")).PerformClick();
+				Assert.True(objCursorToolBar.Visible);
+			}
+		}
+
+		[Fact]
+		public void J15_HelpShowsTheGraphTopics()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				((MenuItem)FindMenu(objHost.Form.Menu, "&Graph Window Help")).PerformClick();
+				Assert.Equal((int)HelpId.OVR_Graph_window, objHost.Support.Inner.LastHelpTopic);
+				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwGotoDlg>(delegate (GwGotoDlg p_objDialog)
+				{
+					Find<Button>(p_objDialog, "m_cHelpButton").PerformClick();
+					p_objDialog.Close();
+				});
+				objHost.Area.InvokeGotoDlg();
+				objTimer.Dispose();
+				Assert.Equal((int)HelpId.OVR_Graph_window_Go_To_dialog_box, objHost.Support.Inner.LastHelpTopic);
+			}
+		}
+
+		/// <summary>
+		/// A menu item by its text, at any depth.
+		/// </summary>
+		internal static Menu FindMenu(Menu p_objMenu, string p_sText)
+		{
+			foreach (MenuItem objItem in p_objMenu.MenuItems)
+			{
+				if (objItem.Text == p_sText)
+					return objItem;
+				Menu objFound = FindMenu(objItem, p_sText);
+				if (objFound != null)
+					return objFound;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The rectangle dragged over the plot, as the mouse leaves it.
+		/// </summary>
+		internal static void SetZoomRectangle(DataDisplayArea p_objArea, int p_nX1, int p_nY1, int p_nX2, int p_nY2)
+		{
+			Type objType = typeof(DataDisplayArea);
+			System.Reflection.BindingFlags eFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			objType.GetField("m_nZoomX1", eFlags).SetValue(p_objArea, p_nX1);
+			objType.GetField("m_nZoomY1", eFlags).SetValue(p_objArea, p_nY1);
+			objType.GetField("m_nZoomX2", eFlags).SetValue(p_objArea, p_nX2);
+			objType.GetField("m_nZoomY2", eFlags).SetValue(p_objArea, p_nY2);
+		}
+	}
+}

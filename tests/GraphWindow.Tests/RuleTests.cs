@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using CommLib.Enums;
+using GraphWindow.Forms;
+using GraphWindow.Model;
+using Xunit;
+using Zalrotor.LogicAnalyzer.Common;
+
+namespace GraphWindow.Tests
+{
+	/// <summary>
+	/// The rules the jobs rest on and their error paths.
+	/// </summary>
+	public class RuleTests
+	{
+		private static string StatusText(GwGraphWindowForm p_objForm)
+		{
+			foreach (Control objControl in p_objForm.Controls)
+				if (objControl is StatusBar)
+					return ((StatusBar)objControl).Panels[0].Text;
+			return null;
+		}
+
+		[Fact]
+		public void PixelReadsBackAsTheValueInTheAxisRadix()
+		{
+			using (GraphHost objHost = new GraphHost())
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+				// The pixel of sample 8, value 228.
+				int nX = (int)Math.Round(17 + 8 * 40 / objProperties.XaxisValuePerDiv);
+				int nY = (int)Math.Round(objHost.Area.DisplayAreaPictureBoxHeight + 10 - 228 * 40 / objProperties.YaxisValuePerDiv);
+				objHost.Form.UpdateXYValues(nX, nY, false);
+				Assert.Equal("X: 8   Y: 228", StatusText(objHost.Form));
+				objProperties.YaxisReadoutRadix = GwProperties.STR_AXIS_READOUT_RADIX_HEX;
+				objHost.Form.UpdateXYValues(nX, nY, false);
+				Assert.Equal("X: 8   Y: E4", StatusText(objHost.Form));
+			}
+		}
+
+		[Fact]
+		public void ZoomPreviousStepsBackOneZoomAtATime()
+		{
+			using (GraphHost objHost = new GraphHost())
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+				double dAll = objProperties.XaxisValuePerDiv;
+				objHost.Area.InvokeHorizontalZoomInOperation();
+				double dFirst = objProperties.XaxisValuePerDiv;
+				objHost.Area.InvokeHorizontalZoomInOperation();
+				objHost.WaitForPlot();
+				Assert.True(objProperties.XaxisValuePerDiv < dFirst && dFirst < dAll);
+				objHost.Area.ZoomToPreviousState();
+				Assert.Equal(dFirst, objProperties.XaxisValuePerDiv);
+				objHost.Area.ZoomToPreviousState();
+				Assert.Equal(dAll, objProperties.XaxisValuePerDiv);
+				// The first state stays: one more step changes nothing.
+				objHost.Area.ZoomToPreviousState();
+				objHost.WaitForPlot();
+				Assert.Equal(dAll, objProperties.XaxisValuePerDiv);
+			}
+		}
+
+		[Fact]
+		public void UndoAfterDeletingASeriesRestoresIt()
+		{
+			using (GraphHost objHost = new GraphHost())
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				objHost.Series.GetSeries(0).IsSelected = true;
+				objHost.Area.SelectionTypeStatus = SelectionType.Series;
+				objHost.Area.Delete();
+				objHost.WaitForPlot();
+				Assert.Equal(0, objHost.Series.GetSeriesCount());
+				objHost.Area.InvokeUndoRedoOperation();
+				objHost.WaitForPlot();
+				Assert.Equal("Wave", objHost.Series.GetSeries(0).YAxisGroupName);
+				Assert.NotNull(objHost.Series.GetSeries(0).SeriesBitmap);
+			}
+		}
+
+		[Fact]
+		public void EmptyAcquisitionPlotsNothingAndReleasesTheRun()
+		{
+			string sFile = Path.GetTempFileName();
+			File.WriteAllLines(sFile, Array.FindAll(File.ReadAllLines(GraphHost.AcquisitionFile),
+				delegate (string p_sLine) { return p_sLine.Length == 0 || !char.IsDigit(p_sLine[0]); }));
+			using (GraphHost objHost = new GraphHost(sFile))
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				GwSeries objSeries = objHost.Series.GetSeries(0);
+				Assert.False(objSeries.IsDataAvailable);
+				Assert.Null(objSeries.SeriesBitmap);
+				Assert.False(objHost.Support.Blocked);
+			}
+			File.Delete(sFile);
+		}
+
+		[Fact]
+		public void DuplicateWindowNameIsRefused()
+		{
+			using (GraphHost objHost = new GraphHost())
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				string sMessage = null;
+
+				// The wizard of a second window keeps asking for a name another window has.
+				Graph objSecond = new Graph();
+				objHost.System.AddDataWindow(objSecond);
+				Timer objTimer = GraphHost.OnDialog<GraphWindow.Dialogs.GwNewGraphWindowWizard>(delegate (GraphWindow.Dialogs.GwNewGraphWindowWizard p_objWizard)
+				{
+					Timer objBoxTimer = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
+					GraphHost.Choose(0, null, "Ramp", "Graph A")(p_objWizard);
+					objBoxTimer.Dispose();
+					Assert.True(p_objWizard.Visible);
+					p_objWizard.DialogResult = DialogResult.Cancel;
+				});
+				Assert.False(objSecond.Initialize(objHost.Support, true));
+				objTimer.Dispose();
+				Assert.Contains("duplicate", sMessage);
+
+				// Renaming the window to that name from its icon restores its name.
+				objHost.System.RemoveDataWindow(objSecond);
+				objHost.System.AddDataWindow(new NamedWindow("Other"));
+				GraphWindowControl objControl = (GraphWindowControl)objHost.Graph.SystemWindowControl;
+				objControl.GetGraphTitleTxtBox().Text = "Other";
+				sMessage = null;
+				objTimer = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
+				objControl.ValidateGraphTitle();
+				objTimer.Dispose();
+				Assert.Contains("duplicate", sMessage);
+				Assert.Equal("Graph A", objHost.Graph.UserName);
+				Assert.Equal("Graph A", objControl.GetGraphTitleTxtBox().Text);
+			}
+		}
+
+		/// <summary>
+		/// Another data window of the system.
+		/// </summary>
+		private class NamedWindow : IDataWindow
+		{
+			private readonly string m_sUserName;
+
+			public NamedWindow(string p_sUserName)
+			{
+				m_sUserName = p_sUserName;
+			}
+
+			public string UserName
+			{
+				get { return m_sUserName; }
+			}
+		}
+	}
+}
