@@ -436,11 +436,14 @@ namespace GraphWindow.Forms
         }
 
         /// <summary>
-        /// Pixels from the left bar's top edge to the top of the plot.
+        /// Pixels from the left bar's top edge to the top of the data: the left bar runs bottom to
+        /// top, so data lower than the plot starts below the plot's top.
         /// </summary>
         private int GetLeftMarkBarDefaultDataAreaOffset()
         {
-            return m_cDisplayAreaPictureBox.Top - m_cLeftMarkBarCtrl.Top + DisplayLayout.YGraticuleOffset;
+            int nDataHeight = (int)Math.Round(m_dYRange / m_objGwProperties.YaxisValuePerDiv * m_nYPixelPerDiv);
+            return m_cDisplayAreaPictureBox.Top - m_cLeftMarkBarCtrl.Top + DisplayLayout.YGraticuleOffset
+                + Math.Max(0, DisplayAreaPictureBoxHeight - nDataHeight);
         }
 
         /// <summary>
@@ -448,7 +451,7 @@ namespace GraphWindow.Forms
         /// </summary>
         private int GetLeftMarkBarEndSkip()
         {
-            return m_cLeftMarkBarCtrl.DataAreaWidth - GetLeftMarkBarDefaultDataAreaOffset() - DisplayAreaPictureBoxHeight;
+            return m_cLeftMarkBarCtrl.DataAreaWidth - (m_cDisplayAreaPictureBox.Top - m_cLeftMarkBarCtrl.Top + DisplayLayout.YGraticuleOffset) - DisplayAreaPictureBoxHeight;
         }
 
         /// <summary>
@@ -456,7 +459,7 @@ namespace GraphWindow.Forms
         /// </summary>
         private int GetLeftMarkBarDefaultSkip()
         {
-            return GetLeftMarkBarDefaultDataAreaOffset() + GetLeftMarkBarEndSkip();
+            return m_cLeftMarkBarCtrl.DataAreaWidth - DisplayAreaPictureBoxHeight;
         }
 
         #endregion

@@ -346,9 +346,9 @@ namespace GraphWindow.Forms {
                 if (m_cLeftMarkBarCtrl.GetMarkShowHairlineByIndex(nIdx)) {
                     pen = new Pen(objColor, 1);
                     pen.DashStyle = eLineStyle;
-                    nPosY = m_cLeftMarkBarCtrl.GetHairlinePositionForIdx(nIdx);
-                    // Left-mark positions are already in control coordinates. They must fall
-                    // within the 10-pixel top margin plus the height plus 2.
+                    // Left-mark positions count from the bar's data area; in the picture box they
+                    // must fall within the 10-pixel top margin plus the height plus 2.
+                    nPosY = m_cLeftMarkBarCtrl.GetHairlinePositionForIdx(nIdx) + GetLeftMarkBarDataAreaOffset() - (m_cDisplayAreaPictureBox.Top - m_cLeftMarkBarCtrl.Top);
                     if ((((nPosY >= 10) && (nPosY < (DisplayAreaPictureBoxHeight + 10 + 2)))) == true) {
                         g.DrawLine(pen, 0, nPosY, 17 + DisplayAreaPictureBoxWidth, nPosY);
                     }

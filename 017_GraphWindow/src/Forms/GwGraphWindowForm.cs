@@ -1078,15 +1078,34 @@ namespace GraphWindow.Forms
 		}
 
 		/// <summary>
-		/// A new size of the plot area needs a new graticule and new bitmaps.
+		/// A new size of the plot area needs a new graticule and new bitmaps; they are made once the
+		/// layout is done, when the mark bars have their new size too.
 		/// </summary>
 		private void GwGraphWindowForm_Resize(object sender, EventArgs e)
 		{
 			if (m_objGwSeriesManager == null || WindowState == FormWindowState.Minimized)
 				return;
+			if (IsHandleCreated)
+				BeginInvoke(new MethodInvoker(FollowPlotSize));
+			else
+				FollowPlotSize();
+		}
+
+		private void FollowPlotSize()
+		{
+			if (m_objGwSeriesManager == null || IsDisposed)
+				return;
 			m_cDataDisplayArea.DrawGraticuleBitmap();
 			if (m_objGwSeriesManager.IsDataAvailableInSingleSeries() && m_cDataDisplayArea.CanUnblockRun())
+			{
 				m_cDataDisplayArea.ReDrawPlot();
+				return;
+			}
+			// While the data is processed the plot follows later; the visible range and the mark
+			// bars follow the new size now.
+			m_cDataDisplayArea.UpdateDisplayAreaXScroll(m_cDataDisplayArea.HScrollValue, true);
+			m_cDataDisplayArea.UpdateDisplayAreaYScroll(m_cDataDisplayArea.VScrollValue, true);
+			m_cDataDisplayArea.SetMarkRanges();
 		}
 
 		private void GwGraphWindowForm_Closed(object sender, EventArgs e)
