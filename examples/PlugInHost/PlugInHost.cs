@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using CommLib.Enums;
 using Zalrotor.LogicAnalyzer.PlugIn;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using TlaHost;
@@ -59,12 +60,23 @@ namespace PlugInHost
 
 			if (iPlugIn is IImportExportPlugIn)
 			{
-				string sModule = ((LAModule)objSystem.DataSources[0]).UserName;
+				IImportExportPlugIn iImportExport = (IImportExportPlugIn)iPlugIn;
+				LAModule objModule = (LAModule)objSystem.DataSources[0];
+				iImportExport.ImportHelpID = (int)HelpId.OVR_Channel_Setup_Import_dialog_box;
+				iImportExport.ExportHelpID = (int)HelpId.OVR_Channel_Setup_Export_dialog_box;
 				if (sDialog == "import")
-					((IImportExportPlugIn)iPlugIn).OpenImportDialog(sModule, null);
+					iImportExport.OpenImportDialog(objModule.UserName, null);
 				else
-					((IImportExportPlugIn)iPlugIn).OpenExportDialog(sModule, null);
+					iImportExport.OpenExportDialog(objModule.UserName, null);
 				iPlugIn.Dispose();
+				// The host's setup window would show the module's groups now; here they are listed.
+				foreach (ChannelGroup objGroup in objModule.Grouping.Groups)
+				{
+					Console.Write(objGroup.Name + ":");
+					for (short b = 0; b < objGroup.NumberOfBits; b++)
+						Console.Write(" " + objGroup.BitOfGroup(b).HardwareName + "=" + objGroup.BitOfGroup(b).Name);
+					Console.WriteLine();
+				}
 				return 0;
 			}
 			if (iPlugIn is IDataWindowPlugIn)
