@@ -320,25 +320,20 @@ namespace STACKEDITLib {
     /// signatures must stay identical to the matching event methods.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _DStackEditEvents_OnProtocolDblClkEventHandler([MarshalAs(UnmanagedType.BStr)] string p_strProtocolFileName);
     
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _DStackEditEvents_OnProtocolSelectEventHandler([MarshalAs(UnmanagedType.BStr)] string p_bstrProtocolInfo);
     
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _DStackEditEvents_OnShowHelpEventHandler(int p_nHelpID);
 
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _DStackEditEvents_OnStackEditRDownEventHandler([MarshalAs(UnmanagedType.BStr)] string p_strOnStackEditRClick);
     
     /// <summary>
     /// The int flag mirrors OnStackModified. Any nonzero value means modified.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _DStackEditEvents_OnStackModifiedEventHandler(int p_bModifiedFlag);
 }

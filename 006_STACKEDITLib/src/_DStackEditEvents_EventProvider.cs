@@ -366,7 +366,7 @@ namespace STACKEDITLib {
         public void Dispose() {
             // This runs the Finalize cleanup directly. SuppressFinalize then keeps the garbage
             // collector from running it a second time.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -91,7 +91,7 @@ namespace PROTOCOLINFOLib
 		public void Dispose()
 		{
 			// Cleanup runs here, then finalization is suppressed so it does not run a second time.
-			Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 	}

@@ -332,7 +332,7 @@ namespace MultiColTreeCtrlLib {
         /// Runs Finalize now, then tells the garbage collector not to call it a second time.
         /// </summary>
         public void Dispose() {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }
