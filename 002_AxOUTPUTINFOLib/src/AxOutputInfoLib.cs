@@ -9,7 +9,7 @@ namespace AxOUTPUTINFOLib
     [ClsidAttribute("{1510b4e1-9387-45b3-8e7e-ce5859722813}")]
     [DefaultEventAttribute("OnErrorSelect")]
     [DesignTimeVisibleAttribute(true)]
-    public class AxOutputInfo : AxHost
+    public class AxOutputInfo : AxStandIn.AxHostShim
     {
         private OUTPUTINFOLib._DOutputInfo ocx;
         private AxOutputInfoEventMulticaster eventMulticaster;

@@ -14,7 +14,7 @@ namespace AxPROTOCOLEDITLib
 	[DefaultEvent("OnFileClose")]
 	[AxHost.Clsid("{11180e71-0583-4ed9-a393-70506ce68fcc}")]
 	[DesignTimeVisible(true)]
-	public class AxProtocolEdit : AxHost
+	public class AxProtocolEdit : AxStandIn.AxHostShim
 	{
 		/// <summary>
 		/// Stays null until AttachInterfaces succeeds; every wrapper method checks it first and

@@ -80,7 +80,7 @@ namespace AxSTACKEDITLib
   [System.Windows.Forms.AxHost.Clsid("{d04b7bf0-12ff-4d10-a51f-37132797014e}")]
   [System.ComponentModel.DesignTimeVisible(true)]
   [System.ComponentModel.DefaultEvent("OnProtocolSelect")]
-  public class AxStackEdit : System.Windows.Forms.AxHost
+  public class AxStackEdit : AxStandIn.AxHostShim
   {
     
     // the wrapped ActiveX control instance

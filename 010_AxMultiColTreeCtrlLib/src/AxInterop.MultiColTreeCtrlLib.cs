@@ -7,7 +7,7 @@ namespace AxMultiColTreeCtrlLib
 	[System.ComponentModel.DesignTimeVisibleAttribute(true), 
 	 System.ComponentModel.DefaultEventAttribute("OnCheckBoxClick"), 
 	 System.Windows.Forms.AxHost.ClsidAttribute("{620a1cf3-f5a6-4cf8-ae5c-402d4b31dcec}")]
-	public class AxMultiColTreeCtrl : System.Windows.Forms.AxHost
+	public class AxMultiColTreeCtrl : AxStandIn.AxHostShim
 	{
 		/// <summary>
 		/// Set only by AttachInterfaces. Every method checks it first, so calls made before the
