@@ -344,7 +344,6 @@ namespace PDE.Forms
             this.menuItem13,
             this.m_cPdeMenuEditCompile});
             this.m_cPdeMenuEdit.Text = "&Edit";
-            this.m_cPdeMenuEdit.Popup += new EventHandler(m_cPdeMenuEditCopy_Click);
             // 
             // m_cPdeMenuEditUndo
             // 
@@ -1070,6 +1069,7 @@ namespace PDE.Forms
             m_cPdeMenuEditReplace.Enabled = p_bFileOpen;
 
             m_cPdeToolBarButtonSetFont.Enabled = p_bFileOpen;
+            m_cPdeMenuViewSetFont.Enabled = p_bFileOpen;
 
             m_cPdeMenuEditSelectAll.Enabled = p_bFileOpen;
             m_cPdeMenuEditCompile.Enabled = p_bFileOpen;
@@ -1666,6 +1666,7 @@ namespace PDE.Forms
         private void m_cPdeMenuStackImport_Click(object sender, System.EventArgs e)
         {
             m_cPdeStackEditorPane.Import();
+            EnableDisableStackMenuItems();
         }
 
         //=========================================================================
@@ -1714,6 +1715,7 @@ namespace PDE.Forms
             m_cPdeStackEditorPane.DeleteStack();
             // After a delete, this checks whether the open stack has to be closed as well.
             m_cPdeStackEditorPane.CheckStackClose();
+            EnableDisableStackMenuItems();
         }
 
         //=========================================================================
@@ -2160,8 +2162,8 @@ namespace PDE.Forms
             // Get whatever is in the clipboard
             p_objIDataObj = Clipboard.GetDataObject();
 
-            // Check whether the clipboard holds text
-            if (p_objIDataObj.GetDataPresent(DataFormats.StringFormat))
+            // Check whether the clipboard holds text (an empty clipboard may give no data object)
+            if (p_objIDataObj != null && p_objIDataObj.GetDataPresent(DataFormats.StringFormat))
             {
                 return true;
             }
