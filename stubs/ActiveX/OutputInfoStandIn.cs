@@ -50,8 +50,9 @@ namespace AxStandIn
 		/// </summary>
 		private void SelectError()
 		{
-			int l_nLine = m_cText.GetLineFromCharIndex(m_cText.SelectionStart);
-			string[] l_sLines = m_cText.Lines;
+			string l_sText = m_cText.Text;
+			int l_nLine = l_sText.Substring(0, Math.Min(m_cText.SelectionStart, l_sText.Length)).Split('\n').Length - 1;
+			string[] l_sLines = l_sText.Replace("\r\n", "\n").Split('\n');
 
 			if (l_nLine < 0 || l_nLine >= l_sLines.Length)
 			{

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -41,13 +42,76 @@ namespace AxStandIn
 		#region Pages
 
 		/// <summary>
-		/// One open protocol: its file (null while untitled) and its text.
+		/// One open protocol: its file (null while untitled), its text and the texts it had before
+		/// each change, for Undo.
 		/// </summary>
 		private class ProtocolPage : TabPage
 		{
 			public string FilePath;
 			public string Title;
 			public TextBox Editor;
+			public Stack<string> UndoTexts = new Stack<string>();
+			public string LastText;
+			public bool InCommand = false;
+
+			/// <summary>
+			/// Keeps the text before a change made by typing; a command keeps it itself, once.
+			/// </summary>
+			public void TextChanged()
+			{
+				if (!InCommand)
+				{
+					UndoTexts.Push(LastText);
+				}
+				LastText = Editor.Text;
+				ShowTitle();
+			}
+
+			/// <summary>
+			/// Runs a command changing the text as one change to undo.
+			/// </summary>
+			public void Change(Action<TextBox> p_objCommand)
+			{
+				string l_sBefore = Editor.Text;
+				InCommand = true;
+				try
+				{
+					p_objCommand(Editor);
+				}
+				finally
+				{
+					InCommand = false;
+				}
+				if (Editor.Text != l_sBefore)
+				{
+					UndoTexts.Push(l_sBefore);
+					LastText = Editor.Text;
+				}
+			}
+
+			/// <summary>
+			/// Puts back the text as it was before the last change.
+			/// </summary>
+			public void Undo()
+			{
+				if (UndoTexts.Count == 0)
+				{
+					return;
+				}
+				InCommand = true;
+				try
+				{
+					Editor.Text = UndoTexts.Pop();
+					Editor.Modified = true;
+					Editor.Select(Editor.TextLength, 0);
+				}
+				finally
+				{
+					InCommand = false;
+				}
+				LastText = Editor.Text;
+				ShowTitle();
+			}
 
 			public string DocumentName
 			{
@@ -82,13 +146,14 @@ namespace AxStandIn
 			l_cEditor.Modified = false;
 			l_cEditor.Select(0, 0);
 			l_cEditor.ModifiedChanged += delegate { l_cPage.ShowTitle(); };
-			l_cEditor.TextChanged += delegate { l_cPage.ShowTitle(); };
+			l_cEditor.TextChanged += delegate { l_cPage.TextChanged(); };
 			l_cEditor.MouseDown += new MouseEventHandler(Text_MouseDown);
 			l_cEditor.KeyDown += new KeyEventHandler(Text_KeyDown);
 
 			l_cPage.FilePath = p_sFilePath;
 			l_cPage.Title = p_sTitle;
 			l_cPage.Editor = l_cEditor;
+			l_cPage.LastText = l_cEditor.Text;
 			l_cPage.Controls.Add(l_cEditor);
 			l_cPage.ShowTitle();
 			m_cPages.TabPages.Add(l_cPage);
@@ -111,7 +176,8 @@ namespace AxStandIn
 
 		private int WritePage(ProtocolPage p_cPage, string p_sFilePath)
 		{
-			File.WriteAllText(p_sFilePath, p_cPage.Editor.Text);
+			// The text box keeps its lines apart by CR LF; the file gets the system's line end.
+			File.WriteAllText(p_sFilePath, p_cPage.Editor.Text.Replace("\r\n", "\n").Replace("\n", Environment.NewLine));
 			p_cPage.FilePath = Path.GetFullPath(p_sFilePath);
 			p_cPage.Title = Path.GetFileName(p_sFilePath);
 			p_cPage.Editor.Modified = false;
@@ -294,9 +360,22 @@ namespace AxStandIn
 			return 0;
 		}
 
+		/// <summary>
+		/// Runs p_objCommand on the text shown as one change to undo; 1 when no protocol is open.
+		/// </summary>
+		private int ChangeText(Action<TextBox> p_objCommand)
+		{
+			if (ActivePage == null)
+			{
+				return 1;
+			}
+			ActivePage.Change(p_objCommand);
+			return 0;
+		}
+
 		public int Cut()
 		{
-			return OnText(p_cText => p_cText.Cut());
+			return ChangeText(p_cText => p_cText.Cut());
 		}
 
 		public int Copy()
@@ -306,12 +385,20 @@ namespace AxStandIn
 
 		public int Paste()
 		{
-			return OnText(p_cText => p_cText.Paste());
+			return ChangeText(p_cText => p_cText.Paste());
 		}
 
+		/// <summary>
+		/// Puts back the text as it was before the last change.
+		/// </summary>
 		public int Undo()
 		{
-			return OnText(p_cText => p_cText.Undo());
+			if (ActivePage == null)
+			{
+				return 1;
+			}
+			ActivePage.Undo();
+			return 0;
 		}
 
 		/// <summary>
@@ -319,7 +406,7 @@ namespace AxStandIn
 		/// </summary>
 		public int Clear()
 		{
-			return OnText(p_cText => p_cText.SelectedText = "");
+			return ChangeText(p_cText => p_cText.SelectedText = "");
 		}
 
 		public int SelectAll()
@@ -385,8 +472,7 @@ namespace AxStandIn
 					return 1;
 				}
 				l_objText.Append(l_sText, l_nFrom, l_sText.Length - l_nFrom);
-				l_cText.SelectAll();
-				l_cText.SelectedText = l_objText.ToString();
+				ActivePage.Change(p_cText => { p_cText.Text = l_objText.ToString(); p_cText.Modified = true; });
 				return 0;
 			}
 		}
@@ -484,13 +570,13 @@ namespace AxStandIn
 		}
 
 		/// <summary>
-		/// The faults of p_sText: a bracket closed without being opened or by the wrong kind, a
-		/// bracket never closed, a double-quoted string not closed on its line.
+		/// The faults of p_sText, by line: a bracket closed without being opened, a bracket left
+		/// open (reported where it was opened), a double-quoted string not closed on its line.
 		/// </summary>
 		public static List<string> Check(string p_sName, string p_sText)
 		{
-			List<string> l_objErrors = new List<string>();
-			Stack<KeyValuePair<char, int>> l_objOpen = new Stack<KeyValuePair<char, int>>();
+			List<KeyValuePair<int, string>> l_objErrors = new List<KeyValuePair<int, string>>();
+			List<KeyValuePair<char, int>> l_objOpen = new List<KeyValuePair<char, int>>();
 			string[] l_sLines = p_sText.Replace("\r\n", "\n").Split('\n');
 			const string OPENERS = "([{";
 			const string CLOSERS = ")]}";
@@ -520,39 +606,40 @@ namespace AxStandIn
 					}
 					else if (OPENERS.IndexOf(c) >= 0)
 					{
-						l_objOpen.Push(new KeyValuePair<char, int>(c, l_nLine));
+						l_objOpen.Add(new KeyValuePair<char, int>(c, l_nLine));
 					}
 					else if (CLOSERS.IndexOf(c) >= 0)
 					{
 						char l_cOpener = OPENERS[CLOSERS.IndexOf(c)];
-						if (l_objOpen.Count == 0)
+						int l_nMatch = l_objOpen.FindLastIndex(p_objOpen => p_objOpen.Key == l_cOpener);
+						if (l_nMatch < 0)
 						{
-							l_objErrors.Add(Error(p_sName, l_nLine, "'" + c + "' without a matching '" + l_cOpener + "'"));
+							l_objErrors.Add(new KeyValuePair<int, string>(l_nLine, "'" + c + "' without a matching '" + l_cOpener + "'"));
+							continue;
 						}
-						else if (l_objOpen.Peek().Key != l_cOpener)
+						for (int l_nOpen = l_nMatch + 1; l_nOpen < l_objOpen.Count; l_nOpen++)
 						{
-							KeyValuePair<char, int> l_objLast = l_objOpen.Pop();
-							l_objErrors.Add(Error(p_sName, l_nLine, "'" + c + "' closes the '" + l_objLast.Key + "' opened on line " + l_objLast.Value));
+							l_objErrors.Add(new KeyValuePair<int, string>(l_objOpen[l_nOpen].Value, "'" + l_objOpen[l_nOpen].Key + "' not closed before the '" + c + "' on line " + l_nLine));
 						}
-						else
-						{
-							l_objOpen.Pop();
-						}
+						l_objOpen.RemoveRange(l_nMatch, l_objOpen.Count - l_nMatch);
 					}
 				}
 				if (l_bInString)
 				{
-					l_objErrors.Add(Error(p_sName, l_nLine, "string not closed on its line"));
+					l_objErrors.Add(new KeyValuePair<int, string>(l_nLine, "string not closed on its line"));
 				}
 			}
-
-			KeyValuePair<char, int>[] l_objUnclosed = l_objOpen.ToArray();
-			Array.Reverse(l_objUnclosed);
-			foreach (KeyValuePair<char, int> l_objBracket in l_objUnclosed)
+			foreach (KeyValuePair<char, int> l_objBracket in l_objOpen)
 			{
-				l_objErrors.Add(Error(p_sName, l_objBracket.Value, "'" + l_objBracket.Key + "' never closed"));
+				l_objErrors.Add(new KeyValuePair<int, string>(l_objBracket.Value, "'" + l_objBracket.Key + "' never closed"));
 			}
-			return l_objErrors;
+
+			List<string> l_sErrors = new List<string>();
+			foreach (KeyValuePair<int, string> l_objError in l_objErrors.OrderBy(p_objError => p_objError.Key))
+			{
+				l_sErrors.Add(Error(p_sName, l_objError.Key, l_objError.Value));
+			}
+			return l_sErrors;
 		}
 
 		private static string Error(string p_sName, int p_nLine, string p_sText)

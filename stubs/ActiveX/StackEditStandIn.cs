@@ -120,19 +120,21 @@ namespace AxStandIn
 		}
 
 		/// <summary>
-		/// Writes a stack file; a protocol in the stack's folder or below is written relative to it.
+		/// Writes a stack file, each protocol's path relative to the stack's folder where it can
+		/// be, so the two folders can move together.
 		/// </summary>
 		private static void WriteStack(string p_sStackPath, List<StackEntry> p_objEntries)
 		{
-			string l_sFolder = Path.GetDirectoryName(Path.GetFullPath(p_sStackPath)) + Path.DirectorySeparatorChar;
+			Uri l_objFolder = new Uri(Path.GetDirectoryName(Path.GetFullPath(p_sStackPath)) + Path.DirectorySeparatorChar);
 			StringBuilder l_objText = new StringBuilder();
 
 			foreach (StackEntry l_objEntry in p_objEntries)
 			{
 				string l_sFile = l_objEntry.File;
-				if (l_sFile.StartsWith(l_sFolder))
+				Uri l_objRelative = l_objFolder.MakeRelativeUri(new Uri(l_sFile));
+				if (!l_objRelative.IsAbsoluteUri)
 				{
-					l_sFile = l_sFile.Substring(l_sFolder.Length);
+					l_sFile = Uri.UnescapeDataString(l_objRelative.ToString()).Replace('/', Path.DirectorySeparatorChar);
 				}
 				l_objText.Append(l_sFile);
 				if (l_objEntry.Setup.Length > 0)
