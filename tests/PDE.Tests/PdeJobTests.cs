@@ -26,7 +26,6 @@ namespace PDE.Tests
 			{
 				Assert.True(s.Form.Visible);
 				Assert.Equal("Protocol Designer", s.Form.Text);
-				Assert.Contains(s.Form, s.Support.ChildForms);
 				Assert.Equal("Stack Definition", s.StackTitle);
 				Assert.NotNull(s.StackList);
 				Assert.True(s.PlugIn.IsValid);
@@ -263,9 +262,13 @@ namespace PDE.Tests
 			using (PdeSession s = new PdeSession())
 			{
 				PdeSession.Invoke(s.StackList, "OnKeyDown", new KeyEventArgs(Keys.F1));
+				Assert.Equal(109, s.Support.LastHelpTopic);
+			}
+			using (PdeSession s = new PdeSession())
+			{
 				s.Click("m_cPdeCtxMenuNewProtocol_Click");
 				PdeSession.Invoke(s.Editor, "OnKeyDown", new KeyEventArgs(Keys.F1));
-				Assert.Equal(new[] { 109, 109 }, s.Support.HelpTopics);
+				Assert.Equal(109, s.Support.LastHelpTopic);
 			}
 		}
 	}

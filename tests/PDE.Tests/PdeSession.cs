@@ -1,4 +1,4 @@
-// Test helper: a Protocol Designer opened through Pde.Initialize on a plain plug-in support, over
+// Test helper: a Protocol Designer opened through Pde.Initialize on the host stand-in, over
 // a folder of stack and protocol files made for the test. The stand-ins' dialogs are answered from
 // queues, as the user would answer them.
 using System;
@@ -10,35 +10,12 @@ using AxStandIn;
 using Microsoft.Win32;
 using PDE.Forms;
 using Xunit;
-using Zalrotor.LogicAnalyzer.TpiNet;
+using TlaHost;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PDE.Tests
 {
-	/// <summary>
-	/// The host's plug-in support as far as the Protocol Designer uses it.
-	/// </summary>
-	public class TestSupport : ITlaPlugInSupport
-	{
-		public List<int> HelpTopics = new List<int>();
-		public List<Form> ChildForms = new List<Form>();
-
-		public void TopLevelFormToChild(Form form) { ChildForms.Add(form); }
-		public void ShowHelpTopic(int topicId, string helpFile) { HelpTopics.Add(topicId); }
-
-		public ITlaSystem System { get { throw new NotSupportedException(); } }
-		public object GetService(Type serviceType) { throw new NotSupportedException(); }
-		public PlugInSavedInfo GetSavedData(string filePath, Type plugInType) { throw new NotSupportedException(); }
-		public void ShowOpenDialog(string title, string filter, ref string fileName) { throw new NotSupportedException(); }
-		public void ShowSaveDialog(string title, string filter, ref string fileName) { throw new NotSupportedException(); }
-		public void ShowAddDataSourceDialog() { throw new NotSupportedException(); }
-		public void BlockRun(object blocker) { }
-		public void UnblockRun(object blocker) { }
-		public event EventHandler SystemIdle { add { } remove { } }
-		public string DataWindowPath { get { return ""; } }
-	}
-
 	public class PdeSession : IDisposable
 	{
 		public const string UDP_TEXT = "protocol UDP {\n    field src[16];\n    field dst[16;\n    field name = \"open;\n}\n";
@@ -46,7 +23,7 @@ namespace PDE.Tests
 		public string Folder;
 		public string ProtocolsPath;
 		public string StacksPath;
-		public TestSupport Support = new TestSupport();
+		public PlugInSupport Support = new PlugInSupport(new TlaSystem(null));
 		public Pde PlugIn;
 		public PdeMainForm Form;
 
