@@ -641,7 +641,7 @@ namespace AxStandIn
 				MinimizeBox = false;
 				MaximizeBox = false;
 				ShowInTaskbar = false;
-				StartPosition = FormStartPosition.CenterParent;
+				StartPosition = FormStartPosition.CenterScreen;
 				ClientSize = new Size(320, 220);
 
 				Label l_cPrompt = new Label();

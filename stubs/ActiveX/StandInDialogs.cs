@@ -99,7 +99,7 @@ namespace AxStandIn
 			MinimizeBox = false;
 			MaximizeBox = false;
 			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
+			StartPosition = FormStartPosition.CenterScreen;
 			ClientSize = new Size(360, (p_sSecondPrompt == null) ? 84 : 128);
 
 			m_cAnswer = AddLine(p_sPrompt, p_sAnswer, ref l_nTop);

@@ -218,6 +218,7 @@ namespace PDE.Tests
 				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
 
 				s.Click("m_cPdeMenuEditCompile_Click");
+				Assert.True(PdeSession.Find<PDE.Forms.PdeViewOutput>(s.Form).Height >= 136);
 				string l_sError = s.ProtocolsPath + "udp.tpa(3): error: '[' not closed before the '}' on line 5";
 				Assert.Contains(l_sError, s.OutputText.Lines);
 				Assert.Contains(s.ProtocolsPath + "udp.tpa(4): error: string not closed on its line", s.OutputText.Lines);

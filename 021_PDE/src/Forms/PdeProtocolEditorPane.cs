@@ -31,7 +31,7 @@ namespace PDE.Forms
 		/// <summary>
 		/// Splitter top edge remembered when last set; ShowHideOutputInfo sizes the results pane as
 		/// Height minus this. With the designer values it starts at 348, so in a 488-high pane the
-		/// results pane gets 488 - 348 = 140.
+		/// results pane gets 488 - 348 = 140; at Load it is read again where docking placed it.
 		/// </summary>
 		private int m_nSplitterY = -1;
 
@@ -110,6 +110,7 @@ namespace PDE.Forms
 																		  this.m_cPdeProtocolEditorOutput});
 			this.Name = "PdeProtocolEditorPane";
 			this.Size = new System.Drawing.Size(480, 488);
+			this.Load += new System.EventHandler(this.PdeProtocolEditorPane_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -396,6 +397,11 @@ namespace PDE.Forms
 			m_cPdeViewProtocolEdit.SetMainFormObject(p_pPdeMainForm);
 		}
 		#region Event Handlers
+		private void PdeProtocolEditorPane_Load(object p_objSender, System.EventArgs p_objE)
+		{
+			m_nSplitterY = m_cPdeProtocolsplitter.Location.Y;
+		}
+
 		private void m_cPdeProtocolsplitter_SplitterMoved(object p_objSender, System.Windows.Forms.SplitterEventArgs p_objE)
 		{
 			m_nSplitterY = m_cPdeProtocolsplitter.Location.Y;

@@ -16,8 +16,9 @@ namespace PDE.Forms
 		// Member variables.
         private System.Windows.Forms.Splitter m_cStackEditSplitter;
 		/// <summary>
-		/// Splitter top edge, set in Initialize and whenever the splitter moves;
-		/// ShowHideProtocolInfo derives the details pane height from it, e.g. 488 - 348 = 140.
+		/// Splitter top edge, set in Initialize (again at Load, once docking has placed it) and
+		/// whenever the splitter moves; ShowHideProtocolInfo derives the details pane height from
+		/// it, e.g. 488 - 348 = 140.
 		/// </summary>
 		private int m_nSplitterY = -1;
 		/// <summary>
@@ -183,6 +184,7 @@ namespace PDE.Forms
             // not to the details pane.
             m_cPdeViewStackEdit.Focus();
             m_cPdeViewStackEdit.Select();
+            Initialize();
 		}
 
 		#region Methods
