@@ -1,7 +1,7 @@
 // Stands in for the part of System.Windows.Forms.AxHost that Mono does not have. Mono's AxHost
 // throws when its handle is created (there is no COM to create the native control), and the
 // finalizer of its ConnectionPointCookie kills the process. The AxImp wrappers of the vendor's
-// controls (002, 003, 004, 010, 024) derive from this class instead of AxHost. It creates the
+// controls (002, 003, 004, 010 and AxPROTOCOLINFOLib) derive from this class instead of AxHost. It creates the
 // managed stand-in registered for the wrapper's CLSID where COM would create the native control,
 // hands it to the wrapper through GetOcx(), connects the wrapper's own event multicaster to it
 // where CreateSink would open a connection point (no cookie is ever made), and replaces the AxHost
