@@ -373,7 +373,7 @@ namespace GraphWindow.Forms
 			this.m_cLegendPnl.BorderStyle = BorderStyle.FixedSingle;
 			this.m_cLegendPnl.Dock = DockStyle.Right;
 			this.m_cLegendPnl.Name = "m_cLegendPnl";
-			this.m_cLegendPnl.Width = 120;
+			this.m_cLegendPnl.Width = 160;
 			// 
 			// m_cStatusBar
 			// 
@@ -627,7 +627,7 @@ namespace GraphWindow.Forms
 				objGwSeries.GetSeriesFormat(ref objGwSeriesFormat);
 				Label cLabel = new Label();
 				cLabel.Dock = DockStyle.Top;
-				cLabel.Height = 48;
+				cLabel.Height = 60;
 				cLabel.ForeColor = objGwSeriesFormat.SeriesLineColor;
 				cLabel.BackColor = Color.Black;
 				cLabel.Text = objGwSeries.SeriesData.SeriesTitle + "\nX: " + objGwSeries.XAxisGroupName + "\nY: " + objGwSeries.YAxisGroupName;
