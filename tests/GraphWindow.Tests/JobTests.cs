@@ -279,6 +279,11 @@ namespace GraphWindow.Tests
 				LAModule objModule = (LAModule)objHost.System.DataSources[0];
 				objModule.FilterList.Add(new Filter("Wave 80", objModule, "Wave", 0x80));
 				objHost.WaitForPlot();
+				// Renamed groups and modules are renamed in the series.
+				objModule.Grouping.GetGroup("Wave").Name = "Sine";
+				objModule.SetUserName("LA 2");
+				Assert.Equal("Sine", objHost.Series.GetSeries(0).YAxisGroupName);
+				Assert.Equal("LA 2", objHost.Series.GetSeries(0).YAxisInstrumentName);
 				// A module removed from the system takes its series with it.
 				objHost.System.DataSources.Remove(objModule);
 				GwComponentManager.ComponentManager.DataSourceChanged(objHost.System, new Zalrotor.LogicAnalyzer.TpiNet.SystemCollectionEventArgs(objModule, false));
