@@ -81,9 +81,10 @@ namespace PlugInHost
 			}
 			if (iPlugIn is IDataWindowPlugIn)
 				ShowSystemWindow(objSystem, (IDataWindowPlugIn)iPlugIn);
-			Application.Run(iPlugIn.PrimaryForm);
+			// The session is saved while the window is still open: a data window disposes itself once closed.
 			if (sSessionFile != null)
-				Session.Save(sSessionFile, objSystem.PlugIns);
+				iPlugIn.PrimaryForm.Closing += delegate { Session.Save(sSessionFile, objSystem.PlugIns); };
+			Application.Run(iPlugIn.PrimaryForm);
 			return 0;
 		}
 

@@ -38,7 +38,7 @@ namespace CommLib.Dialogs
 				CmWizardPage objPage = (CmWizardPage)aPages[nIndex];
 				if (nIndex == p_nIndex)
 				{
-					objPage.Location = new Point(0, 0);
+					objPage.Bounds = new Rectangle(0, 0, ClientSize.Width, m_cNextButton.Top - 8);
 					objPage.Visible = true;
 					objPage.SetActive();
 				}
@@ -62,6 +62,13 @@ namespace CommLib.Dialogs
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			// The buttons go along the bottom edge of the size the derived wizard gave, right to left
+			int nX = ClientSize.Width;
+			foreach (Button cButton in new Button[] { m_cCancelButton, m_cFinishButton, m_cNextButton, m_cBackButton, m_cHelpButton })
+			{
+				nX -= cButton.Width + 10;
+				cButton.Location = new Point(nX, ClientSize.Height - cButton.Height - 10);
+			}
 			ActivatePage(0);
 		}
 
@@ -74,7 +81,7 @@ namespace CommLib.Dialogs
 			this.m_cCancelButton = new Button();
 			this.SuspendLayout();
 			// 
-			// the buttons, right to left at the bottom of the wizard
+			// the buttons, right to left at the bottom of the wizard (placed again when it loads)
 			// 
 			Button[] acButtons = { m_cCancelButton, m_cFinishButton, m_cNextButton, m_cBackButton, m_cHelpButton };
 			string[] asTexts = { "Cancel", "Finish", "Next >", "< Back", "Help" };

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Forms;
 namespace CommLib.Utils
@@ -10,10 +9,6 @@ namespace CommLib.Utils
 	public class BitmapClipboardCopy
 	{
 		private Control m_pParent = null;
-
-		[DllImport("gdi32.dll")]
-		private static extern bool BitBlt(IntPtr hdcDest, int m_nXDest, int m_nYDest, int m_nWidth, int m_nHeight, 
-										IntPtr m_hdcSrc, int m_nXSrc, int m_nYSrc, int m_dwRop);
 
 		public BitmapClipboardCopy(Control p_pParent)
 		{
@@ -31,18 +26,11 @@ namespace CommLib.Utils
 			int nNewWidth = p_objClipRect.Width;
 			int nNewHeight = p_objClipRect.Height;
 			
-			Graphics cParentgraphics = m_pParent.CreateGraphics();
-			Image newImage = new Bitmap(nNewWidth, nNewHeight, cParentgraphics);
-			Graphics memoryGraphics = Graphics.FromImage(newImage);
-			
-			IntPtr dc1 = memoryGraphics.GetHdc();
-			IntPtr dc2 = cParentgraphics.GetHdc();
-			
-			BitBlt(dc1, 0, 0, nNewWidth, nNewHeight, dc2, nXSrc, nYSrc, 0x00CC0020);
-
-			// Both device contexts are released before the image goes to the clipboard.
-			memoryGraphics.ReleaseHdc(dc1);
-			cParentgraphics.ReleaseHdc(dc2);
+			// The parent draws itself into a bitmap of its size; the rectangle is cut out of it.
+			Bitmap objParentImage = new Bitmap(m_pParent.Width, m_pParent.Height);
+			m_pParent.DrawToBitmap(objParentImage, new Rectangle(0, 0, m_pParent.Width, m_pParent.Height));
+			Image newImage = objParentImage.Clone(new Rectangle(nXSrc, nYSrc, nNewWidth, nNewHeight), objParentImage.PixelFormat);
+			objParentImage.Dispose();
 
 			Clipboard.SetDataObject(newImage);
 

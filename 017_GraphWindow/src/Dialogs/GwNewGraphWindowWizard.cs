@@ -51,12 +51,8 @@ namespace GraphWindow.Dialogs
 			m_objGwDataSourcePage = new GwDataSourcePage();
 			m_objGwAxisTypePage = new GwAxisTypePage();
 			m_objGwNamePage = new GwNamePage();
-			// Add the wizard pages; each fills the wizard above its buttons
+			// Add the wizard pages
 			Controls.AddRange(new Control[] { m_objGwDataSourcePage, m_objGwAxisTypePage, m_objGwNamePage });
-			foreach (Control objPage in new Control[] { m_objGwDataSourcePage, m_objGwAxisTypePage, m_objGwNamePage })
-			{
-				objPage.Size = new System.Drawing.Size(ClientSize.Width, m_cNextButton.Top - 8);
-			}
 		}
 
 		protected override void Dispose(bool disposing)

@@ -18,7 +18,6 @@ namespace TlaHost
 		public PlugInSupport(TlaSystem p_objSystem)
 		{
 			m_objSystem = p_objSystem;
-			p_objSystem.RunControl.RunCompleted += new EventHandler(RunCompleted);
 		}
 
 		/// <summary>Registers an instrument service that GetService hands out.</summary>
@@ -39,10 +38,11 @@ namespace TlaHost
 			get { return m_nLastHelpTopic; }
 		}
 
-		/// <summary>After a run the system is idle again; plug-ins that blocked the run process it now.</summary>
-		private void RunCompleted(object sender, EventArgs e)
+		/// <summary>The system is idle when the messages in hand are done; a plug-in blocking the run hears it then.</summary>
+		private void ApplicationIdle(object sender, EventArgs e)
 		{
-			if (SystemIdle != null)
+			Application.Idle -= new EventHandler(ApplicationIdle);
+			if (m_aBlockers.Count > 0 && !m_objSystem.RunControl.IsRunning && SystemIdle != null)
 				SystemIdle(this, EventArgs.Empty);
 		}
 
@@ -99,6 +99,7 @@ namespace TlaHost
 		public void BlockRun(object p_objBlocker)
 		{
 			m_aBlockers.Add(p_objBlocker);
+			Application.Idle += new EventHandler(ApplicationIdle);
 		}
 
 		public void UnblockRun(object p_objBlocker)
@@ -108,7 +109,7 @@ namespace TlaHost
 
 		public event EventHandler SystemIdle;
 
-		/// <summary>Saved data windows are in the session file.</summary>
+		/// <summary>Saved data windows are in the session file, with the system whose modules they show.</summary>
 		public string DataWindowPath
 		{
 			get { return m_objSystem.FilePath; }

@@ -105,13 +105,14 @@ namespace TlaHost
 			return new SystemOptionAccess(m_objOptions);
 		}
 
-		/// <summary>A module by name: one of this system for an empty path, else a loaded reference.</summary>
+		/// <summary>A module by name: one of this system for an empty path or the system's file, else a loaded reference.</summary>
 		public IDataSource GetDataSourceByName(string p_sFilePath, string p_sName)
 		{
+			bool bThisSystem = p_sFilePath == null || p_sFilePath == "" || p_sFilePath == m_sFilePath;
 			foreach (IDataSource iSource in m_aDataSources)
 			{
-				if (iSource.UserName == p_sName && (p_sFilePath == null || p_sFilePath == ""
-					|| iSource.FilePath + iSource.FileName == p_sFilePath))
+				if (iSource.UserName == p_sName && (bThisSystem ? !iSource.IsReference
+					: iSource.FilePath + iSource.FileName == p_sFilePath))
 					return iSource;
 			}
 			throw new ArgumentException("No data source " + p_sName);
