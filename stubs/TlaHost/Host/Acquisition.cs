@@ -229,6 +229,25 @@ namespace TlaHost
 				ListChanged(this, new ObjectEventArgs(p_objFilter));
 		}
 
+		/// <summary>Takes the filters read again: the same ones updated, new ones added, those gone removed.</summary>
+		public void Update(Filters p_objRead)
+		{
+			for (int i = 0; i < p_objRead.m_aList.Count; i++)
+			{
+				if (i < m_aList.Count)
+					((Filter)m_aList[i]).Update((Filter)p_objRead.m_aList[i]);
+				else
+					Add((Filter)p_objRead.m_aList[i]);
+			}
+			while (m_aList.Count > p_objRead.m_aList.Count)
+			{
+				object objFilter = m_aList[m_aList.Count - 1];
+				m_aList.Remove(objFilter);
+				if (ListChanged != null)
+					ListChanged(this, new ObjectEventArgs(objFilter));
+			}
+		}
+
 		public event ObjectEventHandler ListChanged;
 	}
 
@@ -251,6 +270,24 @@ namespace TlaHost
 		public string Name
 		{
 			get { return m_sName; }
+		}
+
+		/// <summary>Takes the name and definition of the same filter read again, telling the subscribers of a change.</summary>
+		public void Update(Filter p_objRead)
+		{
+			if (m_sName != p_objRead.m_sName)
+			{
+				m_sName = p_objRead.m_sName;
+				if (NameChanged != null)
+					NameChanged(this, new ObjectEventArgs(this));
+			}
+			if (m_sGroup != p_objRead.m_sGroup || m_nValue != p_objRead.m_nValue)
+			{
+				m_sGroup = p_objRead.m_sGroup;
+				m_nValue = p_objRead.m_nValue;
+				if (DefinitionChanged != null)
+					DefinitionChanged(this, new ObjectEventArgs(this));
+			}
 		}
 
 		private bool IsShown(long p_nSample)

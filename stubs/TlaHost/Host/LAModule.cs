@@ -90,7 +90,8 @@ public class LAModule : ILAModule, IStandardDataSource
 
 	/// <summary>
 	/// Takes a new acquisition from the same module read again from the file: renamed channels and
-	/// groups are renamed here (telling the subscribers), and the new samples replace the old.
+	/// groups are renamed here and changed filters changed (telling the subscribers), and the new
+	/// samples replace the old.
 	/// </summary>
 	public void TakeAcquisition(LAModule p_objAcquired)
 	{
@@ -109,6 +110,7 @@ public class LAModule : ILAModule, IStandardDataSource
 		}
 		m_objAcquisition = p_objAcquired.m_objAcquisition;
 		m_objAcquisition.Grouping = m_objGrouping;
+		m_objFilters.Update(p_objAcquired.m_objFilters);
 	}
 
 	#endregion
