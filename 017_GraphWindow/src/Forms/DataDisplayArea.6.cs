@@ -41,9 +41,9 @@ namespace GraphWindow.Forms
 					{
 						// A user mark is recreated on both bars and registered with the manager
 						// under the id the top bar returns, so both bars share that id.
-						case MarkTypes.userDefined: 
-							nMarkId = m_cTopMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.userDefined, objMark.MarkXpos, objMark.MarkColor, objMark.ShowHairLine);
-							m_cLeftMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.userDefined, objMark.MarkYpos, objMark.MarkColor, objMark.ShowHairLine);
+						case MarkTypes.Mark: 
+							nMarkId = m_cTopMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.Mark, objMark.MarkXpos, objMark.MarkColor, objMark.ShowHairLine);
+							m_cLeftMarkBarCtrl.AddMark(objMark.MarkName, MarkTypes.Mark, objMark.MarkYpos, objMark.MarkColor, objMark.ShowHairLine);
 							m_objGwMarksManager.CreateUserDefinedMark(objMark.MarkName, objMark.MarkColor, nMarkId, objMark.MarkXpos, objMark.MarkYpos, objMark.ShowHairLine);
 							
 							break;
@@ -57,7 +57,7 @@ namespace GraphWindow.Forms
 								// Only ONegative marks take their saved data position back; other
 								// built-in marks keep their position and just get colour and
 								// hairline settings.
-								if (eMarkType == MarkTypes.ONegative)
+								if (eMarkType == MarkTypes.Cursor)
 								{
 									m_cTopMarkBarCtrl.SetMarkDataValue(nMarkId, objMark.MarkXpos);
 								} 
@@ -65,7 +65,7 @@ namespace GraphWindow.Forms
 								m_cLeftMarkBarCtrl.SetColor(nMarkId, objMark.MarkColor);
 								m_cLeftMarkBarCtrl.SetShowHairline(nMarkId, objMark.ShowHairLine);
 							
-								if (eMarkType == MarkTypes.ONegative)
+								if (eMarkType == MarkTypes.Cursor)
 								{
 									m_cLeftMarkBarCtrl.SetMarkDataValue(nMarkId, objMark.MarkYpos);
 								} 
@@ -749,7 +749,7 @@ namespace GraphWindow.Forms
 		#region Private Methods
 		private void WaitForPlotThreadCompletion()
 		{
-			Trace.WriteLine("Waiting for Min max thread completion");
+			Trace.WriteLine("Waiting for plot thread completion");
 			if (m_objPlotThread != null)
 			{
 				while (m_objPlotThread.IsAlive)
@@ -767,8 +767,8 @@ namespace GraphWindow.Forms
 				}
 			}
 
-			Trace.WriteLine("MinMax Thread Ended");
-			m_objMinMaxThread = null;
+			Trace.WriteLine("Plot Thread Ended");
+			m_objPlotThread = null;
 		}
 
 		private void InvokePlotSeriesDataThread()
@@ -791,7 +791,7 @@ namespace GraphWindow.Forms
 		private int GetModuleInfoValue(GwData p_objGwData, ulong l_nSampleNumber)
 		{
 			ulong nAcqValue = 0;
-            ErrorCode nStatus= p_objGwData.GetAcqDataForSample(l_nSampleNumber, ref nAcqValue);
+            ErrorCode nStatus= p_objGwData.GetAcqDataForSample(l_nSampleNumber, out nAcqValue);
 			// A failed sample read gives 0 rather than an error.
 			if(nStatus == 0)	
 			{

@@ -371,9 +371,7 @@ namespace GraphWindow.Forms
             #endregion
 
             existingSearchedList.Clear();
-            // Only the local variable is reassigned. GraphWindowForm.BeforeAddSeriesList keeps the
-            // list that was just cleared.
-            existingSearchedList = backupeSearchedStateList;
+            GraphWindowForm.BeforeAddSeriesList = backupeSearchedStateList;
             ProcessTLAData();
 
             GraphWindowForm.UpdateLegendPanel();
@@ -394,11 +392,11 @@ namespace GraphWindow.Forms
             // RestoreCutSeries.
             if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_CREATE)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     DeleteMark(m_objGwMarksManager.CurrentAddedMarkID);
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     // Undoing a create on series returns to the saved series set instead of
                     // deleting one series.
@@ -408,23 +406,23 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_CUT)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RestoreCutMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RestoreCutSeries();
                 }
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_PASTE)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     //If a mark is just created and then it is pasted then undo will delete the paste Op.
                     DeleteMark(m_objGwMarksManager.CurrentAddedMarkID);
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     UndoPasteSeriesOperation();
                     GraphWindowForm.DisableSeriesControls();
@@ -434,11 +432,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_UNDO)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RestoreDeletedMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RestoreDeletedSeries();
                 }
@@ -447,11 +445,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_RESTORE_ALL)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RestoreAllDeletedMarks();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RestoreAllDeletedSeries();
                 }
@@ -460,11 +458,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_RESTORE)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RedoDeleteMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RedoDeleteSeries();
                 }
@@ -473,11 +471,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_REDO_ALL)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RedoDeleteAllMarks();
                 }
-                else if(SelectionType.SERIES == m_eSelectionType)
+                else if(SelectionType.Series == m_eSelectionType)
                 {
                     RedoDeleteAllSeries();
                 }
@@ -486,11 +484,11 @@ namespace GraphWindow.Forms
             }
             else if (m_nPreviousOperation == (int) EnumAbstractOperation.OP_REDO_CUT)
             {
-                if (SelectionType.MARK == m_eSelectionType)
+                if (SelectionType.Mark == m_eSelectionType)
                 {
                     RedoCutMark();
                 }
-                else if (SelectionType.SERIES == m_eSelectionType)
+                else if (SelectionType.Series == m_eSelectionType)
                 {
                     RedoCutSeries();
                 }
@@ -537,10 +535,10 @@ namespace GraphWindow.Forms
                 GwMark newMark = m_objGwMarksManager.GetDeletedMark(nCounter);
                 MarkTypes type = newMark.Type;
                 // Only marks of type Y are restored. Other deleted mark types are skipped.
-                if(Marks.MarkTypes.Y == type)
+                if(Marks.MarkTypes.Mark == type)
                 {
-                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
-                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
                     // The manager entry gets the id returned by the left bar's AddMark, so the
                     // manager and the left bar use the same id. The top bar's return value is
                     // overwritten.
@@ -550,7 +548,7 @@ namespace GraphWindow.Forms
                     m_cTopMarkBarCtrl.Invalidate();
                     m_cLeftMarkBarCtrl.Invalidate();
                     GraphWindowForm.EnableDelAllMarksMenuItem = true;
-                    m_eSelectionType = SelectionType.MARK;
+                    m_eSelectionType = SelectionType.Mark;
                 }
             }
         }
@@ -568,10 +566,10 @@ namespace GraphWindow.Forms
             {
                 GwMark newMark = m_objGwMarksManager.GetDeletedMark(nCounter);
                 MarkTypes type = newMark.Type;
-                if(Marks.MarkTypes.Y == type)
+                if(Marks.MarkTypes.Mark == type)
                 {
-                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
-                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Y, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cTopMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkXpos, newMark.MarkColor, newMark.ShowHairLine);
+                    nRetValue = m_cLeftMarkBarCtrl.AddMark(newMark.MarkName, MarkTypes.Mark, newMark.MarkYpos, newMark.MarkColor, newMark.ShowHairLine);
                     m_objGwMarksManager.CreateUserDefinedMark(newMark.MarkName, newMark.MarkColor, nRetValue,
                         newMark.MarkXpos, newMark.MarkYpos, newMark.ShowHairLine);
                     m_cDisplayAreaPictureBox.Invalidate();					
@@ -579,7 +577,7 @@ namespace GraphWindow.Forms
                     // The restored mark is backed up again under its new id, so the redo that
                     // follows can delete it once more.
                     m_objGwMarksManager.BackUpDeletedMark(nRetValue);	
-                    m_eSelectionType = SelectionType.MARK;
+                    m_eSelectionType = SelectionType.Mark;
                 }
             }
         }
@@ -604,7 +602,7 @@ namespace GraphWindow.Forms
                 m_cLeftMarkBarCtrl.DeleteMark(newMark.MarkId);
                 m_cTopMarkBarCtrl.DeleteMark(newMark.MarkId);
                 m_objGwMarksManager.DeleteMark(newMark.MarkId);
-                m_eSelectionType = SelectionType.MARK;
+                m_eSelectionType = SelectionType.Mark;
             }
             m_cDisplayAreaPictureBox.Invalidate();
         }
@@ -620,7 +618,7 @@ namespace GraphWindow.Forms
             m_objGwMarksManager.BackUpAllDeletedMarks();
             m_objGwMarksManager.DeleteAllUserMarks();
             GraphWindowForm.EnableUndoMenuItem();
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
             m_cDisplayAreaPictureBox.Invalidate();			
         }
 
@@ -637,8 +635,8 @@ namespace GraphWindow.Forms
             m_objGwMarksManager.GetEmptyMark(ref nTempMarkID);
 
             key = "Mark " + nTempMarkID;
-            nRetValue = m_cLeftMarkBarCtrl.AddMark(key, MarkTypes.Y, m_nCutMarkYPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
-            nRetValue = m_cTopMarkBarCtrl.AddMark(key, MarkTypes.Y, m_nCutMarkXPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
+            nRetValue = m_cLeftMarkBarCtrl.AddMark(key, MarkTypes.Mark, m_nCutMarkYPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
+            nRetValue = m_cTopMarkBarCtrl.AddMark(key, MarkTypes.Mark, m_nCutMarkXPosition, m_nCopiedMarkColor, m_bCopiedMarkShowHairline);
 
             // Only the return of the second AddMark call, on the top bar, is checked. A failure on
             // the left bar alone is not detected here.
@@ -658,7 +656,7 @@ namespace GraphWindow.Forms
             // The id is remembered so RedoCutMark can select and cut this same mark again.
             m_nRedoCutMarkID = nRetValue;
             GotoMark(nRetValue, false);
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
             m_cDisplayAreaPictureBox.Invalidate();
             // Sets the state so the next undo/redo call performs the redo cut.
             m_nPreviousOperation = (int) EnumAbstractOperation.OP_REDO_CUT;
@@ -673,7 +671,7 @@ namespace GraphWindow.Forms
             m_nSelectedMarkID = m_nRedoCutMarkID;
             CopyMark();
             DeleteMark(m_objGwMarksManager.CurrentAddedMarkID);
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
             m_cDisplayAreaPictureBox.Invalidate();
         }
 
@@ -685,7 +683,7 @@ namespace GraphWindow.Forms
             m_cLeftMarkBarCtrl.DeleteMark(m_nSelectedMarkID);
             m_cTopMarkBarCtrl.DeleteMark(m_nSelectedMarkID);
             m_objGwMarksManager.DeleteMark(m_nSelectedMarkID);
-            m_eSelectionType = SelectionType.MARK;
+            m_eSelectionType = SelectionType.Mark;
         }
 
         /// <summary>
@@ -702,7 +700,7 @@ namespace GraphWindow.Forms
                 m_objGwSeriesManager.AddSeries(ref objDeteledGwSeries);
                 m_cDisplayAreaPictureBox.Invalidate();
                 GraphWindowForm.EnableDelAllMarksMenuItem = true;
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
             }
 
             ProcessTLAData();
@@ -723,7 +721,7 @@ namespace GraphWindow.Forms
                 GwSeries objDeletedGwSeries = null;
                 objDeletedGwSeries = m_objGwSeriesManager.GetDeletedSeries(nCounter);
                 m_objGwSeriesManager.AddSeries(ref objDeletedGwSeries);
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
                 m_cDisplayAreaPictureBox.Invalidate();
                 GraphWindowForm.EnableDelAllMarksMenuItem = true;
             }
@@ -748,7 +746,7 @@ namespace GraphWindow.Forms
                 // Deleting is done through the selection. Only series marked selected here, or
                 // already selected, are removed by RemoveSelectedSeries.
                 newSeries.IsSelected = true;
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
             }
             RemoveSelectedSeries();
             ProcessTLAData();
@@ -764,7 +762,7 @@ namespace GraphWindow.Forms
             m_objGwSeriesManager.DeleteAllSeries();
             GraphWindowForm.EnableUndoMenuItem();
             m_cDisplayAreaPictureBox.Invalidate();
-            m_eSelectionType = SelectionType.SERIES;
+            m_eSelectionType = SelectionType.Series;
             GraphWindowForm.UpdateLegendPanel();
         }
 
@@ -780,7 +778,7 @@ namespace GraphWindow.Forms
             // call cuts again.
             GraphWindowForm.EnableUndoMenuItem();
             m_cDisplayAreaPictureBox.Invalidate();
-            m_eSelectionType = SelectionType.SERIES;
+            m_eSelectionType = SelectionType.Series;
             m_nPreviousOperation = (int) EnumAbstractOperation.OP_REDO_CUT;
         }
 
@@ -818,7 +816,7 @@ namespace GraphWindow.Forms
                     if(0 == string.CompareOrdinal(szTemp, newSeries.SeriesData.SeriesTitle))
                     {
                         bPurgerFlag = true;
-                        m_eSelectionType = SelectionType.SERIES;
+                        m_eSelectionType = SelectionType.Series;
                         break;
                     }					
                 }
@@ -847,7 +845,7 @@ namespace GraphWindow.Forms
                 // by the temp list size selects them.
                 GwSeries newSeries = m_objGwSeriesManager.GetSeries(m_objGwSeriesManager.GetSeriesCount() - (nCounter + 1));
                 newSeries.IsSelected = true;
-                m_eSelectionType = SelectionType.SERIES;
+                m_eSelectionType = SelectionType.Series;
             }
             // Example: with 2 copied series and a manager holding 5, the series at indexes 4 and 3
             // are selected. If the manager holds fewer series than the temp list, the index goes
@@ -860,26 +858,25 @@ namespace GraphWindow.Forms
 
         /// <summary>
         /// This method tells us the button pressed on the mouse.
-        /// GetAsyncKeyState will return non-zero if the mouse button is still being pressed.
+        /// Control.MouseButtons tells whether a mouse button is still being pressed.
         /// </summary>
         /// <returns>Returns true if the mouse button is pressed else returns false.</returns>
         public bool IsMouseButtonDown()
         {
             try
             {
-                // GetAsyncKeyState sets the high bit, 0x8000, while the key is down. Virtual keys
-                // 1, 2 and 4 are the left, right and middle mouse buttons.
-                if( 0 != (GetAsyncKeyState(1) & 0x8000))
+                // The left, right and middle mouse buttons, while they are held down.
+                if( 0 != (Control.MouseButtons & MouseButtons.Left))
                 {
                     Trace.WriteLine("Left Mouse Pressed");
                     return true;
                 }
-                else if(0 != (GetAsyncKeyState(2) & 0x8000))
+                else if(0 != (Control.MouseButtons & MouseButtons.Right))
                 {
                     Trace.WriteLine("Right Mouse Pressed");
                     return true;
                 }
-                else if(0 != (GetAsyncKeyState(4) & 0x8000))
+                else if(0 != (Control.MouseButtons & MouseButtons.Middle))
                 {
                     Trace.WriteLine("Middle Mouse Pressed");
                     return true;
@@ -1028,7 +1025,7 @@ namespace GraphWindow.Forms
         /// </summary>
         public void DeleteAllSeries()
         {
-            m_eSelectionType = SelectionType.SERIES;
+            m_eSelectionType = SelectionType.Series;
             // The next undo/redo call restores all series through RestoreAllDeletedSeries.
             m_nPreviousOperation = (int) EnumAbstractOperation.OP_RESTORE_ALL; 
             // Backed up before the delete. Marks are deleted without a backup.
@@ -1107,7 +1104,7 @@ namespace GraphWindow.Forms
                         // On sample axes, the time is turned into the sample at or just before it.
                         // A negative result means no sample was found, and the cursor is left
                         // unchanged.
-                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsX, ref dLeft);
+                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsX, out dLeft);
                     }
 
                     if (0 <= lStartSample )
@@ -1155,7 +1152,7 @@ namespace GraphWindow.Forms
                     {
                         DataSetValue dsY = m_iYRecordAccess.DataSet;
                         decimal dLeft = 0;
-                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsY, ref dLeft);
+                        lStartSample = m_iAcquisitionData.GetSampleOnOrBefore(p_nTimestamp, dsY, out dLeft);
                     }
 
                     if (0 <= lStartSample )
