@@ -739,8 +739,8 @@ namespace BusScope.Forms
         m_objPen.Color = m_objEyeProp.ClockColor;
      // This converts the trigger position into a screen x coordinate using the same scale and
      // scroll as the hit pixels.
-     ii = AXIS_SIZE + (int)(m_objEyeData.TriggerPosition - (m_objTimeSettings.SettingsMin - m_objEyeData.MinTime) / m_objEyeData.HorzResolution) * 
-      m_nXDotsPerPoint - m_nHorzScrollPos;
+     ii = AXIS_SIZE + (int)(m_objEyeData.TriggerPosition - (m_objTimeSettings.SettingsMin - m_objEyeData.MinTime) / m_objEyeData.HorzResolution - m_nHorzScrollPos) * 
+      m_nXDotsPerPoint;
 
      // Positive and negative edges swap which of the two clock-strip lines (y = 5 or y = 20) forms
      // the low and high level.
