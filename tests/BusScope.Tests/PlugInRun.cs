@@ -39,6 +39,8 @@ namespace BusScope.Tests
 			PlugIn = new BusScopePlugIn();
 			System.PlugIns.Add(PlugIn);
 			PlugIn.Initialize(Support, p_sSessionFile == null);
+			// as large as the user makes it: the whole eye (200 rows) lies in the plotted area
+			Window.Size = new global::System.Drawing.Size(1000, 800);
 		}
 
 		public BsMainWindowForm Window
@@ -49,6 +51,12 @@ namespace BusScope.Tests
 		public BsEyeDiagram EyeDiagram
 		{
 			get { return (BsEyeDiagram)Field(Window, "m_cEyeDiagram"); }
+		}
+
+		/// <summary>The lines of a measurement pane of the main window.</summary>
+		public string[] Pane(BusScope.Enums.MeasurementOptionType p_eType)
+		{
+			return ((BsMeasurementInfoTabControl)Field(Window, "m_cMeasurementInfoTabCtrl")).GetMeasurementInfoText(p_eType);
 		}
 
 		public static object Field(object p_objTarget, string p_sName)
@@ -69,7 +77,8 @@ namespace BusScope.Tests
 
 		/// <summary>
 		/// Runs p_objAction while a timer answers the windows it opens: a message box with the
-		/// button p_sAnswer, any other window with p_objOnDialog (which returns true once done).
+		/// button p_sAnswer, any other window with p_objOnDialog (which returns false for a
+		/// window it leaves alone).
 		/// </summary>
 		public void Answering(Action p_objAction, string p_sAnswer, Func<Form, bool> p_objOnDialog)
 		{
@@ -90,9 +99,16 @@ namespace BusScope.Tests
 							if (cControl is Button && cControl.Text.Replace("&", "") == p_sAnswer)
 								((Button)cControl).PerformClick();
 					}
-					else if (p_objOnDialog != null && p_objOnDialog(objForm))
+					else if (p_objOnDialog != null)
 					{
-						aDone.Add(objForm);
+						// run from the dialog's own loop, so the timer answers the boxes it opens
+						Form objDialog = objForm;
+						aDone.Add(objDialog);
+						objDialog.BeginInvoke((MethodInvoker)delegate
+						{
+							if (!p_objOnDialog(objDialog))
+								aDone.Remove(objDialog);
+						});
 					}
 				}
 			};
