@@ -424,7 +424,8 @@ namespace Zalrotor.LogicAnalyzer.TpiNet
 		/// <summary>
 		/// The eye data measured so far: the hit matrix [row from the highest voltage, column
 		/// from the earliest time] of each analysed channel measured yet, in the order of
-		/// SetAnalyzeChannels, the number of waveforms laid over each and the largest hit.
+		/// SetAnalyzeChannels, the number of waveforms laid over each, and the largest hit of
+		/// the channels' hit matrices added cell by cell.
 		/// </summary>
 		int[][,] GetResults(out long[] waveformCounts, out uint maxHits);
 		int GetLAModuleForDSOChannel(int dsoChannel);
