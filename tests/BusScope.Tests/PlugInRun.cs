@@ -29,9 +29,6 @@ namespace BusScope.Tests
 		public PlugInRun(string p_sSessionFile)
 		{
 			System = new TlaSystem(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iverify.acq"));
-			// the presets proposed for the example host (TTL gives -1 V .. 4 V)
-			System.SetOption("Presets", "TTL", "TTL,5V,0V,5V,1.5V,");
-			System.SetOption("Presets", "LVCMOS 3.3V", "LVCMOS 3.3V,3.3V,0V,3.3V,1.65V,");
 			if (p_sSessionFile != null)
 				System.FilePath = p_sSessionFile;
 			Support = new PlugInSupport(System);

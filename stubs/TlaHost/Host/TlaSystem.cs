@@ -28,6 +28,20 @@ namespace TlaHost
 					AddDataSource(objModule);
 			m_objOptions["Preferences/DisplayConfirmations"] = (uint)1;
 			m_objOptions["Preferences/TrackerRectBehavior"] = 0;
+			// The probe threshold presets of the logic families: family, supplies, span, threshold;
+			// the user presets start as TTL.
+			m_objOptions["Presets/TTL"] = "TTL,5V,0V,5V,1.5V,";
+			m_objOptions["Presets/CMOS"] = "CMOS,5V,0V,5V,2.5V,";
+			m_objOptions["Presets/ECL"] = "ECL,0V,-5.2V,800mV,-1.3V,";
+			m_objOptions["Presets/PECL"] = "PECL,5V,0V,800mV,3.7V,";
+			m_objOptions["Presets/LVPECL"] = "LVPECL,3.3V,0V,800mV,2V,";
+			m_objOptions["Presets/LVCMOS 1.5V"] = "LVCMOS 1.5V,1.5V,0V,1.5V,750mV,";
+			m_objOptions["Presets/LVCMOS 1.8V"] = "LVCMOS 1.8V,1.8V,0V,1.8V,900mV,";
+			m_objOptions["Presets/LVCMOS 2.5V"] = "LVCMOS 2.5V,2.5V,0V,2.5V,1.25V,";
+			m_objOptions["Presets/LVCMOS 3.3V"] = "LVCMOS 3.3V,3.3V,0V,3.3V,1.65V,";
+			m_objOptions["Presets/LVDS"] = "LVDS,3.3V,0V,350mV,1.2V,";
+			m_objOptions["Presets/User 1"] = "User 1,5V,0V,5V,1.5V,";
+			m_objOptions["Presets/User 2"] = "User 2,5V,0V,5V,1.5V,";
 		}
 
 		public string AcquisitionFilePath
