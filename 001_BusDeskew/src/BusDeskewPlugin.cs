@@ -160,11 +160,11 @@ namespace BusDeskew
 			//				LA244
 			//				LA245
 			//				LA321
-			if  ( p_nModuleType == ModuleType.IT	||
-					p_nModuleType == ModuleType.IT1	||
-					p_nModuleType == ModuleType.T1	||
-					p_nModuleType == ModuleType.T2	||
-					p_nModuleType == ModuleType.T3)
+			if  ( p_nModuleType == ModuleType.BANJO	||
+					p_nModuleType == ModuleType.GREYHOUND	||
+					p_nModuleType == ModuleType.SITH	||
+					p_nModuleType == ModuleType.STAGECOACH	||
+					p_nModuleType == ModuleType.JEDI)
 			{
 				return true;
 			}

@@ -23,6 +23,10 @@ namespace BusDeskew
         /// Defaults for violation count and custom samples are long, not int.
         /// </summary>
         public static long   DEFAULT_VIOL_COUNT             = 1;
+        /// <summary>
+        /// Samples analysed by the quick check quality of the data valid window analysis.
+        /// </summary>
+        public static long   QUICK_CHECK_SAMPLES            = 3000000;
 		public static int VSCROLL_LARGECHG = 5;
 		public static int HSCROLL_LARGECHG = 8;
 		//*****************************************************************************

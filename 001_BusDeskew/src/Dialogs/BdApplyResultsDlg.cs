@@ -29,7 +29,7 @@ namespace BusDeskew.Dialogs
      
         private AnalysisType m_nAnalysisType = AnalysisType.DVW;
         private bool m_bSecondEdge = false;
-        private ClockModeValue m_objClockMode = ClockModeValue.ExternalFallingEdge;
+        private ClockModeValue m_objClockMode = ClockModeValue.STATE_EXT;
         private BdInstrument m_objInstrument = null;
         private BdBusDeskewSetup m_objBdSetup = null;
         private System.ComponentModel.Container components = null;
@@ -533,7 +533,7 @@ namespace BusDeskew.Dialogs
         }
         private void Helpbtn_Click(object sender, System.EventArgs e)
         {
-            ComponentManager.PlugInSupport.ShowHelpTopic(320, "");
+            BusDeskewPlugIn.ComponentManager.PlugInSupport.ShowHelpTopic(320, "");
         }
     }
 }

@@ -89,7 +89,7 @@ namespace BusDeskew.Dialogs
 		/// <summary>
 		/// Used as the clock mode whenever no instrument is set when the selection changes.
 		/// </summary>
-		private ClockModeValue m_objClockMode = ClockModeValue.ExternalBoth;
+		private ClockModeValue m_objClockMode = ClockModeValue.STATE_EXT;
         public ClockModeValue ClockMode
 		{
 			get { return m_objClockMode; }

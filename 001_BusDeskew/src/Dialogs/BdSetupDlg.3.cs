@@ -705,8 +705,8 @@ namespace BusDeskew.Dialogs
 
 			if (IsCustomMode == false)
 			{
-				if (CmErrorManager.Show(CmErrorManager.ErrorType.CONFIRM_DEFAULT,
-					TlaPlugInType.None, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
+				if (CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DEFAULT_SETUP,
+					TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
 					MessageBoxDefaultButton.Button1) == DialogResult.OK)
 				{	
 					// A read-only instrument is neither changed nor saved. In standard mode the
@@ -726,8 +726,8 @@ namespace BusDeskew.Dialogs
 			}
 			else
 			{
-				if (CmErrorManager.Show(CmErrorManager.ErrorType.CONFIRM_BASIC_MODE_DEFAULT,
-					TlaPlugInType.None, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
+				if (CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DEFAULT_SETUP2,
+					TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
 					MessageBoxDefaultButton.Button1) == DialogResult.OK)
 				{	
 					if (m_objInstrument.ReadOnly == false)
@@ -1229,8 +1229,8 @@ namespace BusDeskew.Dialogs
 
 		private void ReloadButton_Click(object sender, System.EventArgs e)
 		{
-			if (CmErrorManager.Show(CmErrorManager.ErrorType.CONFIRM_CUSTOM_RELOAD,
-				TlaPlugInType.None, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
+			if (CmErrorManager.Show(CmErrorManager.ErrorType.MSG_RELOAD_CONFIGURATION,
+				TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
 				MessageBoxDefaultButton.Button1) == DialogResult.OK)
 			{	
 				DefaultCustomSetup();

@@ -18,7 +18,7 @@ namespace BusDeskew.Dialogs
         private static string m_sPrevInstrument = "";
         private static string m_sPrevConfig = "";
         private static string m_sPrevSetting = "";
-        private static DVWAQualityLevel m_objPrevDVWAQual = DVWAQualityLevel.STANDARD;
+        private static DVWAQualityLevel m_objPrevDVWAQual = DVWAQualityLevel.LOW_QUALITY;
         private static SHVStopCondition m_nPrevSHVStopCondition = SHVStopCondition.SPEC_NUM;
         public static ManualOrCustom m_nPrevMode = ManualOrCustom.MANUAL;
         #endregion Static Variables
@@ -520,7 +520,7 @@ namespace BusDeskew.Dialogs
             m_sPrevInstrument = "";
             m_sPrevConfig = "";
             m_sPrevSetting = "";
-            m_objPrevDVWAQual = DVWAQualityLevel.STANDARD;
+            m_objPrevDVWAQual = DVWAQualityLevel.LOW_QUALITY;
             m_nPrevSHVStopCondition = SHVStopCondition.SPEC_NUM; 
 
             m_nPrevSetupIndex = -1;
@@ -582,13 +582,13 @@ namespace BusDeskew.Dialogs
             switch (e.Reason)
             {
                 case BusServiceExceptionReason.INSTRUMENT_NOT_CONNECTED:
-                    CmErrorManager.Show(CmErrorManager.ErrorType.INSTRUMENT_NOT_CONNECTED, CommLib.Enums.TlaPlugInType.CM_PLUGIN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);//40
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BAD_CHANNEL, CommLib.Enums.TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);//40
                     break;
                 case BusServiceExceptionReason.INSTRUMENT_NOT_READY:
-                    CmErrorManager.Show(CmErrorManager.ErrorType.INSTRUMENT_NOT_READY, CommLib.Enums.TlaPlugInType.CM_PLUGIN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);//41
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BAD_CHANNEL, CommLib.Enums.TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);//41
                     break;
                 case BusServiceExceptionReason.UNABLE_TO_COMPLY_WITH_REQUEST:
-                    CmErrorManager.Show(CmErrorManager.ErrorType.UNABLE_TO_CLARIFY_WITH_REQUEST, CommLib.Enums.TlaPlugInType.CM_PLUGIN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);//42
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BAD_CHANNEL, CommLib.Enums.TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);//42
                     break;
                 default:
                     MessageBox.Show(e.Message, BdComponentManager.BdComponentName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

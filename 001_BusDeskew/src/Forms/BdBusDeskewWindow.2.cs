@@ -242,19 +242,19 @@ namespace BusDeskew.Forms
 			this.AnalysisMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menuDVWAnalysis,
 				this.menuSHVWAnalysis});
-			this.AnalysisMenu.Popup += new System.EventHandler(this.AnalysisMenu_Popup);
+			this.AnalysisMenu.Popup += new System.EventHandler(this.conMenu_Popup);
 			// 
 			//  menuDVWAnalysis
 			// 
 			this.menuDVWAnalysis.Index = 0;
 			this.menuDVWAnalysis.Text = "Data Valid Window Analysis";
-			this.menuDVWAnalysis.Click += new System.EventHandler(this.menuDVWAnalysis_Click);
+			this.menuDVWAnalysis.Click += new System.EventHandler(this.menuDVW_Click);
 			// 
 			//  menuSHVWAnalysis
 			// 
 			this.menuSHVWAnalysis.Index = 1;
 			this.menuSHVWAnalysis.Text = "Setup/Hold Violation Window Analysis";
-			this.menuSHVWAnalysis.Click += new System.EventHandler(this.menuSHVWAnalysis_Click);
+			this.menuSHVWAnalysis.Click += new System.EventHandler(this.menuSHVW_Click);
 			// 
 			//  m_cImageList
 			// 
@@ -346,7 +346,7 @@ namespace BusDeskew.Forms
 			// 
 			this.menuBDSetup.Index = 6;
 			this.menuBDSetup.Text = "Define Setup...";
-			this.menuBDSetup.Click += new System.EventHandler(this.menuBDSetup_Click);
+			this.menuBDSetup.Click += new System.EventHandler(this.contextSetup_Click);
 			// 
 			//  menuView
 			// 
@@ -425,7 +425,7 @@ namespace BusDeskew.Forms
 			this.menuBdProperties.Enabled = false;
 			this.menuBdProperties.Index = 5;
 			this.menuBdProperties.Text = "Properties...";
-			this.menuBdProperties.Click += new System.EventHandler(this.menuBdProperties_Click);
+			this.menuBdProperties.Click += new System.EventHandler(this.contextProperties_Click);
 			// 
 			//  menuData
 			// 
@@ -985,7 +985,7 @@ namespace BusDeskew.Forms
 			// 
 			this.contextSetup.Index = 6;
 			this.contextSetup.Text = "Define Setup...";
-			this.contextSetup.Click += new System.EventHandler(this.menuBDSetup_Click);
+			this.contextSetup.Click += new System.EventHandler(this.contextSetup_Click);
 			// 
 			//  menuItem1
 			// 

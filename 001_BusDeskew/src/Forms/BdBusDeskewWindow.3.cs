@@ -200,9 +200,8 @@ namespace BusDeskew.Forms
 
 
 
-            // Setup/hold violation mode loads the named default setup; every other mode uses the
-            // custom defaults.
-            if (m_objInstrument.AnalysisMode == BusDeskew.Enums.AnalysisMode.Setup_Hold_Violation_Window)
+            // Manual mode loads the named default setup; custom mode uses the custom defaults.
+            if (m_objInstrument.AnalysisMode == BusDeskew.Enums.ManualOrCustom.MANUAL)
             {
                 if (m_objInstrument.SetupList != null)
                 {
@@ -216,7 +215,7 @@ namespace BusDeskew.Forms
                         // type, label and zoom reset below are skipped.
                         return;
                     }
-                    this.m_sCurrentBdSetup = m_objBdSetup.SetupName;
+                    m_sCurrentBdSetup = m_objBdSetup.SetupName;
                 }
 
                 InitDefaultSetup();
@@ -295,7 +294,7 @@ namespace BusDeskew.Forms
             // Setup is refused when no valid module is present, before the wait cursor is set.
             if (BdInstrumentManager.ValidModules == 0)
             {
-                CmErrorManager.Show(CmErrorManager.ErrorType.AutoDeskewNoInstruments, TlaPlugInType.None,
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_COMPATIBLE_MODULES, TlaPlugInType.NUM_PLUGINS,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
             }
@@ -707,7 +706,7 @@ namespace BusDeskew.Forms
             // The setups dialog needs at least one valid module.
             if (BdInstrumentManager.ValidModules == 0)
             {
-                CmErrorManager.Show(CmErrorManager.ErrorType.AutoDeskewNoInstruments, TlaPlugInType.None,
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_NO_COMPATIBLE_MODULES, TlaPlugInType.NUM_PLUGINS,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
             }
@@ -992,7 +991,7 @@ namespace BusDeskew.Forms
 
             if (p_bDisplayMessage)
             {
-                if (CmErrorManager.Show(CmErrorManager.ErrorType.AutoDeskewDefaultAlert, TlaPlugInType.None,
+                if (CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DEFAULT_AUTODESKEW, TlaPlugInType.NUM_PLUGINS,
                             MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.OK)
                 {
 
@@ -1061,7 +1060,7 @@ namespace BusDeskew.Forms
             if (p_bIsDefaulted == false)
             {
 
-                if (CmErrorManager.Show(CmErrorManager.ErrorType.AutoDeskewClearAlert, TlaPlugInType.None,
+                if (CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLEAR_AUTODESKEW, TlaPlugInType.NUM_PLUGINS,
                             MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.OK)
                 {
                     if (m_aCurrentSHW != null && m_aSuggestedSHW != null)

@@ -126,7 +126,7 @@ namespace BusDeskew.Forms
                 }
                 // In an infinite SHVA run the service does not stop on its own. Cancelling the
                 // dialog is the normal way out, and it is followed by an explicit StopSHVA.
-                if(SHVAStop == SHVAStopCondition.Infinite)
+                if(SHVAStop == SHVStopCondition.USER_STP)
                 {
                     try
                     {
@@ -139,7 +139,7 @@ namespace BusDeskew.Forms
                         m_objProgressDlg.Text = "AutoDeskew: SHVW " + m_objProgressDlg.Text;
                         m_objTimer.Enabled = true;
                         m_objProgressDlg.ShowDialog();
-                        if(m_objProgressDlg.DialogResult == DialogResult.Cancel)
+                        if(m_objProgressDlg.DialogResult == DialogResult.Abort)
                             m_objBdS.StopSHVA();
                     }
                     catch(BusServiceException e)
@@ -248,11 +248,11 @@ namespace BusDeskew.Forms
                 // With no dialog, AnalysisProgress is left untouched.
                 if(m_objProgressDlg != null)
                     AnalysisProgress = 100;
-                sViolationText =  CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.ViolationsFound);
+                sViolationText =  CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_VIOLATION_COUNT);
                 // The count is appended directly after the localized message text, so that text
                 // must end with its own separator.
                 sViolationText += m_nViolationsFound.ToString();
-                CmErrorManager.Show(sViolationText, TlaPlugInType.Unknown,
+                CmErrorManager.Show(sViolationText, TlaPlugInType.NUM_PLUGINS,
                     MessageBoxButtons.OK, MessageBoxIcon.Information, 
                     MessageBoxDefaultButton.Button1);
             }
@@ -410,8 +410,8 @@ namespace BusDeskew.Forms
             // The midpoint is truncated to int before the offset is added. For example, a midpoint
             // of 12.7 with an offset of 3 asks the instrument for the window at point 15.
             int nSetupPoint = (int)FindMidPoint(SHW);
-            gIndexes = m_objInstrument.GetSHWindow(nSetupPoint + 
-                m_nBinsFromSHWEdgeToSamplePoint);
+            gIndexes = m_objInstrument.GetSHWindow((decimal)(nSetupPoint + 
+                m_nBinsFromSHWEdgeToSamplePoint));
 
             return gIndexes;
         }
@@ -515,7 +515,7 @@ namespace BusDeskew.Forms
                     // On the DVW path this reads m_objProgressDlg before the null test further
                     // down. The timer is enabled only after the dialog is assigned in
                     // StartAnalysis.
-                    if(m_objProgressDlg.DialogResult == DialogResult.Cancel)
+                    if(m_objProgressDlg.DialogResult == DialogResult.Abort)
                     {
                         m_objBdS.StopDVWA();
                         return;
@@ -545,7 +545,7 @@ namespace BusDeskew.Forms
                 }
                 else
                 {
-                    if(m_objProgressDlg.DialogResult == DialogResult.Cancel)
+                    if(m_objProgressDlg.DialogResult == DialogResult.Abort)
                     {
                         m_objBdS.StopSHVA();
                         return;
@@ -695,8 +695,8 @@ namespace BusDeskew.Forms
                     // in StartAnalysis.
                     m_objTimer.Elapsed -= new ElapsedEventHandler(OnTimer);
                     m_bDVWDone = true;
-                    // A user stop forces the bar to full before results are collected. A normal
-                    // completion leaves the bar at its last polled value.
+                    // A user stop, like a normal completion, forces the bar to full, which closes
+                    // the dialog, before results are collected.
                     AnalysisProgress = 100;
                     StopAnalysis();
                     break;
@@ -704,6 +704,7 @@ namespace BusDeskew.Forms
                     m_objBdS.DVWStopped -= m_hAnalysisStoped;
                     m_objTimer.Elapsed -= new ElapsedEventHandler(OnTimer);
                     m_bDVWDone = true;
+                    AnalysisProgress = 100;
                     StopAnalysis();
                     break;
                 case AnalysisStopReason.Error:
@@ -713,8 +714,8 @@ namespace BusDeskew.Forms
                     // On error the dialog is closed here. That lets the blocked ShowDialog in
                     // StartAnalysis return, and results are not collected.
                     m_objProgressDlg.Close(); 
-                    CmErrorManager.Show(CmErrorManager.ErrorType.AnalysisError, 
-                        TlaPlugInType.Unknown, MessageBoxButtons.OK, 
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DVW_ANALYSIS_ERROR, 
+                        TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OK, 
                         MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     ProcessError();
                     break;
@@ -740,8 +741,8 @@ namespace BusDeskew.Forms
                     m_bIsAnalysisError = true;
                     m_bIsAnalysisError = true;
                     m_objProgressDlg.Close();
-                    CmErrorManager.Show(CmErrorManager.ErrorType.ViolationAnalErr, 
-                        TlaPlugInType.Unknown, MessageBoxButtons.OK, 
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SHVW_ANALYSIS_ERROR, 
+                        TlaPlugInType.NUM_PLUGINS, MessageBoxButtons.OK, 
                         MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     this.ProcessError();
                     break;

@@ -563,17 +563,17 @@ namespace BusDeskew.Forms
 			{
 				case (TpiNet.BusServiceExceptionReason.InvalidClock) :
 					// The Clock has been deleted or the clocking mode has changed incompatibly
-					CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_CLOCK, 0, System.Windows.Forms.MessageBoxButtons.OK, icon,
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_CLOCK_QUAL_INIT, 0, System.Windows.Forms.MessageBoxButtons.OK, icon,
 										System.Windows.Forms.MessageBoxDefaultButton.Button1);
 					break;
 				case (TpiNet.BusServiceExceptionReason.BusOrProbeNotFound) :
 					// The attached probe cannot hold the group due to probe loading
-					CmErrorManager.Show(CmErrorManager.ErrorType.INVALID_PROBE, 0, System.Windows.Forms.MessageBoxButtons.OK, icon,
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BAD_CHANNEL, 0, System.Windows.Forms.MessageBoxButtons.OK, icon,
 										System.Windows.Forms.MessageBoxDefaultButton.Button1);
 					break;
 				case (TpiNet.BusServiceExceptionReason.InsufficientState) :
 					// Unable to execute command due to insufficient state in instrument.
-					CmErrorManager.Show(CmErrorManager.ErrorType.INSUFFICIENT_STATE, 0, System.Windows.Forms.MessageBoxButtons.OK, icon,
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BAD_CHANNEL, 0, System.Windows.Forms.MessageBoxButtons.OK, icon,
 										System.Windows.Forms.MessageBoxDefaultButton.Button1);
 					break;
 				default :

@@ -27,7 +27,7 @@ namespace BusDeskew.Forms
 			if( m_objBdSetup == null && IsCustomMode == false )
 			{
 				// Custom setup not saved now.
-				CmErrorManager.Show( CmErrorManager.ErrorType.BeltaraErrorDisplayCustomSaveError );
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_SELECT_SETUP_FOR_ANALYSIS );
 				return ;
 			}
         
@@ -35,7 +35,7 @@ namespace BusDeskew.Forms
 			// in the channel selection window
 			if( m_bChannelSelectedForAnalysis == false || m_aChannelsForAnalysis == null )
 			{
-				CmErrorManager.Show( CmErrorManager.ErrorType.BeltaraErrorDisplayNoChannelSelected );
+				CmErrorManager.Show( CmErrorManager.ErrorType.MSG_NO_CHANNELS_SELECTED2 );
 				return ;
 			}
 
@@ -60,8 +60,8 @@ namespace BusDeskew.Forms
 					nOptVal = (System.UInt32)objoptVal ;
 				}
 				m_bShowSaveWarningMessage = false ;
-				if( (1==nOptVal)  && CmErrorManager.Show(CmErrorManager.ErrorType.BeltaraErrorDisplayRestoreCheckedCh, 
-					CommLib.Enums.TlaPlugInType.BusDeskew, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
+				if( (1==nOptVal)  && CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SAVE_SETUP_BEFORE_ANALYSIS, 
+					CommLib.Enums.TlaPlugInType.AUTO_DESKEW, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
 					MessageBoxDefaultButton.Button1 ) == System.Windows.Forms.DialogResult.Cancel )
 					return ;
 			}
@@ -175,7 +175,7 @@ namespace BusDeskew.Forms
 			{
 				if ( m_objInstrument == null )
 				{
-					CmErrorManager.Show( CmErrorManager.ErrorType.BeltaraErrorDisplayDataNotReady );
+					CmErrorManager.Show( CmErrorManager.ErrorType.MSG_NO_ACTIVE_MODULES );
 					bResult = false; // display a message and then return false
 					return bResult;
 				}
@@ -183,13 +183,13 @@ namespace BusDeskew.Forms
 				{
 					if ( m_objInstrument.ReadOnly == true )
 					{
-						CmErrorManager.Show( CmErrorManager.ErrorType.BeltaraErrorDisplayAnalysisError );
+						CmErrorManager.Show( CmErrorManager.ErrorType.MSG_READONLY_AUTODESKEW_SETUP );
 						bResult = false; // display a message and then return false
 						return bResult;
 					}
 					else if ( m_objInstrument.ModuleInterface.IsEnabled != true)
 					{
-						CmErrorManager.Show( CmErrorManager.ErrorType.BeltaraErrorDisplayModuleNotEnabled );
+						CmErrorManager.Show( CmErrorManager.ErrorType.MSG_LA_MODULE_DISABLED );
 						bResult = false; // display a message and then return false
 						return bResult;
 					}

@@ -346,7 +346,7 @@ namespace BusDeskew.Forms
         {
             int l_nCount = 0;
             int l_nLoopCnt = 0;
-            if (this.m_bAnalysisType == Enums.AnalysisType.SETUN_HOLD_ANALYSIS)
+            if (this.m_bAnalysisType == Enums.AnalysisType.DVW)
             {
                 if (this.m_aSHWCombos != null)
                 {

@@ -230,10 +230,10 @@ namespace BusDeskew.Forms
         private Color m_objGratColor = Utilities.GraticuleColor;    
         
         //Clocking
-        private ClockModeValue m_objCurrentClockingMode = ClockModeValue.Base;
+        private ClockModeValue m_objCurrentClockingMode = ClockModeValue.STATE_EXT;
 
         // Sampling Mode:
-        private ClockModeValue m_objClockMode = ClockModeValue.Base;
+        private ClockModeValue m_objClockMode = ClockModeValue.STATE_EXT;
 
         // Shared variables
         private int m_nPrevHScrollPos = 0;
@@ -296,7 +296,7 @@ namespace BusDeskew.Forms
         private bool m_bIsCustomMode = false;
 
         private SHVStopCondition m_nSHVStopCondition=SHVStopCondition.USER_STP;  
-        private DVWAQualityLevel m_nDVWAQuality = DVWAQualityLevel.Normal;
+        private DVWAQualityLevel m_nDVWAQuality = DVWAQualityLevel.LOW_QUALITY;
 
         private long m_nViolations = 0;
 

@@ -218,9 +218,16 @@ namespace BusDeskew.Model
 				this.QualList.Add(sClockName);
 			}
 
-			// Array.CopyTo copies the BdClockInfo references, so both setups end up holding the
-			// same four clock info objects.
-			p_objSource.m_aClockInfo.CopyTo(this.m_aClockInfo, 0);
+			// The four clock rows are copied by value, so the two setups never share a row.
+			for(int nIndex = 0; nIndex < 4; nIndex++)
+			{
+				this.m_aClockInfo[nIndex] = new BdClockInfo();
+				this.m_aClockInfo[nIndex].Clock = p_objSource.m_aClockInfo[nIndex].Clock;
+				this.m_aClockInfo[nIndex].Qual1 = p_objSource.m_aClockInfo[nIndex].Qual1;
+				this.m_aClockInfo[nIndex].Qual2 = p_objSource.m_aClockInfo[nIndex].Qual2;
+				this.m_aClockInfo[nIndex].Qual3 = p_objSource.m_aClockInfo[nIndex].Qual3;
+				this.m_aClockInfo[nIndex].Edge = p_objSource.m_aClockInfo[nIndex].Edge;
+			}
 		}
 
 

@@ -102,7 +102,7 @@ namespace BusDeskew.Model
 				System.Runtime.Serialization.SerializationInfo objSerInfo = BusDeskewPlugIn.SerInfo;
 
                 // Values are stored as integers and LoadData maps them back: STANDARD is 0 and any
-                // other mode is 1. For quality, emNormal is 0, emHi is 1 and any other level is 2.
+                // other mode is 1. For quality, LOW_QUALITY is 0, HI_QUALITY is 1 and any other level is 2.
                 if (this.QualMode == BusDeskew.Enums.DVWAQualityMode.STANDARD)
                 {
                     nQualityMode = 0;
@@ -112,11 +112,11 @@ namespace BusDeskew.Model
                     nQualityMode = 1;
                 }
 
-				if(m_nAnalysisQuality == Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.emNormal)
+				if(m_nAnalysisQuality == Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.LOW_QUALITY)
 				{										  
 					nDVWAQuality = 0; 
 				}										  
-				else if(m_nAnalysisQuality == Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.emHi)
+				else if(m_nAnalysisQuality == Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.HI_QUALITY)
 				{										  
 					nDVWAQuality = 1;
 				}
@@ -156,17 +156,17 @@ namespace BusDeskew.Model
 				switch(nValue)
 				{
 					case 0:
-						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.emNormal;
+						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.LOW_QUALITY;
 						break;
 					case 1:
-						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.emHi;
+						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.HI_QUALITY;
 						break;
 					case 2:
-						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.emCustom;
+						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.CUSTOM;
 						break;
 					default:
-						// Unknown stored quality values fall back to emHi.
-						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.emHi;
+						// Unknown stored quality values fall back to HI_QUALITY.
+						m_nAnalysisQuality = Zalrotor.LogicAnalyzer.TpiNet.DVWAQualityLevel.HI_QUALITY;
 						break;
 				}
 

@@ -32,7 +32,7 @@ namespace BusDeskew.Model
 
         bool m_bIsAutoDeskewEnabled = false;
 
-        CommLib.Enums.ModuleType m_objModuleType = CommLib.Enums.ModuleType.UNKNOWN;
+        CommLib.Enums.ModuleType m_objModuleType = CommLib.Enums.ModuleType.INVALID;
 
 
         string m_sModelName = "";
@@ -1336,6 +1336,9 @@ namespace BusDeskew.Model
 
                 return;
             }
+
+            // A module type with no fixed table takes the clocking modes the module reports.
+            InitModuleClockingModes();
         }
 
         /// <summary>
@@ -1941,7 +1944,7 @@ namespace BusDeskew.Model
             InitializeModuleSpecificProperties(InstModuleType);
             InitSHList();
             InitViolList();
-            // Here the fixed clock tables are used, not the modes the module reports.
+            // Here the fixed clock tables are used where the module type has one.
             InitModuleClocking(InstModuleType);
             InitSetupHoldList();
 

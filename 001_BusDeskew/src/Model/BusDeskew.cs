@@ -41,6 +41,9 @@ namespace BusDeskew.Model
             this.SHW = p_objSource.SHW;
             this.SHVW = p_objSource.SHVW;
             this.DVW.Copy(p_objSource.DVW);
+            this.DisplayAttr = p_objSource.DisplayAttr;
+            this.DisplayName = p_objSource.DisplayName;
+            this.IsAnalyzed = p_objSource.IsAnalyzed;
         }
 
         /// <summary>
@@ -124,12 +127,12 @@ namespace BusDeskew.Model
                 this.DVW.LoadData(p_nInstIndex, p_nSetupIndex, p_nChanIndex);
 
                 nDispAttr = si.GetInt32("BdDisplayAttr" + p_nInstIndex.ToString() + p_nSetupIndex.ToString() + p_nChanIndex.ToString());
-                // This read maps stored values to display modes in its own order. The custom
-                // loaders below use a two-value mapping instead, so each loader must be paired
-                // with the saver that wrote its keys.
+                // This read maps stored values back as SaveData wrote them. The custom loaders
+                // below use a two-value mapping instead, so each loader must be paired with the
+                // saver that wrote its keys.
                 if (nDispAttr == 0)
                 {
-                    this.DisplayAttr = ShowChannelBy.GROUP;
+                    this.DisplayAttr = ShowChannelBy.PROBE;
                 }
                 else if (nDispAttr == 1)
                 {
@@ -137,7 +140,7 @@ namespace BusDeskew.Model
                 }
                 else
                 {
-                    this.DisplayAttr = ShowChannelBy.PROBE;
+                    this.DisplayAttr = ShowChannelBy.GROUP;
                 }
                 this.DisplayName = si.GetString("BdDisplayName" + p_nInstIndex.ToString() + p_nSetupIndex.ToString() + p_nChanIndex.ToString());
                 this.ChannelBit.GroupName = si.GetString("BdGroupName" + p_nInstIndex.ToString() + p_nSetupIndex.ToString() + p_nChanIndex.ToString());

@@ -144,7 +144,7 @@ namespace BusDeskew.Model
 		public override CmInstrument CreateInstrument(IDataSource p_objDataSource)
 		{
 			BdInstrument objInstrument = null;
-			ModuleType eModuleType = ModuleType.NOT_DEFINED;
+			ModuleType eModuleType = ModuleType.INVALID;
 			string sModelName = "";
 			bool bValid = true;
 
@@ -236,7 +236,7 @@ namespace BusDeskew.Model
 		{
 			int nInsIndex = 0;
 			IPhysicalLAModule objModule;
-			ModuleType eModuleType = ModuleType.NOT_DEFINED;
+			ModuleType eModuleType = ModuleType.INVALID;
 			for(int i = 0; i < m_aDataSourceList.Count; i ++ )
 			{
 				IDataSource objDatasrc = (IDataSource)m_aDataSourceList[i];
@@ -492,7 +492,7 @@ namespace BusDeskew.Model
 		private Color m_nSSHWColor = Utilities.SSHWColor;
 
 		private string[] m_aClockModeNames = null;
-		private ClockModeValue m_objClockMode = ClockModeValue.EXTERN;
+		private ClockModeValue m_objClockMode = ClockModeValue.STATE_EXT;
 
 		#endregion
 		#region "Properties"
@@ -588,7 +588,7 @@ namespace BusDeskew.Model
 		{
 			ClockModeNames = p_objInstrument.ClockModeNames;
 			// The clock mode is always reset to EXTERN, whatever mode the instrument is in.
-			CurrentClockingMode = ClockModeValue.EXTERN;
+			CurrentClockingMode = ClockModeValue.STATE_EXT;
 		}
 
 		/// <summary>

@@ -82,11 +82,9 @@ namespace BusDeskew.Model
 				case CommLib.Enums.ModuleType.JEDI:
 					InitializeJediProp();
 					break;
-				// These types, and any type without a case, keep every limit at zero.
-				case CommLib.Enums.ModuleType.TT_JEDI_3_00_S:
-				case CommLib.Enums.ModuleType.TT_JEDI_3_00_GHZ:
-					break;
+				// Any type without a case keeps every limit at zero.
 				default:
+
 					break;
 			}
 		}

@@ -389,6 +389,12 @@ namespace Zalrotor.LogicAnalyzer.TpiNet
 		TimeRange AnalysisRange { get; }
 		void LoadCustomSettings(string configuration, string setting);
 		string[] GetBDConfigurations();
+		/// <summary>The clock of a manual analysis: rows "row,clock,edge[;qualifier,level]..." joined by "/".</summary>
+		string ClockDefinition { set; }
+		/// <summary>The search range (setup, hold) and quality of the data-valid window analysis.</summary>
+		void SetDVWAParameters(TimeRange searchRange, DVWAQualityLevel quality, long samples);
+		/// <summary>The violations after which a finite setup/hold violation analysis stops.</summary>
+		long SpecifiedViolations { set; }
 		event AnalysisStoppedHandler DVWStopped;
 		event AnalysisStoppedHandler SHVStopped;
 	}
