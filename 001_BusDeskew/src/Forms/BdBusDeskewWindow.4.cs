@@ -722,6 +722,8 @@ namespace BusDeskew.Forms
                 case AnalysisStopReason.ViolationComplete:
                     m_objBdS.SHVStopped -= m_hAnalysisStoped;
                     m_objTimer.Elapsed -= new ElapsedEventHandler(OnTimer);
+                    // As on a user stop, the final count is read for the message.
+                    m_nViolationsFound = m_objBdS.GetSHVAViolations();
                     m_bSHVDone = true;
                     StopAnalysis();
                     break;

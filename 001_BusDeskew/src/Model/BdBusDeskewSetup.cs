@@ -17,7 +17,7 @@ namespace BusDeskew.Model
         private BdProperties m_objProperties;
 
         // Changes for Issue 255
-        private TimeRange m_objInvalidRegion;
+        private TimeRange m_objInvalidRegion = new TimeRange(0, 0);
 
         #region "Temporary Variables"
         private string m_sDupSetupName = null;

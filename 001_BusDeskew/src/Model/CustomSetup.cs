@@ -29,7 +29,7 @@ namespace BusDeskew.Model
 		/// <summary>
 		/// To hold InvalidRegion
 		/// </summary>
-		private TimeRange m_objInvalidRegion;
+		private TimeRange m_objInvalidRegion = new TimeRange(0, 0);
 
 		/// <summary>
 		/// To hold CustomSamples
