@@ -10,6 +10,7 @@ using CommLib.Dialogs;
 using Zalrotor.LogicAnalyzer;
 using Zalrotor.LogicAnalyzer.TpiNet;
 using GraphWindow.Model;
+using static GraphWindow.Model.HelpTopic;
 namespace GraphWindow.Dialogs
 {
     /// <summary>
@@ -307,10 +308,10 @@ namespace GraphWindow.Dialogs
         {
             GwNewGraphWindowWizard l_object = (GwNewGraphWindowWizard)Parent;
 
-            // The branch is taken only for a null parent, so the call inside would throw.
+            // Without a wizard there are no buttons to set.
             if (l_object == null)//PRQA S 3355
             {
-                l_object.DisableNextButton();
+                return;
             }
             if (m_cDataFromRdBtn.Checked)
             {

@@ -26,9 +26,9 @@ namespace GraphWindow.Forms
             Focus();
             m_cDisplayAreaPictureBox.Focus();
 
-            // GetAsyncKeyState reads the Ctrl key (virtual key 17) at the moment of the move, not
-            // from the event; the high bit 0x8000 is set only while the key is held down.
-            int nCtrlPressed = GetAsyncKeyState(17) & 0x8000;
+            // Control.ModifierKeys reads the Ctrl key at the moment of the move, not from the
+            // event; 0x8000 stands for the key held down.
+            int nCtrlPressed = (Control.ModifierKeys & Keys.Control) == Keys.Control ? 0x8000 : 0;
             if (0 != nCtrlPressed)
             {
                 CtrlKeyPressed = true;
@@ -88,19 +88,19 @@ namespace GraphWindow.Forms
 
                     // The raw axis values go through GetLogicalValueFromOrigValue, and the long
                     // cast truncates the result to a whole number before it is formatted.
-                    dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.Xaxis);
-                    dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.Yaxis);
-                    dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.Xaxis);
-                    dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.Yaxis);
+                    dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.XAXIS);
+                    dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.YAXIS);
+                    dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.XAXIS);
+                    dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.YAXIS);
 
                     if (GraphWindowForm.ToolTipControl != null)
                     {
-                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                    "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                    "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                    "\nY1 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                    "\nY2 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                    "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis);
+                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                    "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                    "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                    "\nY1 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                    "\nY2 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                    "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS);
                         // The widest line, measured in the tooltip label's font, sets the tooltip
                         // width; the height stays at 80 pixels for the six lines.
                         string sCursorMaxString = GetMaxStringLength(sCursorToolTipText);
@@ -111,12 +111,12 @@ namespace GraphWindow.Forms
                         // The Y1 and Y2 lines are shown with dY2 and dY1 swapped compared with the
                         // text used for sizing. The width still fits because the same two values
                         // appear, only in the other order.
-                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis));
+                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS));
                         GraphWindowForm.ToolTipControl.Visible = true;
                         GraphWindowForm.ToolTipControl.Show();
                     }
@@ -141,10 +141,10 @@ namespace GraphWindow.Forms
                 double dX2 = (int)(m_objGwProperties.XaxisMinValue + (e.X - 17) * m_objGwProperties.XaxisValuePerDiv / m_nXPixelPerDiv);
                 double dY2 = (int)(m_objGwProperties.YaxisMinValue + ((DisplayAreaPictureBoxHeight - e.Y + 10) * m_objGwProperties.YaxisValuePerDiv / m_nYPixelPerDiv));
 
-                dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.Xaxis);
-                dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.Yaxis);
-                dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.Xaxis);
-                dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.Yaxis);
+                dX1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX1, GraphAxisType.XAXIS);
+                dY1 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY1, GraphAxisType.YAXIS);
+                dX2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dX2, GraphAxisType.XAXIS);
+                dY2 = (long)m_objGwProperties.GetLogicalValueFromOrigValue(dY2, GraphAxisType.YAXIS);
 
                 if (GraphWindowForm.ToolTipControl != null)
                 {
@@ -152,23 +152,23 @@ namespace GraphWindow.Forms
                     // drag does not pop it up.
                     if (m_bIsDragging && Math.Abs(dX2 - dX1) > 19 && Math.Abs(dY2 - dY1) > 19)
                     {
-                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                            "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                            "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                            "\nY1 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                            "\nY2 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                            "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis);
+                        string sCursorToolTipText = "X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                            "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                            "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                            "\nY1 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                            "\nY2 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                            "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS);
 
                         string sCursorMaxString = GetMaxStringLength(sCursorToolTipText);
                         int nLength = (int)GetTextLengthForPixels(GraphWindowForm.ToolTipControl.ToolTipLabel, sCursorMaxString);
                         GraphWindowForm.ToolTipControl.Size = new Size(nLength, 80);
 
-                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.Xaxis) +
-                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.Xaxis) +
-                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.Xaxis) +
-                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.Yaxis) +
-                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.Yaxis) +
-                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.Yaxis));
+                        GraphWindowForm.ToolTipControl.SetText("X1 :" + GetFormattedString(dX1, GraphAxisType.XAXIS) +
+                                                                "\nX2 :" + GetFormattedString(dX2, GraphAxisType.XAXIS) +
+                                                                "\nXDelta :" + GetFormattedString(Math.Abs(dX2 - dX1), GraphAxisType.XAXIS) +
+                                                                "\nY1 :" + GetFormattedString(dY2, GraphAxisType.YAXIS) +
+                                                                "\nY2 :" + GetFormattedString(dY1, GraphAxisType.YAXIS) +
+                                                                "\nYDelta :" + GetFormattedString(Math.Abs(dY2 - dY1), GraphAxisType.YAXIS));
                         GraphWindowForm.ToolTipControl.Visible = true;
                         GraphWindowForm.ToolTipControl.Show();
                     }
@@ -711,9 +711,9 @@ namespace GraphWindow.Forms
             //the position of the new mark id based on the data display area will be same as
             //mouse left button in the data display area 
 
-            nMarkBarId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            nMarkBarId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                         m_nXPos, Color.Magenta, true);
-            nMarkBarId = m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            nMarkBarId = m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                         m_nYPos, Color.Magenta, true);
             // -1 means the bar could not add the mark; in that case no manager mark is created.
             // StoreMarkPos is still called with that id.
@@ -766,9 +766,9 @@ namespace GraphWindow.Forms
 
             // The mark is placed at the middle of the box in pixels. Only the top bar's id is
             // checked and is also used to read the left bar.
-            nTopMarkId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            nTopMarkId = m_cTopMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                             DisplayAreaPictureBoxWidth / 2, Color.Magenta, true);
-            m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Cursor, 
+            m_cLeftMarkBarCtrl.AddMark(sMarkName, MarkTypes.Mark, 
                             DisplayAreaPictureBoxHeight / 2, Color.Magenta, true);
 
             if (-1 != nTopMarkId)

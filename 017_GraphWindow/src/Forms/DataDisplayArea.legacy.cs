@@ -98,12 +98,12 @@ namespace GraphWindow.Forms
                             // The system trigger time is mapped to the sample at or before it. The
                             // same sample number is kept as both the trigger and the trigger
                             // sample number.
-                            p_objGwDataX.System_Trigger = p_iAcquisitionDataX.GetSampleOnOrBefore(sampleTimeX, p_objXRecordAccess.DataSet, ref trigsampleX);
+                            p_objGwDataX.System_Trigger = p_iAcquisitionDataX.GetSampleOnOrBefore(sampleTimeX, p_objXRecordAccess.DataSet, out trigsampleX);
                             p_objGwDataX.System_Trigger_SampleNumber = p_objGwDataX.System_Trigger;
 
                             decimal sampleTimeY = p_iAcquisitionDataY.SystemTriggerTime;
                             decimal trigsampleY = 0;
-                            p_objGwDataY.System_Trigger = p_iAcquisitionDataY.GetSampleOnOrBefore(sampleTimeY, p_objYRecordAccess.DataSet, ref trigsampleY);
+                            p_objGwDataY.System_Trigger = p_iAcquisitionDataY.GetSampleOnOrBefore(sampleTimeY, p_objYRecordAccess.DataSet, out trigsampleY);
                             p_objGwDataY.System_Trigger_SampleNumber = p_objGwDataY.System_Trigger;
 
                             if (bRefInstr == true)
@@ -112,7 +112,7 @@ namespace GraphWindow.Forms
                                 m_objGwProperties.YTriggerSample = p_objGwDataY.System_Trigger;
                             }
                             
-                            if (p_objGwDataX.GroupType == GwData.DataType.RawValue)
+                            if (p_objGwDataX.GroupType == GwData.DataType.SampleNumber)
                             {
                                 // Falls back from the X count to the Y count and then to AcqDepth,
                                 // so a series with no counted data still gets a range.
@@ -298,7 +298,7 @@ namespace GraphWindow.Forms
 
                             // The Y axis follows the same rules as X, but it tries its own count
                             // before the X count.
-                            if (p_objGwDataY.GroupType == GwData.DataType.RawValue)
+                            if (p_objGwDataY.GroupType == GwData.DataType.SampleNumber)
                             {
                                 dvalue = p_objGwDataY.GetDataCount();
                                 if (dvalue == 0)
@@ -601,6 +601,10 @@ namespace GraphWindow.Forms
             UpdateWindow();
             this.Cursor = Cursors.Default;
             PlotTLAData();
+            // Without data in any series nothing may be plotted; the operation then ends here, so
+            // the run blocked for it is released.
+            if (!m_objGwSeriesManager.IsDataAvailableInSingleSeries() && (m_objPlotThread == null || !m_objPlotThread.IsAlive))
+                Operation = OperationType.None;
             Trace.WriteLine("ProcessTLAData Plottladataend");
         }
 
@@ -925,12 +929,12 @@ namespace GraphWindow.Forms
                 switch (m_nSelectedMarkBar)
                 {
                    
-                    case MarkBarStyles.TopMarkBar:   // If the mark selection happenes in the X top bar
-                    case MarkBarStyles.BottomMarkBar:   // If the mark selection happenes in the X Bottom bar
+                    case MarkBarStyles.Top:   // If the mark selection happenes in the X top bar
+                    case MarkBarStyles.Bottom:   // If the mark selection happenes in the X Bottom bar
                         m_objSelectedMark.MarkXpos = p_nDataValue;
                         break;
-                    case MarkBarStyles.RightMarkBar: // If the mark selection happenes in the Y right bar
-                    case MarkBarStyles.LeftMarkBar:   // If the mark selection happenes in the Y left bar
+                    case MarkBarStyles.Right: // If the mark selection happenes in the Y right bar
+                    case MarkBarStyles.Left:   // If the mark selection happenes in the Y left bar
                         m_objSelectedMark.MarkYpos = p_nDataValue;
                         break;
                 }
@@ -941,21 +945,21 @@ namespace GraphWindow.Forms
         {
             // The bar is recorded first, so StoreMarkPos can tell which axis the selected mark
             // belongs to.
-            m_nSelectedMarkBar = MarkBarStyles.TopMarkBar;
+            m_nSelectedMarkBar = MarkBarStyles.Top;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }
 
         private void m_cLeftMarkBarCtrl_MarkRightClick(object sender, MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarStyles.LeftMarkBar;
+            m_nSelectedMarkBar = MarkBarStyles.Left;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }
 
         private void m_cBottomMarkBarCtrl_MarkRightClick(object sender, MarkEventHandlerArgs e)
         {
-            m_nSelectedMarkBar = MarkBarStyles.BottomMarkBar;
+            m_nSelectedMarkBar = MarkBarStyles.Bottom;
             SetMarkSelection(e.ID, false);
             ShowMarkCtxMenu(sender, e);
         }
