@@ -237,7 +237,7 @@ namespace BusDeskew.Tests
 			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
 			{
 				ArrayList aSetups = null;
-				objRun.Answering<CmSetupsDlg>(delegate { objRun.Click("menuItem1_Click"); }, "Yes", delegate (CmSetupsDlg p_objDialog)
+				objRun.Answering<CmSetupsDlg>(delegate { objRun.Click("menuItem1_Click"); }, "OK", delegate (CmSetupsDlg p_objDialog)
 				{
 					TreeView objTree = (TreeView)DeskewRun.Field(p_objDialog, "m_cModuleSetupsTree");
 					objTree.SelectedNode = objTree.Nodes[0].Nodes[0];
@@ -247,7 +247,8 @@ namespace BusDeskew.Tests
 					DeskewRun.Call(p_objDialog, "ModuleSetupsTree_AfterLabelEdit", objTree,
 						new NodeLabelEditEventArgs(objTree.Nodes[0].Nodes[1], "Second"));
 					objTree.SelectedNode = objTree.Nodes[0].Nodes[0];
-					((MenuItem)DeskewRun.Field(p_objDialog, "DeleteSetupMenu")).PerformClick();
+					// Deleting asks first; a timer busy with this dialog cannot answer.
+					objRun.Answering(delegate { ((MenuItem)DeskewRun.Field(p_objDialog, "DeleteSetupMenu")).PerformClick(); }, "Yes", null);
 					p_objDialog.Close();
 				});
 

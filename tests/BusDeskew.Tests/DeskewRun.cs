@@ -28,6 +28,8 @@ namespace BusDeskew.Tests
 		public BusDeskewPlugIn PlugIn;
 		/// <summary>The texts of the message boxes answered.</summary>
 		public ArrayList Messages = new ArrayList();
+		/// <summary>What the window's handlers threw while the message loop ran them.</summary>
+		public ArrayList Exceptions = new ArrayList();
 
 		public DeskewRun(string p_sAcquisition) : this(p_sAcquisition, "")
 		{
@@ -38,6 +40,8 @@ namespace BusDeskew.Tests
 			// The stopped events of the service come through the window's message loop, as in
 			// the host.
 			global::System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			// Without a handler Mono ends every message loop after an exception in a handler.
+			Application.ThreadException += OnThreadException;
 			// The module catalogue is shared by all plug-ins; each run reads its own system.
 			if (CmComponentManager.ModuleManager != null)
 				CmComponentManager.ModuleManager.Dispose();
@@ -167,9 +171,6 @@ namespace BusDeskew.Tests
 			{
 				objTimer.Stop();
 				objTimer.Dispose();
-				// What the closed dialogs left in the queue is handled, as the host's message
-				// loop would; under Mono it would end the next dialog at once.
-				Application.DoEvents();
 			}
 		}
 
@@ -189,13 +190,18 @@ namespace BusDeskew.Tests
 			}
 		}
 
+		private void OnThreadException(object p_objSender, global::System.Threading.ThreadExceptionEventArgs p_objArgs)
+		{
+			Exceptions.Add(p_objArgs.Exception);
+		}
+
 		public void Dispose()
 		{
 			PlugIn.Dispose();
-			// The dialogs the plug-in left to the collector are closed before the next run.
-			GC.Collect();
-			GC.WaitForPendingFinalizers();
 			Application.DoEvents();
+			Application.ThreadException -= OnThreadException;
+			if (Exceptions.Count > 0)
+				throw (Exception)Exceptions[0];
 		}
 	}
 }

@@ -773,6 +773,9 @@ namespace BusDeskew.Forms
             decimal nSetup = 0;
             decimal nHold = 0;
             Graphics graph = e.Graphics;
+            // Panels detached by ClearDisplayAreaControls can still be asked to paint.
+            if(m_aWavePanels == null)
+                return;
             // Find what exactly panel has sent paint message
             for(int i = 0; i < nVisiblePanels; ++i)
             {
@@ -1155,8 +1158,8 @@ namespace BusDeskew.Forms
         /// </summary>
         public void ClearDisplayAreaControls()
         {
-            // The arrays are only dropped and MainArea's controls detached, not disposed. The next
-            // layout must rebuild every array before painting, since WavePanel_Paint indexes them.
+            // The arrays are only dropped and MainArea's controls detached, not disposed; a
+            // detached panel that still paints finds no array and draws nothing.
             m_aWavePanels = null;
             m_aSHWComboPanels = null;
             m_aChannelLabels = null;

@@ -107,6 +107,12 @@ namespace BusDeskew.Forms
                 m_aChannelsForAnalysis[i].NameChanged += new ObjectEventHandler(ChannelNameChanged);
             }
 
+            // A violation window range changed in the setup dialog goes to every channel first.
+            if (m_bUpdateSHVARange)
+            {
+                UpdateIndividualSHVARange();
+            }
+
             // The suggestions start at the module's sample points; results kept with the setup,
             // or from the last analysis of this setup, replace them.
             GetCurrentSHW();
