@@ -89,6 +89,28 @@ namespace BusDeskew.Tests
 		}
 
 		[Fact]
+		public void CustomModeTakesTheChannelsOfTheSupportPackage()
+		{
+			string sPackage = File.ReadAllText(DeskewRun.DataFile).Replace("firmware 1.0", "firmware 1.0\npackage DDR");
+			using (DeskewRun objRun = new DeskewRun(DeskewRun.WriteAcquisition(sPackage)))
+			{
+				objRun.Answering<BdSetupDlg>(delegate { objRun.Click("contextSetup_Click"); }, "OK", delegate (BdSetupDlg p_objDialog)
+				{
+					((RadioButton)DeskewRun.Field(p_objDialog, "BdCustomRadio")).Checked = true;
+					((Button)DeskewRun.Field(p_objDialog, "OKbtn")).PerformClick();
+				});
+
+				// The first configuration is the group Data on rising edges: its eight channels,
+				// analyzed over one clock period on either side of the edge.
+				Assert.True(objRun.Window.IsCustomMode);
+				Assert.Equal(8, objRun.Service.GetAnalyzeChannels().Length);
+				Assert.Equal("A0(7)", objRun.RowText("m_aChannelLabels", 0));
+				objRun.Analyze();
+				Assert.Equal("6ns", objRun.RowText("m_aSHWCombos", 7));
+			}
+		}
+
+		[Fact]
 		public void DataValidWindowAnalysisSuggestsTheMiddleOfTheWidestWindow()
 		{
 			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))

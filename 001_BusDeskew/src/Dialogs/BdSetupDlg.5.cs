@@ -850,6 +850,11 @@ namespace BusDeskew.Dialogs
                 }
                 m_objCustomSetup.CustomSetupChannels = aChannels;
                 m_objCustomSetup.Default();
+                // As in a saved setup, every channel starts with the violation analysis range.
+                foreach (BdChannel objChannel in aChannels)
+                {
+                    objChannel.SHVW = m_objCustomSetup.CustomSHVARange;
+                }
             }
 
             m_aChannelsForAnalysis = m_objCustomSetup.CustomSetupChannels;
