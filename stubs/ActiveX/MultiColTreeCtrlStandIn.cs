@@ -30,6 +30,7 @@ namespace AxStandIn
 		private int m_nParentCount = 0;
 		private int m_nColumnCount = 1;
 		private HashSet<int> m_objHiddenColumns = new HashSet<int>();
+		private Dictionary<int, int> m_objColumnWidths = new Dictionary<int, int>();
 		private bool m_bShowCheckBoxes = false;
 		private bool m_bShowRowHeader = true;
 		private short m_nGridLine = 1;
@@ -330,6 +331,15 @@ namespace AxStandIn
 			return 0;
 		}
 
+		/// <summary>A column keeps the width given here; the others share what is left.</summary>
+		public int SetColWidth(int p_nCol, int p_nWidth)
+		{
+			m_objColumnWidths[p_nCol] = p_nWidth;
+			m_nColumnCount = Math.Max(m_nColumnCount, p_nCol);
+			LayOut();
+			return 0;
+		}
+
 		/// <summary>
 		/// No lines between the cells for style 0; lines for any other style. Gives back the
 		/// style before.
@@ -383,8 +393,8 @@ namespace AxStandIn
 		}
 
 		/// <summary>
-		/// Left edge and width of each column shown: check box columns narrow, the others sharing
-		/// what is left of the width.
+		/// Left edge and width of each column shown: columns given a width by SetColWidth keep it,
+		/// check box columns are narrow, the others share what is left of the width.
 		/// </summary>
 		private Dictionary<int, Rectangle> ColumnBounds()
 		{
@@ -399,7 +409,11 @@ namespace AxStandIn
 				{
 					continue;
 				}
-				if (IsCheckColumn(l_nCol))
+				if (m_objColumnWidths.ContainsKey(l_nCol))
+				{
+					l_nFixed += m_objColumnWidths[l_nCol];
+				}
+				else if (IsCheckColumn(l_nCol))
 				{
 					l_nFixed += CHECK_COLUMN_WIDTH;
 				}
@@ -415,7 +429,8 @@ namespace AxStandIn
 				{
 					continue;
 				}
-				int l_nWidth = IsCheckColumn(l_nCol) ? CHECK_COLUMN_WIDTH : l_nTextWidth;
+				int l_nWidth = m_objColumnWidths.ContainsKey(l_nCol) ? m_objColumnWidths[l_nCol]
+					: IsCheckColumn(l_nCol) ? CHECK_COLUMN_WIDTH : l_nTextWidth;
 				l_objBounds[l_nCol] = new Rectangle(l_nLeft, 0, l_nWidth, 0);
 				l_nLeft += l_nWidth;
 			}
@@ -619,7 +634,6 @@ namespace AxStandIn
 		public int SetColumnHeader(short p_nBoldFont, int p_nCol, string p_sColHeader) { throw NotCalled("SetColumnHeader"); }
 		public int SetDlgPos(int p_nTop, int p_nLeft, int p_nRight, int p_nBottom) { throw NotCalled("SetDlgPos"); }
 		public int InsertColumn(string p_sColHeader) { throw NotCalled("InsertColumn"); }
-		public int SetColWidth(int p_nCol, int p_nWidth) { throw NotCalled("SetColWidth"); }
 		public int ShowRowHeader() { throw NotCalled("ShowRowHeader"); }
 		public int PositionWindow(short p_nTop, short p_nLeft, short p_nRight, short p_nBottom) { throw NotCalled("PositionWindow"); }
 		public int SetTreeLineStyle(short p_nStyle) { throw NotCalled("SetTreeLineStyle"); }

@@ -16,6 +16,16 @@ namespace CommLib.Enums
         /// Values are implicit, so inserting a member above shifts every later value.
         /// </summary>
         INVALID,
+        /// <summary>
+        /// Module capabilities rather than families; 001 BdInstrument.InitModuleClocking keeps a
+        /// fixed table of clocking modes for each of them.
+        /// </summary>
+        STATEONLY,
+        MIXED,
+        LOGICWITHSOFTWARE,
+        LOGIC,
+        MIXEDWITHSOFTWARE,
+        RS232WITHSOFTWARE,
         
     }
 
