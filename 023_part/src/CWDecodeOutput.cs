@@ -1,3 +1,5 @@
+namespace CWMultStackDecod
+{
 public class CWDecodeOutput
 {
 	public string[] m_asBitMask;
@@ -14,4 +16,49 @@ public class CWDecodeOutput
 	public string[] m_asBytePos;
 
 	public string[] m_asByteLen;
+
+	/// <summary>
+	/// Number of protocols (entries of type "Parent") decoded
+	/// </summary>
+	public int GetParentCount()
+	{
+		int num = 0;
+		if (this.m_asIDType != null)
+		{
+			for (int i = 0; i < this.m_asIDType.Length; i++)
+			{
+				if (this.m_asIDType[i] == "Parent")
+				{
+					num++;
+				}
+			}
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Number of fields decoded for the protocol at p_nParent: the entries between that parent
+	/// and the next
+	/// </summary>
+	public int GetChildForParent(int p_nParent)
+	{
+		int num = -1;
+		int count = 0;
+		if (this.m_asIDType != null)
+		{
+			for (int i = 0; i < this.m_asIDType.Length; i++)
+			{
+				if (this.m_asIDType[i] == "Parent")
+				{
+					num++;
+				}
+				else if (num == p_nParent)
+				{
+					count++;
+				}
+			}
+		}
+		return count;
+	}
+}
 }

@@ -1,3 +1,5 @@
+namespace CWMultStackDecod
+{
 public class CWParamsList
 {
 	public string[] m_asParams;
@@ -6,4 +8,5 @@ public class CWParamsList
 	{
 		this.m_asParams = null;
 	}
+}
 }

@@ -1,6 +1,8 @@
+namespace CWMultStackDecod
+{
 public class CWTextBuilder
 {
-	public static byte[] m_ucIndexArr;
+	public static byte[] m_ucIndexArr = new byte[256];
 
 	public CWTextBuilder()
 	{
@@ -175,4 +177,5 @@ public class CWTextBuilder
 		}
 		return num;
 	}
+}
 }

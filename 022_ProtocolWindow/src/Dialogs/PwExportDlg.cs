@@ -876,8 +876,8 @@ namespace ProtocolWindow.Dialogs
 				if(objFileInfo.Exists == true && 
 					((int)(objFileInfo.Attributes) & (int)FileAttributes.ReadOnly) == (int)FileAttributes.ReadOnly)
 				{					
-					CmErrorManager.Show(CmErrorManager.ErrorType.FileIsReadOnly,
-						TlaPlugInType.ProtocolWindow2, MessageBoxButtons.OK, MessageBoxIcon.Warning, 
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_FILE_READ_ONLY,
+						TlaPlugInType.PROTOCOL_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Warning, 
 						MessageBoxDefaultButton.Button1);
 
 					this.DialogResult = DialogResult.None;
@@ -886,8 +886,8 @@ namespace ProtocolWindow.Dialogs
 			}
 			catch(PathTooLongException)
 			{
-				CmErrorManager.Show(CmErrorManager.ErrorType.PwPathNameTooLong,
-					TlaPlugInType.ProtocolWindow2, MessageBoxButtons.OK, MessageBoxIcon.Information, 
+				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_EXPORT_FILE_NAME_LONG,
+					TlaPlugInType.PROTOCOL_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, 
 					MessageBoxDefaultButton.Button1);
 
 				// After a path that is too long, the picker is reopened with the default name.
@@ -906,8 +906,8 @@ namespace ProtocolWindow.Dialogs
 			if(objFileInfo.Exists == true && 
 				((int)(objFileInfo.Attributes) & (int)FileAttributes.ReadOnly) == (int)FileAttributes.ReadOnly)
 			{					
-				CmErrorManager.Show(CmErrorManager.ErrorType.FileIsReadOnly,
-					TlaPlugInType.ProtocolWindow2, MessageBoxButtons.OK, MessageBoxIcon.Warning, 
+				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_FILE_READ_ONLY,
+					TlaPlugInType.PROTOCOL_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Warning, 
 					MessageBoxDefaultButton.Button1);
 
 				this.DialogResult = DialogResult.None;
@@ -993,7 +993,7 @@ namespace ProtocolWindow.Dialogs
 
 		private void m_cPwExportDlgHelpBtn_Click(object sender, System.EventArgs e)
 		{
-			PwHelpTopic.ShowHelpTopic(HelpId.PwExportHelpTopic);
+			PwHelpTopic.ShowHelpTopic(HelpId.OVR_Export_Protocol_Data_dialog_box);
 		}
 
 

@@ -302,7 +302,7 @@ namespace ProtocolWindow.Dialogs
 
 		private void m_cPwGotoHelpBtn_Click(object sender, System.EventArgs e)
 		{
-			PwHelpTopic.ShowHelpTopic(HelpId.IDH_WPWGOTO);
+			PwHelpTopic.ShowHelpTopic(HelpId.Go_to_protocol_dialog_box);
 		}
 
 		/// <summary>

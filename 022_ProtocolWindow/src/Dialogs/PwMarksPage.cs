@@ -318,7 +318,7 @@ namespace ProtocolWindow.Dialogs
 					
 					if(string.CompareOrdinal(strMark, string.Empty)==0)
 					{
-						CmErrorManager.Show(CmErrorManager.ErrorType.ERRTYPE_EMPTYMARKNAME,TlaPlugInType.CM_PLUGIN_PROTWIND,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
+						CmErrorManager.Show(CmErrorManager.ErrorType.MSG_MARK_COMMENT_BLANK,TlaPlugInType.PROTOCOL_WINDOW,MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
 						m_cPwMarkCommentTxtBox.Text=objPwMark.MarkName;
 						
 						strMark = objPwMark.MarkName;

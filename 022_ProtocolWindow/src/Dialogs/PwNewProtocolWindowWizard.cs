@@ -180,7 +180,7 @@ namespace ProtocolWindow.Dialogs
 			if (string.CompareOrdinal (m_objPwNamePage.GetProtocolTitleTextBox().Text.Trim(), string.Empty) == 0)
 			{
 				// Show Error Message to the User.
-				CmErrorManager.Show(CmErrorManager.ErrorType.PwTitleMissing, TlaPlugInType.ProtocolWindow, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_TYPE_A_NAME, TlaPlugInType.PROTOCOL_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 				DialogResult = DialogResult.None;
 				return;
 			}
@@ -188,7 +188,7 @@ namespace ProtocolWindow.Dialogs
 			if (m_objPwComponentManager.IsDataWindowPresent(m_objPwNamePage.GetProtocolTitleTextBox().Text))
 			{
 				// Show Error Message to the User.
-				CmErrorManager.Show(CmErrorManager.ErrorType.PwTitleDuplicate, TlaPlugInType.ProtocolWindow, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DUPLICATE_DATA_WINDOW_NAME, TlaPlugInType.PROTOCOL_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 				DialogResult = DialogResult.None;
 				return;
 			}
@@ -281,7 +281,7 @@ namespace ProtocolWindow.Dialogs
 				if ( -1 == lBusId)
 				{
 					//Error Bus is Data Bus.
-					CmErrorManager.Show(CmErrorManager.ErrorType.PwDataBus, TlaPlugInType.ProtocolWindow, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+					CmErrorManager.Show(CmErrorManager.ErrorType.MSG_INVALID_BUS_DEFINITION_SELECTED, TlaPlugInType.PROTOCOL_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 				}
 				else
 				{

@@ -670,22 +670,22 @@ namespace ProtocolWindow.Dialogs
             switch (objTbControl.SelectedIndex)
             {
                 case 0:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_WND_PROPERTIES_ABOUT);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Properties);
                     break;
                 case 1:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_PROTOCOL_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Window_properties);
                     break;
                 case 2:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_COLUMN_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Column_dialog_box);
                     break;
                 case 3:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_COLORING_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_color_properties);
                     break;
                 case 4:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_MARKS_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Marks);
                     break;
                 case 5:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_FRAMEROPTIONS_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_framing_properties);
                     break;
             }
         }

@@ -575,12 +575,12 @@ namespace ProtocolWindow.Dialogs
 					else
 					{
 						strErrorMessage=p_xmlFileName+ ": ";
-						strErrorMessage+=CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.BusDefinitionFileErr);
+						strErrorMessage+=CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_BUS_DEFINITION_READ);
 						// The flag is cleared so that a following Edit does not open a dialog for
 						// a missing file.
 						m_bFileReadSuccess=false;
 						CmErrorManager.Show(strErrorMessage,
-							CommLib.Enums.TlaPlugInType.ePW,
+							CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
 							MessageBoxButtons.OK, MessageBoxIcon.Information,
 							MessageBoxDefaultButton.Button1);
 						return -1;
@@ -624,8 +624,8 @@ namespace ProtocolWindow.Dialogs
 						}
 						else
 						{
-							CmErrorManager.Show(CmErrorManager.ErrorType.BusDefinitionFileErr,
-								CommLib.Enums.TlaPlugInType.ePW,
+							CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BUS_DEFINITION_READ,
+								CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
 								MessageBoxButtons.OK, MessageBoxIcon.Information,
 								MessageBoxDefaultButton.Button1);
 						}
@@ -678,8 +678,8 @@ namespace ProtocolWindow.Dialogs
 			catch
 			{
 				l_Reader.Close();
-				CmErrorManager.Show(CmErrorManager.ErrorType.BusDefinitionFileErr,
-					CommLib.Enums.TlaPlugInType.ePW,
+				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BUS_DEFINITION_READ,
+					CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
 					MessageBoxButtons.OK, MessageBoxIcon.Information,
 					MessageBoxDefaultButton.Button1);
 				return(-1);

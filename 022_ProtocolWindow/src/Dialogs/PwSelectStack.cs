@@ -429,7 +429,7 @@ namespace ProtocolWindow.Dialogs
                 else
                 {
                     // Handle the case where nothing is selected because the Data has no stack selected.
-                    CmErrorManager.Show(CmErrorManager.ErrorType.ERROR_PROTOCOL_SELECTED_STACK_IS_EMPTY, CommLib.Enums.TlaPlugInType.None,
+                    CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SELECT_STACK, CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 }
             }
@@ -442,7 +442,7 @@ namespace ProtocolWindow.Dialogs
         {
             try
             {
-                ProtocolWindow.Model.PwHelpTopic.ShowHelpTopic(CommLib.Enums.HelpId.PWSelectStackWizDialog);
+                ProtocolWindow.Model.PwHelpTopic.ShowHelpTopic(CommLib.Enums.HelpId.OVR_Select_Stack_dialog_box);
             }
             catch
             {

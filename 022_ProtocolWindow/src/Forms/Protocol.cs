@@ -435,8 +435,8 @@ namespace ProtocolWindow.Forms
 					}
 					catch
 					{
-						CmErrorManager.Show(CmErrorManager.ErrorType.PacketSaveError,
-							TlaPlugInType.Protocol,
+						CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SAVE_DATA,
+							TlaPlugInType.PROTOCOL_WINDOW,
 							MessageBoxButtons.OK,
 							MessageBoxIcon.Information,
 							MessageBoxDefaultButton.Button1);
@@ -1074,8 +1074,8 @@ namespace ProtocolWindow.Forms
 			if (CheckForK1205Files())
 			{
 				CmErrorManager.Show(
-					  CmErrorManager.ErrorType.SmurfKitNotInstalled,
-					  TlaPlugInType.Protocol,
+					  CmErrorManager.ErrorType.MSG_K12XSOFTWARE_PRESENT,
+					  TlaPlugInType.PROTOCOL_WINDOW,
 					  MessageBoxButtons.OK,
 					  MessageBoxIcon.Information,
 					  MessageBoxDefaultButton.Button1);

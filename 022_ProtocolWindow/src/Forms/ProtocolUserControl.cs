@@ -286,7 +286,7 @@ namespace ProtocolWindow.Forms
 			{
 				m_cProtocolTextBox.Text = m_sPrevDataWindowName;
 				m_cProtocolTextBox.BackColor = Color.White;
-				CmErrorManager.Show(CmErrorManager.ErrorType.DATAWINDOW_NAME_NOT_SPECIFIED, TlaEnums.TlaPlugInType.PROTOCOL,
+				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_TYPE_A_NAME, TlaEnums.TlaPlugInType.PROTOCOL_WINDOW,
 												MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 				m_cProtocolTextBox.BackColor = Color.White;
 				return;
@@ -307,7 +307,7 @@ namespace ProtocolWindow.Forms
 						PwPlugIn.UserName = m_sPrevDataWindowName;
 						m_cProtocolTextBox.Text = m_sPrevDataWindowName;
 						
-						CmErrorManager.Show(CmErrorManager.ErrorType.DATAWINDOW_DUPLICATE_NAME, TlaEnums.TlaPlugInType.PROTOCOL,
+						CmErrorManager.Show(CmErrorManager.ErrorType.MSG_DUPLICATE_DATA_WINDOW_NAME, TlaEnums.TlaPlugInType.PROTOCOL_WINDOW,
 							MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 						return;
 					}

@@ -14,10 +14,8 @@ using Zalrotor.LogicAnalyzer.TpiNet;
 using ProtocolWindow.Dialogs;
 using GridViewControl;
 using Marks;
-using PSEPage = Framer.InterfaceLibrary.PSEPage;
 using TabControl = System.Windows.Forms.TabControl;
 
-using Decoder = Protocol.Decoder;
 
 
 namespace ProtocolWindow.Forms
@@ -618,16 +616,16 @@ namespace ProtocolWindow.Forms
 
                 m_objPwPacketManager.GetFilteredPacketWithPacketNumber((ulong)gpacevent.RowIndex, out packet, ref PacketNumber, ref sBadPacket, ref nNumber);
 
-				if(colType == (int)PwColumnSetup.Columns.ColumnsList.PACKET_NUMBER)
+				if(colType == (int)PwColumnInfo.ColumnType.CT_PACKETNO)
 				{
 					gpacevent.GridText = nNumber.ToString();
 				}
-				else if (colType == (int)PwColumnSetup.Columns.ColumnsList.TIMESTAMP)
+				else if (colType == (int)PwColumnInfo.ColumnType.CT_TIMESTAMP)
 				{
 					// The timestamp column shows the string returned in sBadPacket for that row.
 					gpacevent.GridText = sBadPacket;
 				}
-				else if (colType != (int)PwColumnSetup.Columns.ColumnsList.PACKET_NUMBER && colType != (int)PwColumnSetup.Columns.ColumnsList.TIMESTAMP)
+				else if (colType != (int)PwColumnInfo.ColumnType.CT_PACKETNO && colType != (int)PwColumnInfo.ColumnType.CT_TIMESTAMP)
 				{
                     sDecodedProtocol = m_objPwDecodeManager.DecodeProtocolsByCell(ref packet, ref colType, ref m_aDecodedProtocolsList);
                     if (sDecodedProtocol != null)
@@ -885,7 +883,7 @@ namespace ProtocolWindow.Forms
 		private void CalculationOnMarkSelect(int p_ID)
 		{
 			m_objSelectedMark = m_objPwMarkManager.GetMarkById(p_ID);
-			MarkTypes nMarkType = m_objSelectedMark.Type;
+			MarkTypes nMarkType = (MarkTypes)m_objSelectedMark.Type;
 			
 			if (p_ID == m_objPwMarkManager.Cursor1)
 			{
@@ -905,7 +903,7 @@ namespace ProtocolWindow.Forms
 				DisableCopyPasteMenus();
 				m_nLastSelectedCursorID = m_objPwMarkManager.Cursor2;
 			}
-			else if(MarkTypes.Begin == nMarkType)
+			else if(MarkTypes.Module_Begin == nMarkType)
 			{
 				DisableCopyPasteMenus();
 			}

@@ -782,7 +782,7 @@ namespace ProtocolWindow.Forms
             m_objPwMarkManager.GetEmptyMark(ref nMarkStart);
             // The bar control's returned ID is used to register the mark in the manager, so both
             // stay keyed by the same ID.
-            temp = m_cPwLeftMarkBarCtrl.AddMark("Mark " + nMarkStart, MarkTypes.Area, nCurIdx, Color.Magenta, true);
+            temp = m_cPwLeftMarkBarCtrl.AddMark("Mark " + nMarkStart, MarkTypes.Mark, nCurIdx, Color.Magenta, true);
             m_objPwMarkManager.CreateUserDefinedMark("Mark " + nMarkStart, Color.FromArgb(0xff, 0, 0xff), temp, nCurIdx, true);
             this.SetActiveCursor(temp);
             nMarkStart++;
@@ -845,7 +845,7 @@ namespace ProtocolWindow.Forms
                 this.m_objPwMarkManager.GetEmptyMark(ref nMarkCount);
                 strCopiedMarkName = string.Concat("Mark", nMarkCount);
             }
-            nMarkID = this.m_cPwLeftMarkBarCtrl.AddMark(strCopiedMarkName, MarkTypes.Area, nPosition, m_nCopiedLeftMarkColor, m_bCopiedMarkShowHairline);
+            nMarkID = this.m_cPwLeftMarkBarCtrl.AddMark(strCopiedMarkName, MarkTypes.Mark, nPosition, m_nCopiedLeftMarkColor, m_bCopiedMarkShowHairline);
             // A failed add (-1) is not registered in the manager, but it is still passed on for
             // selection.
             if (-1 != nMarkID)

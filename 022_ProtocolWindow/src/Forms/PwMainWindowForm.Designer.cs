@@ -188,14 +188,14 @@ namespace ProtocolWindow.Forms
             this.PwDecodeViewPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.axMultiColTreeCtrl1)).BeginInit();
             this.SuspendLayout();
-            this.gridHexView.ColumnHeaderStyle = GridViewControl.ColumnHeaderStyles.None;
+            this.gridHexView.ColumnHeaderStyle = GridViewControl.ColumnHeaderStyles.Plain;
             this.gridHexView.ContextMenu = this.m_cPwHexViewContextMenu;
             this.gridHexView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridHexView.Location = new System.Drawing.Point(0, 18);
             this.gridHexView.MarkBitmap = null;
             this.gridHexView.Name = "gridHexView";
             this.gridHexView.OwnerData = false;
-            this.gridHexView.Selection = GridViewControl.GridSelectionModes.Cell;
+            this.gridHexView.Selection = GridViewControl.GridSelectionModes.NoSelection;
             this.gridHexView.ShowGridLines = true;
             this.gridHexView.ShowHorizontalGridLines = false;
             this.gridHexView.ShowVerticalGridLines = true;
@@ -409,16 +409,16 @@ namespace ProtocolWindow.Forms
             this.PwPacketViewPanel.Enter += new System.EventHandler(this.PwPacketViewPanel_Enter);
             this.PwPacketViewPanel.Resize += new System.EventHandler(this.PwPacketViewPanel_Resize);
             this.m_cPwLeftMarkBarCtrl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left)));
-            this.m_cPwLeftMarkBarCtrl.BarOrientation = Marks.Orientation.Left;
+            this.m_cPwLeftMarkBarCtrl.BarOrientation = Marks.Orientation.Vertical;
             this.m_cPwLeftMarkBarCtrl.BarSize = new System.Drawing.Rectangle(10, 2, 10, 81);
             this.m_cPwLeftMarkBarCtrl.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.m_cPwLeftMarkBarCtrl.DataAreaOffset = 0;
             this.m_cPwLeftMarkBarCtrl.DataAreaWidth = 91;
             this.m_cPwLeftMarkBarCtrl.DisplayCtrl = this.gridPacView;
             this.m_cPwLeftMarkBarCtrl.DisplayCtrlMarkBitmap = ((System.Drawing.Bitmap)(resources.GetObject("m_cPwLeftMarkBarCtrl.DisplayCtrlMarkBitmap")));
-            this.m_cPwLeftMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.Left;
+            this.m_cPwLeftMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.Top;
             this.m_cPwLeftMarkBarCtrl.Location = new System.Drawing.Point(0, 18);
-            this.m_cPwLeftMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.UpDown;
+            this.m_cPwLeftMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Left;
             this.m_cPwLeftMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Center;
             this.m_cPwLeftMarkBarCtrl.Name = "m_cPwLeftMarkBarCtrl";
             this.m_cPwLeftMarkBarCtrl.ReverseBar = false;
@@ -436,13 +436,13 @@ namespace ProtocolWindow.Forms
             this.gridPacView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                             | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
-            this.gridPacView.ColumnHeaderStyle = GridViewControl.ColumnHeaderStyles.Clickable;
+            this.gridPacView.ColumnHeaderStyle = GridViewControl.ColumnHeaderStyles.Plain;
             this.gridPacView.ContextMenu = this.m_cPwPacketViewContextMenu;
             this.gridPacView.Location = new System.Drawing.Point(22, 19);
             this.gridPacView.MarkBitmap = null;
             this.gridPacView.Name = "gridPacView";
             this.gridPacView.OwnerData = true;
-            this.gridPacView.Selection = GridViewControl.GridSelectionModes.Row;
+            this.gridPacView.Selection = GridViewControl.GridSelectionModes.SingleSelection;
             this.gridPacView.ShowGridLines = false;
             this.gridPacView.ShowHorizontalGridLines = false;
             this.gridPacView.ShowVerticalGridLines = true;
@@ -556,16 +556,16 @@ namespace ProtocolWindow.Forms
             this.m_cPacketViewTitleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.m_cPwRightMarkBarCtrl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)
                             | System.Windows.Forms.AnchorStyles.Bottom)));
-            this.m_cPwRightMarkBarCtrl.BarOrientation = Marks.Orientation.Left;
+            this.m_cPwRightMarkBarCtrl.BarOrientation = Marks.Orientation.Vertical;
             this.m_cPwRightMarkBarCtrl.BarSize = new System.Drawing.Rectangle(10, 2, 10, 79);
             this.m_cPwRightMarkBarCtrl.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.m_cPwRightMarkBarCtrl.DataAreaOffset = 0;
             this.m_cPwRightMarkBarCtrl.DataAreaWidth = 89;
             this.m_cPwRightMarkBarCtrl.DisplayCtrl = null;
             this.m_cPwRightMarkBarCtrl.DisplayCtrlMarkBitmap = null;
-            this.m_cPwRightMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.Left;
+            this.m_cPwRightMarkBarCtrl.HairlineAlignment = Marks.HairlineAlign.Top;
             this.m_cPwRightMarkBarCtrl.Location = new System.Drawing.Point(516, 18);
-            this.m_cPwRightMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Standard;
+            this.m_cPwRightMarkBarCtrl.MarkBarStyle = Marks.MarkBarStyles.Right;
             this.m_cPwRightMarkBarCtrl.MarkPointerAlignment = Marks.MarkPointerAlign.Center;
             this.m_cPwRightMarkBarCtrl.Name = "m_cPwRightMarkBarCtrl";
             this.m_cPwRightMarkBarCtrl.ReverseBar = false;

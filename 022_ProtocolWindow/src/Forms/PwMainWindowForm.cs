@@ -674,10 +674,10 @@ namespace ProtocolWindow.Forms
 			// the other, so both calls are needed.
 			m_cPwLeftMarkBarCtrl.SetOverviewBar( ref m_cPwRightMarkBarCtrl);
 			m_cPwRightMarkBarCtrl.SetMasterBar( ref m_cPwLeftMarkBarCtrl );
-			m_cPwLeftMarkBarCtrl.MarkPointerAlignment = MarkPointerAlign.top;  
-			m_cPwLeftMarkBarCtrl.HairlineAlignment = HairlineAlign.top;
-			m_cPwRightMarkBarCtrl.MarkPointerAlignment = MarkPointerAlign.top;
-			m_cPwRightMarkBarCtrl.HairlineAlignment = HairlineAlign.top;
+			m_cPwLeftMarkBarCtrl.MarkPointerAlignment = MarkPointerAlign.Default;  
+			m_cPwLeftMarkBarCtrl.HairlineAlignment = HairlineAlign.Top;
+			m_cPwRightMarkBarCtrl.MarkPointerAlignment = MarkPointerAlign.Default;
+			m_cPwRightMarkBarCtrl.HairlineAlignment = HairlineAlign.Top;
 			// Marks on the left bar start below the column header, so the first row lines up with
 			// mark position zero.
 			m_cPwLeftMarkBarCtrl.DataAreaOffset = (int)gridPacView.ColumnHeaderHeight; 

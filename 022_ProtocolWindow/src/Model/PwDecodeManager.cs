@@ -11,7 +11,6 @@ using CommLib.Enums;
 
 using CWMultStackDecod;
 using PSEMANAGERLib;
-using Microsoft.VisualC;
 namespace ProtocolWindow.Model
 {
 	/// <summary>
@@ -346,8 +345,8 @@ namespace ProtocolWindow.Model
 			{
 				string p_sMessage = null;
 				p_sMessage = p_sUnitFileName + CmErrorManager.GetErrorMessage
-					(CmErrorManager.ErrorType.CmERR_PW_PACMANAGER_NOFILEPATH);
-				CmErrorManager.Show(p_sMessage,TlaPlugInType.Pw,System.Windows.Forms.MessageBoxButtons.OK,
+					(CmErrorManager.ErrorType.MSG_STACK_OPEN_ERROR);
+				CmErrorManager.Show(p_sMessage,TlaPlugInType.PROTOCOL_WINDOW,System.Windows.Forms.MessageBoxButtons.OK,
 					System.Windows.Forms.MessageBoxIcon.Information,System.Windows.Forms.MessageBoxDefaultButton.Button1);
 				return ;
 			}
@@ -420,7 +419,7 @@ namespace ProtocolWindow.Model
 			//color structure which contains color of this protocol
 			int nColor				= 0;
             m_refDecoder.GetProtocolFilePathName(p_sProtocolName,ref sTmpPath);
-			m_iprotocolinfo.GetProtocolColor(sTmpPath,ref nColor);
+			m_iprotocolinfo.GetProtocolColor(sTmpPath,out nColor);
 			// The stored integer holds red in the low byte, then green, then blue. For example,
 			// 0x00FF8040 gives R=0x40, G=0x80, B=0xFF.
 			p_nProtocolColor = Color.FromArgb((Byte)((nColor & 0x000000ff)),
@@ -490,6 +489,23 @@ namespace ProtocolWindow.Model
 				 return m_refDecoder.ConfigureFilter(p_sConfigString);
 			}
 			return -1;
+		}
+
+        /// <summary>
+        /// Tests a packet against the filter set by ConfigureFilter
+        /// </summary>
+        /// <param name="p_abPacket">packet</param>
+        /// <param name="p_bMatching">true when the packet passes the filter</param>
+		unsafe public void CheckPacketMatching(ref byte[] p_abPacket, ref bool p_bMatching)
+		{
+			p_bMatching = false;
+			if ((p_abPacket != null) && (p_abPacket.Length != 0) && (m_refDecoder != null))
+			{
+				fixed (byte* pByte = &p_abPacket[0])
+				{
+					p_bMatching = (m_refDecoder.IsPacketMatching(pByte, p_abPacket.Length) != 0);
+				}
+			}
 		}
 
         /// <summary>

@@ -17,6 +17,11 @@ namespace ProtocolWindow.Model
     /// </summary>
     public class PwPacketManager
     {
+        /// <summary>
+        /// What PwDecodeManager.IsErrorPacket gives for a packet.
+        /// </summary>
+        public enum ERROR_PACKET { GOOD = 0, BAD = 1 };
+
         #region Variables
 
         private PwPacket m_objPwPacket = null;
@@ -963,7 +968,7 @@ namespace ProtocolWindow.Model
                         {
                             if (m_objPwMainWindowForm != null)
                             {
-                                PwPlugInManager objPlugInRef = m_objPwMainWindowForm.PlugInRef;
+                                Protocol objPlugInRef = m_objPwMainWindowForm.PlugInRef;
                                 m_objPwMainWindowForm.CallShowDlgFromForm();
                             }
                         }

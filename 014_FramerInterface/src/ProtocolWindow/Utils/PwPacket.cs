@@ -17,10 +17,6 @@ namespace ProtocolWindow.Utils
 			}
 		}
 
-		/// <summary>
-		/// PacketLength is not updated when bytes are appended, so it can differ from
-		/// Packet.Length.
-		/// </summary>
 		public ulong PacketLength
 		{
 			get
@@ -62,6 +58,7 @@ namespace ProtocolWindow.Utils
             {
 			    m_abPacket = new byte[p_nPacketLength];
 			    p_abPacket.CopyTo(m_abPacket, 0);
+			    m_nPacketLength = p_nPacketLength;
             }
 		}
 
@@ -79,6 +76,7 @@ namespace ProtocolWindow.Utils
                 Marshal.Copy((IntPtr)p_pbBusData, m_abTempData, m_abPacket.Length, p_nLength);
             }
 			m_abPacket = m_abTempData;
+			m_nPacketLength = (ulong)m_abPacket.Length;
 		}
 	}
 }

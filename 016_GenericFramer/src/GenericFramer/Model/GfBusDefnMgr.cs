@@ -138,9 +138,7 @@ namespace GenericFramer.Model
 			// Fields are reset to defaults before reading, so a field missing from the file stays
 			// unused with null value and mask.
 			this.InitializeBusFields();
-			this.ReadFromFile(p_sBusName);
-			
-			return 0;
+			return this.ReadFromFile(p_sBusName);
 			
 		}
 
