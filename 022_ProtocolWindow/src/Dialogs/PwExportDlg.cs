@@ -898,10 +898,9 @@ namespace ProtocolWindow.Dialogs
 
 		private void m_cPwExportDlgSaveBtn_Click(object sender, System.EventArgs e)
 		{
- 			// Checks the picker's FileName rather than the text box. The text box is read-only and
- 			// is only updated from FileOk.
+ 			// Checks the file the export writes: the text box, set by the picker's FileOk.
  			System.IO.FileInfo  objFileInfo = new 
-			System.IO.FileInfo(exportSaveDialog.FileName);
+			System.IO.FileInfo(m_cPwFileNameTxtBox.Text);
 
 			if(objFileInfo.Exists == true && 
 				((int)(objFileInfo.Attributes) & (int)FileAttributes.ReadOnly) == (int)FileAttributes.ReadOnly)

@@ -454,7 +454,10 @@ namespace ProtocolWindow.Dialogs
 				m_cSelectedPage = 1;
 			}
 			else 
+			{
 				m_cSelectedPage--;
+				ActivatePage(m_cSelectedPage - 1);
+			}
 
 			// Do some Operation here for the Define Bus Page
 			CheckIfActivePageIsDataSourcePage();

@@ -605,7 +605,7 @@ namespace ProtocolWindow.Dialogs
 
                     case 3:
               
-                            int nMarkerId = 1;
+                            int nMarkerId = m_objPwMainWindowForm.m_objPwMarkManager.Cursor1;
                             UInt64 ulPackIndex = m_objPwMainWindowForm.GetPacketIndexByCursor(ref nMarkerId);
                             // Convert.ToInt64 throws OverflowException for an index above
                             // Int64.MaxValue.
@@ -621,7 +621,7 @@ namespace ProtocolWindow.Dialogs
 
                     case 4:
 
-                        int nMarkerId2 = 2;
+                        int nMarkerId2 = m_objPwMainWindowForm.m_objPwMarkManager.Cursor2;
                         UInt64 ulPackIndex2 = m_objPwMainWindowForm.GetPacketIndexByCursor(ref nMarkerId2);
                         Int64 nPackIndex2 = Convert.ToInt64(ulPackIndex2);
                         m_objPwData = m_objPwDataManager.Data;

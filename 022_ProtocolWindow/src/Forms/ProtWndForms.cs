@@ -83,7 +83,7 @@ namespace ProtocolWindow.Forms
             }
             //Iterating through each packet
             for (tpPacketBytesCount = 0;
-                tpPacketBytesCount <= tpTotalPacketsCount;
+                tpPacketBytesCount < tpTotalPacketsCount;
                 tpPacketBytesCount++)
             {
                 //Get the packet bytes and its details
@@ -587,13 +587,13 @@ namespace ProtocolWindow.Forms
                     writeStream.WriteLine(
                         "Bitmask".ToString().PadRight(50, ' ') + "|");
                     writeStream.WriteLine("-".PadRight(143, '-'));
+                    // Child texts follow each other parent after parent.
+                    int nChildText = 0;
                     for (i = 0; i < nParentCnt; i++)
                     {
                         aParentList.Add(m_objPwDecodeManager.m_aParentText[i]);
                         writeStream.WriteLine(aParentList[i].ToString().PadRight(50, ' '));
-                        // The item count is always read from m_aChild[0], not m_aChild[i], so
-                        // every parent writes the same number of child rows.
-                        nItems = (int)m_objPwDecodeManager.m_aChild[0];
+                        nItems = (int)m_objPwDecodeManager.m_aChild[i];
                         // Each child item takes three consecutive entries of m_aChildText (field,
                         // comment/value, bitmask), so 4 items read entries 0 to 11.
                         nItems *= 3;
@@ -602,18 +602,19 @@ namespace ProtocolWindow.Forms
                         // is a multiple of 3, which keeps the three reads in step.
                         for (j = 0; j < nItems; j++)
                         {
-                            aChildList.Add(m_objPwDecodeManager.m_aChildText[j]);
+                            aChildList.Add(m_objPwDecodeManager.m_aChildText[nChildText + j]);
                             writeStream.Write(aChildList[j].ToString().PadRight(
                                 60, ' '));
                             j++;
-                            aChildList.Add(m_objPwDecodeManager.m_aChildText[j]);
+                            aChildList.Add(m_objPwDecodeManager.m_aChildText[nChildText + j]);
                             writeStream.Write(aChildList[j].ToString().PadRight(
                                 30, ' '));
                             j++;
-                            aChildList.Add(m_objPwDecodeManager.m_aChildText[j]);
+                            aChildList.Add(m_objPwDecodeManager.m_aChildText[nChildText + j]);
                             writeStream.WriteLine(aChildList[j].ToString().PadRight(
                                 MAX_FONT_SIZE, ' '));
                         }
+                        nChildText += nItems;
                     }
                     //Append the hex view data of the packet
                     if (m_objPwExportManager.AppendHexView)
@@ -684,7 +685,7 @@ namespace ProtocolWindow.Forms
                 }
                 //Export the selcted packets
                 for (tpPacketBytesCount = 0;
-                    tpPacketBytesCount <= tpTotalPacketsCount;
+                    tpPacketBytesCount < tpTotalPacketsCount;
                     tpPacketBytesCount++)
                 {
                     //Get the packet bytes and its details                       
@@ -711,15 +712,15 @@ namespace ProtocolWindow.Forms
                             "Bitmask".ToString().PadRight(50, ' ') + "|");
                         writeStream.WriteLine("-".PadRight(143, '-'));
 
+                        // Child texts follow each other parent after parent.
+                        int nChildText = 0;
                         for (i = 0; i < nParentCount; i++)
                         {//Writing the decoded data.
                             aParentList.Add(m_objPwDecodeManager.m_aParentText[i]);
                             writeStream.WriteLine(
                                 aParentList[i].ToString().PadRight(50, ' '));
-                            // The item count is always read from m_aChild[0], so every parent
-                            // writes the same number of child rows; each item is three
-                            // m_aChildText entries.
-                            nItems = (int)m_objPwDecodeManager.m_aChild[0];
+                            // Each item is three m_aChildText entries.
+                            nItems = (int)m_objPwDecodeManager.m_aChild[i];
                             nItems *= 3;
                             aChildList.Clear();
                             // The body advances j twice more, so one pass writes one field,
@@ -727,21 +728,22 @@ namespace ProtocolWindow.Forms
                             // characters.
                             for (j = 0; j < nItems; j++)
                             {
-                                aChildList.Add(m_objPwDecodeManager.m_aChildText[j]);
+                                aChildList.Add(m_objPwDecodeManager.m_aChildText[nChildText + j]);
                                 writeStream.Write(
                                     aChildList[j].ToString().PadRight(
                                     60, ' '));
                                 j++;
-                                aChildList.Add(m_objPwDecodeManager.m_aChildText[j]);
+                                aChildList.Add(m_objPwDecodeManager.m_aChildText[nChildText + j]);
                                 writeStream.Write(
                                     aChildList[j].ToString().PadRight(
                                     30, ' '));
                                 j++;
-                                aChildList.Add(m_objPwDecodeManager.m_aChildText[j]);
+                                aChildList.Add(m_objPwDecodeManager.m_aChildText[nChildText + j]);
                                 writeStream.WriteLine(
                                     aChildList[j].ToString().PadRight(
                                     MAX_FONT_SIZE, ' '));
                             }
+                            nChildText += nItems;
                         }
                         //Append the hex view data of the packet
                         if (m_objPwExportManager.AppendHexView)

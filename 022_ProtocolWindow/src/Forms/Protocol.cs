@@ -197,6 +197,11 @@ namespace ProtocolWindow.Forms
 
 		private bool m_bPacketInfoPresent = false;
 
+		/// <summary>
+		/// The instrument a restored window was saved with; null when it had none.
+		/// </summary>
+		private string m_sLoadedInstrumentName = null;
+
 		private string m_sProtocolTitle = "";
 
 		public bool m_bWindowPresent = false;
@@ -894,6 +899,12 @@ namespace ProtocolWindow.Forms
 
 			}
 			m_objPwComponentManager.Initialize(this);
+			// A restored window frames the data of the instrument it was saved with.
+			if (m_sLoadedInstrumentName != null)
+			{
+				m_objPwComponentManager.m_objPwDataManager.CurrentInstrumentPos =
+					PwInstrumentManager.GetPwInstrumentManager().GetInstrumentPosition(m_sLoadedInstrumentName);
+			}
 			return;
 		}
 
@@ -1741,8 +1752,19 @@ namespace ProtocolWindow.Forms
 		{
 			bool p_bFlag = false;
 			IDataSource dataSource = null;
-			string sFilePath = p_info.GetString("FilePath");
-			string sInstrument = p_info.GetString("InstrumentName");
+			string sFilePath = null;
+			string sInstrument = null;
+			// A window saved without a data source has neither key.
+			try
+			{
+				sFilePath = p_info.GetString("FilePath");
+				sInstrument = p_info.GetString("InstrumentName");
+			}
+			catch (SerializationException)
+			{
+				return;
+			}
+			m_sLoadedInstrumentName = sInstrument;
 
 			//p_sFilePath gets the path name where the Windows are saved
 			if (p_sFilePath != null)

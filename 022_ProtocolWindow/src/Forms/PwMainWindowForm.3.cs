@@ -136,7 +136,7 @@ namespace ProtocolWindow.Forms
                     PwDomainUpDown2.Text = uNewTime.ToString();
                 }
             }
-            else if (p_nCursorID == 2)
+            else if (p_nCursorID == m_objPwMarkManager.Cursor2)
             {
                 m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor2, ref uCursor1);
                 lCursor2 = Convert.ToInt64(uCursor1);

@@ -514,6 +514,7 @@ namespace ProtocolWindow.Forms
 			UpdatePaneTitle();
 			if (m_bLoadSystemFlag && m_nPacketCnt != 0)
 			{
+				UpdateGridRowCount();
 				SetMarks(m_nPacketCnt);
 				SelectPacket(m_nSelPacIndex);
 			}
@@ -684,6 +685,8 @@ namespace ProtocolWindow.Forms
 			}
 			m_abPacket = abPacket;
 			m_nSelPacIndex = nIndex;
+			// SetGridBackColor hides the tree while the window has no packet.
+			axMultiColTreeCtrl1.Show();
 
 			// Decode tree
 			m_objPwDecodeManager.DecodeFields(ref abPacket);
@@ -1501,34 +1504,42 @@ namespace ProtocolWindow.Forms
 		}
 
 		/// <summary>
-		/// The stack dialog: the stack chosen decodes the packets from now on.
+		/// The stack dialog: the stack chosen decodes the packets from now on. A restored window
+		/// keeps its saved stack when the dialog is cancelled, and counts its restored packets.
 		/// </summary>
 		private void InvokeSelStackDialog()
 		{
-			if (m_objPwSelectStack == null)
+			string sPreviousStack = m_strStackName;
+			if (sPreviousStack != null)
 			{
-				m_objPwSelectStack = new ProtocolWindow.Dialogs.PwSelectStack();
-				m_objPwSelectStack.Initialize(ref m_objPwDataManager);
+				PreviousSelectedStack = sPreviousStack;
 			}
-			m_objPwSelectStack.SetMainForm(this);
-			if (m_strStackName != null)
-			{
-				PreviousSelectedStack = m_strStackName;
-			}
-			m_objPwSelectStack.Text = "Select Stack - " + this.Text;
-			if (m_objPwSelectStack.ShowDialog(this) == DialogResult.OK)
+			ApplyNewStack();
+			if (m_objPwSelectStack.DialogResult == DialogResult.OK)
 			{
 				m_objPwSelectStack.GetStackName();
 				m_strStackName = m_objPwDataManager.StackName;
 				m_objPwDecodeManager.InitializeStack(m_strStackName);
 				InitializeColorSetup();
-				if (m_nPacketCnt != 0 && m_objPwMarkManager != null)
-				{
-					DisplayDecodeandHexViewContents();
-				}
-				UpdatePaneTitle();
-				gridPacView.Invalidate();
 			}
+			else
+			{
+				m_strStackName = sPreviousStack;
+				if (m_objPwDecodeManager.GetStackName() == null && m_strStackName != null)
+				{
+					m_objPwDecodeManager.InitializeStack(m_strStackName);
+				}
+			}
+			if (m_bLoadSystemFlag)
+			{
+				ApplyColumnSettings();
+			}
+			if (m_nPacketCnt != 0 && m_objPwMarkManager != null && Visible)
+			{
+				DisplayDecodeandHexViewContents();
+			}
+			UpdatePaneTitle();
+			gridPacView.Invalidate();
 		}
 
 		/// <summary>

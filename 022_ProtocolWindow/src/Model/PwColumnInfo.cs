@@ -36,6 +36,7 @@ namespace ProtocolWindow.Model
 			/* TimeStamp Reference changing menu state definition */
 			ABSOLUTE = 0,
 			PREVIOUS,
+			SYSTEMTRIGGER,
 			CURSOR1POSITION,
 			CURSOR2POSITION,
 			NOCHANGE

@@ -757,8 +757,7 @@ namespace ProtocolWindow.Model
 		{
 			get
 			{
-				PwInstrumentManager manager = PwInstrumentManager.GetPwInstrumentManager();
-				PwInstrument objCurrent = manager.GetCurrentInstrument;
+				PwInstrument objCurrent = m_objPwData.GetCurInstrument();
 		
 				// No data is reported when there is no current instrument or when its
 				// data-selection flag is set.

@@ -554,9 +554,7 @@ namespace ProtocolWindow.Model
             }
             set
             {
-                // The setter ignores the value and always sets true, so this flag cannot be
-                // cleared through the property.
-                m_bLoadFlag = true;
+                m_bLoadFlag = value;
             }
         }
         /// <summary>

@@ -596,7 +596,9 @@ namespace ProtocolWindow.Model
                 objPwMainWindow.m_nPacketCnt = Convert.ToUInt64(SampleList.Count);
             }
             objPwMainWindow.UpdatePermanentMarks();
-            ulong nPacketIndex = objPwMainWindow.GetPacketIndexByCursor(ref p_nReference);
+            // Reference 3 is cursor 1, reference 4 cursor 2.
+            int nCursorId = (p_nReference == 3) ? objPwMainWindow.m_objPwMarkManager.Cursor1 : objPwMainWindow.m_objPwMarkManager.Cursor2;
+            ulong nPacketIndex = objPwMainWindow.GetPacketIndexByCursor(ref nCursorId);
 
             PwData objPwData = m_objPwDataManager.Data;
             return objPwData.GetCurTimeStampList(Convert.ToInt64(nPacketIndex));
@@ -644,16 +646,16 @@ namespace ProtocolWindow.Model
 
             GetFilteredPacketsCount();
 
+            // Nothing comes before row 0.
             if (p_ulStartIndex <= 0)
             {
-                p_ulStartIndex = 1;
+                return lResult;
             }
 
-            // A start index of 0 is treated as 1. The loop stops before index 0, so row 0 is never
-            // tested.
             ulIndex = p_ulStartIndex - 1;
 
-            for (; ulIndex > 0; ulIndex--)
+            // Runs down to row 0 inclusive: the unsigned index wraps past 0 to MaxValue.
+            for (; ulIndex != ulong.MaxValue; ulIndex--)
             {
                 GetFilteredPacket(ulIndex, out nPacket, ref nPacketLength, ref sTimeStamp);
                 m_objPwDecodeManager.CheckPacketMatching(ref nPacket, ref bMatching);
@@ -672,21 +674,21 @@ namespace ProtocolWindow.Model
             ulong nPacketIndex = 0;
             nPacketIndex = ulong.MaxValue;
 
+            // ulong.MaxValue signals an out-of-range index.
             if (m_aFilteredPacketDataList == null)
             {
                 if (p_nIndex < (ulong)m_aPacketList.Count)
                 {
-                    // Converts the stored element itself, a PwPacket or ulong, to a number, not a
-                    // separate packet-number field. ulong.MaxValue signals an out-of-range index.
-                    nPacketIndex = Convert.ToUInt64(m_aPacketList[(int)p_nIndex]);
+                    nPacketIndex = p_nIndex;
                 }
             }
             else
             {
                 if (p_nIndex < (ulong)m_aFilteredPacketDataList.Count)
                 {
-                    nPacketIndex = Convert.ToUInt64
-                        (m_aFilteredPacketDataList[(int)p_nIndex]);
+                    // A filtered position is mapped back to the packet's number in the full list.
+                    nPacketIndex = (m_aFilteredIndices != null && p_nIndex < (ulong)m_aFilteredIndices.Count)
+                        ? Convert.ToUInt64(m_aFilteredIndices[(int)p_nIndex]) : p_nIndex;
                 }
             }
             return nPacketIndex;
@@ -742,15 +744,17 @@ namespace ProtocolWindow.Model
         {
             if (m_aTimestampList != null)
             {
-                if (m_aTimestampList.Count != 0)
+                // The absolute times (ps) are saved: the shown list can hold formatted or negative
+                // times, which no ulong holds.
+                if (m_aTimestampList.Count != 0 && m_objPwData.m_aAbsList != null)
                 {
-                    int nPacketCount = m_aTimestampList.Count;
+                    int nPacketCount = m_objPwData.m_aAbsList.Count;
                     ClearTimeStamp();
                     m_abTimeStamp = new ulong[nPacketCount];
 
                     for (int nIndex = 0; nIndex < nPacketCount; nIndex++)
                     {
-                        m_abTimeStamp[nIndex] = Convert.ToUInt64(m_aTimestampList[nIndex]);
+                        m_abTimeStamp[nIndex] = Convert.ToUInt64(m_objPwData.m_aAbsList[nIndex]);
                     }
 
                     ArrayList p_SampleList = m_objPwData.SampleList;

@@ -1,0 +1,447 @@
+using System;
+using System.Collections;
+using System.Linq;
+using TlaHost;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using AxMultiColTreeCtrlLib;
+using ProtocolWindow.Forms;
+using ProtocolWindow.Model;
+using ProtocolWindow.Utils;
+using Xunit;
+
+namespace ProtocolWindow.Tests
+{
+	/// <summary>
+	/// One test per job of the window, each through the window as Initialize makes it on the
+	/// demo acquisition (module LA 1: five packets on the bus DemoBus, one aborted, a gap before
+	/// the last packet).
+	/// </summary>
+	public class JobTests
+	{
+		private static string Bytes(byte[] p_abPacket)
+		{
+			return BitConverter.ToString(p_abPacket).Replace("-", " ");
+		}
+
+		private static string PacketBytes(PwMainWindowForm p_cForm, int p_nIndex)
+		{
+			return Bytes(((PwPacket)p_cForm.m_objPwPacketManager.PacketList[p_nIndex]).Packet);
+		}
+
+		[Fact]
+		public void J1_TheWizardMakesAWindowNamedAfterItsCounter()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				Assert.True(w.Form.Visible);
+				Assert.StartsWith("Protocol ", w.Form.Text);
+				Assert.Equal(w.Form.Text, w.PlugIn.UserName);
+				Assert.Equal(w.Form.Text, w.PlugIn.m_objProtocolUserControl.GetProtocolTitleTextBox().Text);
+				Assert.Same(w.PlugIn.m_objProtocolUserControl, w.PlugIn.SystemWindowControl);
+				Assert.Equal("LA 1", w.PlugIn.GetDataSources()[0].UserName);
+			}
+		}
+
+		[Fact]
+		public void J2_EachAcquisitionIsFramedIntoPacketsWithTheirTimes()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				Assert.Equal(5ul, f.m_nPacketCnt);
+				Assert.Equal(5ul, f.gridPacView.GetRowCount());
+				Assert.Equal("12 34 01 01 10", PacketBytes(f, 0));
+				Assert.Equal("56 78 02 03 20 AA 55", PacketBytes(f, 1));
+				Assert.Equal("12 56 03 00", PacketBytes(f, 2));
+				Assert.Equal("56 78", PacketBytes(f, 3));
+				Assert.Equal("34 12 02 02 30 01", PacketBytes(f, 4));
+				// Each packet starts at its start-of-packet sample; shown times are since the
+				// packet before.
+				Assert.Equal(new object[] { 2L, 9L, 24L, 30L, 34L }, f.m_objPwPacketManager.SampleList.ToArray());
+				string sTime = ((PwPacket)f.m_objPwPacketManager.PacketList[1]).TimeStamp;
+				Assert.True(sTime.StartsWith("70.000") && sTime.EndsWith("ns"), sTime);
+
+				// A new acquisition is framed again when the run completes.
+				File.WriteAllLines(w.System.AcquisitionFilePath, new string[] {
+					"module \"LA 1\" TLA7AA4 1",
+					"group Data D3(7)=D7 D3(6)=D6 D3(5)=D5 D3(4)=D4 D3(3)=D3 D3(2)=D2 D3(1)=D1 D3(0)=D0",
+					"group Ctrl C3(3)=SOP C3(2)=VAL C3(1)=EOP C3(0)=ABT",
+					"group Port C2(1)=P1 C2(0)=P0",
+					"samples",
+					"0 AB E 1",
+					"10000 00 0 0" });
+				((TlaHost.RunControl)w.System.RunControl).Run();
+				Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 1));
+				Assert.Equal("AB", PacketBytes(f, 0));
+			}
+		}
+	
+		/// <summary>
+		/// Selects a packet as a click in the packet view does.
+		/// </summary>
+		internal static void Select(PwMainWindowForm p_cForm, ulong p_nPacket)
+		{
+			p_cForm.gridPacView.SetSelectedIndex = p_nPacket;
+			PwWindow.Call(p_cForm, "gridPacView_OnSelectedIndexChanged", p_cForm.gridPacView, EventArgs.Empty);
+		}
+
+		[Fact]
+		public void J3_TheSelectedPacketIsDecodedAndItsFieldsPointAtTheirBytes()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				Select(f, 1);
+				AxMultiColTreeCtrl cTree = (AxMultiColTreeCtrl)PwWindow.Field(f, "axMultiColTreeCtrl1");
+				Assert.Equal(8, cTree.GetRowCount());
+				Assert.Equal("DemoLink", cTree.GetCellText(1, 3));
+				Assert.Equal("0x02 (Write)", cTree.GetCellText(4, 4));
+				Assert.Equal("3", cTree.GetCellText(5, 4));
+				Assert.Equal("DemoCmd", cTree.GetCellText(6, 3));
+				Assert.Equal("0xAA55", cTree.GetCellText(8, 4));
+				Assert.Equal("56 78 02 03 20 AA 55", Bytes(f.m_abPacket));
+
+				// A click on a field selects its bytes in the hex view.
+				PwWindow.Call(f, "axMultiColTreeCtrl1_OnCellClick", cTree, new _DMultiColTreeCtrlEvents_OnCellClickEvent(8, 4, false));
+				Assert.Equal(5L, PwWindow.Field(f, "m_nBytePosition"));
+				Assert.Equal(2L, PwWindow.Field(f, "m_nLength"));
+
+				// The hex view shows 16 bytes a row with their text, or 8 in binary.
+				Assert.Equal(18, PwWindow.Field(f, "m_nHexColCount"));
+				PwWindow.Call(f, "m_cPwBinaryCxtMenu_Click", null, EventArgs.Empty);
+				Assert.Equal(9, PwWindow.Field(f, "m_nHexColCount"));
+				PwWindow.Call(f, "m_cPwHexCxtMenu_Click", null, EventArgs.Empty);
+				Assert.Equal(17, PwWindow.Field(f, "m_nHexColCount"));
+			}
+		}
+
+		[Fact]
+		public void J4_CursorsGiveTheDeltaTimeAndMarksCanBeAddedAndUndone()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				DomainUpDown cC2 = (DomainUpDown)PwWindow.Field(f, "PwDomainUpDown2");
+				DomainUpDown cDelta = (DomainUpDown)PwWindow.Field(f, "PwDomainUpDown3");
+				// C2 typed onto packet 4: the delta is the time from packet 0 to packet 4.
+				cC2.Text = "4";
+				PwWindow.Call(f, "ValidateEnteredTextForCursor2");
+				int nC2 = f.m_objPwMarkManager.Cursor2;
+				Assert.Equal(4ul, f.GetPacketIndexByCursor(ref nC2));
+				Assert.StartsWith("320.000", cDelta.Text);
+
+				int nMarks = f.m_objPwMarkManager.GetMarkCount();
+				Select(f, 2);
+				PwWindow.Call(f, "PwAddMarkMenu_Click", null, EventArgs.Empty);
+				Assert.Equal(nMarks + 1, f.m_objPwMarkManager.GetMarkCount());
+				PwWindow.Call(f, "PwUndoMenu_Click", null, EventArgs.Empty);
+				Assert.Equal(nMarks, f.m_objPwMarkManager.GetMarkCount());
+			}
+		}
+
+		[Fact]
+		public void J5_LockedWindowsGetAndSetTheCursorTimesFromTheTrigger()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				// The trigger is sample 9 (90 ns); C1 is on packet 0 (sample 2), C2 on packet 1.
+				Assert.Equal(-70000m, w.PlugIn.GetTimestamp(Zalrotor.LogicAnalyzer.Common.LockingWindowItem.Start));
+				Assert.Equal(0m, w.PlugIn.GetTimestamp(Zalrotor.LogicAnalyzer.Common.LockingWindowItem.End));
+				// 150 ns after the trigger is sample 24, where packet 2 starts.
+				w.PlugIn.SetTimestamp(Zalrotor.LogicAnalyzer.Common.LockingWindowItem.End, 150000m);
+				int nC2 = w.Form.m_objPwMarkManager.Cursor2;
+				Assert.Equal(2ul, w.Form.GetPacketIndexByCursor(ref nC2));
+			}
+		}
+
+		[Fact]
+		public void J6_ThePropertiesDialogHasItsSixPagesAndAppliesTheTimestampReference()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				int nPages = 0;
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwPropertiesDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwPropertiesDlg>();
+					if (d == null || !d.Visible)
+						return false;
+					nPages = d.m_cPropertiesTbCtrl.TabCount;
+					for (int i = 0; i < nPages; i++)
+						d.m_cPropertiesTbCtrl.SelectedIndex = i;
+					d.m_cPropertiesTbCtrl.SelectedIndex = 2;
+					d.m_objColumnPage.m_cPwColumnCmbBox.SelectedItem = "Timestamp";
+					((ComboBox)PwWindow.Field(d.m_objColumnPage, "m_cPwTimestampCmbBox")).SelectedIndex = 0;
+					((Button)PwWindow.Field(d, "m_cPropertiesDlgOKBtn")).PerformClick();
+					return true;
+				}))
+				{
+					w.Form.InvokePropertiesDialog(1);
+				}
+				Assert.Equal(6, nPages);
+				Assert.Equal(0, ((PwDataManager)PwWindow.Field(w.Form, "m_objPwDataManager")).TimeStampOption);
+				Assert.StartsWith("10:00:00.", ((PwPacket)w.Form.m_objPwPacketManager.PacketList[0]).TimeStamp);
+			}
+		}
+
+		[Fact]
+		public void J7_TheStackChosenDecodesThePackets()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				File.WriteAllText(w.Folder + "Stacks/Link.stk", "../Protocols/DemoLink.tpa\n");
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwSelectStack d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwSelectStack>();
+					if (d == null || !d.Visible)
+						return false;
+					((ListBox)PwWindow.Field(d, "m_cStacksListBox")).SelectedItem = "Link";
+					((Button)PwWindow.Field(d, "m_cPwSelStkOKBtn")).PerformClick();
+					return true;
+				}))
+				{
+					PwWindow.Call(w.Form, "PwSelStkMenu_Click", null, EventArgs.Empty);
+				}
+				Assert.Equal("Link", w.Form.m_strStackName);
+				Select(w.Form, 1);
+				AxMultiColTreeCtrl cTree = (AxMultiColTreeCtrl)PwWindow.Field(w.Form, "axMultiColTreeCtrl1");
+				Assert.Equal(5, cTree.GetRowCount());
+			}
+		}
+
+		/// <summary>
+		/// Runs one of the window's export methods into a file and gives the file's lines.
+		/// </summary>
+		internal static string[] Export(PwWindow w, string p_sMethod)
+		{
+			string sFile = w.Folder + "export.txt";
+			StreamWriter objWriter = new StreamWriter(sFile);
+			PwWindow.Call(w.Form, p_sMethod, objWriter);
+			objWriter.Close();
+			return File.ReadAllLines(sFile);
+		}
+
+		[Fact]
+		public void J8_PacketsAndTheirDecodeAreExportedToAText()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwExportManager m = (PwExportManager)PwWindow.Field(w.Form, "m_objPwExportManager");
+				m.ColHeaderSelection = true;
+				string sPackets = String.Join("\n", Export(w, "ExportAllPackets"));
+				Assert.Contains("Timestamp", sPackets);
+				Assert.Contains("DemoCmd", sPackets);
+
+				// Each protocol of the decode export lists its own fields, then the packet's bytes.
+				m.AppendHexView = true;
+				string[] asDecode = Export(w, "ExportDecodeViewData");
+				int nCmd = Array.FindIndex(asDecode, l => l.StartsWith("DemoCmd"));
+				Assert.StartsWith("Register", asDecode[nCmd + 1]);
+				Assert.Contains("0x10", asDecode[nCmd + 1]);
+				Assert.Contains(asDecode, l => l.Contains("12|") && l.Contains("34|") && l.Contains("10|"));
+			}
+		}
+
+		[Fact]
+		public void J9_PacketsAreFilteredAndSearchedByAField()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				f.m_objPwFilterInfo.ProtocolName = "DemoLink";
+				f.m_objPwFilterInfo.FieldName = "Type";
+				f.m_objPwFilterInfo.FormatValue = PwFilterInfo.Format.Hex;
+				f.m_objPwFilterInfo.FieldValue = "02";
+				f.m_objPwFilterInfo.m_bEnableFilter = true;
+				Assert.Equal(0L, f.ApplyFilter());
+				Assert.Equal(2ul, f.m_nPacketCnt);
+				Assert.Equal(4ul, f.m_objPwPacketManager.GetPacketNo(1));
+
+				// The search goes forward to the next packet that passes it and back as far as the
+				// first one.
+				f.m_objPwSearchInfo.ProtocolName = "DemoCmd";
+				f.m_objPwSearchInfo.FieldName = "Register";
+				f.m_objPwSearchInfo.FormatValue = PwFilterInfo.Format.Hex;
+				f.m_objPwSearchInfo.FieldValue = "30";
+				Assert.Equal(0L, f.SearchPacket(true));
+				Assert.Equal(1ul, f.gridPacView.GetSelectedIndex());
+				f.m_objPwSearchInfo.FieldValue = "20";
+				Assert.Equal(0L, f.SearchPacket(false));
+				Assert.Equal(0ul, f.gridPacView.GetSelectedIndex());
+				Assert.Equal(-1L, f.SearchPacket(false));
+
+				f.m_objPwFilterInfo.m_bEnableFilter = false;
+				f.ApplyFilter();
+				Assert.Equal(5ul, f.m_nPacketCnt);
+			}
+		}
+
+		[Fact]
+		public void J10_ADataFilterOfTheModuleIsFramedThrough()
+		{
+			// The data source "LA 1: Port 1" shows only the samples of port 1.
+			using (PwWindow w = PwWindow.Open(null, 1))
+			{
+				PwMainWindowForm f = w.Form;
+				Assert.Equal(3ul, f.m_nPacketCnt);
+				Assert.Equal("12 34 01 01 10", PacketBytes(f, 0));
+				Assert.Equal("12 56 03 00", PacketBytes(f, 1));
+				Assert.Equal("34 12 02 02 30 01", PacketBytes(f, 2));
+			}
+		}
+
+		[Fact]
+		public void J11_TheWindowIsSavedAndRestoredWithItsPackets()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				DomainUpDown cC2 = (DomainUpDown)PwWindow.Field(w.Form, "PwDomainUpDown2");
+				cC2.Text = "3";
+				PwWindow.Call(w.Form, "ValidateEnteredTextForCursor2");
+				string sSession = w.Folder + "session.tla";
+				TlaHost.Session.Save(sSession, w.System.PlugIns);
+
+				System.Runtime.Serialization.SerializationInfo objInfo = TlaHost.Session.Load(sSession, typeof(Protocol))[0];
+				Protocol objRestored = new Protocol(objInfo, new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.File));
+				w.System.AddDataWindow(objRestored);
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwSelectStack d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwSelectStack>();
+					if (d == null || !d.Visible)
+						return false;
+					((Button)PwWindow.Field(d, "m_cPwSelStkOKBtn")).PerformClick();
+					return true;
+				}))
+				{
+					Assert.True(objRestored.Initialize(w.Support, false));
+				}
+				try
+				{
+					PwMainWindowForm f = objRestored.m_objPwMainWindowForm;
+					Assert.Equal(w.Form.Text, f.Text);
+					Assert.Equal(5ul, f.m_nPacketCnt);
+					Assert.Equal("56 78 02 03 20 AA 55", PacketBytes(f, 1));
+					Assert.Equal("Demo", f.m_strStackName);
+					int nC2 = f.m_objPwMarkManager.Cursor2;
+					Assert.Equal(3ul, f.GetPacketIndexByCursor(ref nC2));
+				}
+				finally
+				{
+					objRestored.Dispose();
+				}
+			}
+		}
+
+		[Fact]
+		public void J12_TheIconRenamesAndDeletesTheWindow()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				ProtocolUserControl c = w.PlugIn.m_objProtocolUserControl;
+				c.GetProtocolTitleTextBox().Text = "Bus A";
+				c.ValidateProtocolWindowTitle();
+				Assert.Equal("Bus A", w.PlugIn.UserName);
+				Assert.Equal("Bus A", w.Form.Text);
+
+				PwWindow.Call(c, "m_cDeleteMenu_Click", null, EventArgs.Empty);
+				Assert.True(w.PlugIn.IsGarbage);
+				Assert.False(w.PlugIn.IsValid);
+			}
+		}
+
+		[Fact]
+		public void J13_ABusIsDefinedEditedChosenAndDeleted()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				// A bus framing port 2 only: its Port group must hold 2.
+				ProtocolWindow.Dialogs.PwDefineBusDlg d = new ProtocolWindow.Dialogs.PwDefineBusDlg();
+				d.InstrumentName = "LA 1";
+				((TextBox)PwWindow.Field(d, "m_cPwBusNameTxtBox")).Text = "PortBus";
+				ComboBox[] acGroups = (ComboBox[])PwWindow.Field(d, "m_acPwGroupCmbBox");
+				TextBox[] acValues = (TextBox[])PwWindow.Field(d, "m_acPwValueTxtBox");
+				ComboBox[] acRadix = (ComboBox[])PwWindow.Field(d, "m_acPwRadixCmbBox");
+				string[] asGroups = { "Data", "Ctrl", "Ctrl", "Ctrl", "", "", "Port" };
+				string[] asValues = { "", "1XXX", "X1XX", "XX1X", "", "", "2" };
+				for (int i = 0; i < asGroups.Length; i++)
+				{
+					acGroups[i].SelectedItem = asGroups[i];
+					acValues[i].Text = asValues[i];
+					acRadix[i].SelectedIndex = (i == 0 || i == 6) ? 0 : 1;
+				}
+				PwWindow.Call(d, "m_cPwSaveBtn_Click", null, EventArgs.Empty);
+				Assert.False(d.CancelButtonClicked);
+
+				ProtocolWindow.Dialogs.PwDefineBusDlg e = new ProtocolWindow.Dialogs.PwDefineBusDlg();
+				e.InstrumentName = "LA 1";
+				Assert.Equal(0L, e.InitializeContentsFromFile("PortBus", true));
+				Assert.Equal("Port", ((ComboBox[])PwWindow.Field(e, "m_acPwGroupCmbBox"))[6].SelectedItem);
+
+				PwFramer objFramer = ((PwDataManager)PwWindow.Field(w.Form, "m_objPwDataManager")).Framer;
+				objFramer.BuildGenericFramerDllWithBusName("PortBus");
+				Assert.True(objFramer.FramerPresent);
+				objFramer.SetBusName("PortBus");
+				w.Form.m_objPwPacketManager.BeginDataProcessing();
+				Assert.Equal(2ul, w.Form.m_nPacketCnt);
+				Assert.Equal("56 78", PacketBytes(w.Form, 1));
+
+				ProtocolWindow.Dialogs.PwSelectBusPage p = new ProtocolWindow.Dialogs.PwSelectBusPage();
+				PwWindow.Call(p, "PwSelectBusPage_Load", null, EventArgs.Empty);
+				p.m_cPwSelectBusListBox.SelectedItem = "PortBus";
+				PwWindow.Call(p, "m_cPwSelectBusDeleteButton_Click", null, EventArgs.Empty);
+				Assert.False(File.Exists(w.Folder + "BusDefinitions/PortBus.xml"));
+				Assert.DoesNotContain("PortBus", p.m_cPwSelectBusListBox.Items.Cast<object>());
+			}
+		}
+
+		[Fact]
+		public void J14_FontSizePanesAndToolbarsChange()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				PwWindow.Call(f, "PwLargeFontMenu_Click", null, EventArgs.Empty);
+				Assert.Equal(9f, PwWindow.Field(f, "m_nLargeSize"));
+				PwWindow.Call(f, "PwProToolbarMenu_Click", null, EventArgs.Empty);
+				Assert.False(((ToolBar)PwWindow.Field(f, "m_cPwToolBar")).Visible);
+				ToolBarButton b = (ToolBarButton)PwWindow.Field(f, "m_cMinPacketViewToolBarBtn");
+				b.Pushed = true;
+				PwWindow.Call(f, "m_cPwToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs(b));
+				Assert.Equal(18, ((Panel)PwWindow.Field(f, "PwPacketViewPanel")).Height);
+			}
+		}
+
+		[Fact]
+		public void J15_ARenamedBusGroupOrALoadedModuleResetsTheWindow()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				LAModule objModule = (LAModule)w.System.DataSources[0];
+				objModule.Grouping.GetGroup("Ctrl").Name = "Strobes";
+				PwFramer objFramer = ((PwDataManager)PwWindow.Field(w.Form, "m_objPwDataManager")).Framer;
+				Assert.False(objFramer.FramerPresent);
+				Assert.Equal(0ul, w.Form.m_nPacketCnt);
+			}
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				// The stand-in host cannot load a module, so its handler is called as the host would.
+				Zalrotor.LogicAnalyzer.TpiNet.ILAModule iModule = (LAModule)w.System.DataSources[0];
+				((PwInstrument)PwInstrumentManager.GetPwInstrumentManager().GetInstrument(0)).ModuleLoaded(ref iModule);
+				Assert.Equal(0ul, w.Form.m_nPacketCnt);
+			}
+		}
+
+		[Fact]
+		public void J16_ADefaultSystemStartsTheWindowCounterAgain()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				Assert.True(PwDefaultHandler.m_nProtWndCounter > 1);
+				// The stand-in host has no default system event; its handler is called as the host would.
+				((PwComponentManager)PwWindow.Field(w.PlugIn, "m_objPwComponentManager")).DefaultSystem();
+				Assert.Equal(1, PwDefaultHandler.m_nProtWndCounter);
+			}
+		}
+}
+}
