@@ -44,6 +44,14 @@ namespace ProtocolWindow.Tests
 			}
 		}
 
+		/// <summary>
+		/// The next acquisitions of the window's module hold one packet, AB.
+		/// </summary>
+		private static void WriteOnePacket(PwWindow w)
+		{
+			File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 AB E 1", "10000 00 0 0"), w.System.AcquisitionFilePath, true);
+		}
+
 		[Fact]
 		public void J2_EachAcquisitionIsFramedIntoPacketsWithTheirTimes()
 		{
@@ -64,20 +72,29 @@ namespace ProtocolWindow.Tests
 				Assert.True(sTime.StartsWith("70.000") && sTime.EndsWith("ns"), sTime);
 
 				// A new acquisition is framed again when the run completes.
-				File.WriteAllLines(w.System.AcquisitionFilePath, new string[] {
-					"module \"LA 1\" TLA7AA4 1",
-					"group Data D3(7)=D7 D3(6)=D6 D3(5)=D5 D3(4)=D4 D3(3)=D3 D3(2)=D2 D3(1)=D1 D3(0)=D0",
-					"group Ctrl C3(3)=SOP C3(2)=VAL C3(1)=EOP C3(0)=ABT",
-					"group Port C2(1)=P1 C2(0)=P0",
-					"samples",
-					"0 AB E 1",
-					"10000 00 0 0" });
+				WriteOnePacket(w);
 				((TlaHost.RunControl)w.System.RunControl).Run();
 				Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 1));
 				Assert.Equal("AB", PacketBytes(f, 0));
 			}
 		}
 	
+		[Fact]
+		public void J2b_InRepetitiveRunsEachIterationIsFramedWhileTheRunIsBlocked()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				WriteOnePacket(w);
+				// Each iteration's stop blocks the run; the next acquisition is framed when the
+				// system is idle, which unblocks it: only the last iteration's block is left.
+				((TlaHost.RunControl)w.System.RunControl).RunRepetitive(2);
+				Assert.Equal(1ul, w.Form.m_nPacketCnt);
+				Assert.Equal(new object[] { w.PlugIn }, ((ArrayList)PwWindow.Field(w.Support, "m_aBlockers")).ToArray());
+				Assert.Equal("AB", PacketBytes(w.Form, 0));
+				Assert.True(PwWindow.Pump(() => !w.Form.myTimer.Enabled));
+			}
+		}
+
 		/// <summary>
 		/// Selects a packet as a click in the packet view does.
 		/// </summary>
