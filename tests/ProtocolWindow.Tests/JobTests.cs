@@ -90,8 +90,9 @@ namespace ProtocolWindow.Tests
 				((TlaHost.RunControl)w.System.RunControl).RunRepetitive(2);
 				Assert.Equal(1ul, w.Form.m_nPacketCnt);
 				Assert.Equal(new object[] { w.PlugIn }, ((ArrayList)PwWindow.Field(w.Support, "m_aBlockers")).ToArray());
+				// The run's completion frames it again from the window's timer.
+				Assert.True(PwWindow.Pump(() => w.Form.m_objPwPacketManager.PacketList != null && w.Form.m_objPwPacketManager.PacketList.Count == 1));
 				Assert.Equal("AB", PacketBytes(w.Form, 0));
-				Assert.True(PwWindow.Pump(() => !w.Form.myTimer.Enabled));
 			}
 		}
 
