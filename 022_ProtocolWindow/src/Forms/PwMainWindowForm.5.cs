@@ -471,7 +471,7 @@ namespace ProtocolWindow.Forms
 		}
 
 		/// <summary>
-		/// Minimised or maximised panes keep their state when the window is resized.
+		/// The panes share the new height, minimised or maximised ones keeping their state.
 		/// </summary>
 		private void PwMainWindowForm_SizeChanged(object sender, System.EventArgs e)
 		{
@@ -479,7 +479,7 @@ namespace ProtocolWindow.Forms
 			{
 				MinPacketandHexView();
 			}
-			else if (m_cMinPacketViewToolBarBtn.Pushed || m_cMinDecodeViewToolBarBtn.Pushed || m_cMinHexViewToolBarBtn.Pushed)
+			else
 			{
 				CheckMinButtonStatus();
 			}
@@ -748,7 +748,7 @@ namespace ProtocolWindow.Forms
 			}
 			gridHexView.SetRowCount(nHexRow);
 			gridHexView.Invalidate();
-			EnableHexViewTitle();
+			UpdatePaneTitle();
 		}
 
 		/// <summary>
