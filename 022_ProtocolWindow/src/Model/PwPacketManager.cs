@@ -185,10 +185,8 @@ namespace ProtocolWindow.Model
                     {
                         sPacketTimeStamp = HelperFunctions.ConvertToDisplayString(
                             Convert.ToDecimal(m_aTimestampList[nIndex])).ToString();
-                        // Puts a space before the last character of the converted text and appends
-                        // "s", so that for example "12u" becomes "12 us".
-                        sPacketTimeStamp = sPacketTimeStamp.Insert(
-                            sPacketTimeStamp.Length - 1, " ") + "s";
+                        // Appends "s" to the converted text, so that for example "12.000 u" becomes "12.000 us".
+                        sPacketTimeStamp = sPacketTimeStamp + "s";
                     }
                 }
 
