@@ -185,7 +185,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.SYSTEM && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.System_Trigger && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					// Records the combo position of the right-clicked mark. For example, if it is
@@ -213,7 +213,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.MODULETRIGGER && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Module_Trigger && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					if (l_objInputGwMk.MarkId == m_nMarkId)
@@ -237,7 +237,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.MODULEBEGIN || l_objInputGwMk.Type == Marks.MarkTypes.MODULEEND) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Module_Begin || l_objInputGwMk.Type == Marks.MarkTypes.Module_End) 
 				{
 					if (l_objInputGwMk != null) 
 					{
@@ -264,7 +264,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.CURSOR && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Cursor && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					if (l_objInputGwMk.MarkId == m_nMarkId)
@@ -288,7 +288,7 @@ namespace GraphWindow.Dialogs
 			{
 				GwMark l_objInputGwMk = m_objGwMarksManager.GetMark(i);
 				
-				if (l_objInputGwMk.Type == Marks.MarkTypes.USERDEFINED && l_objInputGwMk != null) 
+				if (l_objInputGwMk.Type == Marks.MarkTypes.Mark && l_objInputGwMk != null) 
 				{
 					m_cMkCmbBx.Items.Add(l_objInputGwMk.MarkName);
 					if (l_objInputGwMk.MarkId == m_nMarkId)
@@ -383,7 +383,7 @@ namespace GraphWindow.Dialogs
 						// the name written below is never empty.
 						if(string.CompareOrdinal(l_sMarkText, string.Empty)==0)
 						{
-							CmErrorManager.Show(CmErrorManager.ErrorType.GW_MARK_BLANK_NAME, TlaPlugInType.GRAPHWINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+							CmErrorManager.Show(CmErrorManager.ErrorType.MSG_BLANK_COMMENT, TlaPlugInType.GRAPH_WINDOW, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 							this.m_cMkTextBx.Text = l_objMark.MarkName;
 							l_sMarkText = l_objMark.MarkName;
 						}
@@ -415,8 +415,8 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Commits the current edits, then copies each temporary mark into the manager mark at the
-		/// same loop index. Always returns true.
+		/// Commits the current edits, then copies each temporary mark into the manager mark of the
+		/// same id. Always returns true.
 		/// </summary>
 		public bool SaveMarkPage()
 		{
@@ -432,7 +432,7 @@ namespace GraphWindow.Dialogs
 				for (int i=0; i<m_aTempMarkList.Count; i++)
 				{
 					l_objMarkChange =	(GwMark)m_aTempMarkList[i];
-					l_objMarkOriginal = m_objGwMarksManager.GetMark(i);					
+					l_objMarkOriginal = m_objGwMarksManager.GetMarkById(l_objMarkChange.MarkId);					
 					l_objMarkOriginal.Copy(ref l_objMarkChange);
 				}
 								
