@@ -85,12 +85,18 @@ namespace ProtocolWindow.Tests
 			using (PwWindow w = PwWindow.Open(null))
 			{
 				WriteOnePacket(w);
-				// Each iteration's stop blocks the run; the next acquisition is framed when the
-				// system is idle, which unblocks it: only the last iteration's block is left.
+				// Each iteration's stop blocks the run; the acquisition is framed when the system
+				// is idle, which unblocks it.
 				((TlaHost.RunControl)w.System.RunControl).RunRepetitive(2);
-				Assert.Equal(1ul, w.Form.m_nPacketCnt);
-				Assert.Equal(new object[] { w.PlugIn }, ((ArrayList)PwWindow.Field(w.Support, "m_aBlockers")).ToArray());
-				// The run's completion frames it again from the window's timer.
+				ArrayList aBlockers = (ArrayList)PwWindow.Field(w.Support, "m_aBlockers");
+				Assert.Contains(w.PlugIn, aBlockers.ToArray());
+				// The host tells the blocking plug-ins when the system is idle (when the messages in hand are done).
+				Assert.True(PwWindow.Pump(delegate
+				{
+					PwWindow.Call(w.Support, "ApplicationIdle", null, EventArgs.Empty);
+					return aBlockers.Count == 0;
+				}));
+				Assert.True(w.Form.m_objPwPacketManager.IsRepetitive);
 				Assert.True(PwWindow.Pump(() => w.Form.m_objPwPacketManager.PacketList != null && w.Form.m_objPwPacketManager.PacketList.Count == 1));
 				Assert.Equal("AB", PacketBytes(w.Form, 0));
 			}

@@ -70,11 +70,6 @@ namespace ProtocolWindow.Dialogs
 			m_objPwNamePage = new PwNamePage();
 			m_objPwSelectStackPage = new PwSelectStackPage();
 			Controls.AddRange(new System.Windows.Forms.Control[] {m_objPwDataSourcePage, m_objPwSelectBusPage, m_objPwSelectStackPage, m_objPwNamePage});
-			// Each page fills the wizard above its buttons.
-			foreach (System.Windows.Forms.Control objPage in new System.Windows.Forms.Control[] {m_objPwDataSourcePage, m_objPwSelectBusPage, m_objPwSelectStackPage, m_objPwNamePage})
-			{
-				objPage.Size = new System.Drawing.Size(ClientSize.Width, m_cNextButton.Top - 8);
-			}
 		}
 		#endregion
 
@@ -172,8 +167,7 @@ namespace ProtocolWindow.Dialogs
 																		  this.m_cFinishButton});
 			this.Name = "PwNewProtocolWindowWizard";
 			this.Text = "New Protocol Window";
-			// The inherited buttons follow the new size only when the layout is performed here.
-			this.ResumeLayout(true);
+			this.ResumeLayout(false);
 		}
 		#endregion
 	
