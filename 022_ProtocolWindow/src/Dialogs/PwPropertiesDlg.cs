@@ -605,7 +605,7 @@ namespace ProtocolWindow.Dialogs
 
                     case 3:
               
-                            int nMarkerId = 1;
+                            int nMarkerId = m_objPwMainWindowForm.m_objPwMarkManager.Cursor1;
                             UInt64 ulPackIndex = m_objPwMainWindowForm.GetPacketIndexByCursor(ref nMarkerId);
                             // Convert.ToInt64 throws OverflowException for an index above
                             // Int64.MaxValue.
@@ -621,7 +621,7 @@ namespace ProtocolWindow.Dialogs
 
                     case 4:
 
-                        int nMarkerId2 = 2;
+                        int nMarkerId2 = m_objPwMainWindowForm.m_objPwMarkManager.Cursor2;
                         UInt64 ulPackIndex2 = m_objPwMainWindowForm.GetPacketIndexByCursor(ref nMarkerId2);
                         Int64 nPackIndex2 = Convert.ToInt64(ulPackIndex2);
                         m_objPwData = m_objPwDataManager.Data;
@@ -670,22 +670,22 @@ namespace ProtocolWindow.Dialogs
             switch (objTbControl.SelectedIndex)
             {
                 case 0:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_WND_PROPERTIES_ABOUT);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Properties);
                     break;
                 case 1:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_PROTOCOL_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Window_properties);
                     break;
                 case 2:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_COLUMN_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Column_dialog_box);
                     break;
                 case 3:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_COLORING_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_color_properties);
                     break;
                 case 4:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_MARKS_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_Marks);
                     break;
                 case 5:
-                    PwHelpTopic.ShowHelpTopic(HelpId.PROJ_PROT_FRAMEROPTIONS_PROPERTIES);
+                    PwHelpTopic.ShowHelpTopic(HelpId.OVR_Protocol_framing_properties);
                     break;
             }
         }
