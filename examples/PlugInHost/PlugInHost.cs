@@ -150,17 +150,30 @@ namespace PlugInHost
 			return (IPlugIn)Activator.CreateInstance(p_objType);
 		}
 
-		/// <summary>The host's System window: the data window's icon control and a Run button.</summary>
+		/// <summary>
+		/// The host's System window: the data window's icon control and the host's commands Run
+		/// (a new acquisition), Load (the modules' setup from the acquisition file) and Default.
+		/// </summary>
 		private static void ShowSystemWindow(TlaSystem p_objSystem, IDataWindowPlugIn p_iDataWindow)
 		{
 			Form objForm = new Form();
 			objForm.Text = "System";
-			objForm.ClientSize = new System.Drawing.Size(200, 140);
+			objForm.ClientSize = new System.Drawing.Size(200, 190);
+			objForm.StartPosition = FormStartPosition.Manual;
+			objForm.Location = new System.Drawing.Point(Screen.PrimaryScreen.WorkingArea.Right - objForm.Width, 0);
 			Button objRun = new Button();
 			objRun.Text = "Run";
 			objRun.Dock = DockStyle.Bottom;
 			objRun.Click += delegate { ((RunControl)p_objSystem.RunControl).Run(); };
-			objForm.Controls.Add(objRun);
+			Button objLoad = new Button();
+			objLoad.Text = "Load";
+			objLoad.Dock = DockStyle.Bottom;
+			objLoad.Click += delegate { p_objSystem.LoadModules(); };
+			Button objDefault = new Button();
+			objDefault.Text = "Default";
+			objDefault.Dock = DockStyle.Bottom;
+			objDefault.Click += delegate { p_objSystem.Default(); };
+			objForm.Controls.AddRange(new Control[] { objRun, objLoad, objDefault });
 			if (p_iDataWindow.SystemWindowControl != null)
 				objForm.Controls.Add(p_iDataWindow.SystemWindowControl);
 			objForm.Show();

@@ -35,6 +35,7 @@ namespace CommLib.Model
 		protected string m_sComponentName = "";
 
 		private CollectionChangedHandler m_hDataSourcesChanged = null;
+		private EventHandler m_hSystemDefaulted = null;
 		#endregion
 
 		#region Constructor
@@ -74,7 +75,7 @@ namespace CommLib.Model
 		#region Public methods
 		/// <summary>
 		/// Takes the system from the plug-in support, builds the module catalogue and follows the
-		/// system's data sources. The derived class initializes its instrument manager afterwards.
+		/// system's data sources and its default. The derived class initializes its instrument manager afterwards.
 		/// </summary>
 		public void Initialize()
 		{
@@ -87,18 +88,25 @@ namespace CommLib.Model
 				m_hDataSourcesChanged = new CollectionChangedHandler(DataSourceChanged);
 				m_objTlaSystem.DataSourcesChanged += m_hDataSourcesChanged;
 			}
+			if (m_hSystemDefaulted == null)
+			{
+				m_hSystemDefaulted = new EventHandler(SystemDefaulted);
+				m_objTlaSystem.SystemDefaulted += m_hSystemDefaulted;
+			}
 		}
 
 		/// <summary>
-		/// Stops following the system's data sources
+		/// Stops following the system's data sources and its default
 		/// </summary>
 		public void UnsubscribeEvents()
 		{
 			if (m_hDataSourcesChanged != null && m_objTlaSystem != null)
 			{
 				m_objTlaSystem.DataSourcesChanged -= m_hDataSourcesChanged;
+				m_objTlaSystem.SystemDefaulted -= m_hSystemDefaulted;
 			}
 			m_hDataSourcesChanged = null;
+			m_hSystemDefaulted = null;
 		}
 
 		/// <summary>
@@ -156,6 +164,11 @@ namespace CommLib.Model
 		/// </summary>
 		public virtual void DefaultSystem()
 		{
+		}
+
+		private void SystemDefaulted(object sender, EventArgs e)
+		{
+			DefaultSystem();
 		}
 
 		public virtual void Dispose()

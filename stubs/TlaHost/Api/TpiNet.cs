@@ -42,6 +42,7 @@ namespace Zalrotor.LogicAnalyzer.TpiNet
 		IDataSource LoadDataSource(string filePath, string name);
 		event CollectionChangedHandler DataSourcesChanged;
 		event CollectionChangedHandler DataWindowsChanged;
+		event EventHandler SystemDefaulted;
 	}
 
 	public interface ITlaRunControl

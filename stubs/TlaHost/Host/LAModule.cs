@@ -113,6 +113,21 @@ public class LAModule : ILAModule, IStandardDataSource
 		m_objFilters.Update(p_objAcquired.m_objFilters);
 	}
 
+	/// <summary>Loads the module's setup and acquisition read from the file, telling the subscribers.</summary>
+	public void Load(LAModule p_objRead)
+	{
+		TakeAcquisition(p_objRead);
+		if (ModuleLoaded != null)
+			ModuleLoaded(this, EventArgs.Empty);
+	}
+
+	/// <summary>Defaults the module's setup, telling the subscribers.</summary>
+	public void Default()
+	{
+		if (Defaulted != null)
+			Defaulted(this, EventArgs.Empty);
+	}
+
 	#endregion
 
 	#region IDataSource

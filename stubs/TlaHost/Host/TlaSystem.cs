@@ -65,6 +65,25 @@ namespace TlaHost
 				DataSourcesChanged(this, new SystemCollectionEventArgs(p_objModule, true));
 		}
 
+		/// <summary>Defaults the system: each module is defaulted, then the subscribers are told.</summary>
+		public void Default()
+		{
+			foreach (IDataSource iSource in m_aDataSources)
+				if (iSource is LAModule)
+					((LAModule)iSource).Default();
+			if (SystemDefaulted != null)
+				SystemDefaulted(this, EventArgs.Empty);
+		}
+
+		/// <summary>Loads each module's setup and acquisition from the acquisition file again.</summary>
+		public void LoadModules()
+		{
+			foreach (LAModule objRead in AcquisitionFile.Read(m_sAcquisitionFile))
+				foreach (IDataSource iSource in m_aDataSources)
+					if (!iSource.IsReference && iSource is LAModule && ((LAModule)iSource).Card.Slot == objRead.Card.Slot)
+						((LAModule)iSource).Load(objRead);
+		}
+
 		/// <summary>Adds a data window plug-in, telling the subscribers.</summary>
 		public void AddDataWindow(object p_objDataWindow)
 		{
@@ -149,6 +168,7 @@ namespace TlaHost
 
 		public event CollectionChangedHandler DataSourcesChanged;
 		public event CollectionChangedHandler DataWindowsChanged;
+		public event EventHandler SystemDefaulted;
 
 		#endregion
 	}
