@@ -53,10 +53,11 @@ namespace PlugInHost
 			Application.EnableVisualStyles();
 			IPlugIn iPlugIn = CreatePlugIn(objType, objSystem);
 			objSystem.PlugIns.Add(iPlugIn);
-			if (iPlugIn is IDataWindowPlugIn && !objSystem.DataWindows.Contains(iPlugIn))
-				objSystem.AddDataWindow(iPlugIn);
 			if (!iPlugIn.Initialize(objSupport, objSystem.FilePath == ""))
 				return 1;
+			// A data window joins the system's data windows once it is created.
+			if (iPlugIn is IDataWindowPlugIn)
+				objSystem.AddDataWindow(iPlugIn);
 
 			if (iPlugIn is IImportExportPlugIn)
 			{

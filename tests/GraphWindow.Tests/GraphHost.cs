@@ -58,8 +58,10 @@ namespace GraphWindow.Tests
 		public bool Create(Action<GwNewGraphWindowWizard> p_objFill)
 		{
 			Graph = new Graph();
-			System.AddDataWindow(Graph);
-			return Initialize(p_objFill);
+			bool bResult = Initialize(p_objFill);
+			if (bResult)
+				System.AddDataWindow(Graph);
+			return bResult;
 		}
 
 		public bool Initialize(Action<GwNewGraphWindowWizard> p_objFill)

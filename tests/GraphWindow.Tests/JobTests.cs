@@ -246,8 +246,8 @@ namespace GraphWindow.Tests
 			{
 				SerializationInfo objInfo = Session.Load(sSession, typeof(Graph))[0];
 				objHost.Graph = new Graph(objInfo, new StreamingContext(StreamingContextStates.File));
-				objHost.System.AddDataWindow(objHost.Graph);
 				Assert.True(objHost.Graph.Initialize(objHost.Support, false));
+				objHost.System.AddDataWindow(objHost.Graph);
 				objHost.WaitForPlot();
 				Assert.Equal("Graph A", objHost.Form.Text);
 				Assert.Equal("Wave", objHost.Series.GetSeries(0).YAxisGroupName);
@@ -285,8 +285,7 @@ namespace GraphWindow.Tests
 				Assert.Equal("Sine", objHost.Series.GetSeries(0).YAxisGroupName);
 				Assert.Equal("LA 2", objHost.Series.GetSeries(0).YAxisInstrumentName);
 				// A module removed from the system takes its series with it.
-				objHost.System.DataSources.Remove(objModule);
-				GwComponentManager.ComponentManager.DataSourceChanged(objHost.System, new Zalrotor.LogicAnalyzer.TpiNet.SystemCollectionEventArgs(objModule, false));
+				objHost.System.RemoveDataSource(objModule);
 				objHost.WaitForPlot();
 				Assert.Equal(0, objHost.Series.GetSeriesCount());
 				Assert.False(objHost.Support.Blocked);

@@ -328,7 +328,6 @@ namespace ProtocolWindow.Tests
 
 				System.Runtime.Serialization.SerializationInfo objInfo = TlaHost.Session.Load(sSession, typeof(Protocol))[0];
 				Protocol objRestored = new Protocol(objInfo, new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.File));
-				w.System.AddDataWindow(objRestored);
 				using (new PwWindow.Driver(delegate
 				{
 					ProtocolWindow.Dialogs.PwSelectStack d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwSelectStack>();
@@ -340,6 +339,7 @@ namespace ProtocolWindow.Tests
 				{
 					Assert.True(objRestored.Initialize(w.Support, false));
 				}
+				w.System.AddDataWindow(objRestored);
 				try
 				{
 					PwMainWindowForm f = objRestored.m_objPwMainWindowForm;
@@ -449,9 +449,7 @@ namespace ProtocolWindow.Tests
 			}
 			using (PwWindow w = PwWindow.Open(null))
 			{
-				// The stand-in host cannot load a module, so its handler is called as the host would.
-				Zalrotor.LogicAnalyzer.TpiNet.ILAModule iModule = (LAModule)w.System.DataSources[0];
-				((PwInstrument)PwInstrumentManager.GetPwInstrumentManager().GetInstrument(0)).ModuleLoaded(ref iModule);
+				w.System.LoadModules();
 				Assert.Equal(0ul, w.Form.m_nPacketCnt);
 			}
 		}
@@ -462,8 +460,7 @@ namespace ProtocolWindow.Tests
 			using (PwWindow w = PwWindow.Open(null))
 			{
 				Assert.True(PwDefaultHandler.m_nProtWndCounter > 1);
-				// The stand-in host has no default system event; its handler is called as the host would.
-				((PwComponentManager)PwWindow.Field(w.PlugIn, "m_objPwComponentManager")).DefaultSystem();
+				w.System.Default();
 				Assert.Equal(1, PwDefaultHandler.m_nProtWndCounter);
 			}
 		}

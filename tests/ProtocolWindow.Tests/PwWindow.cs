@@ -98,11 +98,11 @@ namespace ProtocolWindow.Tests
 			objWindow.Support = new PlugInSupport(objWindow.System);
 			objWindow.PlugIn = new Protocol();
 			objWindow.System.PlugIns.Add(objWindow.PlugIn);
-			objWindow.System.AddDataWindow(objWindow.PlugIn);
 			using (Driver objDriver = DriveWizard(p_nSource))
 			{
 				Assert.True(objWindow.PlugIn.Initialize(objWindow.Support, true));
 			}
+			objWindow.System.AddDataWindow(objWindow.PlugIn);
 			return objWindow;
 		}
 

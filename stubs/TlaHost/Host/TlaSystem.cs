@@ -84,6 +84,15 @@ namespace TlaHost
 						((LAModule)iSource).Load(objRead);
 		}
 
+		/// <summary>Removes a module, and its card, telling the subscribers.</summary>
+		public void RemoveDataSource(LAModule p_objModule)
+		{
+			m_aDataSources.Remove(p_objModule);
+			m_aPhysicalLAModules.Remove(p_objModule.Card);
+			if (DataSourcesChanged != null)
+				DataSourcesChanged(this, new SystemCollectionEventArgs(p_objModule, false));
+		}
+
 		/// <summary>Adds a data window plug-in, telling the subscribers.</summary>
 		public void AddDataWindow(object p_objDataWindow)
 		{
