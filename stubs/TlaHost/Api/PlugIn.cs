@@ -85,16 +85,8 @@ namespace Zalrotor.LogicAnalyzer.PlugIn
 
 	public class LockingWindowEventArgs : EventArgs
 	{
-		private LockingWindowItem m_nItem;
-
 		public LockingWindowEventArgs(LockingWindowItem p_nItem)
 		{
-			m_nItem = p_nItem;
-		}
-
-		public LockingWindowItem Item
-		{
-			get { return m_nItem; }
 		}
 	}
 }
