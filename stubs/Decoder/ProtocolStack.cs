@@ -22,7 +22,6 @@ using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
-using System.Text;
 
 namespace MultStackDecod
 {
@@ -97,7 +96,7 @@ namespace MultStackDecod
 			foreach (string sLine in File.ReadAllLines(p_sPath))
 			{
 				nLine++;
-				string[] asToken = Split(sLine);
+				string[] asToken = TlaHost.AcquisitionFile.Split(sLine);
 				if (asToken.Length == 0)
 					continue;
 				try
@@ -142,47 +141,6 @@ namespace MultStackDecod
 				}
 			}
 			return objProtocol;
-		}
-
-		/// <summary>
-		/// Splits a line into tokens; "quoted text" is one token; '#' ends the line.
-		/// </summary>
-		public static string[] Split(string p_sLine)
-		{
-			ArrayList aTokens = new ArrayList();
-			StringBuilder sbToken = null;
-			bool bQuoted = false;
-			foreach (char c in p_sLine + " ")
-			{
-				if (c == '"')
-				{
-					if (bQuoted)
-					{
-						aTokens.Add(sbToken.ToString());
-						sbToken = null;
-					}
-					else
-						sbToken = new StringBuilder();
-					bQuoted = !bQuoted;
-				}
-				else if (bQuoted)
-					sbToken.Append(c);
-				else if (c == '#')
-					break;
-				else if (Char.IsWhiteSpace(c))
-				{
-					if (sbToken != null)
-						aTokens.Add(sbToken.ToString());
-					sbToken = null;
-				}
-				else
-				{
-					if (sbToken == null)
-						sbToken = new StringBuilder();
-					sbToken.Append(c);
-				}
-			}
-			return (string[])aTokens.ToArray(typeof(string));
 		}
 	}
 

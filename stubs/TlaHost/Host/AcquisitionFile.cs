@@ -100,7 +100,7 @@ namespace TlaHost
 		}
 
 		/// <summary>Splits a line into tokens; "quoted text" is one token; '#' ends the line.</summary>
-		internal static string[] Split(string p_sLine)
+		public static string[] Split(string p_sLine)
 		{
 			ArrayList aTokens = new ArrayList();
 			StringBuilder sbToken = null;
