@@ -66,9 +66,9 @@ namespace GraphWindow.Tests
 
 		public bool Initialize(Action<GwNewGraphWindowWizard> p_objFill)
 		{
-			System.Windows.Forms.Timer objTimer = OnDialog<GwNewGraphWindowWizard>(p_objFill);
+			Driver objDriver = OnDialog<GwNewGraphWindowWizard>(p_objFill);
 			bool bResult = Graph.Initialize(Support, true);
-			objTimer.Dispose();
+			objDriver.Done();
 			if (bResult)
 				WaitForPlot();
 			return bResult;
@@ -78,11 +78,9 @@ namespace GraphWindow.Tests
 		/// Acts once on the first shown form of the type (or whose type name holds the name), from
 		/// a timer that runs while a modal dialog is shown.
 		/// </summary>
-		public static System.Windows.Forms.Timer OnDialog<T>(Action<T> p_objAct, string p_sTypeName = null) where T : Form
+		public static Driver OnDialog<T>(Action<T> p_objAct, string p_sTypeName = null) where T : Form
 		{
-			System.Windows.Forms.Timer objTimer = new System.Windows.Forms.Timer();
-			objTimer.Interval = 50;
-			objTimer.Tick += delegate
+			return new Driver(delegate
 			{
 				T objFound = null;
 				foreach (Form objForm in Application.OpenForms)
@@ -91,20 +89,76 @@ namespace GraphWindow.Tests
 					if (objDialog != null && objDialog.Visible && (p_sTypeName == null || objForm.GetType().Name.Contains(p_sTypeName)))
 						objFound = objDialog;
 				}
-				if (objFound != null)
+				if (objFound == null)
+					return false;
+				p_objAct(objFound);
+				return true;
+			});
+		}
+
+		/// <summary>
+		/// Runs a step from a timer, which ticks inside the modal loops, until the step has acted.
+		/// After 10 s it closes the modal forms and Done fails, so a test never waits for ever.
+		/// </summary>
+		public class Driver
+		{
+			private readonly System.Windows.Forms.Timer m_objTimer = new System.Windows.Forms.Timer();
+			private readonly DateTime m_dtGiveUp = DateTime.Now.AddSeconds(10);
+			private bool m_bBusy;
+			private bool m_bActed;
+			private bool m_bGaveUp;
+			private Exception m_objError;
+
+			public Driver(Func<bool> p_objStep)
+			{
+				m_objTimer.Interval = 50;
+				m_objTimer.Tick += delegate
 				{
-					objTimer.Stop();
-					p_objAct(objFound);
-				}
-			};
-			objTimer.Start();
-			return objTimer;
+					if (DateTime.Now > m_dtGiveUp)
+					{
+						m_objTimer.Stop();
+						m_bGaveUp = true;
+						foreach (Form objForm in new System.Collections.ArrayList(Application.OpenForms))
+						{
+							if (objForm.Modal)
+								objForm.Close();
+						}
+						return;
+					}
+					if (m_bBusy || m_bActed)
+						return;
+					m_bBusy = true;
+					try
+					{
+						m_bActed = p_objStep();
+					}
+					catch (Exception x)
+					{
+						m_objError = x;
+						m_bActed = true;
+					}
+					m_bBusy = false;
+				};
+				m_objTimer.Start();
+			}
+
+			/// <summary>
+			/// Stops the timer; fails when the step threw, never acted or the dialog stayed open.
+			/// </summary>
+			public void Done()
+			{
+				m_objTimer.Dispose();
+				if (m_objError != null)
+					throw new Exception("The dialog step failed", m_objError);
+				Xunit.Assert.False(m_bGaveUp, "The dialog was still open after 10 s");
+				Xunit.Assert.True(m_bActed, "No dialog was shown");
+			}
 		}
 
 		/// <summary>
 		/// Closes the next message box and keeps its text.
 		/// </summary>
-		public static System.Windows.Forms.Timer CloseMessageBox(Action<string> p_objText)
+		public static Driver CloseMessageBox(Action<string> p_objText)
 		{
 			return OnDialog<Form>(delegate (Form p_objBox)
 			{

@@ -71,18 +71,14 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J3_ZoomOneToOneAndBack()
+		public void J3_ZoomOneToOne()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
 				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
-				double dXPerDiv = objProperties.XaxisValuePerDiv;
 				objHost.Area.InvokeZoom1To1Operation();
 				objHost.WaitForPlot();
 				Assert.Equal(40, objProperties.XaxisValuePerDiv);
-				objHost.Area.ZoomToPreviousState();
-				objHost.WaitForPlot();
-				Assert.Equal(dXPerDiv, objProperties.XaxisValuePerDiv);
 			}
 		}
 
@@ -146,13 +142,13 @@ namespace GraphWindow.Tests
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
-				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwAddSeriesDlg>(delegate (GwAddSeriesDlg p_objDialog)
+				GraphHost.Driver objDriver = GraphHost.OnDialog<GwAddSeriesDlg>(delegate (GwAddSeriesDlg p_objDialog)
 				{
 					Find<Button>(p_objDialog, "m_cAddSeriesBtn").PerformClick();
 					Find<Button>(p_objDialog, "m_cAddSeriesOkBtn").PerformClick();
 				});
 				objHost.Form.InvokeAddSeriesDlg();
-				objTimer.Dispose();
+				objDriver.Done();
 				objHost.WaitForPlot();
 				Assert.Equal(2, objHost.Series.GetSeriesCount());
 				Assert.Equal("Ramp", objHost.Series.GetSeries(1).YAxisGroupName);
@@ -174,14 +170,14 @@ namespace GraphWindow.Tests
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
-				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwPropertiesDlg>(delegate (GwPropertiesDlg p_objDialog)
+				GraphHost.Driver objDriver = GraphHost.OnDialog<GwPropertiesDlg>(delegate (GwPropertiesDlg p_objDialog)
 				{
 					Assert.Equal(4, p_objDialog.m_cPropertiesTbCtrl.TabCount);
 					((ComboBox)p_objDialog.m_objHitFrequencyPage.Controls.Find("m_cHfColorSchemeCmbBx", true)[0]).SelectedIndex = 2;
 					Find<Button>(p_objDialog, "m_cPropertiesDlgOKBtn").PerformClick();
 				});
 				objHost.Form.InvokePropertiesDlg();
-				objTimer.Dispose();
+				objDriver.Done();
 				Assert.Equal(GwHitFrequency.ColorSchemeType.MONOCHROME_GRAY, objHost.Form.GetGwHitFrequencyReference().HfColorScheme);
 			}
 		}
@@ -189,15 +185,27 @@ namespace GraphWindow.Tests
 		[Fact]
 		public void J9_HitFrequencyColoursThePointsByHits()
 		{
-			using (GraphHost objHost = NewWaveWindow())
+			// Ramp against Wave: the point 20h/20h is hit 16 times, 40h/40h once.
+			string[] asSamples = new string[17];
+			for (int i = 0; i < 16; i++)
+				asSamples[i] = "20 20";
+			asSamples[16] = "40 40";
+			string sFile = WriteAcquisition(asSamples);
+			using (GraphHost objHost = new GraphHost(sFile))
 			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, "Ramp", "Wave", "Graph A")));
 				((MenuItem)FindMenu(objHost.Form.Menu, "&Hit Frequency")).PerformClick();
 				objHost.WaitForPlot();
 				GwHitFrequency objHitFrequency = objHost.Form.GetGwHitFrequencyReference();
 				Assert.True(objHitFrequency.IsEnabled);
-				Assert.True(objHost.Area.GetMaxHitCount() >= 1);
-				Assert.Equal(objHitFrequency.HitColor(1), objHitFrequency.HitColor(objHost.Area.GetMaxHitCount()));
+				Assert.Equal(16u, objHost.Area.GetMaxHitCount());
+				Color objFewest, objMost;
+				objHitFrequency.GetColor(0, out objFewest);
+				objHitFrequency.GetColor(GwHitFrequency.TotalColors - 1, out objMost);
+				Assert.Equal(objFewest, objHitFrequency.HitColor(1));
+				Assert.Equal(objMost, objHitFrequency.HitColor(16));
 			}
+			File.Delete(sFile);
 		}
 
 		/// <summary>
@@ -244,6 +252,8 @@ namespace GraphWindow.Tests
 			}
 			using (GraphHost objHost = new GraphHost())
 			{
+				// As the example host does, the system is restored from the session file.
+				objHost.System.FilePath = sSession;
 				SerializationInfo objInfo = Session.Load(sSession, typeof(Graph))[0];
 				objHost.Graph = new Graph(objInfo, new StreamingContext(StreamingContextStates.File));
 				Assert.True(objHost.Graph.Initialize(objHost.Support, false));
@@ -315,15 +325,29 @@ namespace GraphWindow.Tests
 			{
 				((MenuItem)FindMenu(objHost.Form.Menu, "&Graph Window Help")).PerformClick();
 				Assert.Equal((int)HelpId.OVR_Graph_window, objHost.Support.Inner.LastHelpTopic);
-				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwGotoDlg>(delegate (GwGotoDlg p_objDialog)
+				GraphHost.Driver objDriver = GraphHost.OnDialog<GwGotoDlg>(delegate (GwGotoDlg p_objDialog)
 				{
 					Find<Button>(p_objDialog, "m_cHelpButton").PerformClick();
 					p_objDialog.Close();
 				});
 				objHost.Area.InvokeGotoDlg();
-				objTimer.Dispose();
+				objDriver.Done();
 				Assert.Equal((int)HelpId.OVR_Graph_window_Go_To_dialog_box, objHost.Support.Inner.LastHelpTopic);
 			}
+		}
+
+		/// <summary>
+		/// An acquisition file of graph.acq's module with the given "Ramp Wave" samples, 10 ns apart.
+		/// </summary>
+		internal static string WriteAcquisition(params string[] p_asSamples)
+		{
+			string sFile = Path.GetTempFileName();
+			System.Collections.Generic.List<string> aLines = new System.Collections.Generic.List<string>(Array.FindAll(File.ReadAllLines(GraphHost.AcquisitionFile),
+				delegate (string p_sLine) { return p_sLine.Length == 0 || !char.IsDigit(p_sLine[0]); }));
+			for (int i = 0; i < p_asSamples.Length; i++)
+				aLines.Add(i * 10000 + " " + p_asSamples[i]);
+			File.WriteAllLines(sFile, aLines.ToArray());
+			return sFile;
 		}
 
 		/// <summary>

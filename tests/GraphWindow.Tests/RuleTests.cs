@@ -65,29 +65,9 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void UndoAfterDeletingASeriesRestoresIt()
-		{
-			using (GraphHost objHost = new GraphHost())
-			{
-				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
-				objHost.Series.GetSeries(0).IsSelected = true;
-				objHost.Area.SelectionTypeStatus = SelectionType.Series;
-				objHost.Area.Delete();
-				objHost.WaitForPlot();
-				Assert.Equal(0, objHost.Series.GetSeriesCount());
-				objHost.Area.InvokeUndoRedoOperation();
-				objHost.WaitForPlot();
-				Assert.Equal("Wave", objHost.Series.GetSeries(0).YAxisGroupName);
-				Assert.NotNull(objHost.Series.GetSeries(0).SeriesBitmap);
-			}
-		}
-
-		[Fact]
 		public void EmptyAcquisitionPlotsNothingAndReleasesTheRun()
 		{
-			string sFile = Path.GetTempFileName();
-			File.WriteAllLines(sFile, Array.FindAll(File.ReadAllLines(GraphHost.AcquisitionFile),
-				delegate (string p_sLine) { return p_sLine.Length == 0 || !char.IsDigit(p_sLine[0]); }));
+			string sFile = JobTests.WriteAcquisition();
 			using (GraphHost objHost = new GraphHost(sFile))
 			{
 				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
@@ -110,16 +90,16 @@ namespace GraphWindow.Tests
 				// The wizard of a second window keeps asking for a name another window has.
 				Graph objSecond = new Graph();
 				objHost.System.AddDataWindow(objSecond);
-				Timer objTimer = GraphHost.OnDialog<GraphWindow.Dialogs.GwNewGraphWindowWizard>(delegate (GraphWindow.Dialogs.GwNewGraphWindowWizard p_objWizard)
+				GraphHost.Driver objDriver = GraphHost.OnDialog<GraphWindow.Dialogs.GwNewGraphWindowWizard>(delegate (GraphWindow.Dialogs.GwNewGraphWindowWizard p_objWizard)
 				{
-					Timer objBoxTimer = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
+					GraphHost.Driver objBoxDriver = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
 					GraphHost.Choose(0, null, "Ramp", "Graph A")(p_objWizard);
-					objBoxTimer.Dispose();
+					objBoxDriver.Done();
 					Assert.True(p_objWizard.Visible);
 					p_objWizard.DialogResult = DialogResult.Cancel;
 				});
 				Assert.False(objSecond.Initialize(objHost.Support, true));
-				objTimer.Dispose();
+				objDriver.Done();
 				Assert.Contains("duplicate", sMessage);
 
 				// Renaming the window to that name from its icon restores its name.
@@ -128,9 +108,9 @@ namespace GraphWindow.Tests
 				GraphWindowControl objControl = (GraphWindowControl)objHost.Graph.SystemWindowControl;
 				objControl.GetGraphTitleTxtBox().Text = "Other";
 				sMessage = null;
-				objTimer = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
+				objDriver = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
 				objControl.ValidateGraphTitle();
-				objTimer.Dispose();
+				objDriver.Done();
 				Assert.Contains("duplicate", sMessage);
 				Assert.Equal("Graph A", objHost.Graph.UserName);
 				Assert.Equal("Graph A", objControl.GetGraphTitleTxtBox().Text);

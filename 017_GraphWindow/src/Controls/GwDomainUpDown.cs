@@ -141,6 +141,17 @@ namespace GraphWindow.Controls
 		}
 	
 		/// <summary>
+		/// Enter is taken in KeyDown; its key press is dropped, as Mono's DomainUpDown would type
+		/// it into the box in place of the value.
+		/// </summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.KeyCode == Keys.Enter)
+				e.SuppressKeyPress = true;
+		}
+
+		/// <summary>
 		/// Handled is set true for valid keys, which suppresses them; digits, space and control
 		/// keys stay unhandled and reach the box.
 		/// </summary>

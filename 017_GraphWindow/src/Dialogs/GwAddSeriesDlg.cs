@@ -1444,7 +1444,7 @@ namespace GraphWindow.Dialogs
 						{
 							CmChannelGroup Ytempgroup = (CmChannelGroup)m_aobjYGroupList[m_cAddSeriesLstBx_y.SelectedIndex];
 							// This applies the same channel limit as the group/group case. A false
-							// return makes the caller show the GwUnableGroup message.
+							// return makes the caller show the MSG_GW_SUPPORT message.
 							if ( Ytempgroup.GetChannelCount() > MAX_BITS_SUPPORT_FOR_GROUP) return false;
 							strGroupy = Ytempgroup.GroupName;
 						}

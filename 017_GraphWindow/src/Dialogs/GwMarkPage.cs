@@ -116,7 +116,7 @@ namespace GraphWindow.Dialogs
 			this.m_cMkColorCmbBx.ColorChange += new ColorPickCtrl.ColorButtonEventHandler(m_cMkColorCmbBx_ColorChange);
 			
 			this.m_cMkCmbBx = new ComboBox();	
-			this.m_cMkCmbBx.ItemHeight = 13;
+			this.m_cMkCmbBx.ItemHeight = 15;
 			this.m_cMkCmbBx.Location = new Point(144, 56);
 			this.m_cMkCmbBx.Name = "m_cMkCmbBx";
 			this.m_cMkCmbBx.Size = new Size(224, 21);
@@ -173,7 +173,7 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Appends every SYSTEM mark's name to the combo and a copy of the mark to m_aTempMarkList.
+		/// Appends every System_Trigger mark's name to the combo and a copy of the mark to m_aTempMarkList.
 		/// The combo index and the list index must stay equal, because selection and saving look up
 		/// the list by the combo's SelectedIndex.
 		/// </summary>
@@ -203,7 +203,7 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Same as AddSystemMarks, for MODULETRIGGER marks.
+		/// Same as AddSystemMarks, for Module_Trigger marks.
 		/// </summary>
 		public void AddModuleTriggerMarks(int l_nMarkCount)
 		{
@@ -227,7 +227,7 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Same as AddSystemMarks, for MODULEBEGIN and MODULEEND marks together.
+		/// Same as AddSystemMarks, for Module_Begin and Module_End marks together.
 		/// </summary>
 		public void AddModuleBeginEndMarks(int l_nMarkCount)
 		{
@@ -254,7 +254,7 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Same as AddSystemMarks, for CURSOR marks.
+		/// Same as AddSystemMarks, for Cursor marks.
 		/// </summary>
 		public void AddCursorMarks(int l_nMarkCount)
 		{
@@ -278,7 +278,7 @@ namespace GraphWindow.Dialogs
 		}
 
 		/// <summary>
-		/// Same as AddSystemMarks, for USERDEFINED marks.
+		/// Same as AddSystemMarks, for user marks (MarkTypes.Mark).
 		/// </summary>
 		public void AddUserDefinedMarks(int l_nMarkCount)
 		{

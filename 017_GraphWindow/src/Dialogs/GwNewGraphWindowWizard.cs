@@ -185,18 +185,18 @@ namespace GraphWindow.Dialogs
 		{
 			string l_sSelectedDataSource = m_objGwDataSourcePage.GetDataSourceListBox().SelectedItem.ToString();
 			bool l_bIsFilter = false;
-			bool flag = false;
+			bool l_bFound = false;
 			m_objGwInstrument = null;
 			m_strReqFilterName = "";
 
-			for (int l_nInstIndex = 0; l_nInstIndex < m_objGwInstrumentManager.InstrumentCount && !flag; l_nInstIndex++)
+			for (int l_nInstIndex = 0; l_nInstIndex < m_objGwInstrumentManager.InstrumentCount && !l_bFound; l_nInstIndex++)
 			{
 				CmInstrument l_objInstrument = m_objGwInstrumentManager.GetInstrument(l_nInstIndex);
 				string l_sItemInListbox = l_objInstrument.ReadOnly ? l_objInstrument.FileName + ": " + l_objInstrument.InstrumentName : l_objInstrument.InstrumentName;
 				if (String.CompareOrdinal(l_sSelectedDataSource, l_sItemInListbox) == 0)
 				{
 					m_objGwInstrument = (GwInstrument)l_objInstrument;
-					flag = true;
+					l_bFound = true;
 					break;
 				}
 
@@ -209,7 +209,7 @@ namespace GraphWindow.Dialogs
 						m_objGwInstrument = (GwInstrument)l_objInstrument;
 						m_strReqFilterName = l_objFilter.Name;
 						l_bIsFilter = true;
-						flag = true;
+						l_bFound = true;
 						break;
 					}
 				}

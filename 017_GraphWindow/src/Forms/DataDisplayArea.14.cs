@@ -49,6 +49,9 @@ namespace GraphWindow.Forms
             m_cRightMarkBarCtrl.MasterBar = m_cLeftMarkBarCtrl;
             m_cLeftMarkBarCtrl.ReverseBar = true;
             m_cRightMarkBarCtrl.ReverseBar = true;
+
+            // A right click on the plot opens its menu; MouseDown readies its items first.
+            m_cDisplayAreaPictureBox.ContextMenu = m_cGraphContextMenu;
         }
 
         #endregion
@@ -260,9 +263,9 @@ namespace GraphWindow.Forms
         }
 
         /// <summary>
-        /// A dot: a square of the data point thickness, in the point (or hit) colour.
+        /// The point's place, and the pen in the point colour (or the hit colour of its pixel).
         /// </summary>
-        private void DrawDataPoint_Dot(int p_nX, int p_nY)
+        private void SetDataPointColor(int p_nX, int p_nY)
         {
             m_nXDataPointValue = p_nX;
             m_nYDataPointValue = p_nY;
@@ -286,7 +289,14 @@ namespace GraphWindow.Forms
                     m_objDataPointPen.Color = m_objCurrentSeriesFormat.DataPointColor;
                 }
             }
+        }
 
+        /// <summary>
+        /// A dot: a square of the data point thickness, in the point (or hit) colour.
+        /// </summary>
+        private void DrawDataPoint_Dot(int p_nX, int p_nY)
+        {
+            SetDataPointColor(p_nX, p_nY);
             using (SolidBrush objBrush = new SolidBrush(m_objDataPointPen.Color))
             {
                 m_objCurrSeriesBmpGraphics.FillRectangle(objBrush, m_nXDataPointValue - m_nDataPtThickness / 2, m_nYDataPointValue - m_nDataPtThickness / 2, Math.Max(1, m_nDataPtThickness), Math.Max(1, m_nDataPtThickness));
@@ -298,29 +308,7 @@ namespace GraphWindow.Forms
         /// </summary>
         private void DrawDataPoint_Cross(int p_nX, int p_nY)
         {
-            m_nXDataPointValue = p_nX;
-            m_nYDataPointValue = p_nY;
-            if (m_objGwHitFrequency.IsEnabled)
-            {
-                m_objGwHitFrequency.BkColor = m_objGwProperties.BackGroundColor;
-            }
-            else
-            {
-                m_objGwHitFrequency.BkColor = Color.Black;
-            }
-
-            if ((m_nXDataPointValue >= 0) && (m_nXDataPointValue <= m_cDisplayAreaPictureBox.Width) && (m_nYDataPointValue >= 0) && (m_nYDataPointValue <= m_cDisplayAreaPictureBox.Height))
-            {
-                if (m_objGwHitFrequency.IsEnabled)
-                {
-                    m_objDataPointPen.Color = m_objGwHitFrequency.HitColor((ulong)m_nHitFreqArray[(p_nX), (p_nY)]);
-                }
-                else
-                {
-                    m_objDataPointPen.Color = m_objCurrentSeriesFormat.DataPointColor;
-                }
-            }
-
+            SetDataPointColor(p_nX, p_nY);
             int nArm = (m_nDataPtThickness + 2) / 2;
             m_objCurrSeriesBmpGraphics.DrawLine(m_objDataPointPen, m_nXDataPointValue - nArm, m_nYDataPointValue - nArm, m_nXDataPointValue + nArm, m_nYDataPointValue + nArm);
             m_objCurrSeriesBmpGraphics.DrawLine(m_objDataPointPen, m_nXDataPointValue - nArm, m_nYDataPointValue + nArm, m_nXDataPointValue + nArm, m_nYDataPointValue - nArm);

@@ -372,7 +372,7 @@ namespace GraphWindow.Forms {
                 if (l_eXDataStatus == ErrorCode.OK && l_eYDataStatus == ErrorCode.OK) {
                     // This maps to the axis minimum, applies the scale and the series offset, and
                     // then adds the same 17 and 10 pixel margins used for the next point. A failed
-                    // lookup returns NO_DATA with the point left at (0, 0).
+                    // lookup returns NotFound with the point left at (0, 0).
                     l_dXPlot = l_nXData - m_objGwProperties.XaxisMinValue;
                     l_dYPlot = l_nYData - m_objGwProperties.YaxisMinValue;
                     if (m_dXScale != 0) {
@@ -432,7 +432,7 @@ namespace GraphWindow.Forms {
                     break;
                 }
                 // Any result other than success from GetNextSample ends the search and is returned
-                // as is, so the end of the data comes back as NO_DATA.
+                // as is, so the end of the data comes back as EndOfData.
                 if (l_eResult != ErrorCode.OK) {
                     l_eErrorCode = l_eResult;
                     break;
@@ -462,7 +462,7 @@ namespace GraphWindow.Forms {
                     break;
                 }
             }
-            // An abort always returns USER_ABORT, whatever state the loop ended in.
+            // An abort always returns Skip, whatever state the loop ended in.
             if (IsOperationAborted) {
                 return ErrorCode.Skip;
             }

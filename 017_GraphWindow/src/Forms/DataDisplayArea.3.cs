@@ -88,6 +88,7 @@ namespace GraphWindow.Forms
                     ContextMenuForZoom(false);
 
                 GraphWindowForm.EnableMenuItems();
+                EnableDisableMarkControls();
             }
             else if (e.Button == MouseButtons.Left && m_objGwSeriesManager.IsDataAvailableInSingleSeries())
             {

@@ -54,7 +54,7 @@ namespace GraphWindow.Forms
 								m_cTopMarkBarCtrl.SetColor(nMarkId, objMark.MarkColor);
 								m_cTopMarkBarCtrl.SetShowHairline(nMarkId, objMark.ShowHairLine);
 								
-								// Only ONegative marks take their saved data position back; other
+								// Only Cursor marks take their saved data position back; other
 								// built-in marks keep their position and just get colour and
 								// hairline settings.
 								if (eMarkType == MarkTypes.Cursor)

@@ -146,7 +146,9 @@ namespace GraphWindow.Forms
 			GwSeriesManager objGwSeriesManager = m_objGwGraphWindowForm.GetGwSeriesManager();
 			if (m_bLoadFlag)
 			{
-				objGwSeriesManager.SetLoadWindowFilePath(m_iSupport.DataWindowPath);
+				// A window restored with the system shows the system's own modules, as a new window
+				// does; only a window file of its own names the file its modules are read from.
+				objGwSeriesManager.SetLoadWindowFilePath(m_iSupport.DataWindowPath == m_iTlaSystem.FilePath ? "" : m_iSupport.DataWindowPath);
 				objGwSeriesManager.LoadSeriesManager(m_info);
 				m_objGwGraphWindowForm.GetGwPropertiesReference().LoadGraphWindowpage(m_info);
 				m_objGwGraphWindowForm.GetGwMarksManagerReference().LoadMarkPage(m_info);

@@ -725,7 +725,10 @@ namespace GraphWindow.Forms
 			if (InvokeRequired)
 			{
 				if (IsHandleCreated)
-					BeginInvoke(new MethodInvoker(delegate { m_cProgressStatusBarPanel.Text = sText; }));
+					BeginInvoke(new MethodInvoker(delegate
+					{
+						m_cProgressStatusBarPanel.Text = sText;
+					}));
 				return;
 			}
 			m_cProgressStatusBarPanel.Text = sText;

@@ -332,7 +332,7 @@ namespace GraphWindow.Model
 			l_objGwXData = this.XGwData;
 			l_objGwYData = this.YGwData;
 
-			// Both axes must have data; if either is missing the result is ERROR_BAD_COMMAND and
+			// Both axes must have data; if either is missing the result is Fail and
 			// neither output is written.
 			if ( l_objGwXData != null && l_objGwYData != null )
 			{
@@ -1533,5 +1533,65 @@ namespace GraphWindow.Model
 		/// </summary>
 		private bool m_bDisposeWhenModified = true;
 		#endregion
+
+#if GWSERIES_NESTED_ENUMS	// never defined: the top-level SeriesOperationType and AxisType are the built copies
+		#region --- Enums ---
+		/// <summary>
+		/// This enum indicates the modification of the series
+		/// </summary>
+		public enum SeriesOperationType
+		{
+			/// <summary>
+			/// No Modification
+			/// </summary>
+			None,
+			/// <summary>
+			/// Used when filters are modified
+			/// </summary>
+			FilterModification,
+			/// <summary>
+			/// used wehn modules groups are modified
+			/// </summary>
+			ModuleGroupModification,
+			/// <summary>
+			/// User when different session is previously loaded and it is modified
+			/// </summary>
+			OlderSessionModification,
+			/// <summary>
+			/// Used when we are refreshing the acquisition data
+			/// </summary>
+			AcqDataModification,
+			/// <summary>
+			/// Used when we are refreshing the acquisition type data
+			/// </summary>
+			AcqTypeModification,
+			/// <summary>
+			/// Used when graph offset is changed
+			/// </summary>
+			GraphOffsetModification
+		}
+		#endregion
+
+		#region --- Axis Type ---
+		/// <summary>
+		/// Various options available for Axis.
+		/// </summary>
+		public enum AxisType
+		{
+			/// <summary>
+			/// Axis is mapped with data. 
+			/// </summary>
+			Groups,
+			/// <summary>
+			/// Axis is mapped with time. 
+			/// </summary>
+			Time,
+			/// <summary>
+			/// Axis is mapped with sample index. 
+			/// </summary>
+			SampleIndex
+		}
+		#endregion
+#endif
 	}
 }

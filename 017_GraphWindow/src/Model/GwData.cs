@@ -276,14 +276,14 @@ namespace GraphWindow.Model
         {
             // The last sample is AcqDepth-1, so a current sample at or past it has no successor.
             // With AcqDepth 0 the unsigned subtraction wraps before the cast to long and gives -1,
-            // so every request returns OutOfRange.
+            // so every request returns EndOfData.
             if ((long)(CurrentSampleNumber) >= (long)(m_nAcqDepth - 1))
                 return ErrorCode.EndOfData;
 
             if (m_iFilter != null)
             {
                 // The filter returns a negative value when no shown sample exists in the range.
-                // That value is passed through and reported as DataNotFound below.
+                // That value is passed through and reported as NotFound below.
                 NextSampleNumber = m_iFilter.ShownAtOrAfter(CurrentSampleNumber + 1, (long)m_nAcqDepth - 1);
             }
             else
@@ -298,7 +298,7 @@ namespace GraphWindow.Model
         public CommLib.Enums.ErrorCode GetPreviousSample(long CurrentSampleNumber, ref long PreviousSampleNumber)
         {
             ErrorCode retVal = ErrorCode.OK;
-            // Without a filter the result stays -1, so this method reports DataNotFound for every
+            // Without a filter the result stays -1, so this method reports NotFound for every
             // sample unless a filter is set.
             PreviousSampleNumber = -1;
             if (m_iFilter != null)
@@ -322,7 +322,7 @@ namespace GraphWindow.Model
         {
             CommLib.Enums.ErrorCode e = CommLib.Enums.ErrorCode.OK;
             // The filter check runs only when a filter is attached and filtering is switched on. A
-            // sample the filter hides gives DataNotFound and is never read.
+            // sample the filter hides gives NotFound and is never read.
             if ((m_iFilter != null) && m_bFilterFlag == true)
             {
                 e = CheckFilteredSampleNumber(sampleNumber);
@@ -803,7 +803,7 @@ namespace GraphWindow.Model
                 {
                     e = CommLib.Enums.ErrorCode.NotFound;
                 }
-                // On DataNotFound this stores (ulong)-1, which is ulong.MaxValue.
+                // On NotFound this stores (ulong)-1, which is ulong.MaxValue.
                 p_nSampleNo = (ulong)prevSample;
             }
             else
