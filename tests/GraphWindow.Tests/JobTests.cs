@@ -342,8 +342,12 @@ namespace GraphWindow.Tests
 		internal static string WriteAcquisition(params string[] p_asSamples)
 		{
 			string sFile = Path.GetTempFileName();
-			System.Collections.Generic.List<string> aLines = new System.Collections.Generic.List<string>(Array.FindAll(File.ReadAllLines(GraphHost.AcquisitionFile),
-				delegate (string p_sLine) { return p_sLine.Length == 0 || !char.IsDigit(p_sLine[0]); }));
+			System.Collections.Generic.List<string> aLines = new System.Collections.Generic.List<string>();
+			foreach (string sLine in File.ReadAllLines(GraphHost.AcquisitionFile))
+			{
+				if (sLine.Length == 0 || !char.IsDigit(sLine[0]))
+					aLines.Add(sLine);
+			}
 			for (int i = 0; i < p_asSamples.Length; i++)
 				aLines.Add(i * 10000 + " " + p_asSamples[i]);
 			File.WriteAllLines(sFile, aLines.ToArray());

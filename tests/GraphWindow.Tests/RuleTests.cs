@@ -92,7 +92,10 @@ namespace GraphWindow.Tests
 				objHost.System.AddDataWindow(objSecond);
 				GraphHost.Driver objDriver = GraphHost.OnDialog<GraphWindow.Dialogs.GwNewGraphWindowWizard>(delegate (GraphWindow.Dialogs.GwNewGraphWindowWizard p_objWizard)
 				{
-					GraphHost.Driver objBoxDriver = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
+					GraphHost.Driver objBoxDriver = GraphHost.CloseMessageBox(delegate (string p_sText)
+					{
+						sMessage = p_sText;
+					});
 					GraphHost.Choose(0, null, "Ramp", "Graph A")(p_objWizard);
 					objBoxDriver.Done();
 					Assert.True(p_objWizard.Visible);
@@ -108,7 +111,10 @@ namespace GraphWindow.Tests
 				GraphWindowControl objControl = (GraphWindowControl)objHost.Graph.SystemWindowControl;
 				objControl.GetGraphTitleTxtBox().Text = "Other";
 				sMessage = null;
-				objDriver = GraphHost.CloseMessageBox(delegate (string p_sText) { sMessage = p_sText; });
+				objDriver = GraphHost.CloseMessageBox(delegate (string p_sText)
+				{
+					sMessage = p_sText;
+				});
 				objControl.ValidateGraphTitle();
 				objDriver.Done();
 				Assert.Contains("duplicate", sMessage);
