@@ -282,9 +282,11 @@ namespace GraphWindow.Tests
 					return asToken.Length == 3 && char.IsDigit(p_sLine[0]) ? asToken[0] + " " + asToken[1] + " 10" : p_sLine;
 				}));
 				objHost.Run();
-				ulong nValue = 0;
-				objHost.Series.GetSeries(0).YGwData.GetAcqData(8, ref nValue);
-				Assert.Equal(0x10ul, nValue);
+				// Sample 8 is plotted at its new value (see J2).
+				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+				int nX = (int)(17 + 8 * 40 / objProperties.XaxisValuePerDiv);
+				int nY = (int)(objHost.Area.DisplayAreaPictureBoxHeight + 10 - 0x10 * 40 / objProperties.YaxisValuePerDiv);
+				Assert.Equal(1, objHost.Series.GetSeries(0).DataPoints[nX, nY]);
 
 				LAModule objModule = (LAModule)objHost.System.DataSources[0];
 				objModule.FilterList.Add(new Filter("Wave 80", objModule, "Wave", 0x80));
