@@ -149,6 +149,30 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
+		public void PropertiesOutOfRangeEntryGivesBackTheValueThatStood()
+		{
+			using (PlugInRun objRun = new PlugInRun())
+			{
+				objRun.ChooseChannels("D3(0)");
+				objRun.Analyze();
+				string sText = null;
+				objRun.Answering(delegate { objRun.Click("BsPropertiesMenuItem_Click"); }, "OK", delegate(Form objForm)
+				{
+					BsPropertiesDlg objDlg = objForm as BsPropertiesDlg;
+					if (objDlg == null)
+						return false;
+					BsTextBox cBox = ((BsBusScopeWindowPage)PlugInRun.Field(objDlg, "m_cBusScopeWindowPage")).m_cELCVoltageUpDown;
+					cBox.Text = "9.000 V";
+					PlugInRun.Call(cBox, "ValidateText");
+					sText = cBox.Text;
+					objDlg.Close();
+					return true;
+				});
+				Assert.Equal("1.500 V", sText);
+			}
+		}
+
+		[Fact]
 		public void PropertiesValidationNamesTheWrongCorner()
 		{
 			using (PlugInRun objRun = new PlugInRun())

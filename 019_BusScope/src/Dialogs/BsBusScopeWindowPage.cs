@@ -333,9 +333,15 @@ namespace BusScope.Dialogs
 			m_cLMPosUpDown.Maximum = eyeData.MaxVolt;
 			m_cLMPosUpDown.Minimum = eyeData.MinVolt + eyeData.VertResolution;
 
-			// PreviousData is taken from the text present at this point. That text is the
-			// construction-time "0s"/"0V", because the Set*Data calls that write the model values
-			// come after this block.
+            Set4PointData();
+            Set6PointData();
+            SetEyeLimitData();
+            SetUpperLowerMaskData();
+            SetSlopeData();
+            SetHorizontalHistData();
+            SetVerticalHistData();
+			// PreviousData is taken from the model values just written, so a refused entry gives
+			// back the value that stood there.
 			m_c4LLTUpDown.PreviousData = m_c4LLTUpDown.Text;
 			m_c4LLVUpDown.PreviousData = m_c4LLVUpDown.Text;
 			m_c4LRTUpDown.PreviousData = m_c4LRTUpDown.Text;
@@ -432,15 +438,6 @@ namespace BusScope.Dialogs
 			m_cSlopePt2VoltUpDown.Resolution = eyeData.VertResolution;
 			m_cUMPosUpDown.Resolution = eyeData.VertResolution;
 			m_cLMPosUpDown.Resolution = eyeData.VertResolution;
-            // The model values are written last, after limits and resolution are in place. Any
-            // validation the text boxes run on these values therefore sees the final range.
-            Set4PointData();
-            Set6PointData();
-            SetEyeLimitData();
-            SetUpperLowerMaskData();
-            SetSlopeData();
-            SetHorizontalHistData();
-            SetVerticalHistData();
         }
 
         // should be called from parent window when pressing ok
