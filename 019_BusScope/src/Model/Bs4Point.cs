@@ -203,15 +203,16 @@ namespace BusScope.Model
                 IsInitialized = p_objLoadInfo.GetBoolean("Bs4PtIsInitialized" + p_sInstrumentSetupIndex);
                 // Colour is stored as a packed ARGB int by Save4Point.
                 m_objColor = System.Drawing.Color.FromArgb((int)p_objLoadInfo.GetInt32("Bs4PtColor" + p_sInstrumentSetupIndex));
-                // Hit arrays are written only when the mask is visible, so they are read back
-                // under the same condition to avoid a missing-key exception.
-                if (Visible)
-                {
-                    m_aTotalHits = (uint[])p_objLoadInfo.GetValue("Bs4PtTotalHits" + p_sInstrumentSetupIndex,
-                                                            typeof(uint[]));
-                    m_aMinHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMinHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
-                    m_aMaxHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMaxHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
-                }
+                    // Hit arrays are written only when the mask is
+                    // visible, so they are read back under the same conditions to avoid a
+                    // missing-key exception.
+                    if (Visible)
+                    {
+                        m_aTotalHits = (uint[])p_objLoadInfo.GetValue("Bs4PtTotalHits" + p_sInstrumentSetupIndex,
+                                                                typeof(uint[]));
+                        m_aMinHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMinHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
+                        m_aMaxHit = (decimal[])p_objLoadInfo.GetValue("Bs4PtMaxHit" + p_sInstrumentSetupIndex, typeof(decimal[]));
+                    }
             }
             catch
             {
@@ -226,12 +227,12 @@ namespace BusScope.Model
             // Key suffix is instrument-setup, for example 2-3. It must match the string passed to
             // Load4Point.
             string l_sInstSetupIndex = p_nInstIndex.ToString() + "-" + p_nSetupIndex.ToString();
-            if (Visible)
-            {
-                p_objSaveInfo.AddValue("Bs4PtTotalHits" + l_sInstSetupIndex, m_aTotalHits);
-                p_objSaveInfo.AddValue("Bs4PtMinHit" + l_sInstSetupIndex, m_aMinHit);
-                p_objSaveInfo.AddValue("Bs4PtMaxHit" + l_sInstSetupIndex, m_aMaxHit);
-            }
+                if (Visible)
+                {
+                    p_objSaveInfo.AddValue("Bs4PtTotalHits" + l_sInstSetupIndex, m_aTotalHits);
+                    p_objSaveInfo.AddValue("Bs4PtMinHit" + l_sInstSetupIndex, m_aMinHit);
+                    p_objSaveInfo.AddValue("Bs4PtMaxHit" + l_sInstSetupIndex, m_aMaxHit);
+                }
             p_objSaveInfo.AddValue("Bs4PtULTime" + l_sInstSetupIndex, m_nUpperLeftTime);
             p_objSaveInfo.AddValue("Bs4PtULVolt" + l_sInstSetupIndex, m_nUpperLeftVolt);
             p_objSaveInfo.AddValue("Bs4PtURTime" + l_sInstSetupIndex, m_nUpperRightTime);
