@@ -17,16 +17,16 @@ namespace BusScope.Dialogs
     {
       int nTop = m_aColorCombo[ 0 ].Top + m_aColorCombo[ 0 ].Height / 2;
       int nBottom = m_aColorCombo[ 7 ].Top + m_aColorCombo[ 7 ].Height / 2;
-      int x = m_aColorCombo[ 0 ].Left - 16;
+      int nX = m_aColorCombo[ 0 ].Left - 16;
       bool bUpwards = ( m_cColorSchemeCombo.SelectedIndex == 4 && m_bInvertColor );
 
       using ( Pen objPen = new Pen( SystemColors.ControlText, 2 ) )
       {
         objPen.CustomEndCap = new AdjustableArrowCap( 4, 4 );
         if ( bUpwards )
-          e.Graphics.DrawLine( objPen, x, nBottom, x, nTop );
+          e.Graphics.DrawLine( objPen, nX, nBottom, nX, nTop );
         else
-          e.Graphics.DrawLine( objPen, x, nTop, x, nBottom );
+          e.Graphics.DrawLine( objPen, nX, nTop, nX, nBottom );
       }
     }
 

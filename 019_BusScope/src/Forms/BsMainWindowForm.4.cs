@@ -335,210 +335,167 @@ namespace BusScope.Forms
 
 		public void Toggle4Point()
 		{
-			try
-			{
-				Bs4Point objMeasurement = BsComponentManager.CurrentMeasurementProperties.FourPointMeasurement;
-				bool bVisible = !objMeasurement.Visible;
-
-				objMeasurement.Visible = bVisible;
-				if (bVisible)
-				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.Initialize4Point();
-					m_cEyeDiagram.Calculate4PointResults();
-				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.FOUR_POINT)
-				{
-					m_cEyeDiagram.ResetRedraw();
-				}
-				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.FourPointTabVisible = bVisible;
-				MeasurementToggled();
-			}
-			catch (Exception oException)
-			{
-				Trace.WriteLine("BsMainWindowForm - Toggle4Point " + oException.Message);
-			}
+			ToggleMeasurement(MeasurementOptionType.FOUR_POINT);
 		}
 
 		public void Toggle6Point()
 		{
-			try
-			{
-				Bs6Point objMeasurement = BsComponentManager.CurrentMeasurementProperties.SixPointMeasurement;
-				bool bVisible = !objMeasurement.Visible;
-
-				objMeasurement.Visible = bVisible;
-				if (bVisible)
-				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.Initialize6Point();
-					m_cEyeDiagram.Calculate6PointResults();
-				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.SIX_POINT)
-				{
-					m_cEyeDiagram.ResetRedraw();
-				}
-				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.SixPointTabVisible = bVisible;
-				MeasurementToggled();
-			}
-			catch (Exception oException)
-			{
-				Trace.WriteLine("BsMainWindowForm - Toggle6Point " + oException.Message);
-			}
+			ToggleMeasurement(MeasurementOptionType.SIX_POINT);
 		}
 
 		public void ToggleEyeLimitCursor()
 		{
-			try
-			{
-				BsELCursor objMeasurement = BsComponentManager.CurrentMeasurementProperties.ELCursorMeasurement;
-				bool bVisible = !objMeasurement.Visible;
-
-				objMeasurement.Visible = bVisible;
-				if (bVisible)
-				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.InitializeELCursor();
-					m_cEyeDiagram.CalculateELCursorResults();
-				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.EYE_LIMIT_CURSOR)
-				{
-					m_cEyeDiagram.ResetRedraw();
-				}
-				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.EyeLimitCursorTabVisible = bVisible;
-				MeasurementToggled();
-			}
-			catch (Exception oException)
-			{
-				Trace.WriteLine("BsMainWindowForm - ToggleEyeLimitCursor " + oException.Message);
-			}
+			ToggleMeasurement(MeasurementOptionType.EYE_LIMIT_CURSOR);
 		}
 
 		public void ToggleUpperLowerMask()
 		{
-			try
-			{
-				BsULMask objMeasurement = BsComponentManager.CurrentMeasurementProperties.ULMaskMeasurement;
-				bool bVisible = !objMeasurement.Visible;
-
-				objMeasurement.Visible = bVisible;
-				if (bVisible)
-				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.InitializeULMask();
-					m_cEyeDiagram.CalculateULMaskResults(0);
-				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.UPPER_LOWER_MASK)
-				{
-					m_cEyeDiagram.ResetRedraw();
-				}
-				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.UpperLowerMaskTabVisible = bVisible;
-				MeasurementToggled();
-			}
-			catch (Exception oException)
-			{
-				Trace.WriteLine("BsMainWindowForm - ToggleUpperLowerMask " + oException.Message);
-			}
+			ToggleMeasurement(MeasurementOptionType.UPPER_LOWER_MASK);
 		}
 
 		public void ToggleSlope()
 		{
-			try
-			{
-				BsSlope objMeasurement = BsComponentManager.CurrentMeasurementProperties.SlopeMeasurement;
-				bool bVisible = !objMeasurement.Visible;
-
-				objMeasurement.Visible = bVisible;
-				if (bVisible)
-				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.InitializeSlope();
-					m_cEyeDiagram.CalculateSlopeResults();
-				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.SLOPE)
-				{
-					m_cEyeDiagram.ResetRedraw();
-				}
-				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.SlopeTabVisible = bVisible;
-				MeasurementToggled();
-			}
-			catch (Exception oException)
-			{
-				Trace.WriteLine("BsMainWindowForm - ToggleSlope " + oException.Message);
-			}
+			ToggleMeasurement(MeasurementOptionType.SLOPE);
 		}
 
 		public void ToggleHorzHist()
 		{
-			try
-			{
-				BsHorzHistogram objMeasurement = BsComponentManager.CurrentMeasurementProperties.HorzHistogramMeasurement;
-				bool bVisible = !objMeasurement.Visible;
-
-				objMeasurement.Visible = bVisible;
-				if (bVisible)
-				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.InitializeHorzHist();
-					m_cEyeDiagram.CalculateHorzHistResults();
-				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.HORIZONTAL_HISTOGRAM)
-				{
-					m_cEyeDiagram.ResetRedraw();
-				}
-				m_cHorzHistogram.Visible = bVisible;
-				LayoutEyeArea();
-				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.HorzHistTabVisible = bVisible;
-				DrawHorzHistogram();
-				MeasurementToggled();
-			}
-			catch (Exception oException)
-			{
-				Trace.WriteLine("BsMainWindowForm - ToggleHorzHist " + oException.Message);
-			}
+			ToggleMeasurement(MeasurementOptionType.HORIZONTAL_HISTOGRAM);
 		}
 
 		public void ToggleVertHist()
 		{
+			ToggleMeasurement(MeasurementOptionType.VERTICAL_HISTOGRAM);
+		}
+
+		/// <summary>
+		/// Shows a hidden measurement or hides a shown one. A measurement shown takes its start
+		/// values, is placed on the eye and evaluated; one hidden while selected is no longer
+		/// selected. A histogram's picture, the panes, the tabs and the menus follow.
+		/// </summary>
+		private void ToggleMeasurement(MeasurementOptionType p_eType)
+		{
 			try
 			{
-				BsVertHistogram objMeasurement = BsComponentManager.CurrentMeasurementProperties.VertHistogramMeasurement;
+				BsMeasurement objMeasurement = GetMeasurement(p_eType);
 				bool bVisible = !objMeasurement.Visible;
 
 				objMeasurement.Visible = bVisible;
 				if (bVisible)
 				{
-					objMeasurement.InitializeValues();
-					m_cEyeDiagram.InitializeVertHist();
-					m_cEyeDiagram.CalculateVertHistResults();
+					PlaceMeasurement(p_eType);
 				}
-				else if (m_cEyeDiagram.SelectedMeasurement == MeasurementOptionType.VERTICAL_HISTOGRAM)
+				else if (m_cEyeDiagram.SelectedMeasurement == p_eType)
 				{
 					m_cEyeDiagram.ResetRedraw();
 				}
-				m_cVertHistogram.Visible = bVisible;
-				LayoutEyeArea();
+				if (p_eType == MeasurementOptionType.HORIZONTAL_HISTOGRAM)
+				{
+					m_cHorzHistogram.Visible = bVisible;
+					LayoutEyeArea();
+				}
+				else if (p_eType == MeasurementOptionType.VERTICAL_HISTOGRAM)
+				{
+					m_cVertHistogram.Visible = bVisible;
+					LayoutEyeArea();
+				}
 				UpdateMeasurementPanes();
-				m_cMeasurementInfoTabCtrl.VertHistTabVisible = bVisible;
-				DrawVertHistogram();
-				MeasurementToggled();
+				// the tabs are built again from the measurements shown
+				m_cMeasurementInfoTabCtrl.Initialize();
+				if (bVisible)
+				{
+					m_cMeasurementInfoTabCtrl.SelectTab(p_eType);
+				}
+				if (p_eType == MeasurementOptionType.HORIZONTAL_HISTOGRAM)
+				{
+					DrawHorzHistogram();
+				}
+				else if (p_eType == MeasurementOptionType.VERTICAL_HISTOGRAM)
+				{
+					DrawVertHistogram();
+				}
+				UpdateMenus();
+				m_cEyeDiagram.Invalidate();
 			}
 			catch (Exception oException)
 			{
-				Trace.WriteLine("BsMainWindowForm - ToggleVertHist " + oException.Message);
+				Trace.WriteLine("BsMainWindowForm - ToggleMeasurement " + oException.Message);
 			}
 		}
 
-		private void MeasurementToggled()
+		/// <summary>
+		/// The current setup's measurement of a type.
+		/// </summary>
+		private BsMeasurement GetMeasurement(MeasurementOptionType p_eType)
 		{
-			UpdateMenus();
-			m_cEyeDiagram.Invalidate();
+			BsMeasurementProperties objMeasProp = BsComponentManager.CurrentMeasurementProperties;
+
+			switch (p_eType)
+			{
+				case MeasurementOptionType.FOUR_POINT:
+					return objMeasProp.FourPointMeasurement;
+				case MeasurementOptionType.SIX_POINT:
+					return objMeasProp.SixPointMeasurement;
+				case MeasurementOptionType.EYE_LIMIT_CURSOR:
+					return objMeasProp.ELCursorMeasurement;
+				case MeasurementOptionType.UPPER_LOWER_MASK:
+					return objMeasProp.ULMaskMeasurement;
+				case MeasurementOptionType.SLOPE:
+					return objMeasProp.SlopeMeasurement;
+				case MeasurementOptionType.HORIZONTAL_HISTOGRAM:
+					return objMeasProp.HorzHistogramMeasurement;
+				case MeasurementOptionType.VERTICAL_HISTOGRAM:
+					return objMeasProp.VertHistogramMeasurement;
+				default:
+					return null;
+			}
+		}
+
+		/// <summary>
+		/// A measurement just shown: its start values, its place on the eye and its results.
+		/// </summary>
+		private void PlaceMeasurement(MeasurementOptionType p_eType)
+		{
+			BsMeasurementProperties objMeasProp = BsComponentManager.CurrentMeasurementProperties;
+
+			switch (p_eType)
+			{
+				case MeasurementOptionType.FOUR_POINT:
+					objMeasProp.FourPointMeasurement.InitializeValues();
+					m_cEyeDiagram.Initialize4Point();
+					m_cEyeDiagram.Calculate4PointResults();
+					break;
+				case MeasurementOptionType.SIX_POINT:
+					objMeasProp.SixPointMeasurement.InitializeValues();
+					m_cEyeDiagram.Initialize6Point();
+					m_cEyeDiagram.Calculate6PointResults();
+					break;
+				case MeasurementOptionType.EYE_LIMIT_CURSOR:
+					objMeasProp.ELCursorMeasurement.InitializeValues();
+					m_cEyeDiagram.InitializeELCursor();
+					m_cEyeDiagram.CalculateELCursorResults();
+					break;
+				case MeasurementOptionType.UPPER_LOWER_MASK:
+					objMeasProp.ULMaskMeasurement.InitializeValues();
+					m_cEyeDiagram.InitializeULMask();
+					m_cEyeDiagram.CalculateULMaskResults(0);
+					break;
+				case MeasurementOptionType.SLOPE:
+					objMeasProp.SlopeMeasurement.InitializeValues();
+					m_cEyeDiagram.InitializeSlope();
+					m_cEyeDiagram.CalculateSlopeResults();
+					break;
+				case MeasurementOptionType.HORIZONTAL_HISTOGRAM:
+					objMeasProp.HorzHistogramMeasurement.InitializeValues();
+					m_cEyeDiagram.InitializeHorzHist();
+					m_cEyeDiagram.CalculateHorzHistResults();
+					break;
+				case MeasurementOptionType.VERTICAL_HISTOGRAM:
+					objMeasProp.VertHistogramMeasurement.InitializeValues();
+					m_cEyeDiagram.InitializeVertHist();
+					m_cEyeDiagram.CalculateVertHistResults();
+					break;
+			}
 		}
 
 		/// <summary>
@@ -546,15 +503,9 @@ namespace BusScope.Forms
 		/// </summary>
 		private void HideSelectedMeasurement()
 		{
-			switch (m_cEyeDiagram.SelectedMeasurement)
+			if (m_cEyeDiagram.SelectedMeasurement != MeasurementOptionType.GENERAL)
 			{
-				case MeasurementOptionType.FOUR_POINT: Toggle4Point(); break;
-				case MeasurementOptionType.SIX_POINT: Toggle6Point(); break;
-				case MeasurementOptionType.EYE_LIMIT_CURSOR: ToggleEyeLimitCursor(); break;
-				case MeasurementOptionType.UPPER_LOWER_MASK: ToggleUpperLowerMask(); break;
-				case MeasurementOptionType.SLOPE: ToggleSlope(); break;
-				case MeasurementOptionType.HORIZONTAL_HISTOGRAM: ToggleHorzHist(); break;
-				case MeasurementOptionType.VERTICAL_HISTOGRAM: ToggleVertHist(); break;
+				ToggleMeasurement(m_cEyeDiagram.SelectedMeasurement);
 			}
 		}
 
@@ -1147,10 +1098,24 @@ namespace BusScope.Forms
 				switch (objArgs.ControlDefinition)
 				{
 					case ControlType.MIN:
-						if (bTime) m_cEyeDiagram.TimeMinChanged(); else m_cEyeDiagram.VoltMinChanged();
+						if (bTime)
+						{
+							m_cEyeDiagram.TimeMinChanged();
+						}
+						else
+						{
+							m_cEyeDiagram.VoltMinChanged();
+						}
 						break;
 					case ControlType.MAX:
-						if (bTime) m_cEyeDiagram.TimeMaxChanged(); else m_cEyeDiagram.VoltMaxChanged();
+						if (bTime)
+						{
+							m_cEyeDiagram.TimeMaxChanged();
+						}
+						else
+						{
+							m_cEyeDiagram.VoltMaxChanged();
+						}
 						break;
 					case ControlType.PERDIV:
 						if (bTime)
@@ -1235,18 +1200,54 @@ namespace BusScope.Forms
 
 		private void BsStandardToolBar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
 		{
-			if (e.Button == m_cBsSetupToolBtn) ShowSetupDialog();
-			else if (e.Button == m_cDefaultBusScopeToolBtn) DefaultSetup();
-			else if (e.Button == m_cClearBusScopeToolBtn) ClearData();
-			else if (e.Button == m_cMeasurementsToolBtn) ShowMeasurementToolbar(e.Button);
-			else if (e.Button == m_cBsPropertiesToolBtn) ShowProperties();
-			else if (e.Button == m_cStatisticalAnalysisToolBtn) ShowStatisticalAnalysis();
-			else if (e.Button == m_cBsSetupsToolBtn) ShowSetups();
-			else if (e.Button == m_cTimeZoomOutToolBtn) ZoomTime(false);
-			else if (e.Button == m_cTimeZoomInToolBtn) ZoomTime(true);
-			else if (e.Button == m_cVoltageZoomOutToolBtn) ZoomVolt(false);
-			else if (e.Button == m_cVoltageZoomInToolBtn) ZoomVolt(true);
-			else if (e.Button == m_cZoomToSelectionToolBtn) ZoomToSelection();
+			if (e.Button == m_cBsSetupToolBtn)
+			{
+				ShowSetupDialog();
+			}
+			else if (e.Button == m_cDefaultBusScopeToolBtn)
+			{
+				DefaultSetup();
+			}
+			else if (e.Button == m_cClearBusScopeToolBtn)
+			{
+				ClearData();
+			}
+			else if (e.Button == m_cMeasurementsToolBtn)
+			{
+				ShowMeasurementToolbar(e.Button);
+			}
+			else if (e.Button == m_cBsPropertiesToolBtn)
+			{
+				ShowProperties();
+			}
+			else if (e.Button == m_cStatisticalAnalysisToolBtn)
+			{
+				ShowStatisticalAnalysis();
+			}
+			else if (e.Button == m_cBsSetupsToolBtn)
+			{
+				ShowSetups();
+			}
+			else if (e.Button == m_cTimeZoomOutToolBtn)
+			{
+				ZoomTime(false);
+			}
+			else if (e.Button == m_cTimeZoomInToolBtn)
+			{
+				ZoomTime(true);
+			}
+			else if (e.Button == m_cVoltageZoomOutToolBtn)
+			{
+				ZoomVolt(false);
+			}
+			else if (e.Button == m_cVoltageZoomInToolBtn)
+			{
+				ZoomVolt(true);
+			}
+			else if (e.Button == m_cZoomToSelectionToolBtn)
+			{
+				ZoomToSelection();
+			}
 		}
 
 		private void BsStandardToolBar_ButtonDropDown(object sender, ToolBarButtonClickEventArgs e)
@@ -1257,72 +1258,280 @@ namespace BusScope.Forms
 			}
 		}
 
-		private void AnalyzeButton_Click(object sender, EventArgs e) { Analyze(); }
-		private void AnalyzeMenuItem_Click(object sender, EventArgs e) { Analyze(); }
-		private void AnalyzeContextMenuItem_Click(object sender, EventArgs e) { Analyze(); }
+		private void AnalyzeButton_Click(object sender, EventArgs e)
+		{
+			Analyze();
+		}
 
-		private void BusScopeSetup_Click(object sender, EventArgs e) { ShowSetupDialog(); }
-		private void SetupContextMenuItem_Click(object sender, EventArgs e) { ShowSetupDialog(); }
+		private void AnalyzeMenuItem_Click(object sender, EventArgs e)
+		{
+			Analyze();
+		}
 
-		private void BsSetups_Click(object sender, EventArgs e) { ShowSetups(); }
-		private void SetupsContextMenuItem_Click(object sender, EventArgs e) { ShowSetups(); }
+		private void AnalyzeContextMenuItem_Click(object sender, EventArgs e)
+		{
+			Analyze();
+		}
 
-		private void BsPropertiesMenuItem_Click(object sender, EventArgs e) { ShowProperties(); }
-		private void PropertiesContextMenuItem_Click(object sender, EventArgs e) { ShowProperties(); }
+		private void BusScopeSetup_Click(object sender, EventArgs e)
+		{
+			ShowSetupDialog();
+		}
 
-		private void ClearMenuItem_Click(object sender, EventArgs e) { ClearData(); }
-		private void ClearContextMenuItem_Click(object sender, EventArgs e) { ClearData(); }
+		private void SetupContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ShowSetupDialog();
+		}
 
-		private void DefaultMenuItem_Click(object sender, EventArgs e) { DefaultSetup(); }
-		private void DefaultContextMenuItem_Click(object sender, EventArgs e) { DefaultSetup(); }
+		private void BsSetups_Click(object sender, EventArgs e)
+		{
+			ShowSetups();
+		}
 
-		private void CopyBitmapMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.BitmapCopy(); }
-		private void CopyBitmapContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.BitmapCopy(); }
+		private void SetupsContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ShowSetups();
+		}
 
-		private void StatisticalAnalysisMenuItem_Click(object sender, EventArgs e) { ShowStatisticalAnalysis(); }
+		private void BsPropertiesMenuItem_Click(object sender, EventArgs e)
+		{
+			ShowProperties();
+		}
 
-		private void FourPointMenuItem_Click(object sender, EventArgs e) { Toggle4Point(); }
-		private void SixPointMenuItem_Click(object sender, EventArgs e) { Toggle6Point(); }
-		private void EyeLimitCursorMenuItem_Click(object sender, EventArgs e) { ToggleEyeLimitCursor(); }
-		private void UpperLowerMaskMenuItem_Click(object sender, EventArgs e) { ToggleUpperLowerMask(); }
-		private void SlopeMenuItem_Click(object sender, EventArgs e) { ToggleSlope(); }
-		private void HorzHistMenuItem_Click(object sender, EventArgs e) { ToggleHorzHist(); }
-		private void VertHistMenuItem_Click(object sender, EventArgs e) { ToggleVertHist(); }
+		private void PropertiesContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ShowProperties();
+		}
 
-		private void Sel4PointMaskMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.Select4Point(!m_cSel4PointMaskMenuItem.Checked); }
-		private void Sel6PointMaskMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.Select6Point(!m_cSel6PointMaskMenuItem.Checked); }
-		private void SelELCursorMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectELCursor(!m_cSelELCursorMenuItem.Checked); }
-		private void SelULMaskMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectULMaskCursor(!m_cSelULMaskMenuItem.Checked); }
-		private void SelSlopeMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectSlope(!m_cSelSlopeMenuItem.Checked); }
-		private void SelHorzHistMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectHorzHist(!m_cSelHorzHistMenuItem.Checked); }
-		private void SelVertHistMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectVertHist(!m_cSelVertHistMenuItem.Checked); }
-		private void Sel4PointContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.Select4Point(!m_cSel4PointContextMenuItem.Checked); }
-		private void Sel6PointContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.Select6Point(!m_cSel6PointContextMenuItem.Checked); }
-		private void SelELCursorContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectELCursor(!m_cSelELCursorContextMenuItem.Checked); }
-		private void SelULMaskContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectULMaskCursor(!m_cSelULMaskContextMenuItem.Checked); }
-		private void SelSlopeContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectSlope(!m_cSelSlopeContextMenuItem.Checked); }
-		private void SelHorzHistContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectHorzHist(!m_cSelHorzHistContextMenuItem.Checked); }
-		private void SelVertHistContextMenuItem_Click(object sender, EventArgs e) { m_cEyeDiagram.SelectVertHist(!m_cSelVertHistContextMenuItem.Checked); }
+		private void ClearMenuItem_Click(object sender, EventArgs e)
+		{
+			ClearData();
+		}
 
-		private void HideMeasurementMenuItem_Click(object sender, EventArgs e) { HideSelectedMeasurement(); }
-		private void HideMeasurementContextMenuItem_Click(object sender, EventArgs e) { HideSelectedMeasurement(); }
+		private void ClearContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ClearData();
+		}
 
-		private void ZoomInTimeMenuItem_Click(object sender, EventArgs e) { ZoomTime(true); }
-		private void ZoomOutTimeMenuItem_Click(object sender, EventArgs e) { ZoomTime(false); }
-		private void ZoomPreviousTimeMenuItem_Click(object sender, EventArgs e) { ZoomPreviousTime(); }
-		private void ZoomInVoltageMenuItem_Click(object sender, EventArgs e) { ZoomVolt(true); }
-		private void ZoomOutVoltageMenuItem_Click(object sender, EventArgs e) { ZoomVolt(false); }
-		private void ZoomPreviousVoltageMenuItem_Click(object sender, EventArgs e) { ZoomPreviousVolt(); }
-		private void ZoomInTimeContextMenuItem_Click(object sender, EventArgs e) { ZoomTime(true); }
-		private void ZoomOutTimeContextMenuItem_Click(object sender, EventArgs e) { ZoomTime(false); }
-		private void ZoomPreviousTimeContextMenuItem_Click(object sender, EventArgs e) { ZoomPreviousTime(); }
-		private void ZoomInVoltageContextMenuItem_Click(object sender, EventArgs e) { ZoomVolt(true); }
-		private void ZoomOutVoltageContextMenuItem_Click(object sender, EventArgs e) { ZoomVolt(false); }
-		private void ZoomPreviousVoltageContextMenuItem_Click(object sender, EventArgs e) { ZoomPreviousVolt(); }
-		private void ZoomAllMenuItem_Click(object sender, EventArgs e) { ZoomAll(); }
-		private void ZoomAllContextMenuItem_Click(object sender, EventArgs e) { ZoomAll(); }
-		private void ZoomToSelectionMenuItem_Click(object sender, EventArgs e) { ZoomToSelection(); }
-		private void ZoomToSelectionContextMenuItem_Click(object sender, EventArgs e) { ZoomToSelection(); }
+		private void DefaultMenuItem_Click(object sender, EventArgs e)
+		{
+			DefaultSetup();
+		}
+
+		private void DefaultContextMenuItem_Click(object sender, EventArgs e)
+		{
+			DefaultSetup();
+		}
+
+		private void CopyBitmapMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.BitmapCopy();
+		}
+
+		private void CopyBitmapContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.BitmapCopy();
+		}
+
+		private void StatisticalAnalysisMenuItem_Click(object sender, EventArgs e)
+		{
+			ShowStatisticalAnalysis();
+		}
+
+		private void FourPointMenuItem_Click(object sender, EventArgs e)
+		{
+			Toggle4Point();
+		}
+
+		private void SixPointMenuItem_Click(object sender, EventArgs e)
+		{
+			Toggle6Point();
+		}
+
+		private void EyeLimitCursorMenuItem_Click(object sender, EventArgs e)
+		{
+			ToggleEyeLimitCursor();
+		}
+
+		private void UpperLowerMaskMenuItem_Click(object sender, EventArgs e)
+		{
+			ToggleUpperLowerMask();
+		}
+
+		private void SlopeMenuItem_Click(object sender, EventArgs e)
+		{
+			ToggleSlope();
+		}
+
+		private void HorzHistMenuItem_Click(object sender, EventArgs e)
+		{
+			ToggleHorzHist();
+		}
+
+		private void VertHistMenuItem_Click(object sender, EventArgs e)
+		{
+			ToggleVertHist();
+		}
+
+		private void Sel4PointMaskMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.Select4Point(!m_cSel4PointMaskMenuItem.Checked);
+		}
+
+		private void Sel6PointMaskMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.Select6Point(!m_cSel6PointMaskMenuItem.Checked);
+		}
+
+		private void SelELCursorMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectELCursor(!m_cSelELCursorMenuItem.Checked);
+		}
+
+		private void SelULMaskMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectULMaskCursor(!m_cSelULMaskMenuItem.Checked);
+		}
+
+		private void SelSlopeMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectSlope(!m_cSelSlopeMenuItem.Checked);
+		}
+
+		private void SelHorzHistMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectHorzHist(!m_cSelHorzHistMenuItem.Checked);
+		}
+
+		private void SelVertHistMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectVertHist(!m_cSelVertHistMenuItem.Checked);
+		}
+
+		private void Sel4PointContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.Select4Point(!m_cSel4PointContextMenuItem.Checked);
+		}
+
+		private void Sel6PointContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.Select6Point(!m_cSel6PointContextMenuItem.Checked);
+		}
+
+		private void SelELCursorContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectELCursor(!m_cSelELCursorContextMenuItem.Checked);
+		}
+
+		private void SelULMaskContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectULMaskCursor(!m_cSelULMaskContextMenuItem.Checked);
+		}
+
+		private void SelSlopeContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectSlope(!m_cSelSlopeContextMenuItem.Checked);
+		}
+
+		private void SelHorzHistContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectHorzHist(!m_cSelHorzHistContextMenuItem.Checked);
+		}
+
+		private void SelVertHistContextMenuItem_Click(object sender, EventArgs e)
+		{
+			m_cEyeDiagram.SelectVertHist(!m_cSelVertHistContextMenuItem.Checked);
+		}
+
+		private void HideMeasurementMenuItem_Click(object sender, EventArgs e)
+		{
+			HideSelectedMeasurement();
+		}
+
+		private void HideMeasurementContextMenuItem_Click(object sender, EventArgs e)
+		{
+			HideSelectedMeasurement();
+		}
+
+		private void ZoomInTimeMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomTime(true);
+		}
+
+		private void ZoomOutTimeMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomTime(false);
+		}
+
+		private void ZoomPreviousTimeMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomPreviousTime();
+		}
+
+		private void ZoomInVoltageMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomVolt(true);
+		}
+
+		private void ZoomOutVoltageMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomVolt(false);
+		}
+
+		private void ZoomPreviousVoltageMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomPreviousVolt();
+		}
+
+		private void ZoomInTimeContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomTime(true);
+		}
+
+		private void ZoomOutTimeContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomTime(false);
+		}
+
+		private void ZoomPreviousTimeContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomPreviousTime();
+		}
+
+		private void ZoomInVoltageContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomVolt(true);
+		}
+
+		private void ZoomOutVoltageContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomVolt(false);
+		}
+
+		private void ZoomPreviousVoltageContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomPreviousVolt();
+		}
+
+		private void ZoomAllMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomAll();
+		}
+
+		private void ZoomAllContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomAll();
+		}
+
+		private void ZoomToSelectionMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomToSelection();
+		}
+
+		private void ZoomToSelectionContextMenuItem_Click(object sender, EventArgs e)
+		{
+			ZoomToSelection();
+		}
 
 		private void BsToolbarMenuItem_Click(object sender, EventArgs e)
 		{

@@ -145,7 +145,10 @@ namespace BusScope.Forms
 
 		#region Private Methods
 
-		private bool GetValue(string p_sText, ref decimal p_nValue)
+		/// <summary>
+		/// Reads a time or voltage with its unit; false when the text is no number.
+		/// </summary>
+		internal static bool GetValue(string p_sText, ref decimal p_nValue)
 		{
 			try
 			{

@@ -153,7 +153,7 @@ namespace BusScope.Forms
 		/// </summary>
 		public int GetItemsIndex(decimal p_nValue)
 		{
-			return m_aValues.IndexOf(p_nValue);
+			return FindString(p_nValue);
 		}
 
 		public override void UpButton()
@@ -187,15 +187,8 @@ namespace BusScope.Forms
 		protected override void ValidateEditText()
 		{
 			UserEdit = false;
-			int nIndex = -1;
-			try
-			{
-				nIndex = FindString(HelperFunctions.ConvertStringToDecimal(Text.Replace('v', 'V')));
-			}
-			catch
-			{
-				nIndex = -1;
-			}
+			decimal nValue = 0;
+			int nIndex = BsMinMaxUpDownControl.GetValue(Text, ref nValue) ? FindString(nValue) : -1;
 			if (nIndex < 0)
 			{
 				Text = m_sPreviousData;

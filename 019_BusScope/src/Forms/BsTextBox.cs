@@ -52,9 +52,9 @@ namespace BusScope.Forms
 			get
 			{
 				decimal nValue = 0;
-				if (!GetValue(Text, ref nValue))
+				if (!BsMinMaxUpDownControl.GetValue(Text, ref nValue))
 				{
-					GetValue(m_sPreviousData, ref nValue);
+					BsMinMaxUpDownControl.GetValue(m_sPreviousData, ref nValue);
 				}
 				return nValue;
 			}
@@ -111,22 +111,6 @@ namespace BusScope.Forms
 		#region Private Methods
 
 		/// <summary>
-		/// Reads a time or voltage with its unit; false when the text is no number.
-		/// </summary>
-		private bool GetValue(string p_sText, ref decimal p_nValue)
-		{
-			try
-			{
-				p_nValue = HelperFunctions.ConvertStringToDecimal(p_sText.Replace('v', 'V'));
-				return true;
-			}
-			catch
-			{
-				return false;
-			}
-		}
-
-		/// <summary>
 		/// Accepts the entry, rounded to the nearest step when asked, or puts back the previous
 		/// one.
 		/// </summary>
@@ -135,7 +119,7 @@ namespace BusScope.Forms
 			decimal nValue = 0;
 
 			ForeColor = m_objForeColor;
-			if (!GetValue(Text, ref nValue) ||
+			if (!BsMinMaxUpDownControl.GetValue(Text, ref nValue) ||
 				(m_bValidationRequired && (nValue < m_nMinimum || nValue > m_nMaximum)))
 			{
 				Text = m_sPreviousData;
@@ -177,7 +161,7 @@ namespace BusScope.Forms
 			decimal nValue = 0;
 			if (m_bIntermediateCheck && Focused)
 			{
-				if (GetValue(Text, ref nValue) && nValue >= m_nMinimum && nValue <= m_nMaximum)
+				if (BsMinMaxUpDownControl.GetValue(Text, ref nValue) && nValue >= m_nMinimum && nValue <= m_nMaximum)
 				{
 					ForeColor = m_objForeColor;
 				}
