@@ -278,6 +278,20 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
+		public void J10_StatisticalAnalysisListsTheChannels()
+		{
+			using (PlugInRun objRun = new PlugInRun())
+			{
+				objRun.ChooseChannels("D3(0)");
+				objRun.Analyze();
+				objRun.Click("StatisticalAnalysisMenuItem_Click");
+				string[] asGeneral = objRun.Pane(MeasurementOptionType.GENERAL);
+				Assert.Contains("Statistical Analysis", asGeneral);
+				Assert.Contains(asGeneral, s => s.StartsWith("D3(0)") && s.Contains("62"));
+			}
+		}
+
+		[Fact]
 		public void J11_FollowsModuleAndChannelRenames()
 		{
 			using (PlugInRun objRun = new PlugInRun())

@@ -75,18 +75,29 @@ namespace BusScope.Tests
 		/// <summary>
 		/// Runs p_objAction while a timer answers the windows it opens: a message box with the
 		/// button p_sAnswer, any other window with p_objOnDialog (which returns false for a
-		/// window it leaves alone).
+		/// window it leaves alone). Windows still open after 15 seconds are closed and the test
+		/// fails, so no run hangs.
 		/// </summary>
 		public void Answering(Action p_objAction, string p_sAnswer, Func<Form, bool> p_objOnDialog)
 		{
 			Timer objTimer = new Timer();
 			ArrayList aDone = new ArrayList();
+			DateTime dtGiveUp = DateTime.Now.AddSeconds(15);
+			bool bGaveUp = false;
 			objTimer.Interval = 100;
 			objTimer.Tick += delegate
 			{
 				foreach (Form objForm in new ArrayList(Application.OpenForms))
 				{
-					if (objForm == Window || aDone.Contains(objForm) || !objForm.Visible)
+					if (objForm == Window || !objForm.Visible)
+						continue;
+					if (DateTime.Now > dtGiveUp)
+					{
+						bGaveUp = true;
+						objForm.Close();
+						continue;
+					}
+					if (aDone.Contains(objForm))
 						continue;
 					if (objForm.GetType().Name == "MessageBoxForm")
 					{
@@ -119,6 +130,7 @@ namespace BusScope.Tests
 				objTimer.Stop();
 				objTimer.Dispose();
 			}
+			Xunit.Assert.False(bGaveUp, "a window was still open after 15 seconds");
 		}
 
 		/// <summary>Lets the window handle what is queued, for p_nMilliseconds.</summary>
