@@ -599,7 +599,7 @@ namespace BusScope.Dialogs
             {
                 return false;
             }
-            // Only the banjo (TLA7AXX) module type is accepted.
+            // Only the banjo module type is accepted.
             if (CmModuleManager.GetModuleType(sModel) != ModuleType.BANJO)//logic module
             {
                 return false;
