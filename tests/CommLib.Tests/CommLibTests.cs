@@ -17,6 +17,12 @@ namespace CommLib.Tests
 	/// <summary>The jobs of CommLib on the stand-in host, with an acquisition file written by each test.</summary>
 	public class CommLibTests
 	{
+		/// <summary>The host's installation values of these tests are their own while other test projects run.</summary>
+		static CommLibTests()
+		{
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "CommLib.Tests.registry"));
+		}
+
 		/// <summary>The smallest instrument a plug-in could derive: no setups.</summary>
 		private class Instrument : CmInstrument
 		{
@@ -49,7 +55,7 @@ namespace CommLib.Tests
 		}
 
 		private const string TWO_MODULES =
-			"module \"LA 1\" TLA7AA4 2\ngroup Data D(1)=Zeta D(0)=Alpha\ngroup Clock CK0\nsamples\n0 2 0\n1000 1 1\n" +
+			"module \"LA 1\" TLA7AA4 2\ngroup Data D0(1)=Zeta D0(0)=Alpha\ngroup Clock CK0\nsamples\n0 2 0\n1000 1 1\n" +
 			"module \"LA 2\" TLA7N2 5\ngroup Bus B(0)\nsamples\n0 1\n";
 
 		private static CmComponentManager StartComponentManager(string p_sAcquisition)
@@ -70,11 +76,14 @@ namespace CommLib.Tests
 			Assert.Equal(2, objManager.InstrumentCount);
 			CmInstrument objFirst = objManager.GetInstrument("LA 1");
 			Assert.Equal(new[] { "Data", "Clock" }, GroupNames(objFirst.GetGroupList()));
-			Assert.Equal(3, objFirst.ChannelCount);
+			// The module holds every channel of its card, grouped or not, so its clocks can be chosen.
+			Assert.Equal(136, objFirst.ChannelCount);
+			Assert.Equal(new[] { "CK0()", "CK1()", "CK2()", "CK3()" }, objFirst.ClockQualifierSet.ClockList.ToArray());
 			ArrayList aNames = new ArrayList();
 			foreach (IChannelBit iBit in objFirst.UserChannelNames)
 				aNames.Add(iBit.Name);
-			Assert.Equal(new[] { "Alpha", "CK0", "Zeta" }, aNames.ToArray());
+			Assert.Contains("Alpha", aNames.ToArray());
+			Assert.Contains("Zeta", aNames.ToArray());
 			Assert.Equal(2, objFirst.SlotNumber);
 			Assert.Equal(ModuleType.BANJO, CmModuleManager.GetModuleType(objFirst.LAModelName));
 			Assert.Equal(ModuleType.STAGECOACH, CmModuleManager.GetModuleType(objManager.GetInstrument(1).LAModelName));
@@ -107,15 +116,32 @@ namespace CommLib.Tests
 		public void FolderPathsComeFromTheHostRegistryValues()
 		{
 			RegistryKey objKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zalrotor\TLA700");
-			objKey.SetValue("FramersPath", "/opt/la/Framers/");
-			objKey.SetValue("BusDefinitionsPath", "/opt/la/Bus/");
-			objKey.SetValue("StacksPath", "/opt/la/Stacks/");
-			objKey.Close();
+			string[] asNames = { "FramersPath", "BusDefinitionsPath", "StacksPath" };
+			object[] aOldValues = new object[asNames.Length];
+			for (int i = 0; i < asNames.Length; i++)
+			{
+				aOldValues[i] = objKey.GetValue(asNames[i]);
+				objKey.SetValue(asNames[i], "/opt/la/" + asNames[i] + "/");
+			}
 			CmFolderManager objFolders = new CmFolderManager();
-
-			Assert.Equal("/opt/la/Framers/", objFolders.GetFramersPath());
-			Assert.Equal("/opt/la/Bus/", objFolders.GetBusDefinitionsPath());
-			Assert.Equal("/opt/la/Stacks/", objFolders.GetStacksPath());
+			try
+			{
+				Assert.Equal("/opt/la/FramersPath/", objFolders.GetFramersPath());
+				Assert.Equal("/opt/la/BusDefinitionsPath/", objFolders.GetBusDefinitionsPath());
+				Assert.Equal("/opt/la/StacksPath/", objFolders.GetStacksPath());
+			}
+			finally
+			{
+				// The values are put back as they were.
+				for (int i = 0; i < asNames.Length; i++)
+				{
+					if (aOldValues[i] == null)
+						objKey.DeleteValue(asNames[i]);
+					else
+						objKey.SetValue(asNames[i], aOldValues[i]);
+				}
+				objKey.Close();
+			}
 			string sPath = "/home/user/run1.tla";
 			Assert.Equal("run1", CmFolderManager.GetFileTitleFromPath(ref sPath));
 		}
@@ -182,7 +208,14 @@ namespace CommLib.Tests
 				Controls.AddRange(new Control[] { m_objFirst, m_objLast });
 				m_cNextButton.Click += delegate { ActivatePage(1); };
 				m_cBackButton.Click += delegate { ActivatePage(0); };
+				// The first Finish is refused, as a wizard refuses a bad name; the second accepts.
+				m_cFinishButton.Click += delegate
+				{
+					if (m_nFinished++ > 0)
+						DialogResult = DialogResult.OK;
+				};
 			}
+			public int m_nFinished;
 			public void Click(string p_sButton) { ((Button)Controls["m_c" + p_sButton + "Button"]).PerformClick(); }
 		}
 
@@ -202,8 +235,21 @@ namespace CommLib.Tests
 				Assert.Equal(2, objWizard.m_objFirst.m_nShown);
 				objWizard.Click("Next");
 				objWizard.Click("Finish");
+				// A refused Finish leaves the wizard open on its page.
+				objWizard.BeginInvoke(new MethodInvoker(delegate
+				{
+					Assert.True(objWizard.Visible && objWizard.m_objLast.Visible);
+					objWizard.Click("Finish");
+				}));
 			};
+			// A wizard still open after ten seconds is given up.
+			Timer objTimer = new Timer();
+			objTimer.Interval = 10000;
+			objTimer.Tick += delegate { objWizard.DialogResult = DialogResult.Abort; };
+			objTimer.Start();
 			nResult = objWizard.ShowDialog();
+			objTimer.Dispose();
+			Assert.Equal(2, objWizard.m_nFinished);
 			Assert.Equal(DialogResult.OK, nResult);
 		}
 	}

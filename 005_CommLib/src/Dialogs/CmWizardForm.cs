@@ -7,7 +7,8 @@ namespace CommLib.Dialogs
 {
 	/// <summary>
 	/// Wizard dialog: shows one of its CmWizardPage children at a time above the Help, Back, Next,
-	/// Finish and Cancel buttons. The derived wizard moves between the pages with ActivatePage.
+	/// Finish and Cancel buttons. The derived wizard moves between the pages with ActivatePage, and
+	/// its Finish handler ends the wizard with DialogResult OK once it accepts the choices.
 	/// </summary>
 	public class CmWizardForm : CmImpalaDialog
 	{
@@ -93,7 +94,6 @@ namespace CommLib.Dialogs
 				acButtons[nIndex].Text = asTexts[nIndex];
 				acButtons[nIndex].Name = "m_c" + asTexts[nIndex].Trim('<', '>', ' ') + "Button";
 			}
-			this.m_cFinishButton.DialogResult = DialogResult.OK;
 			this.m_cCancelButton.DialogResult = DialogResult.Cancel;
 			this.Controls.AddRange(acButtons);
 			this.Name = "CmWizardForm";

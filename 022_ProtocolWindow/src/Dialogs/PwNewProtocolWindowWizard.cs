@@ -196,6 +196,7 @@ namespace ProtocolWindow.Dialogs
 			// Moves past step 4 only after the title is stored, so help has no topic for this
 			// value.
 			m_cSelectedPage++;
+			DialogResult = DialogResult.OK;
 		}
 		#endregion
 		
