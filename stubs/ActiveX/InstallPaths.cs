@@ -1,6 +1,6 @@
 // Part of the stand-ins for the vendor's native controls: the folders of the host's installation
 // that the native stack editor, protocol editor and compiler output control read from the
-// registry (HKLM\SOFTWARE\Zalrotor\TLA700, values ending in a separator).
+// registry (the host's installation key, values ending in a separator).
 using Microsoft.Win32;
 
 namespace AxStandIn

@@ -164,7 +164,7 @@ namespace MultStackDecod
 	/// A filter on one field: "protocol;field;operation;format;value", operation one of
 	/// == != > &lt; and format one of dec, hex, bin, ascii.
 	/// </summary>
-	public class K1205Filter
+	public class FieldFilter
 	{
 		private string m_sProtocol;
 		private string m_sField;

@@ -98,7 +98,7 @@ public struct CFilterK1205
 	public static unsafe CFilterK1205* New()
 	{
 		CFilterK1205* p = (CFilterK1205*)Module.@new((uint)sizeof(CFilterK1205));
-		p->m_hObject = GCHandle.ToIntPtr(GCHandle.Alloc(new K1205Filter()));
+		p->m_hObject = GCHandle.ToIntPtr(GCHandle.Alloc(new FieldFilter()));
 		return p;
 	}
 
@@ -108,9 +108,9 @@ public struct CFilterK1205
 		Module.delete(p);
 	}
 
-	public K1205Filter Object
+	public FieldFilter Object
 	{
-		get { return (K1205Filter)GCHandle.FromIntPtr(m_hObject).Target; }
+		get { return (FieldFilter)GCHandle.FromIntPtr(m_hObject).Target; }
 	}
 }
 

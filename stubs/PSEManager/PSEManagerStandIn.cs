@@ -1,7 +1,7 @@
 // Stands in for the vendor's Protocol Stack Engine manager COM server (PSEMANAGERLib: the coclass
 // PSEMgrClass and the stack and protocol information objects it hands out). Without COM it is a
-// plain class over the host's installation folders (registry HKLM\SOFTWARE\Zalrotor\TLA700, values
-// ProtocolsPath and StacksPath): the protocols are the protocol files (*.tpa) of <ProtocolsPath>,
+// plain class over the host's installation folders (values ProtocolsPath and StacksPath of the
+// host's installation key in the registry): the protocols are the protocol files (*.tpa) of <ProtocolsPath>,
 // the SPZ files its *.spz files and the stacks the stack files (*.stk) of <StacksPath>. A file's
 // description is the text of its first '#' comment line. A protocol's colour and display level are
 // the "color RRGGBB" and "level <n>" lines of its protocol file (the format the decoder stand-in in
