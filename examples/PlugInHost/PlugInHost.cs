@@ -80,8 +80,7 @@ namespace PlugInHost
 				}
 				return 0;
 			}
-			if (iPlugIn is IDataWindowPlugIn)
-				ShowSystemWindow(objSystem, (IDataWindowPlugIn)iPlugIn);
+			ShowSystemWindow(objSystem, iPlugIn);
 			// The session is saved while the window is still open: a data window disposes itself once closed.
 			if (sSessionFile != null)
 				iPlugIn.PrimaryForm.Closing += delegate { Session.Save(sSessionFile, objSystem.PlugIns); };
@@ -152,20 +151,36 @@ namespace PlugInHost
 		}
 
 		/// <summary>
-		/// The host's System window: the data window's icon control and the host's commands Run
-		/// (a new acquisition), Load (the modules' setup from the acquisition file) and Default.
+		/// The host's System window: a data window's icon control and the host's commands Run (a
+		/// new acquisition), Repetitive (as many iterations as the box says, until Stop), Load (the
+		/// modules' setup from the acquisition file) and Default.
 		/// </summary>
-		private static void ShowSystemWindow(TlaSystem p_objSystem, IDataWindowPlugIn p_iDataWindow)
+		private static void ShowSystemWindow(TlaSystem p_objSystem, IPlugIn p_iPlugIn)
 		{
 			Form objForm = new Form();
 			objForm.Text = "System";
-			objForm.ClientSize = new System.Drawing.Size(200, 190);
+			objForm.ClientSize = new System.Drawing.Size(200, 260);
 			objForm.StartPosition = FormStartPosition.Manual;
 			objForm.Location = new System.Drawing.Point(Screen.PrimaryScreen.WorkingArea.Right - objForm.Width, 0);
+			RunControl objRunControl = (RunControl)p_objSystem.RunControl;
 			Button objRun = new Button();
 			objRun.Text = "Run";
 			objRun.Dock = DockStyle.Bottom;
-			objRun.Click += delegate { ((RunControl)p_objSystem.RunControl).Run(); };
+			objRun.Click += delegate { objRunControl.Run(); };
+			NumericUpDown objIterations = new NumericUpDown();
+			objIterations.Minimum = 1;
+			objIterations.Maximum = 1000;
+			objIterations.Value = 3;
+			objIterations.Dock = DockStyle.Bottom;
+			Button objRepetitive = new Button();
+			objRepetitive.Text = "Repetitive";
+			objRepetitive.Dock = DockStyle.Bottom;
+			objRepetitive.Click += delegate { objRunControl.RunRepetitive((int)objIterations.Value); };
+			Button objStop = new Button();
+			objStop.Text = "Stop";
+			objStop.Dock = DockStyle.Bottom;
+			objStop.Click += delegate { objRunControl.Stop(); };
+			objRunControl.RepetitiveRunStopped += delegate { Console.WriteLine("Repetitive run stopped: " + objRunControl.GetRepetitiveStopReason()); };
 			Button objLoad = new Button();
 			objLoad.Text = "Load";
 			objLoad.Dock = DockStyle.Bottom;
@@ -174,9 +189,9 @@ namespace PlugInHost
 			objDefault.Text = "Default";
 			objDefault.Dock = DockStyle.Bottom;
 			objDefault.Click += delegate { p_objSystem.Default(); };
-			objForm.Controls.AddRange(new Control[] { objRun, objLoad, objDefault });
-			if (p_iDataWindow.SystemWindowControl != null)
-				objForm.Controls.Add(p_iDataWindow.SystemWindowControl);
+			objForm.Controls.AddRange(new Control[] { objRun, objIterations, objRepetitive, objStop, objLoad, objDefault });
+			if (p_iPlugIn is IDataWindowPlugIn && ((IDataWindowPlugIn)p_iPlugIn).SystemWindowControl != null)
+				objForm.Controls.Add(((IDataWindowPlugIn)p_iPlugIn).SystemWindowControl);
 			objForm.Show();
 		}
 	}

@@ -45,9 +45,8 @@ namespace BusDeskew.Tests
 			// The module catalogue is shared by all plug-ins; each run reads its own system.
 			if (CmComponentManager.ModuleManager != null)
 				CmComponentManager.ModuleManager.Dispose();
-			System = new TlaSystem(p_sAcquisition);
+			System = new QuietSystem(p_sAcquisition);
 			System.FilePath = p_sSession;
-			System.SetOption("Preferences", "DisplayConfirmations", (uint)0);
 			Support = new PlugInSupport(System);
 			Service = new BusDeskewService(System);
 			Support.AddService(typeof(IBusDeskewService), Service);
@@ -202,6 +201,15 @@ namespace BusDeskew.Tests
 			Application.ThreadException -= OnThreadException;
 			if (Exceptions.Count > 0)
 				throw (Exception)Exceptions[0];
+		}
+	}
+
+	/// <summary>The host's system with its confirmations turned off in the preferences.</summary>
+	internal class QuietSystem : TlaSystem
+	{
+		public QuietSystem(string p_sAcquisition) : base(p_sAcquisition)
+		{
+			m_objOptions["Preferences/DisplayConfirmations"] = (uint)0;
 		}
 	}
 }

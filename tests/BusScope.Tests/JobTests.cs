@@ -25,7 +25,8 @@ namespace BusScope.Tests
 				Assert.True(objRun.Window.Visible);
 				Assert.Equal("iVerify: LA 1", objRun.Window.Text);
 				Assert.Equal("DefaultSetup", BsComponentManager.CurrentSetup.SetupName);
-				Assert.Equal(4, BsComponentManager.CurrentInstrument.InstrumentChannels.Count);
+				// every channel of the module's card, grouped or not
+				Assert.Equal(136, BsComponentManager.CurrentInstrument.InstrumentChannels.Count);
 			}
 		}
 
@@ -73,7 +74,7 @@ namespace BusScope.Tests
 					// the user ticks Analyze of D3(0) and D3(2) in the by-probe tree
 					BsChannelSetupPage cPage = (BsChannelSetupPage)PlugInRun.Field(objDlg, "m_cChannelSetupTbPg");
 					AxMultiColTreeCtrl cTree = cPage.m_cAxProbeMultiColTreeCtrl;
-					for (int nRow = 1; nRow <= 4; nRow++)
+					for (int nRow = 1; nRow <= BsComponentManager.CurrentInstrument.InstrumentChannels.Count; nRow++)
 					{
 						string sProbe = cTree.GetCellText(nRow, 4);
 						if (sProbe != "D3(0)" && sProbe != "D3(2)")

@@ -14,7 +14,7 @@ namespace ChannelImportExport.Tests
 	public class ChannelImportExportTests
 	{
 		private TlaSystem m_objSystem;
-		private PlugInSupport m_objSupport;
+		private TestSupport m_objSupport;
 		private ChannelImportExportPlugIn m_objPlugIn = new ChannelImportExportPlugIn();
 		private ArrayList m_aMessages = new ArrayList();
 
@@ -23,7 +23,7 @@ namespace ChannelImportExport.Tests
 			string sAcquisition = Path.GetTempFileName();
 			File.WriteAllText(sAcquisition, "module \"LA 1\" TLA7AA4 1\ngroup Data D(1)=D1 D(0)=D0\ngroup Clock CK0\n");
 			m_objSystem = new TlaSystem(sAcquisition);
-			m_objSupport = new PlugInSupport(m_objSystem);
+			m_objSupport = new TestSupport(m_objSystem);
 			Assert.True(m_objPlugIn.Initialize(m_objSupport, true));
 		}
 
@@ -32,14 +32,27 @@ namespace ChannelImportExport.Tests
 			get { return (LAModule)m_objSystem.DataSources[0]; }
 		}
 
-		/// <summary>Opens a dialog of the plug-in and plays the steps on it; message boxes are counted and closed.</summary>
+		/// <summary>
+		/// Opens a dialog of the plug-in and plays the steps on it; message boxes are counted and
+		/// closed. A dialog still open after ten seconds is closed and the test fails.
+		/// </summary>
 		private void Run(Action p_objOpen, Form p_objDialog, params Action<Form>[] p_aSteps)
 		{
 			int nStep = 0;
+			DateTime dtGiveUp = DateTime.Now.AddSeconds(10);
+			bool bGaveUp = false;
 			Timer objTimer = new Timer();
 			objTimer.Interval = 50;
 			objTimer.Tick += delegate
 			{
+				if (DateTime.Now > dtGiveUp)
+				{
+					objTimer.Stop();
+					bGaveUp = true;
+					for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+						Application.OpenForms[i].Close();
+					return;
+				}
 				foreach (Form objForm in Application.OpenForms)
 				{
 					if (objForm != p_objDialog && objForm.Visible)
@@ -69,6 +82,7 @@ namespace ChannelImportExport.Tests
 			{
 				objTimer.Dispose();
 			}
+			Assert.False(bGaveUp, "the dialog was still open after ten seconds");
 		}
 
 		private static Action<Form> Set(string p_sControl, string p_sText)
@@ -102,7 +116,7 @@ namespace ChannelImportExport.Tests
 		public void ExportWritesTheGroupsAndChannelsToTheFileChosenWithBrowse()
 		{
 			string sFile = Path.GetTempFileName();
-			m_objSupport.FileDialogAnswer = sFile;
+			m_objSupport.FileAnswer = sFile;
 			Run(delegate { m_objPlugIn.OpenExportDialog("LA 1", null); }, m_objPlugIn.ExportForm,
 				Click("BrowseButton"), Click("CommaRadio"), Click("ExportButton"));
 
@@ -140,6 +154,16 @@ namespace ChannelImportExport.Tests
 		}
 
 		[Fact]
+		public void ExportIntoAMissingFolderFailsWithItsLogInTheTemporaryFolder()
+		{
+			string sName = Guid.NewGuid().ToString();
+			Run(delegate { m_objPlugIn.OpenExportDialog("LA 1", null); }, m_objPlugIn.ExportForm,
+				Set("FilePathText", Path.Combine(Path.Combine(Path.GetTempPath(), sName), "setup.txt")), Click("ExportButton"));
+			Assert.Single(m_aMessages);
+			Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "setup.log")));
+		}
+
+		[Fact]
 		public void ExportWithoutAFileNameAsksForOne()
 		{
 			Run(delegate { m_objPlugIn.OpenExportDialog("LA 1", null); }, m_objPlugIn.ExportForm,
@@ -165,6 +189,32 @@ namespace ChannelImportExport.Tests
 			Assert.Equal(192, m_objSupport.LastHelpTopic);
 			m_objPlugIn.Dispose();
 			Assert.Null(m_objPlugIn.ExportForm);
+		}
+	}
+
+	/// <summary>The host's support whose file dialogs answer the test's file and whose help keeps its topic.</summary>
+	public class TestSupport : PlugInSupport
+	{
+		public string FileAnswer;
+		public int LastHelpTopic = -1;
+
+		public TestSupport(TlaSystem p_objSystem) : base(p_objSystem)
+		{
+		}
+
+		public override void ShowOpenDialog(string p_sTitle, string p_sFilter, ref string p_sFileName)
+		{
+			p_sFileName = FileAnswer;
+		}
+
+		public override void ShowSaveDialog(string p_sTitle, string p_sFilter, ref string p_sFileName)
+		{
+			p_sFileName = FileAnswer;
+		}
+
+		public override void ShowHelpTopic(int p_nTopicId, string p_sHelpFile)
+		{
+			LastHelpTopic = p_nTopicId;
 		}
 	}
 }

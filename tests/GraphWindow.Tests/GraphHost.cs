@@ -17,7 +17,7 @@ namespace GraphWindow.Tests
 	/// </summary>
 	public class GraphHost : IDisposable
 	{
-		public readonly TlaSystem System;
+		public readonly TestSystem System;
 		public readonly IdleSupport Support;
 		public Graph Graph;
 
@@ -32,7 +32,7 @@ namespace GraphWindow.Tests
 
 		public GraphHost(string p_sAcquisitionFile)
 		{
-			System = new TlaSystem(p_sAcquisitionFile);
+			System = new TestSystem(p_sAcquisitionFile);
 			Support = new IdleSupport(new PlugInSupport(System));
 		}
 
@@ -192,10 +192,8 @@ namespace GraphWindow.Tests
 			m_objSupport = p_objSupport;
 		}
 
-		public PlugInSupport Inner
-		{
-			get { return m_objSupport; }
-		}
+		/// <summary>The help topic the plug-in last asked for.</summary>
+		public int LastHelpTopic = -1;
 
 		public bool Blocked
 		{
@@ -220,7 +218,7 @@ namespace GraphWindow.Tests
 		public object GetService(Type p_objType) { return m_objSupport.GetService(p_objType); }
 		public void TopLevelFormToChild(Form p_objForm) { m_objSupport.TopLevelFormToChild(p_objForm); }
 		public PlugInSavedInfo GetSavedData(string p_sFilePath, Type p_objType) { return m_objSupport.GetSavedData(p_sFilePath, p_objType); }
-		public void ShowHelpTopic(int p_nTopicId, string p_sHelpFile) { m_objSupport.ShowHelpTopic(p_nTopicId, p_sHelpFile); }
+		public void ShowHelpTopic(int p_nTopicId, string p_sHelpFile) { LastHelpTopic = p_nTopicId; }
 		public void ShowOpenDialog(string p_sTitle, string p_sFilter, ref string p_sFileName) { m_objSupport.ShowOpenDialog(p_sTitle, p_sFilter, ref p_sFileName); }
 		public void ShowSaveDialog(string p_sTitle, string p_sFilter, ref string p_sFileName) { m_objSupport.ShowSaveDialog(p_sTitle, p_sFilter, ref p_sFileName); }
 		public void ShowAddDataSourceDialog() { m_objSupport.ShowAddDataSourceDialog(); }
@@ -228,5 +226,26 @@ namespace GraphWindow.Tests
 		public void UnblockRun(object p_objBlocker) { if (m_nBlockers > 0) m_nBlockers--; }
 		public event EventHandler SystemIdle;
 		public string DataWindowPath { get { return m_objSupport.DataWindowPath; } }
+	}
+
+	/// <summary>The host's system, from which the user removes modules and data windows.</summary>
+	public class TestSystem : TlaSystem
+	{
+		public TestSystem(string p_sAcquisitionFile) : base(p_sAcquisitionFile)
+		{
+		}
+
+		public void RemoveDataSource(LAModule p_objModule)
+		{
+			DataSources.Remove(p_objModule);
+			PhysicalLAModules.Remove(p_objModule.Card);
+			OnDataSourcesChanged(p_objModule, false);
+		}
+
+		public void RemoveDataWindow(object p_objDataWindow)
+		{
+			DataWindows.Remove(p_objDataWindow);
+			OnDataWindowsChanged(p_objDataWindow, false);
+		}
 	}
 }

@@ -314,7 +314,7 @@ namespace GraphWindow.Tests
 			using (GraphHost objHost = NewWaveWindow())
 			{
 				((MenuItem)FindMenu(objHost.Form.Menu, "&Graph Window Help")).PerformClick();
-				Assert.Equal((int)HelpId.OVR_Graph_window, objHost.Support.Inner.LastHelpTopic);
+				Assert.Equal((int)HelpId.OVR_Graph_window, objHost.Support.LastHelpTopic);
 				System.Windows.Forms.Timer objTimer = GraphHost.OnDialog<GwGotoDlg>(delegate (GwGotoDlg p_objDialog)
 				{
 					Find<Button>(p_objDialog, "m_cHelpButton").PerformClick();
@@ -322,7 +322,7 @@ namespace GraphWindow.Tests
 				});
 				objHost.Area.InvokeGotoDlg();
 				objTimer.Dispose();
-				Assert.Equal((int)HelpId.OVR_Graph_window_Go_To_dialog_box, objHost.Support.Inner.LastHelpTopic);
+				Assert.Equal((int)HelpId.OVR_Graph_window_Go_To_dialog_box, objHost.Support.LastHelpTopic);
 			}
 		}
 

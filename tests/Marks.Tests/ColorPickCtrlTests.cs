@@ -26,25 +26,36 @@ namespace Marks.Tests
 
 		/// <summary>
 		/// Clicks the picker; a timer picks p_objColor in the colour dialog if one opens and
-		/// presses OK. Returns whether a dialog opened.
+		/// presses OK. Returns whether a dialog opened; a dialog still open after ten seconds is
+		/// closed and the test fails.
 		/// </summary>
 		private static bool ClickAndPick(ColorPickCtrl p_cPicker, Color p_objColor)
 		{
 			bool l_bOpened = false;
+			bool l_bGaveUp = false;
+			DateTime l_dtGiveUp = DateTime.Now.AddSeconds(10);
 			Timer l_objTimer = new Timer();
 			l_objTimer.Interval = 100;
 			l_objTimer.Tick += (s, e) =>
 			{
-				l_objTimer.Stop();
 				Form l_cDialog = Application.OpenForms[Application.OpenForms.Count - 1];
+				if (DateTime.Now > l_dtGiveUp)
+				{
+					l_objTimer.Stop();
+					l_bGaveUp = true;
+					l_cDialog.Close();
+					return;
+				}
 				l_bOpened = l_cDialog.FindForm() != p_cPicker.FindForm();
 				ColorDialog l_objDialog = (ColorDialog)typeof(ColorPickCtrl).GetField("m_objColorDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p_cPicker);
 				l_objDialog.Color = p_objColor;
-				ClickOk(l_cDialog);
+				if (ClickOk(l_cDialog))
+					l_objTimer.Stop();
 			};
 			l_objTimer.Start();
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p_cPicker, new object[] { EventArgs.Empty });
 			l_objTimer.Stop();
+			Assert.False(l_bGaveUp, "the colour dialog was still open after ten seconds");
 			return l_bOpened;
 		}
 

@@ -23,7 +23,7 @@ namespace PDE.Tests
 		public string Folder;
 		public string ProtocolsPath;
 		public string StacksPath;
-		public PlugInSupport Support = new PlugInSupport(new TlaSystem(null));
+		public HelpSupport Support = new HelpSupport(new TlaSystem(null));
 		public Pde PlugIn;
 		public PdeMainForm Form;
 
@@ -197,6 +197,21 @@ namespace PDE.Tests
 				File.SetAttributes(l_sFile, FileAttributes.Normal);
 			}
 			Directory.Delete(Folder, true);
+		}
+	}
+
+	/// <summary>The host's support that keeps the help topic it was asked to show.</summary>
+	public class HelpSupport : PlugInSupport
+	{
+		public int LastHelpTopic = -1;
+
+		public HelpSupport(TlaSystem p_objSystem) : base(p_objSystem)
+		{
+		}
+
+		public override void ShowHelpTopic(int p_nTopicId, string p_sHelpFile)
+		{
+			LastHelpTopic = p_nTopicId;
 		}
 	}
 }

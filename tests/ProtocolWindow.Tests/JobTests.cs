@@ -85,17 +85,20 @@ namespace ProtocolWindow.Tests
 			using (PwWindow w = PwWindow.Open(null))
 			{
 				WriteOnePacket(w);
+				TlaHost.RunControl objRunControl = (TlaHost.RunControl)w.System.RunControl;
+				bool bStopped = false;
+				objRunControl.RepetitiveRunStopped += delegate { bStopped = true; };
 				// Each iteration's stop blocks the run; the acquisition is framed when the system
-				// is idle, which unblocks it.
-				((TlaHost.RunControl)w.System.RunControl).RunRepetitive(2);
-				ArrayList aBlockers = (ArrayList)PwWindow.Field(w.Support, "m_aBlockers");
-				Assert.Contains(w.PlugIn, aBlockers.ToArray());
+				// is idle, which unblocks it, and the next iteration starts.
+				objRunControl.RunRepetitive(2);
+				Assert.True(objRunControl.IsBlocked);
 				// The host tells the blocking plug-ins when the system is idle (when the messages in hand are done).
 				Assert.True(PwWindow.Pump(delegate
 				{
 					PwWindow.Call(w.Support, "ApplicationIdle", null, EventArgs.Empty);
-					return aBlockers.Count == 0;
+					return bStopped && !objRunControl.IsBlocked;
 				}));
+				Assert.Equal("Count", objRunControl.GetRepetitiveStopReason());
 				Assert.True(w.Form.m_objPwPacketManager.IsRepetitive);
 				Assert.True(PwWindow.Pump(() => w.Form.m_objPwPacketManager.PacketList != null && w.Form.m_objPwPacketManager.PacketList.Count == 1));
 				Assert.Equal("AB", PacketBytes(w.Form, 0));

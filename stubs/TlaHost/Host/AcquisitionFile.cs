@@ -12,7 +12,8 @@
 //                                             (default STATE_INT STATE_EXT)
 //   reference <file path>                     a saved, read-only reference module
 //   group <name> <bit> <bit> ...              a channel group, bits most significant first;
-//                                             a bit is HardwareName or HardwareName=UserName
+//                                             a bit is HardwareName or HardwareName=UserName;
+//                                             the card's other channels are in no group
 //   filter <name> <group> <hex value>         a data filter showing the samples whose group
 //                                             holds the value
 //   trigger <sample>                          the trigger sample (default 0)
@@ -96,6 +97,8 @@ namespace TlaHost
 					throw new FormatException(p_sPath + ":" + nLine + ": " + e.Message, e);
 				}
 			}
+			foreach (LAModule objRead in aModules)
+				objRead.Grouping.AddCardChannels();
 			return aModules;
 		}
 

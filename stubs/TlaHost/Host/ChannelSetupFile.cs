@@ -133,11 +133,22 @@ namespace TlaHost
 			p_sbText.Append(String.Join(p_sDelimiter, (string[])aValues.ToArray(typeof(string)))).Append(Environment.NewLine);
 		}
 
-		/// <summary>Writes the messages to the log beside the file and returns the result.</summary>
+		/// <summary>
+		/// Writes the messages to the log beside the file, or in the temporary folder where the
+		/// file's folder takes none, and returns the result.
+		/// </summary>
 		private static int Log(string p_sPath, string p_sMessages, int p_nResult, ref string p_sLogPath)
 		{
 			p_sLogPath = Path.ChangeExtension(Path.GetFullPath(p_sPath), ".log");
-			File.WriteAllText(p_sLogPath, p_sMessages);
+			try
+			{
+				File.WriteAllText(p_sLogPath, p_sMessages);
+			}
+			catch (Exception)
+			{
+				p_sLogPath = Path.Combine(Path.GetTempPath(), Path.GetFileName(p_sLogPath));
+				File.WriteAllText(p_sLogPath, p_sMessages);
+			}
 			return p_nResult;
 		}
 	}

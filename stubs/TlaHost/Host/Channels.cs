@@ -149,6 +149,27 @@ namespace TlaHost
 				GroupsChanged(this, new ObjectEventArgs(objGroup));
 		}
 
+		/// <summary>
+		/// Adds the channels of the card that no group names: eight of each pod A0-A3, C0-C3,
+		/// D0-D3 and E0-E3, the clocks CK0-CK3 and the qualifiers Q0-Q3 (a channel written
+		/// "CK0()" on a group line is the clock CK0).
+		/// </summary>
+		public void AddCardChannels()
+		{
+			ArrayList aNames = new ArrayList();
+			foreach (string sPod in new string[] { "A", "C", "D", "E" })
+				for (int nPod = 0; nPod < 4; nPod++)
+					for (int nBit = 0; nBit < 8; nBit++)
+						aNames.Add(sPod + nPod + "(" + nBit + ")");
+			for (int nClock = 0; nClock < 4; nClock++)
+				aNames.Add("CK" + nClock);
+			for (int nQualifier = 0; nQualifier < 4; nQualifier++)
+				aNames.Add("Q" + nQualifier);
+			foreach (string sName in aNames)
+				if (GetBit(sName) == null && GetBit(sName + "()") == null)
+					m_aBits.Add(new ChannelBit(sName, sName));
+		}
+
 		/// <summary>Replaces the groups: those named again get their new channels, the others go, new ones are added.</summary>
 		public void SetGroups(ArrayList p_aNames, ArrayList p_aBitLists)
 		{

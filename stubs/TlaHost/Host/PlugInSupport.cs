@@ -11,9 +11,7 @@ namespace TlaHost
 	{
 		private TlaSystem m_objSystem;
 		private Hashtable m_objServices = new Hashtable();
-		private ArrayList m_aBlockers = new ArrayList();
-		private string m_sFileDialogAnswer;
-		private int m_nLastHelpTopic = -1;
+		private bool m_bIdleHooked;
 
 		public PlugInSupport(TlaSystem p_objSystem)
 		{
@@ -26,24 +24,26 @@ namespace TlaHost
 			m_objServices[p_objType] = p_objService;
 		}
 
-		/// <summary>When set, the file dialogs answer this name instead of asking the user.</summary>
-		public string FileDialogAnswer
+		private RunControl RunControl
 		{
-			set { m_sFileDialogAnswer = value; }
+			get { return (RunControl)m_objSystem.RunControl; }
 		}
 
-		/// <summary>The last help topic shown.</summary>
-		public int LastHelpTopic
-		{
-			get { return m_nLastHelpTopic; }
-		}
-
-		/// <summary>The system is idle when the messages in hand are done; a plug-in blocking the run hears it then.</summary>
+		/// <summary>
+		/// The system is idle when the messages in hand are done: while a plug-in blocks the run,
+		/// each idle is told to the plug-ins; once none blocks it, the runs asked for start.
+		/// </summary>
 		private void ApplicationIdle(object sender, EventArgs e)
 		{
+			if (RunControl.IsBlocked)
+			{
+				if (!RunControl.IsRunning && SystemIdle != null)
+					SystemIdle(this, EventArgs.Empty);
+				return;
+			}
 			Application.Idle -= new EventHandler(ApplicationIdle);
-			if (m_aBlockers.Count > 0 && !m_objSystem.RunControl.IsRunning && SystemIdle != null)
-				SystemIdle(this, EventArgs.Empty);
+			m_bIdleHooked = false;
+			RunControl.RunWhileUnblocked();
 		}
 
 		#region ITlaPlugInSupport
@@ -69,18 +69,17 @@ namespace TlaHost
 			return Session.GetSavedData(p_sFilePath, p_objPlugInType);
 		}
 
-		public void ShowHelpTopic(int p_nTopicId, string p_sHelpFile)
+		public virtual void ShowHelpTopic(int p_nTopicId, string p_sHelpFile)
 		{
-			m_nLastHelpTopic = p_nTopicId;
 			Console.WriteLine("Help topic " + p_nTopicId + (p_sHelpFile == null || p_sHelpFile == "" ? "" : " of " + p_sHelpFile));
 		}
 
-		public void ShowOpenDialog(string p_sTitle, string p_sFilter, ref string p_sFileName)
+		public virtual void ShowOpenDialog(string p_sTitle, string p_sFilter, ref string p_sFileName)
 		{
 			FileDialog(new OpenFileDialog(), p_sTitle, p_sFilter, ref p_sFileName);
 		}
 
-		public void ShowSaveDialog(string p_sTitle, string p_sFilter, ref string p_sFileName)
+		public virtual void ShowSaveDialog(string p_sTitle, string p_sFilter, ref string p_sFileName)
 		{
 			FileDialog(new SaveFileDialog(), p_sTitle, p_sFilter, ref p_sFileName);
 		}
@@ -98,13 +97,15 @@ namespace TlaHost
 
 		public void BlockRun(object p_objBlocker)
 		{
-			m_aBlockers.Add(p_objBlocker);
-			Application.Idle += new EventHandler(ApplicationIdle);
+			RunControl.Block(p_objBlocker);
+			if (!m_bIdleHooked)
+				Application.Idle += new EventHandler(ApplicationIdle);
+			m_bIdleHooked = true;
 		}
 
 		public void UnblockRun(object p_objBlocker)
 		{
-			m_aBlockers.Remove(p_objBlocker);
+			RunControl.Unblock(p_objBlocker);
 		}
 
 		public event EventHandler SystemIdle;
@@ -120,11 +121,6 @@ namespace TlaHost
 		/// <summary>Shows a file dialog; a cancelled dialog leaves "".</summary>
 		private void FileDialog(FileDialog p_objDialog, string p_sTitle, string p_sFilter, ref string p_sFileName)
 		{
-			if (m_sFileDialogAnswer != null)
-			{
-				p_sFileName = m_sFileDialogAnswer;
-				return;
-			}
 			p_objDialog.Title = p_sTitle;
 			p_objDialog.Filter = p_sFilter.TrimEnd('|');
 			p_objDialog.FileName = p_sFileName;

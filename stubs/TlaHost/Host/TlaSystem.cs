@@ -16,7 +16,7 @@ namespace TlaHost
 		private ArrayList m_aDataWindows = new ArrayList();
 		private ArrayList m_aPlugIns = new ArrayList();
 		private RunControl m_objRunControl;
-		private Hashtable m_objOptions = new Hashtable();
+		protected Hashtable m_objOptions = new Hashtable();
 
 		/// <summary>A system whose modules are those of the acquisition file (none for null).</summary>
 		public TlaSystem(string p_sAcquisitionFile)
@@ -49,20 +49,20 @@ namespace TlaHost
 			get { return m_sAcquisitionFile; }
 		}
 
-		/// <summary>Sets an option that CreateSystemOptionAccess answers.</summary>
-		public void SetOption(string p_sSection, string p_sKey, object p_objValue)
-		{
-			m_objOptions[p_sSection + "/" + p_sKey] = p_objValue;
-		}
-
 		/// <summary>Adds a module, and its card, telling the subscribers.</summary>
 		public void AddDataSource(LAModule p_objModule)
 		{
 			m_aDataSources.Add(p_objModule);
 			if (p_objModule.PhysicalLAModules.Length > 0)
 				m_aPhysicalLAModules.Add(p_objModule.Card);
+			OnDataSourcesChanged(p_objModule, true);
+		}
+
+		/// <summary>Tells the subscribers that a module was added or removed.</summary>
+		protected void OnDataSourcesChanged(object p_objModule, bool p_bAdded)
+		{
 			if (DataSourcesChanged != null)
-				DataSourcesChanged(this, new SystemCollectionEventArgs(p_objModule, true));
+				DataSourcesChanged(this, new SystemCollectionEventArgs(p_objModule, p_bAdded));
 		}
 
 		/// <summary>Defaults the system: each module is defaulted, then the subscribers are told.</summary>
@@ -84,29 +84,18 @@ namespace TlaHost
 						((LAModule)iSource).Load(objRead);
 		}
 
-		/// <summary>Removes a module, and its card, telling the subscribers.</summary>
-		public void RemoveDataSource(LAModule p_objModule)
-		{
-			m_aDataSources.Remove(p_objModule);
-			m_aPhysicalLAModules.Remove(p_objModule.Card);
-			if (DataSourcesChanged != null)
-				DataSourcesChanged(this, new SystemCollectionEventArgs(p_objModule, false));
-		}
-
 		/// <summary>Adds a data window plug-in, telling the subscribers.</summary>
 		public void AddDataWindow(object p_objDataWindow)
 		{
 			m_aDataWindows.Add(p_objDataWindow);
-			if (DataWindowsChanged != null)
-				DataWindowsChanged(this, new SystemCollectionEventArgs(p_objDataWindow, true));
+			OnDataWindowsChanged(p_objDataWindow, true);
 		}
 
-		/// <summary>Removes a data window plug-in, telling the subscribers.</summary>
-		public void RemoveDataWindow(object p_objDataWindow)
+		/// <summary>Tells the subscribers that a data window was added or removed.</summary>
+		protected void OnDataWindowsChanged(object p_objDataWindow, bool p_bAdded)
 		{
-			m_aDataWindows.Remove(p_objDataWindow);
 			if (DataWindowsChanged != null)
-				DataWindowsChanged(this, new SystemCollectionEventArgs(p_objDataWindow, false));
+				DataWindowsChanged(this, new SystemCollectionEventArgs(p_objDataWindow, p_bAdded));
 		}
 
 		public string FilePath
@@ -142,7 +131,7 @@ namespace TlaHost
 			get { return m_objRunControl; }
 		}
 
-		public ISystemOptionAccess CreateSystemOptionAccess()
+		public virtual ISystemOptionAccess CreateSystemOptionAccess()
 		{
 			return new SystemOptionAccess(m_objOptions);
 		}
@@ -198,11 +187,18 @@ namespace TlaHost
 		}
 	}
 
-	/// <summary>Runs acquisitions: each run reads the acquisition file again into the modules.</summary>
+	/// <summary>
+	/// Runs acquisitions: each run reads the acquisition file again into the modules. A run, and
+	/// each iteration of a repetitive run, starts once no plug-in blocks the run.
+	/// </summary>
 	public class RunControl : ITlaRunControl
 	{
 		private TlaSystem m_objSystem;
 		private bool m_bIsRunning;
+		private ArrayList m_aBlockers = new ArrayList();
+		private int m_nRunsLeft;			// acquisitions asked for and not yet taken
+		private bool m_bRepetitive;
+		private string m_sStopReason = "";
 
 		public RunControl(TlaSystem p_objSystem)
 		{
@@ -212,26 +208,74 @@ namespace TlaHost
 		/// <summary>One acquisition of every module from the acquisition file.</summary>
 		public void Run()
 		{
-			m_bIsRunning = true;
-			ArrayList aRead = AcquisitionFile.Read(m_objSystem.AcquisitionFilePath);
-			foreach (LAModule objRead in aRead)
-				foreach (IDataSource iSource in m_objSystem.DataSources)
-					if (!iSource.IsReference && iSource is LAModule && ((LAModule)iSource).Card.Slot == objRead.Card.Slot)
-						((LAModule)iSource).TakeAcquisition(objRead);
-			m_bIsRunning = false;
-			if (RunCompleted != null)
-				RunCompleted(this, EventArgs.Empty);
+			m_nRunsLeft = 1;
+			m_bRepetitive = false;
+			RunWhileUnblocked();
 		}
 
-		/// <summary>Repetitive runs: p_nCount acquisitions, then the repetitive run stops.</summary>
+		/// <summary>A repetitive run: p_nCount iterations, unless the user stops it first.</summary>
 		public void RunRepetitive(int p_nCount)
 		{
-			for (int i = 0; i < p_nCount; i++)
+			m_nRunsLeft = p_nCount;
+			m_bRepetitive = true;
+			RunWhileUnblocked();
+		}
+
+		/// <summary>The user stops the repetitive run: the iterations not yet taken are not taken.</summary>
+		public void Stop()
+		{
+			if (m_bRepetitive && m_nRunsLeft > 0)
 			{
-				Run();
-				if (RepetitiveIterationStopped != null)
-					RepetitiveIterationStopped(this, EventArgs.Empty);
+				m_nRunsLeft = 0;
+				StopRepetitive("User");
 			}
+		}
+
+		/// <summary>A plug-in holds back the next acquisition until it unblocks the run.</summary>
+		public void Block(object p_objBlocker)
+		{
+			m_aBlockers.Add(p_objBlocker);
+		}
+
+		public void Unblock(object p_objBlocker)
+		{
+			m_aBlockers.Remove(p_objBlocker);
+		}
+
+		public bool IsBlocked
+		{
+			get { return m_aBlockers.Count > 0; }
+		}
+
+		/// <summary>Takes the acquisitions asked for until a plug-in blocks the run.</summary>
+		public void RunWhileUnblocked()
+		{
+			while (m_nRunsLeft > 0 && !IsBlocked && !m_bIsRunning)
+			{
+				m_nRunsLeft--;
+				m_bIsRunning = true;
+				ArrayList aRead = AcquisitionFile.Read(m_objSystem.AcquisitionFilePath);
+				foreach (LAModule objRead in aRead)
+					foreach (IDataSource iSource in m_objSystem.DataSources)
+						if (!iSource.IsReference && iSource is LAModule && ((LAModule)iSource).Card.Slot == objRead.Card.Slot)
+							((LAModule)iSource).TakeAcquisition(objRead);
+				m_bIsRunning = false;
+				if (RunCompleted != null)
+					RunCompleted(this, EventArgs.Empty);
+				if (m_bRepetitive)
+				{
+					if (RepetitiveIterationStopped != null)
+						RepetitiveIterationStopped(this, EventArgs.Empty);
+					if (m_nRunsLeft == 0)
+						StopRepetitive("Count");
+				}
+			}
+		}
+
+		private void StopRepetitive(string p_sReason)
+		{
+			m_bRepetitive = false;
+			m_sStopReason = p_sReason;
 			if (RepetitiveRunStopped != null)
 				RepetitiveRunStopped(this, new RepetitiveStopArgs());
 		}
@@ -241,10 +285,10 @@ namespace TlaHost
 			get { return m_bIsRunning; }
 		}
 
-		/// <summary>A repetitive run of the stand-in stops only when its count is done.</summary>
+		/// <summary>What ended the last repetitive run: "Count" when its iterations were done, "User" when stopped.</summary>
 		public object GetRepetitiveStopReason()
 		{
-			return "Count";
+			return m_sStopReason;
 		}
 
 		public event EventHandler RunCompleted;
