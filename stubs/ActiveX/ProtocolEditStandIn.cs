@@ -212,6 +212,12 @@ namespace AxStandIn
 					return 1;
 				}
 			}
+			// Mono's tab control fails when the page it removes holds the active control: the tab
+			// control becomes the active control first.
+			if (p_cPage.Contains(ActiveControl))
+			{
+				ActiveControl = m_cPages;
+			}
 			m_cPages.TabPages.Remove(p_cPage);
 			p_cPage.Dispose();
 			if (m_objEvents != null)
@@ -490,7 +496,10 @@ namespace AxStandIn
 			}
 			foreach (ProtocolPage l_cPage in m_cPages.TabPages)
 			{
+				// Mono gives a text box the height of one line of its new font; laying out the page
+				// docks it to the page again.
 				l_cPage.Editor.Font = m_objFont;
+				l_cPage.PerformLayout();
 			}
 			return 0;
 		}

@@ -155,6 +155,7 @@ namespace AxStandIn
 				m_cProtocols.Items.Add(NewItem(l_objEntry));
 			}
 			SetModified(false);
+			RaiseProtocolSelect();
 		}
 
 		private static ListViewItem NewItem(StackEntry p_objEntry)
@@ -179,6 +180,20 @@ namespace AxStandIn
 			p_objItem.Focused = true;
 			p_objItem.EnsureVisible();
 			RaiseProtocolSelect();
+		}
+
+		/// <summary>
+		/// Selects the protocol at p_nIndex, the last one past the end; with none there, nothing.
+		/// </summary>
+		private void SelectAt(int p_nIndex)
+		{
+			if (p_nIndex < 0 || m_cProtocols.Items.Count == 0)
+			{
+				m_cProtocols.SelectedItems.Clear();
+				RaiseProtocolSelect();
+				return;
+			}
+			SelectItem(m_cProtocols.Items[Math.Min(p_nIndex, m_cProtocols.Items.Count - 1)]);
 		}
 
 		private void SetModified(bool p_bModified)
@@ -239,11 +254,14 @@ namespace AxStandIn
 			return l_objInfo.ToString();
 		}
 
+		/// <summary>
+		/// Tells the information of the selected protocol, empty when none is selected.
+		/// </summary>
 		private void RaiseProtocolSelect()
 		{
-			if (m_cProtocols.SelectedItems.Count > 0 && m_objEvents != null)
+			if (m_objEvents != null)
 			{
-				m_objEvents.OnProtocolSelect(ProtocolInformation(m_cProtocols.SelectedItems[0]));
+				m_objEvents.OnProtocolSelect((m_cProtocols.SelectedItems.Count > 0) ? ProtocolInformation(m_cProtocols.SelectedItems[0]) : "");
 			}
 		}
 
@@ -505,8 +523,10 @@ namespace AxStandIn
 			{
 				return 1;
 			}
-			m_cProtocols.Items.Remove(m_cProtocols.SelectedItems[0]);
+			int l_nIndex = m_cProtocols.SelectedItems[0].Index;
+			m_cProtocols.Items.RemoveAt(l_nIndex);
 			SetModified(true);
+			SelectAt(l_nIndex);
 			return 0;
 		}
 
@@ -570,6 +590,7 @@ namespace AxStandIn
 				return 1;
 			}
 			List<StackEntry> l_objEntries = Entries;
+			StackEntry l_objSelected = SelectedEntry;
 			RelationsForm l_cRelations = new RelationsForm(l_objEntries);
 			using (l_cRelations)
 			{
@@ -588,6 +609,7 @@ namespace AxStandIn
 							m_cProtocols.Items.Add(NewItem(l_objEntry));
 						}
 						SetModified(true);
+						SelectAt(l_objOrder.IndexOf(l_objSelected));
 						break;
 					}
 				}

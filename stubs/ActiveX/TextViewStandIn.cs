@@ -40,6 +40,9 @@ namespace AxStandIn
 		/// </summary>
 		protected void SetText(string p_sText)
 		{
+			// Mono fails to repaint a selection that ran over lines the new text lacks: the old
+			// selection goes first.
+			m_cText.Select(0, 0);
 			m_cText.Text = (p_sText == null) ? "" : p_sText.Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
 			m_cText.Select(0, 0);
 		}
