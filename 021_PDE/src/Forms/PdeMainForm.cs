@@ -914,6 +914,7 @@ namespace PDE.Forms
 			this.Menu = this.m_cPdeMainMenu;
 			this.Name = "PdeMainForm";
 			this.Text = "Protocol Designer";
+			this.KeyPreview = true;
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PdeMainForm_KeyDown);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.PdeMainForm_Closing);
 			this.Load += new System.EventHandler(this.PdeMainForm_Load);
@@ -2352,24 +2353,35 @@ namespace PDE.Forms
         //==============================================================================
         private void PdeMainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // A file the user keeps open (Cancel to saving it) keeps the window open.
+            if ((long)ErrorCode.S_OK != CloseAll())
+            {
+                e.Cancel = true;
+                EnableDisableStackMenuItems();
+            }
         }// PdeMainForm_Closing
 
         //==============================================================================
         // PdeMainForm::CloseAll
         // Descritpion: Close all the windows
-        // Returns: n/a
+        // Returns: S_OK when all are closed, E_FAIL when the user keeps one open
         //==============================================================================
         long CloseAll()
         {
             // The stack is closed first, then the protocol editor.
-            m_cPdeStackEditorPane.CloseStk();
-
-            while (false == m_cPdeProtocolEditorPane.IsFileOpen())
+            if ((long)ErrorCode.S_OK != m_cPdeStackEditorPane.CloseStk())
             {
-                m_cPdeProtocolEditorPane.CloseProtocol();
+                return ((long)ErrorCode.E_FAIL);
             }
 
-            // Always reports success, whatever the close calls did.
+            while (true == m_cPdeProtocolEditorPane.IsFileOpen())
+            {
+                if ((long)ErrorCode.S_OK != m_cPdeProtocolEditorPane.CloseProtocol())
+                {
+                    return ((long)ErrorCode.E_FAIL);
+                }
+            }
+
             return ((long)ErrorCode.S_OK);
         }
     }

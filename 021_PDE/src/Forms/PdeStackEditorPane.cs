@@ -362,6 +362,11 @@ namespace PDE.Forms
 		{
 			// The result of CheckStackClose is discarded; this method always returns 0.
 			m_cPdeViewStackEdit.CheckStackClose();
+			// A stack closed by the control leaves no protocol to show, as after CloseStk.
+			if (!IsFileOpen())
+			{
+				m_cPdeViewProtocolInfo.UpdateProtocolInfo("");
+			}
 			return 0;			
 		}
 		public void SetMainFormObject(PdeMainForm p_pPdeMainForm)
