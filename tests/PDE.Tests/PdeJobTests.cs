@@ -1,6 +1,7 @@
 // One test per job of the Protocol Designer, each through PDE's own handlers as Pde.Initialize
 // joins them, on stack and protocol files made by PdeSession.
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -38,33 +39,57 @@ namespace PDE.Tests
 		}
 
 		[Fact]
+		public void ClosingTheWindowAsksToSaveWhatChanged()
+		{
+			using (PdeSession s = new PdeSession())
+			{
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
+				s.SelectProtocol(0);
+				s.Click("m_cPdeMenuStackRemoveProtocol_Click");
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "udp.tpa");
+				// Typed, as the user would: the text is changed.
+				s.Editor.AppendText("#");
+				s.Editor.Modified = true;
+
+				s.Answer = DialogResult.Cancel;
+				s.Form.Close();
+				PdeSession.Pump();
+				Assert.True(s.PlugIn.IsValid);
+				Assert.Equal(new[] { "Save the changes to net.stk?" }, s.Messages);
+
+				s.Answer = DialogResult.Yes;
+				s.Form.Close();
+				PdeSession.Pump();
+				Assert.False(s.PlugIn.IsValid);
+				Assert.Equal(new[] { "../Protocols/ipv4.tpa\tversion=4" }, Lines(s.StacksPath + "net.stk"));
+				Assert.Equal(PdeSession.UDP_TEXT + "#", File.ReadAllText(s.ProtocolsPath + "udp.tpa"));
+			}
+		}
+
+		[Fact]
 		public void ManagesStackFiles()
 		{
 			using (PdeSession s = new PdeSession())
 			{
-				s.Files.Enqueue(s.StacksPath + "new.stk");
-				s.Click("m_cPdeCtxMenuNewStack_Click");
+				s.Click("m_cPdeCtxMenuNewStack_Click", s.StacksPath + "new.stk");
 				Assert.Equal("Stack Definition - [new.stk]", s.StackTitle);
 				Assert.True(File.Exists(s.StacksPath + "new.stk"));
 
-				s.Files.Enqueue(s.StacksPath + "copy.stk");
-				s.Click("m_cPdeCtxMenuSaveStackAs_Click");
+				s.Click("m_cPdeCtxMenuSaveStackAs_Click", s.StacksPath + "copy.stk");
 				Assert.Equal("Stack Definition - [copy.stk]", s.StackTitle);
 				Assert.True(File.Exists(s.StacksPath + "copy.stk"));
 
 				s.Click("m_cPdeCtxMenuCloseStack_Click");
 				Assert.Equal("Stack Definition", s.StackTitle);
 
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 				Assert.Equal("Stack Definition - [net.stk]", s.StackTitle);
 				Assert.Equal(2, s.StackList.Items.Count);
 
 				s.Click("m_cPdeCtxMenuSaveStack_Click");
 				Assert.Equal(new[] { "../Protocols/eth.tpa", "../Protocols/ipv4.tpa\tversion=4" }, Lines(s.StacksPath + "net.stk"));
 
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuDeleteStack_Click");
+				s.Click("m_cPdeCtxMenuDeleteStack_Click", s.StacksPath + "net.stk");
 				Assert.False(File.Exists(s.StacksPath + "net.stk"));
 				Assert.Equal("Stack Definition", s.StackTitle);
 			}
@@ -76,17 +101,14 @@ namespace PDE.Tests
 			using (PdeSession s = new PdeSession())
 			{
 				File.WriteAllText(s.ProtocolsPath + "tcp.tpa", "protocol TCP {\n}\n");
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 
 				s.SelectProtocol(1);
-				s.Files.Enqueue(s.ProtocolsPath + "udp.tpa");
-				s.Click("m_cPdeMenuStackAddNewProtocol_Click");
+				s.Click("m_cPdeMenuStackAddNewProtocol_Click", s.ProtocolsPath + "udp.tpa");
 				Assert.Equal("Stack Definition - [net.stk] *", s.StackTitle);
 
 				s.SelectProtocol(0);
-				s.Files.Enqueue(s.ProtocolsPath + "tcp.tpa");
-				s.Click("m_cPdeMenuStackReplaceProtocol_Click");
+				s.Click("m_cPdeMenuStackReplaceProtocol_Click", s.ProtocolsPath + "tcp.tpa");
 
 				s.SelectProtocol(1);
 				s.Click("m_cPdeMenuStackRemoveProtocol_Click");
@@ -104,18 +126,15 @@ namespace PDE.Tests
 			{
 				string l_sOut = Path.Combine(s.Folder, "out") + Path.DirectorySeparatorChar;
 				Directory.CreateDirectory(l_sOut);
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 
-				s.Files.Enqueue(l_sOut + "bundle.stk");
-				s.Click("m_cPdeMenuStackExport_Click");
+				s.Click("m_cPdeMenuStackExport_Click", l_sOut + "bundle.stk");
 				Assert.Equal(new[] { "eth.tpa", "ipv4.tpa\tversion=4" }, Lines(l_sOut + "bundle.stk"));
 				Assert.True(File.Exists(l_sOut + "eth.tpa"));
 				Assert.True(File.Exists(l_sOut + "ipv4.tpa"));
 
 				s.Click("m_cPdeCtxMenuCloseStack_Click");
-				s.Files.Enqueue(l_sOut + "bundle.stk");
-				s.Click("m_cPdeMenuStackImport_Click");
+				s.Click("m_cPdeMenuStackImport_Click", l_sOut + "bundle.stk");
 				Assert.Equal("Stack Definition - [bundle.stk]", s.StackTitle);
 				Assert.Equal(new[] { "../Protocols/eth.tpa", "../Protocols/ipv4.tpa\tversion=4" }, Lines(s.StacksPath + "bundle.stk"));
 				Assert.True(s.Menu("m_cPdeCtxMenuSaveStack").Enabled);
@@ -127,13 +146,18 @@ namespace PDE.Tests
 		{
 			using (PdeSession s = new PdeSession())
 			{
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 
 				s.SelectProtocol(1);
 				Assert.Contains("Protocol: ipv4", s.InfoText.Text);
 				Assert.Contains("Setup: version=4", s.InfoText.Text);
 				Assert.Contains("Carried by: eth", s.InfoText.Text);
+
+				// Removing it selects the protocol left in its place; deleting the stack, none.
+				s.Click("m_cPdeMenuStackRemoveProtocol_Click");
+				Assert.StartsWith("Protocol: eth", s.InfoText.Text);
+				s.Click("m_cPdeCtxMenuDeleteStack_Click", s.StacksPath + "net.stk");
+				Assert.Equal("", s.InfoText.Text);
 			}
 		}
 
@@ -144,8 +168,7 @@ namespace PDE.Tests
 			{
 				s.Click("m_cPdeCtxMenuNewProtocol_Click");
 				s.Editor.AppendText("protocol TCP {");
-				s.Files.Enqueue(s.ProtocolsPath + "tcp.tpa");
-				s.Click("m_cPdeCtxMenuSaveProtocolAs_Click");
+				s.Click("m_cPdeCtxMenuSaveProtocolAs_Click", s.ProtocolsPath + "tcp.tpa");
 				Assert.Equal("protocol TCP {", File.ReadAllText(s.ProtocolsPath + "tcp.tpa"));
 
 				s.Editor.AppendText("}");
@@ -155,18 +178,15 @@ namespace PDE.Tests
 				s.Click("m_cPdeCtxMenuCloseProtocol_Click");
 				Assert.Equal(0, s.EditorTabs);
 
-				s.Files.Enqueue(s.ProtocolsPath + "tcp.tpa");
-				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "tcp.tpa");
 				Assert.Equal("protocol TCP {}", s.Editor.Text);
 
-				s.Files.Enqueue(s.ProtocolsPath + "tcp.tpa");
-				s.Click("m_cPdeCtxMenuDeleteProtocol_Click");
+				s.Click("m_cPdeCtxMenuDeleteProtocol_Click", s.ProtocolsPath + "tcp.tpa");
 				Assert.False(File.Exists(s.ProtocolsPath + "tcp.tpa"));
 				Assert.Equal(0, s.EditorTabs);
 
 				// A double click on a protocol of the stack opens its file in the editor.
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 				s.SelectProtocol(1);
 				PdeSession.Invoke(s.StackList, "OnDoubleClick", EventArgs.Empty);
 				Assert.Equal(File.ReadAllText(s.ProtocolsPath + "ipv4.tpa"), Text(s.Editor));
@@ -178,8 +198,7 @@ namespace PDE.Tests
 		{
 			using (PdeSession s = new PdeSession())
 			{
-				s.Files.Enqueue(s.ProtocolsPath + "udp.tpa");
-				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "udp.tpa");
 
 				s.Click("m_cPdeMenuEditSelectAll_Click");
 				s.Click("m_cPdeMenuEditCopy_Click");
@@ -199,8 +218,7 @@ namespace PDE.Tests
 				Assert.Equal(PdeSession.UDP_TEXT, Text(s.Editor));
 
 				// Entering the information pane sends Select All and Copy there.
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 				s.SelectProtocol(0);
 				PdeSession.FocusOn(s.InfoText);
 				s.Click("m_cPdeMenuEditSelectAll_Click");
@@ -210,12 +228,39 @@ namespace PDE.Tests
 		}
 
 		[Fact]
+		public void EscapeInAPaneDeselectsThroughTheWindow()
+		{
+			using (PdeSession s = new PdeSession())
+			{
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "udp.tpa");
+				s.Click("m_cPdeMenuEditSelectAll_Click");
+
+				Message l_objKey = Message.Create(s.Editor.Handle, 0x0100, (IntPtr)Keys.Escape, IntPtr.Zero);
+				PdeSession.Invoke(s.Editor, "ProcessKeyMessage", l_objKey);
+				Assert.Equal(0, s.Editor.SelectionLength);
+			}
+		}
+
+		[Fact]
+		public void SetFontKeepsTheEditorSize()
+		{
+			using (PdeSession s = new PdeSession())
+			{
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "udp.tpa");
+
+				s.FontAnswer = new Font(FontFamily.GenericMonospace, 14F);
+				s.Click("m_cPdeMenuViewSetFont_Click");
+				Assert.Equal(14F, s.Editor.Font.Size);
+				Assert.Equal(s.Editor.Parent.ClientSize, s.Editor.Size);
+			}
+		}
+
+		[Fact]
 		public void CompilesAndGoesToAnErrorLine()
 		{
 			using (PdeSession s = new PdeSession())
 			{
-				s.Files.Enqueue(s.ProtocolsPath + "udp.tpa");
-				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "udp.tpa");
 
 				s.Click("m_cPdeMenuEditCompile_Click");
 				Assert.True(PdeSession.Find<PDE.Forms.PdeViewOutput>(s.Form).Height >= 136);

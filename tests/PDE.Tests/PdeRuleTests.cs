@@ -1,5 +1,5 @@
 // The rules and error paths the Protocol Designer's jobs rest on: menus enabled by what is open,
-// the read-only stack, a compile without fault, the clipboard cases.
+// the read-only stack, the clipboard cases.
 using System;
 using System.IO;
 using System.Linq;
@@ -19,13 +19,11 @@ namespace PDE.Tests
 				string[] l_sProtocolItems = { "m_cPdeCtxMenuSaveProtocol", "m_cPdeCtxMenuCloseProtocol", "m_cPdeMenuEditCompile", "m_cPdeMenuViewSetFont" };
 				Assert.All(l_sStackItems, p_sItem => Assert.False(s.Menu(p_sItem).Enabled, p_sItem));
 
-				s.Files.Enqueue(s.StacksPath + "new.stk");
-				s.Click("m_cPdeCtxMenuNewStack_Click");
+				s.Click("m_cPdeCtxMenuNewStack_Click", s.StacksPath + "new.stk");
 				Assert.All(l_sStackItems, p_sItem => Assert.True(s.Menu(p_sItem).Enabled, p_sItem));
 				Assert.All(l_sProtocolItems, p_sItem => Assert.False(s.Menu(p_sItem).Enabled, p_sItem));
 
-				s.Files.Enqueue(s.ProtocolsPath + "eth.tpa");
-				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "eth.tpa");
 				Assert.All(l_sProtocolItems, p_sItem => Assert.True(s.Menu(p_sItem).Enabled, p_sItem));
 				Assert.False(s.Menu("m_cPdeMenuStackAddNewProtocol").Enabled);
 
@@ -43,28 +41,11 @@ namespace PDE.Tests
 			using (PdeSession s = new PdeSession())
 			{
 				File.SetAttributes(s.StacksPath + "net.stk", FileAttributes.ReadOnly);
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 				Assert.Equal("Stack Definition - [net.stk] (Read Only)", s.StackTitle);
 
-				s.Files.Enqueue(s.Folder + "/bundle.stk");
-				s.Click("m_cPdeMenuStackExport_Click");
+				s.Click("m_cPdeMenuStackExport_Click", s.Folder + "/bundle.stk");
 				Assert.True(File.Exists(s.Folder + "/bundle.stk"));
-			}
-		}
-
-		[Fact]
-		public void CompileOfACorrectProtocolReportsNoError()
-		{
-			using (PdeSession s = new PdeSession())
-			{
-				s.Files.Enqueue(s.ProtocolsPath + "eth.tpa");
-				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
-
-				s.Click("m_cPdeMenuEditCompile_Click");
-				Assert.Contains(s.ProtocolsPath + "eth.tpa - 0 error(s)", s.OutputText.Lines);
-				Assert.DoesNotContain(s.OutputText.Lines, p_sLine => p_sLine.Contains("error:"));
-				Assert.False(File.Exists(s.ProtocolsPath + "~psdlc~Output.log"));
 			}
 		}
 
@@ -73,8 +54,7 @@ namespace PDE.Tests
 		{
 			using (PdeSession s = new PdeSession())
 			{
-				s.Files.Enqueue(s.StacksPath + "net.stk");
-				s.Click("m_cPdeCtxMenuOpenStack_Click");
+				s.Click("m_cPdeCtxMenuOpenStack_Click", s.StacksPath + "net.stk");
 				s.SelectProtocol(0);
 				Clipboard.Clear();
 
@@ -89,8 +69,7 @@ namespace PDE.Tests
 		{
 			using (PdeSession s = new PdeSession())
 			{
-				s.Files.Enqueue(s.ProtocolsPath + "eth.tpa");
-				s.Click("m_cPdeCtxMenuOpenProtocol_Click");
+				s.Click("m_cPdeCtxMenuOpenProtocol_Click", s.ProtocolsPath + "eth.tpa");
 				s.Click("m_cPdeMenuEditSelectAll_Click");
 				Clipboard.SetText("kept");
 

@@ -3,6 +3,7 @@
 // queues, as the user would answer them.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,6 +20,7 @@ namespace PDE.Tests
 	public class PdeSession : IDisposable
 	{
 		public const string UDP_TEXT = "protocol UDP {\n    field src[16];\n    field dst[16;\n    field name = \"open;\n}\n";
+		private const string STR_INSTALL_KEY = "SOFTWARE\\Zalrotor\\TLA700";
 
 		public string Folder;
 		public string ProtocolsPath;
@@ -31,8 +33,23 @@ namespace PDE.Tests
 		public Queue<string> Files = new Queue<string>();
 		/// <summary>Answers to the prompt dialogs, in turn.</summary>
 		public Queue<string> Prompts = new Queue<string>();
-		/// <summary>The messages shown; each is answered Yes.</summary>
+		/// <summary>The font chosen in a font dialog; without one it is cancelled.</summary>
+		public Font FontAnswer;
+		/// <summary>The messages shown, each answered with Answer.</summary>
 		public List<string> Messages = new List<string>();
+		public DialogResult Answer = DialogResult.Yes;
+
+		private object m_objOldProtocolsPath;
+		private object m_objOldStacksPath;
+
+		/// <summary>
+		/// The tests keep their installation values in a registry of their own, apart from the test
+		/// projects running beside them; Mono reads this folder at the first registry access.
+		/// </summary>
+		static PdeSession()
+		{
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
+		}
 
 		public PdeSession()
 		{
@@ -46,15 +63,17 @@ namespace PDE.Tests
 			File.WriteAllText(ProtocolsPath + "udp.tpa", UDP_TEXT);
 			File.WriteAllText(StacksPath + "net.stk", "../Protocols/eth.tpa\n../Protocols/ipv4.tpa\tversion=4\n");
 
-			using (RegistryKey l_objKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Zalrotor\\TLA700"))
+			using (RegistryKey l_objKey = Registry.LocalMachine.CreateSubKey(STR_INSTALL_KEY))
 			{
+				m_objOldProtocolsPath = l_objKey.GetValue("ProtocolsPath");
+				m_objOldStacksPath = l_objKey.GetValue("StacksPath");
 				l_objKey.SetValue("ProtocolsPath", ProtocolsPath);
 				l_objKey.SetValue("StacksPath", StacksPath);
 			}
 
-			StandInDialogs.ShowCommon = AnswerFile;
+			StandInDialogs.ShowCommon = AnswerCommon;
 			StandInDialogs.ShowForm = AnswerPrompt;
-			StandInDialogs.ShowMessage = (p_sText, p_sCaption, p_eButtons) => { Messages.Add(p_sText); return DialogResult.Yes; };
+			StandInDialogs.ShowMessage = AnswerMessage;
 
 			PlugIn = new Pde();
 			PlugIn.Initialize(Support, true);
@@ -62,8 +81,14 @@ namespace PDE.Tests
 			Pump();
 		}
 
-		private DialogResult AnswerFile(CommonDialog p_cDialog)
+		private DialogResult AnswerCommon(CommonDialog p_cDialog)
 		{
+			FontDialog l_cFont = p_cDialog as FontDialog;
+			if (l_cFont != null && FontAnswer != null)
+			{
+				l_cFont.Font = FontAnswer;
+				return DialogResult.OK;
+			}
 			FileDialog l_cFile = p_cDialog as FileDialog;
 			if (l_cFile == null || Files.Count == 0)
 			{
@@ -89,6 +114,27 @@ namespace PDE.Tests
 			return DialogResult.OK;
 		}
 
+		private DialogResult AnswerMessage(string p_sText, string p_sCaption, MessageBoxButtons p_eButtons)
+		{
+			Messages.Add(p_sText);
+			return Answer;
+		}
+
+		/// <summary>
+		/// Puts a registry value back as it was before the session: p_objOld, or none.
+		/// </summary>
+		private static void PutBack(RegistryKey p_objKey, string p_sName, object p_objOld)
+		{
+			if (p_objOld == null)
+			{
+				p_objKey.DeleteValue(p_sName, false);
+			}
+			else
+			{
+				p_objKey.SetValue(p_sName, p_objOld);
+			}
+		}
+
 		public static void Pump()
 		{
 			for (int i = 0; i < 10; i++)
@@ -101,6 +147,13 @@ namespace PDE.Tests
 		public void Click(string p_sHandler)
 		{
 			Invoke(Form, p_sHandler, null, EventArgs.Empty);
+		}
+
+		/// <summary>Runs a handler of the main form whose file dialog is answered with p_sFile.</summary>
+		public void Click(string p_sHandler, string p_sFile)
+		{
+			Files.Enqueue(p_sFile);
+			Click(p_sHandler);
 		}
 
 		/// <summary>Runs a non-public method of an object, then lets the window catch up.</summary>
@@ -186,8 +239,16 @@ namespace PDE.Tests
 		{
 			if (Form != null && !Form.IsDisposed)
 			{
+				// Closing asks to save what changed; the test's files are dropped.
+				Answer = DialogResult.No;
 				Form.Close();
 				Pump();
+			}
+			using (RegistryKey l_objKey = Registry.LocalMachine.CreateSubKey(STR_INSTALL_KEY))
+			{
+				PutBack(l_objKey, "ProtocolsPath", m_objOldProtocolsPath);
+				PutBack(l_objKey, "StacksPath", m_objOldStacksPath);
+				l_objKey.Flush();
 			}
 			StandInDialogs.ShowCommon = p_cDialog => p_cDialog.ShowDialog();
 			StandInDialogs.ShowForm = p_cForm => p_cForm.ShowDialog();
