@@ -13,12 +13,11 @@ namespace GraphWindow.Tests
 {
 	/// <summary>
 	/// The stand-in host with one Graph window made through its wizard, as the example host does.
-	/// The support raises SystemIdle when the test says the system is idle.
 	/// </summary>
 	public class GraphHost : IDisposable
 	{
-		public readonly TlaSystem System;
-		public readonly IdleSupport Support;
+		public readonly TestSystem System;
+		public readonly TestSupport Support;
 		public Graph Graph;
 
 		public static string AcquisitionFile
@@ -32,8 +31,8 @@ namespace GraphWindow.Tests
 
 		public GraphHost(string p_sAcquisitionFile)
 		{
-			System = new TlaSystem(p_sAcquisitionFile);
-			Support = new IdleSupport(new PlugInSupport(System));
+			System = new TestSystem(p_sAcquisitionFile);
+			Support = new TestSupport(System);
 		}
 
 		public GwGraphWindowForm Form
@@ -201,19 +200,28 @@ namespace GraphWindow.Tests
 		}
 
 		/// <summary>
-		/// Lets the plot finish: the system is idle until the window has unblocked the run.
+		/// Lets the plot finish: the messages are handled and the application is idle, as in the
+		/// host's message loop, until the window has unblocked the run.
 		/// </summary>
 		public void WaitForPlot()
 		{
 			DateTime dtEnd = DateTime.Now.AddSeconds(20);
 			do
 			{
-				Support.RaiseSystemIdle();
 				Application.DoEvents();
+				Application.RaiseIdle(EventArgs.Empty);
 				Thread.Sleep(20);
 			}
-			while ((Support.HasIdleHandlers || !Area.CanUnblockRun()) && DateTime.Now < dtEnd);
+			while ((Blocked || !Area.CanUnblockRun()) && DateTime.Now < dtEnd);
 			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// True while a plug-in blocks the run.
+		/// </summary>
+		public bool Blocked
+		{
+			get { return ((RunControl)System.RunControl).IsBlocked; }
 		}
 
 		/// <summary>
@@ -234,53 +242,40 @@ namespace GraphWindow.Tests
 	}
 
 	/// <summary>
-	/// The stand-in plug-in support, whose SystemIdle the test raises.
+	/// The stand-in plug-in support, which keeps the help topic the plug-in asked for.
 	/// </summary>
-	public class IdleSupport : ITlaPlugInSupport
+	public class TestSupport : PlugInSupport
 	{
-		private readonly PlugInSupport m_objSupport;
-		private int m_nBlockers;
+		public int LastHelpTopic = -1;
 
-		public IdleSupport(PlugInSupport p_objSupport)
+		public TestSupport(TlaSystem p_objSystem) : base(p_objSystem)
 		{
-			m_objSupport = p_objSupport;
 		}
 
-		public PlugInSupport Inner
+		public override void ShowHelpTopic(int p_nTopicId, string p_sHelpFile)
 		{
-			get { return m_objSupport; }
+			LastHelpTopic = p_nTopicId;
+		}
+	}
+
+	/// <summary>The host's system, from which the user removes modules and data windows.</summary>
+	public class TestSystem : TlaSystem
+	{
+		public TestSystem(string p_sAcquisitionFile) : base(p_sAcquisitionFile)
+		{
 		}
 
-		public bool Blocked
+		public void RemoveDataSource(LAModule p_objModule)
 		{
-			get { return m_nBlockers > 0; }
+			DataSources.Remove(p_objModule);
+			PhysicalLAModules.Remove(p_objModule.Card);
+			OnDataSourcesChanged(p_objModule, false);
 		}
 
-		/// <summary>
-		/// True while a plug-in waits for the system to be idle.
-		/// </summary>
-		public bool HasIdleHandlers
+		public void RemoveDataWindow(object p_objDataWindow)
 		{
-			get { return SystemIdle != null; }
+			DataWindows.Remove(p_objDataWindow);
+			OnDataWindowsChanged(p_objDataWindow, false);
 		}
-
-		public void RaiseSystemIdle()
-		{
-			if (SystemIdle != null)
-				SystemIdle(this, EventArgs.Empty);
-		}
-
-		public ITlaSystem System { get { return m_objSupport.System; } }
-		public object GetService(Type p_objType) { return m_objSupport.GetService(p_objType); }
-		public void TopLevelFormToChild(Form p_objForm) { m_objSupport.TopLevelFormToChild(p_objForm); }
-		public PlugInSavedInfo GetSavedData(string p_sFilePath, Type p_objType) { return m_objSupport.GetSavedData(p_sFilePath, p_objType); }
-		public void ShowHelpTopic(int p_nTopicId, string p_sHelpFile) { m_objSupport.ShowHelpTopic(p_nTopicId, p_sHelpFile); }
-		public void ShowOpenDialog(string p_sTitle, string p_sFilter, ref string p_sFileName) { m_objSupport.ShowOpenDialog(p_sTitle, p_sFilter, ref p_sFileName); }
-		public void ShowSaveDialog(string p_sTitle, string p_sFilter, ref string p_sFileName) { m_objSupport.ShowSaveDialog(p_sTitle, p_sFilter, ref p_sFileName); }
-		public void ShowAddDataSourceDialog() { m_objSupport.ShowAddDataSourceDialog(); }
-		public void BlockRun(object p_objBlocker) { m_nBlockers++; }
-		public void UnblockRun(object p_objBlocker) { if (m_nBlockers > 0) m_nBlockers--; }
-		public event EventHandler SystemIdle;
-		public string DataWindowPath { get { return m_objSupport.DataWindowPath; } }
 	}
 }

@@ -300,7 +300,7 @@ namespace GraphWindow.Tests
 				objHost.System.RemoveDataSource(objModule);
 				objHost.WaitForPlot();
 				Assert.Equal(0, objHost.Series.GetSeriesCount());
-				Assert.False(objHost.Support.Blocked);
+				Assert.False(objHost.Blocked);
 			}
 			File.Delete(sFile);
 		}
@@ -326,7 +326,7 @@ namespace GraphWindow.Tests
 			using (GraphHost objHost = NewWaveWindow())
 			{
 				((MenuItem)FindMenu(objHost.Form.Menu, "&Graph Window Help")).PerformClick();
-				Assert.Equal((int)HelpId.OVR_Graph_window, objHost.Support.Inner.LastHelpTopic);
+				Assert.Equal((int)HelpId.OVR_Graph_window, objHost.Support.LastHelpTopic);
 				GraphHost.Driver objDriver = GraphHost.OnDialog<GwGotoDlg>(delegate (GwGotoDlg p_objDialog)
 				{
 					Find<Button>(p_objDialog, "m_cHelpButton").PerformClick();
@@ -334,7 +334,7 @@ namespace GraphWindow.Tests
 				});
 				objHost.Area.InvokeGotoDlg();
 				objDriver.Done();
-				Assert.Equal((int)HelpId.OVR_Graph_window_Go_To_dialog_box, objHost.Support.Inner.LastHelpTopic);
+				Assert.Equal((int)HelpId.OVR_Graph_window_Go_To_dialog_box, objHost.Support.LastHelpTopic);
 			}
 		}
 

@@ -74,7 +74,7 @@ namespace GraphWindow.Tests
 				GwSeries objSeries = objHost.Series.GetSeries(0);
 				Assert.False(objSeries.IsDataAvailable);
 				Assert.Null(objSeries.SeriesBitmap);
-				Assert.False(objHost.Support.Blocked);
+				Assert.False(objHost.Blocked);
 			}
 			File.Delete(sFile);
 		}
@@ -87,7 +87,8 @@ namespace GraphWindow.Tests
 				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
 				string sMessage = null;
 
-				// The wizard of a second window keeps asking for a name another window has.
+				// The wizard of a second window stays open on a name another window has, and
+				// makes the window with a new name.
 				Graph objSecond = new Graph();
 				objHost.System.AddDataWindow(objSecond);
 				GraphHost.Driver objDriver = GraphHost.OnDialog<GraphWindow.Dialogs.GwNewGraphWindowWizard>(delegate (GraphWindow.Dialogs.GwNewGraphWindowWizard p_objWizard)
@@ -98,12 +99,16 @@ namespace GraphWindow.Tests
 					});
 					GraphHost.Choose(0, null, "Ramp", "Graph A")(p_objWizard);
 					objBoxDriver.Done();
+					Application.DoEvents();
 					Assert.True(p_objWizard.Visible);
-					p_objWizard.DialogResult = DialogResult.Cancel;
+					p_objWizard.NamePage.GetGraphTitleTextBox().Text = "Graph B";
+					GraphHost.Finish(p_objWizard);
 				});
-				Assert.False(objSecond.Initialize(objHost.Support, true));
+				Assert.True(objSecond.Initialize(objHost.Support, true));
 				objDriver.Done();
 				Assert.Contains("duplicate", sMessage);
+				Assert.Equal("Graph B", objSecond.UserName);
+				objSecond.m_objGwGraphWindowForm.Close();
 
 				// Renaming the window to that name from its icon restores its name.
 				objHost.System.RemoveDataWindow(objSecond);
