@@ -413,6 +413,10 @@ namespace BusDeskew.Tests
 				AssertWindows(Windows(8000, -4000, 4000, 8000), objRun.Channel("A0(0)").DVW.DVWList);
 				Assert.Equal("A0(0)", objRun.RowText("m_aChannelLabels", 0));
 				Assert.Equal("2ns", objRun.RowText("m_aSHWCombos", 0));
+				// The restored results can be cleared.
+				Assert.True(((MenuItem)DeskewRun.Field(objRun.Window, "menuClear")).Enabled);
+				objRun.Answering(delegate { objRun.Click("contextClear_Click"); }, "OK", null);
+				Assert.Null(objRun.Channel("A0(0)").DVW.DVWList);
 			}
 			File.Delete(sSession);
 		}

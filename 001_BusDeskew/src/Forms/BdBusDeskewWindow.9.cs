@@ -123,6 +123,14 @@ namespace BusDeskew.Forms
             {
                 GetPrevResults();
             }
+            // Results shown can be cleared, as after an analysis.
+            for (int i = 0; i < m_aDVWList.Count; i++)
+            {
+                if (m_aDVWList[i] != null && ((TimeRange[])m_aDVWList[i]).Length > 0)
+                {
+                    EnableClear(true);
+                }
+            }
 
             InitInstrumentGroups();
 
