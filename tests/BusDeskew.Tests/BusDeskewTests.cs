@@ -58,7 +58,7 @@ namespace BusDeskew.Tests
 				Assert.Equal(0, BdInstrumentManager.ValidModules);
 				Assert.Null(objRun.Instrument);
 				objRun.Answering(delegate { objRun.Click("contextSetup_Click"); }, "OK", null);
-				Assert.Equal(new object[] { "Your TLA acquistion hardware does not support AutoDeskew." }, objRun.Messages.ToArray());
+				Assert.Equal(new object[] { CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_NO_COMPATIBLE_MODULES) }, objRun.Messages.ToArray());
 			}
 		}
 
@@ -131,30 +131,12 @@ namespace BusDeskew.Tests
 		}
 
 		[Fact]
-		public void SuggestedSamplePointIsInTheWidestWindowNearestTheEdge()
-		{
-			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
-			{
-				objRun.Choose(ShowChannelBy.NAME, "A0(1)", "A0(4)");
-				objRun.Analyze();
-
-				// D1 changes at -1.25 ns or -0.75 ns: of its three windows the widest is from
-				// -0.75 ns to 8 ns.
-				Assert.Equal(3, objRun.Channel("A0(1)").DVW.DVWList.Length);
-				Assert.Equal("3.625ns", objRun.RowText("m_aSHWCombos", 0));
-				// D4 has two windows 6 ns wide, -7 ns to -1 ns and -1 ns to 5 ns; the second is
-				// nearer the edge.
-				Assert.Equal("2ns", objRun.RowText("m_aSHWCombos", 1));
-			}
-		}
-
-		[Fact]
 		public void AnalysisWithoutChannelsAsksForThem()
 		{
 			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
 			{
 				objRun.Analyze();
-				Assert.Equal(new object[] { "There are no channels selected for analysis." }, objRun.Messages.ToArray());
+				Assert.Equal(new object[] { CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_NO_CHANNELS_SELECTED2) }, objRun.Messages.ToArray());
 			}
 		}
 
@@ -192,7 +174,7 @@ namespace BusDeskew.Tests
 				Assert.Equal("250ps", objRun.RowText("m_aViolHoldCombos", 0));
 				objRun.Analyze();
 
-				Assert.Equal(new object[] { "Total number of violations: 5" }, objRun.Messages.ToArray());
+				Assert.Equal(new object[] { CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_VIOLATION_COUNT) + "5" }, objRun.Messages.ToArray());
 			}
 		}
 

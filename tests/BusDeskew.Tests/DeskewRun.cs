@@ -134,15 +134,26 @@ namespace BusDeskew.Tests
 
 		/// <summary>
 		/// Runs p_objAction while a timer answers what it opens: a message box with the button
-		/// p_sAnswer, a dialog of type T with p_objOnDialog.
+		/// p_sAnswer, a dialog of type T with p_objOnDialog. What is still open after 10 s is
+		/// closed and the test fails.
 		/// </summary>
 		public void Answering<T>(Action p_objAction, string p_sAnswer, Action<T> p_objOnDialog) where T : Form
 		{
 			ArrayList aDone = new ArrayList();
+			DateTime dtEnd = DateTime.Now.AddSeconds(10);
+			bool bTimedOut = false;
 			Timer objTimer = new Timer();
 			objTimer.Interval = 100;
 			objTimer.Tick += delegate
 			{
+				if (DateTime.Now > dtEnd)
+				{
+					bTimedOut = true;
+					foreach (Form objForm in new ArrayList(Application.OpenForms))
+						if (objForm != Window)
+							objForm.Close();
+					return;
+				}
 				foreach (Form objForm in new ArrayList(Application.OpenForms))
 				{
 					if (objForm == Window || aDone.Contains(objForm) || !objForm.Visible)
@@ -172,6 +183,7 @@ namespace BusDeskew.Tests
 				objTimer.Stop();
 				objTimer.Dispose();
 			}
+			Xunit.Assert.False(bTimedOut, "a dialog was left unanswered");
 		}
 
 		public void Answering(Action p_objAction, string p_sAnswer, Action<Form> p_objOnDialog)

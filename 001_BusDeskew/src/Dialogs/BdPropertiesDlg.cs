@@ -721,7 +721,7 @@ namespace BusDeskew.Dialogs
 				return;
 
 			// The string is kept even without an instrument. ClockMode then keeps its previous
-			// value, which starts as ExternalBoth.
+			// value, which starts as STATE_EXT.
 			sClockMode = comboClockingMode.SelectedItem.ToString();			ClockModeString = sClockMode;
 
 			if (m_objInstrument != null)

@@ -554,12 +554,26 @@ namespace BusDeskew.Dialogs
         #region Trees
         public void UpdateGroupTree()
         {
+            UpdateTree(GroupMultiColTreeCtrl);
+        }
+
+        public void UpdateProbeTree()
+        {
+            UpdateTree(ProbeMultiColTreeCtrl);
+        }
+
+        /// <summary>
+        /// Shows the Analysis and Apply of each channel in the group or probe tree; a group row
+        /// (no hardware name) is checked when all of its channels are.
+        /// </summary>
+        private void UpdateTree(AxMultiColTreeCtrlLib.AxMultiColTreeCtrl p_objTreeCtrl)
+        {
             BdChannel objBdChannel = null;
             int nGroupRow = 0;
             bool bGroupAnalysis = true;
             bool bGroupApply = true;
             string sHWName = "";
-            int nRows = GroupMultiColTreeCtrl.GetRowCount();
+            int nRows = p_objTreeCtrl.GetRowCount();
 
             if (m_bIsCustomMode)
             {
@@ -572,16 +586,15 @@ namespace BusDeskew.Dialogs
             }
             m_aChannelsForAnalysis = m_objBdSetup.ChannelSetup.SelectionList;
 
-            // A group row is checked when all of its channels are.
             for (int nRow = 1; nRow <= nRows + 1; nRow++)
             {
-                sHWName = (nRow <= nRows) ? GroupMultiColTreeCtrl.GetCellText(nRow, 4) : "";
+                sHWName = (nRow <= nRows) ? p_objTreeCtrl.GetCellText(nRow, 4) : "";
                 if (sHWName.Length == 0)
                 {
                     if (nGroupRow > 0)
                     {
-                        GroupMultiColTreeCtrl.SetCellCheck(nGroupRow, 1, bGroupAnalysis ? 1 : 0);
-                        GroupMultiColTreeCtrl.SetCellCheck(nGroupRow, 2, bGroupApply ? 1 : 0);
+                        p_objTreeCtrl.SetCellCheck(nGroupRow, 1, bGroupAnalysis ? 1 : 0);
+                        p_objTreeCtrl.SetCellCheck(nGroupRow, 2, bGroupApply ? 1 : 0);
                     }
                     nGroupRow = nRow;
                     bGroupAnalysis = true;
@@ -593,53 +606,17 @@ namespace BusDeskew.Dialogs
                 {
                     continue;
                 }
-                GroupMultiColTreeCtrl.SetCellCheck(nRow, 1, objBdChannel.Analysis ? 1 : 0);
-                GroupMultiColTreeCtrl.SetCellCheck(nRow, 2, objBdChannel.Apply ? 1 : 0);
+                p_objTreeCtrl.SetCellCheck(nRow, 1, objBdChannel.Analysis ? 1 : 0);
+                p_objTreeCtrl.SetCellCheck(nRow, 2, objBdChannel.Apply ? 1 : 0);
                 if (objBdChannel.IsAnalyzed)
                 {
-                    GroupMultiColTreeCtrl.SetToolTipText(nRow, 4, "Analyzed");
+                    p_objTreeCtrl.SetToolTipText(nRow, 4, "Analyzed");
                 }
                 bGroupAnalysis = bGroupAnalysis && objBdChannel.Analysis;
                 bGroupApply = bGroupApply && objBdChannel.Apply;
             }
-            UpdateCheckBoxStatus(GroupMultiColTreeCtrl);
-            UpdateSelectAllCheckBoxes(GroupMultiColTreeCtrl);
-        }
-
-        public void UpdateProbeTree()
-        {
-            BdChannel objBdChannel = null;
-            string sHWName = "";
-            int nRows = ProbeMultiColTreeCtrl.GetRowCount();
-
-            if (m_bIsCustomMode)
-            {
-                UpdateCustomDisplay();
-                return;
-            }
-            if (m_objBdSetup == null)
-            {
-                return;
-            }
-            m_aChannelsForAnalysis = m_objBdSetup.ChannelSetup.SelectionList;
-
-            for (int nRow = 1; nRow <= nRows; nRow++)
-            {
-                sHWName = ProbeMultiColTreeCtrl.GetCellText(nRow, 4);
-                GetBdChannel(out objBdChannel, sHWName);
-                if (objBdChannel == null || !IsValidChannel(sHWName))
-                {
-                    continue;
-                }
-                ProbeMultiColTreeCtrl.SetCellCheck(nRow, 1, objBdChannel.Analysis ? 1 : 0);
-                ProbeMultiColTreeCtrl.SetCellCheck(nRow, 2, objBdChannel.Apply ? 1 : 0);
-                if (objBdChannel.IsAnalyzed)
-                {
-                    ProbeMultiColTreeCtrl.SetToolTipText(nRow, 4, "Analyzed");
-                }
-            }
-            UpdateCheckBoxStatus(ProbeMultiColTreeCtrl);
-            UpdateSelectAllCheckBoxes(ProbeMultiColTreeCtrl);
+            UpdateCheckBoxStatus(p_objTreeCtrl);
+            UpdateSelectAllCheckBoxes(p_objTreeCtrl);
         }
 
         /// <summary>
@@ -917,22 +894,85 @@ namespace BusDeskew.Dialogs
         #endregion
 
         #region Clock page
-        private void combo11_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(0, 0); }
-        private void combo12_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(0, 1); }
-        private void combo13_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(0, 2); }
-        private void combo14_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(0, 3); }
-        private void combo21_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(1, 0); }
-        private void combo22_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(1, 1); }
-        private void combo23_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(1, 2); }
-        private void combo24_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(1, 3); }
-        private void combo31_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(2, 0); }
-        private void combo32_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(2, 1); }
-        private void combo33_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(2, 2); }
-        private void combo34_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(2, 3); }
-        private void combo41_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(3, 0); }
-        private void combo42_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(3, 1); }
-        private void combo43_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(3, 2); }
-        private void combo44_SelectedIndexChanged(object sender, System.EventArgs e) { ChangeClockRow(3, 3); }
+        private void combo11_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(0, 0);
+        }
+
+        private void combo12_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(0, 1);
+        }
+
+        private void combo13_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(0, 2);
+        }
+
+        private void combo14_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(0, 3);
+        }
+
+        private void combo21_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(1, 0);
+        }
+
+        private void combo22_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(1, 1);
+        }
+
+        private void combo23_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(1, 2);
+        }
+
+        private void combo24_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(1, 3);
+        }
+
+        private void combo31_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(2, 0);
+        }
+
+        private void combo32_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(2, 1);
+        }
+
+        private void combo33_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(2, 2);
+        }
+
+        private void combo34_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(2, 3);
+        }
+
+        private void combo41_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(3, 0);
+        }
+
+        private void combo42_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(3, 1);
+        }
+
+        private void combo43_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(3, 2);
+        }
+
+        private void combo44_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ChangeClockRow(3, 3);
+        }
 
         /// <summary>
         /// The clock (column 0) or a qualifier chosen in a clock row: the index in the clock or

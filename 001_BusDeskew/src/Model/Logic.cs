@@ -587,7 +587,7 @@ namespace BusDeskew.Model
 		public void Initialize(BdInstrument p_objInstrument)
 		{
 			ClockModeNames = p_objInstrument.ClockModeNames;
-			// The clock mode is always reset to EXTERN, whatever mode the instrument is in.
+			// The clock mode is always reset to STATE_EXT, whatever mode the instrument is in.
 			CurrentClockingMode = ClockModeValue.STATE_EXT;
 		}
 
