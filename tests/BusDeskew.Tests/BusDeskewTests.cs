@@ -52,8 +52,7 @@ namespace BusDeskew.Tests
 		[Fact]
 		public void ModuleOfNoSupportedFamilyGivesNoInstrument()
 		{
-			using (DeskewRun objRun = new DeskewRun(DeskewRun.WriteAcquisition(
-				"module \"DSO 1\" TLA7E1 1\ngroup Data A0(0)\ngroup Clock CK0\nsamples\n0 0 0\n1000 1 1\n")))
+			using (DeskewRun objRun = new DeskewRun(Path.Combine(Path.GetDirectoryName(DeskewRun.DataFile), "unsupported.acq")))
 			{
 				Assert.Equal(0, BdInstrumentManager.ValidModules);
 				Assert.Null(objRun.Instrument);
