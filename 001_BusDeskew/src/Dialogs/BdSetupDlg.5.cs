@@ -44,6 +44,12 @@ namespace BusDeskew.Dialogs
                 { Andlabel31, Andlabel32, Andlabel33 },
                 { Andlabel41, Andlabel42, Andlabel43 } };
             m_aORLabels = new Label[] { ORlabel1, ORlabel2, ORlabel3 };
+            // Windows ignores the designer's row height of 13 in the normal draw mode; Mono keeps
+            // it and then draws no text in the list, so the rows take the font with its margin.
+            foreach (ComboBox cCombo in m_aClockCombos)
+            {
+                cCombo.ItemHeight = cCombo.Font.Height + 2;
+            }
 
             m_objToolTip = new ToolTip();
             m_objComponentManager = BusDeskewPlugIn.ComponentManager;
