@@ -312,6 +312,13 @@ namespace ProtocolWindow.Tests
 				Assert.Equal("12 34 01 01 10", PacketBytes(f, 0));
 				Assert.Equal("12 56 03 00", PacketBytes(f, 1));
 				Assert.Equal("34 12 02 02 30 01", PacketBytes(f, 2));
+
+				// The filter holds for the next acquisitions: of AB on port 1 and CD on port 2, AB.
+				File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 AB E 1", "10000 CD E 2", "20000 00 0 0"), w.System.AcquisitionFilePath, true);
+				((TlaHost.RunControl)w.System.RunControl).Run();
+				Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 1 || f.m_nPacketCnt == 2));
+				Assert.Equal(1ul, f.m_nPacketCnt);
+				Assert.Equal("AB", PacketBytes(f, 0));
 			}
 		}
 
@@ -367,6 +374,16 @@ namespace ProtocolWindow.Tests
 				c.ValidateProtocolWindowTitle();
 				Assert.Equal("Bus A", w.PlugIn.UserName);
 				Assert.Equal("Bus A", w.Form.Text);
+
+				// An empty name typed and entered is refused: the window keeps "Bus A".
+				c.GetProtocolTitleTextBox().Text = "";
+				PwWindow.Call(c, "m_cProtocolTextBox_KeyDown", null, new KeyEventArgs(Keys.Enter));
+				using (new PwWindow.Driver(PwWindow.AnswerMessageBox))
+				{
+					PwWindow.Call(c, "m_cProtocolTextBox_KeyUp", null, new KeyEventArgs(Keys.Enter));
+				}
+				Assert.Equal("Bus A", w.Form.Text);
+				Assert.Equal("Bus A", c.GetProtocolTitleTextBox().Text);
 
 				PwWindow.Call(c, "m_cDeleteMenu_Click", null, EventArgs.Empty);
 				Assert.True(w.PlugIn.IsGarbage);
@@ -427,8 +444,13 @@ namespace ProtocolWindow.Tests
 				PwMainWindowForm f = w.Form;
 				PwWindow.Call(f, "PwLargeFontMenu_Click", null, EventArgs.Empty);
 				Assert.Equal(9f, PwWindow.Field(f, "m_nLargeSize"));
+				// The cursor boxes move up with the cursor toolbar.
+				ToolBar cToolBar = (ToolBar)PwWindow.Field(f, "m_cPwToolBar");
+				Control cC1 = (Control)PwWindow.Field(f, "PwDomainUpDown1");
+				int nTop = cC1.Top;
 				PwWindow.Call(f, "PwProToolbarMenu_Click", null, EventArgs.Empty);
-				Assert.False(((ToolBar)PwWindow.Field(f, "m_cPwToolBar")).Visible);
+				Assert.False(cToolBar.Visible);
+				Assert.Equal(nTop - cToolBar.Height, cC1.Top);
 				ToolBarButton b = (ToolBarButton)PwWindow.Field(f, "m_cMinPacketViewToolBarBtn");
 				b.Pushed = true;
 				PwWindow.Call(f, "m_cPwToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs(b));

@@ -25,6 +25,7 @@ namespace ProtocolWindow.Tests
 		public TlaSystem System;
 		public PlugInSupport Support;
 		public Protocol PlugIn;
+		public Installation Installed;
 		public string Folder;
 
 		public PwMainWindowForm Form
@@ -34,23 +35,61 @@ namespace ProtocolWindow.Tests
 
 		/// <summary>
 		/// A copy of what ships (bus definition, stack, protocols, generic framer) in a new folder,
-		/// named by the host's installation values.
+		/// named by the host's installation values until it is disposed; then the values are put back.
 		/// </summary>
-		public static string Install()
+		internal class Installation : IDisposable
 		{
-			string sFolder = Path.Combine(Path.GetTempPath(), "pwtest" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			string sShipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shipped");
-			RegistryKey objKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zalrotor\TLA700");
-			foreach (string sName in new string[] { "Framers", "Protocols", "BusDefinitions", "Stacks" })
+			private static readonly string[] s_asNames = { "Framers", "Protocols", "BusDefinitions", "Stacks" };
+			private object[] m_aOldValues = new object[s_asNames.Length];
+			public string Folder;
+
+			/// <summary>
+			/// The values live in a registry of the tests' own, apart from the test projects running
+			/// beside them; Mono reads this folder at the first registry access.
+			/// </summary>
+			static Installation()
 			{
-				string sTarget = sFolder + sName + Path.DirectorySeparatorChar;
-				Directory.CreateDirectory(sTarget);
-				CopyTree(Path.Combine(sShipped, sName), sTarget);
-				objKey.SetValue(sName + "Path", sTarget);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
 			}
-			objKey.Close();
-			return sFolder;
+
+			public Installation()
+			{
+				Folder = Path.Combine(Path.GetTempPath(), "pwtest" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+				string sShipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shipped");
+				using (RegistryKey objKey = Registry.LocalMachine.CreateSubKey(INSTALLATION_KEY))
+				{
+					for (int i = 0; i < s_asNames.Length; i++)
+					{
+						string sTarget = Folder + s_asNames[i] + Path.DirectorySeparatorChar;
+						Directory.CreateDirectory(sTarget);
+						CopyTree(Path.Combine(sShipped, s_asNames[i]), sTarget);
+						m_aOldValues[i] = objKey.GetValue(s_asNames[i] + "Path");
+						objKey.SetValue(s_asNames[i] + "Path", sTarget);
+					}
+				}
+			}
+
+			public void Dispose()
+			{
+				using (RegistryKey objKey = Registry.LocalMachine.CreateSubKey(INSTALLATION_KEY))
+				{
+					for (int i = 0; i < s_asNames.Length; i++)
+					{
+						if (m_aOldValues[i] == null)
+						{
+							objKey.DeleteValue(s_asNames[i] + "Path", false);
+						}
+						else
+						{
+							objKey.SetValue(s_asNames[i] + "Path", m_aOldValues[i]);
+						}
+					}
+				}
+				Directory.Delete(Folder, true);
+			}
 		}
+
+		private const string INSTALLATION_KEY = @"SOFTWARE\Zalrotor\TLA700";
 
 		private static void CopyTree(string p_sFrom, string p_sTo)
 		{
@@ -88,7 +127,8 @@ namespace ProtocolWindow.Tests
 		public static PwWindow Open(string p_sAcquisitionFile, int p_nSource = 0)
 		{
 			PwWindow objWindow = new PwWindow();
-			objWindow.Folder = Install();
+			objWindow.Installed = new Installation();
+			objWindow.Folder = objWindow.Installed.Folder;
 			if (p_sAcquisitionFile == null)
 			{
 				p_sAcquisitionFile = objWindow.Folder + "demo.acq";
@@ -137,19 +177,21 @@ namespace ProtocolWindow.Tests
 
 		/// <summary>
 		/// Runs an action from a timer, which ticks inside the modal loops, until it says it is
-		/// done; after 30 s it closes the open forms so that a test never waits for ever.
+		/// done; after 15 s it closes the open modal forms and the test fails, so that no test
+		/// waits for ever.
 		/// </summary>
 		public class Driver : IDisposable
 		{
 			private System.Windows.Forms.Timer m_objTimer = new System.Windows.Forms.Timer();
 			private DateTime m_dtStart = DateTime.Now;
+			private bool m_bDone = false;
 
 			public Driver(Func<bool> p_objStep)
 			{
 				m_objTimer.Interval = 150;
 				m_objTimer.Tick += delegate
 				{
-					if (DateTime.Now - m_dtStart > TimeSpan.FromSeconds(30))
+					if (DateTime.Now - m_dtStart > TimeSpan.FromSeconds(15))
 					{
 						m_objTimer.Stop();
 						foreach (Form cForm in new ArrayList(Application.OpenForms))
@@ -157,7 +199,8 @@ namespace ProtocolWindow.Tests
 								cForm.Close();
 						return;
 					}
-					if (p_objStep())
+					m_bDone = p_objStep();
+					if (m_bDone)
 						m_objTimer.Stop();
 				};
 				m_objTimer.Start();
@@ -167,7 +210,22 @@ namespace ProtocolWindow.Tests
 			{
 				m_objTimer.Stop();
 				m_objTimer.Dispose();
+				Assert.True(m_bDone, "The dialog was not answered within 15 s.");
 			}
+		}
+
+		/// <summary>
+		/// Answers the message box that is up with its default button.
+		/// </summary>
+		public static bool AnswerMessageBox()
+		{
+			foreach (Form cForm in new ArrayList(Application.OpenForms))
+				if (cForm.GetType().Name == "MessageBoxForm" && cForm.Visible)
+				{
+					cForm.Close();
+					return true;
+				}
+			return false;
 		}
 
 		public static T FindForm<T>() where T : Form
@@ -210,6 +268,7 @@ namespace ProtocolWindow.Tests
 			if (!PlugIn.IsGarbage)
 				PlugIn.Dispose();
 			Application.DoEvents();
+			Installed.Dispose();
 		}
 	}
 }

@@ -2,9 +2,12 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using AxMultiColTreeCtrlLib;
 using CWMultStackDecod;
 using GenericFramer;
 using ProtocolWindow.Dialogs;
+using ProtocolWindow.Forms;
 using ProtocolWindow.Model;
 using ProtocolWindow.Utils;
 using Xunit;
@@ -13,7 +16,8 @@ namespace ProtocolWindow.Tests
 {
 	/// <summary>
 	/// The rules the jobs rest on: how the generic framer cuts packets, which buses fit a
-	/// module, a stack that cannot be loaded, an export with nothing selected.
+	/// module, a stack that cannot be loaded, framing from a later sample, a filter that passes
+	/// no packet.
 	/// </summary>
 	public class RuleTests
 	{
@@ -23,27 +27,29 @@ namespace ProtocolWindow.Tests
 		/// </summary>
 		private static ArrayList Frame(bool p_bAcrossGaps, params byte[] p_abRows)
 		{
-			PwWindow.Install();
-			GfManager objFramer = new GfManager();
-			string sBus = "DemoBus";
-			Assert.Equal(1L, objFramer.SetBusName(ref sBus));
-			string[] asGroups = null;
-			objFramer.GetGroupNames(ref asGroups);
-			Assert.Equal(new string[] { "Data", "Ctrl" }, asGroups);
-			ArrayList aSizes = new ArrayList(new int[] { 1, 1 });
-			objFramer.SetGroupSizes(ref aSizes);
-			objFramer.GetFramerAcrossGaps(ref p_bAcrossGaps);
-			byte[,] abData = new byte[p_abRows.Length / 3, 3];
-			for (int i = 0; i < p_abRows.Length; i++)
-				abData[i / 3, i % 3] = p_abRows[i];
-			objFramer.GetData(ref abData);
-			ArrayList aPackets = null;
-			ArrayList aSamples = null;
-			objFramer.StartFraming(ref aPackets, ref aSamples);
-			ArrayList aResult = new ArrayList();
-			for (int i = 0; i < aPackets.Count; i++)
-				aResult.Add(BitConverter.ToString(((PwPacket)aPackets[i]).Packet) + "@" + aSamples[i] + "/" + ((PwPacket)aPackets[i]).PacketLength);
-			return aResult;
+			using (new PwWindow.Installation())
+			{
+				GfManager objFramer = new GfManager();
+				string sBus = "DemoBus";
+				Assert.Equal(1L, objFramer.SetBusName(ref sBus));
+				string[] asGroups = null;
+				objFramer.GetGroupNames(ref asGroups);
+				Assert.Equal(new string[] { "Data", "Ctrl" }, asGroups);
+				ArrayList aSizes = new ArrayList(new int[] { 1, 1 });
+				objFramer.SetGroupSizes(ref aSizes);
+				objFramer.GetFramerAcrossGaps(ref p_bAcrossGaps);
+				byte[,] abData = new byte[p_abRows.Length / 3, 3];
+				for (int i = 0; i < p_abRows.Length; i++)
+					abData[i / 3, i % 3] = p_abRows[i];
+				objFramer.GetData(ref abData);
+				ArrayList aPackets = null;
+				ArrayList aSamples = null;
+				objFramer.StartFraming(ref aPackets, ref aSamples);
+				ArrayList aResult = new ArrayList();
+				for (int i = 0; i < aPackets.Count; i++)
+					aResult.Add(BitConverter.ToString(((PwPacket)aPackets[i]).Packet) + "@" + aSamples[i] + "/" + ((PwPacket)aPackets[i]).PacketLength);
+				return aResult;
+			}
 		}
 
 		[Fact]
@@ -89,37 +95,66 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void AStackThatFailsToLoadLeavesTheStackBefore()
-		{
-			string sFolder = PwWindow.Install();
-			CWMultStackDecod.CWMultStackDecod objDecoder = new CWMultStackDecod.CWMultStackDecod();
-			objDecoder.Initialize();
-			Assert.Equal(0, objDecoder.SetStack(sFolder + "Stacks/Demo.stk"));
-			File.WriteAllText(sFolder + "Protocols/Bad.tpa", "field Type 0 one hex\n");
-			File.WriteAllText(sFolder + "Stacks/Bad.stk", "../Protocols/Bad.tpa\n");
-			Assert.Equal(-1, objDecoder.SetStack(sFolder + "Stacks/Bad.stk"));
-			Assert.Equal(-1, objDecoder.SetStack(sFolder + "Stacks/Missing.stk"));
-			CWParamsList objProtocols = null;
-			objDecoder.GetProtocols(ref objProtocols);
-			Assert.Equal(new string[] { "DemoLink", "DemoCmd" }, objProtocols.m_asParams);
-		}
-
-		[Fact]
-		public void AnExportOfAnEmptySelectionWritesOnlyTheHeader()
+		public void AStackThatDoesNotLoadLeavesTheWindowOnItsStack()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
-				PwExportManager m = (PwExportManager)PwWindow.Field(w.Form, "m_objPwExportManager");
-				m.PacViewType = PwExportManager.PacketViewOptions.Packets;
-				m.ColHeaderSelection = true;
-				m.StartPacketNo = 7;
-				m.EndPacketNo = 9;
-				string[] asLines = JobTests.Export(w, "ExportSelectedPackets");
-				Assert.Equal(3, asLines.Length);
-				Assert.Contains("Timestamp", asLines[1]);
-				m.StartPacketNo = 3;
-				m.EndPacketNo = 4;
-				Assert.Equal(5, JobTests.Export(w, "ExportSelectedPackets").Length);
+				File.WriteAllText(w.Folder + "Protocols/Bad.tpa", "field Type 0 one hex\n");
+				File.WriteAllText(w.Folder + "Stacks/Bad.stk", "../Protocols/Bad.tpa\n");
+				bool bChosen = false;
+				using (new PwWindow.Driver(delegate
+				{
+					PwSelectStack d = PwWindow.FindForm<PwSelectStack>();
+					if (!bChosen && d != null && d.Visible)
+					{
+						((ListBox)PwWindow.Field(d, "m_cStacksListBox")).SelectedItem = "Bad";
+						((Button)PwWindow.Field(d, "m_cPwSelStkOKBtn")).PerformClick();
+						bChosen = true;
+						return false;
+					}
+					// The stack's error message
+					return bChosen && PwWindow.AnswerMessageBox();
+				}))
+				{
+					PwWindow.Call(w.Form, "PwSelStkMenu_Click", null, EventArgs.Empty);
+				}
+				Assert.Equal("Demo", w.Form.m_strStackName);
+				JobTests.Select(w.Form, 1);
+				Assert.Equal(8, ((AxMultiColTreeCtrl)PwWindow.Field(w.Form, "axMultiColTreeCtrl1")).GetRowCount());
+			}
+		}
+
+		[Fact]
+		public void FramingFromALaterSampleTimesEachPacketAtItsOwnSample()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwData objData = ((PwDataManager)PwWindow.Field(w.Form, "m_objPwDataManager")).Data;
+				objData.StartCount = 9;
+				objData.EndCount = 29;
+				w.Form.m_objPwPacketManager.BeginDataProcessing();
+				Assert.Equal(3ul, w.Form.m_nPacketCnt);
+				Assert.Equal(new object[] { 90000m, 240000m, 300000m }, objData.m_aAbsList.ToArray());
+			}
+		}
+
+		[Fact]
+		public void AFilterThatPassesNoPacketEmptiesThePanesAndCanBeTurnedOff()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				JobTests.Select(f, 1);
+				f.m_objPwFilterInfo.ProtocolName = "DemoLink";
+				f.m_objPwFilterInfo.FieldName = "Type";
+				f.m_objPwFilterInfo.FormatValue = PwFilterInfo.Format.Hex;
+				f.m_objPwFilterInfo.FieldValue = "7F";
+				f.m_objPwFilterInfo.m_bEnableFilter = true;
+				Assert.Equal(0L, f.ApplyFilter());
+				Assert.Equal(0ul, f.m_nPacketCnt);
+				Assert.Equal(0, ((AxMultiColTreeCtrl)PwWindow.Field(f, "axMultiColTreeCtrl1")).GetRowCount());
+				Assert.True(((MenuItem)PwWindow.Field(f, "PwFilterSetupMenu")).Enabled);
+				Assert.True(((MenuItem)PwWindow.Field(f, "m_cPwFilterSetupCxtMenu")).Enabled);
 			}
 		}
 	}

@@ -186,8 +186,7 @@ namespace ProtocolWindow.Forms
 			if(e.KeyCode == Keys.Enter) // If user hits the 'Enter' key
 			{
 				// Pressing Enter copies the raw caption to the window title before KeyUp validates
-				// it. If validation then rejects the caption, the title keeps the rejected text
-				// while the caption reverts.
+				// it. If validation then rejects the caption, the title and the caption revert.
 				if(m_bCheckForInvalidName == false)
 				{
 					m_objPwMainWindowForm.Text = m_cProtocolTextBox.Text;
@@ -285,6 +284,7 @@ namespace ProtocolWindow.Forms
 			string.CompareOrdinal(m_cProtocolTextBox.Text.Trim(), string.Empty) == 0)
 			{
 				m_cProtocolTextBox.Text = m_sPrevDataWindowName;
+				m_objPwMainWindowForm.Text = m_sPrevDataWindowName;
 				m_cProtocolTextBox.BackColor = Color.White;
 				CmErrorManager.Show(CmErrorManager.ErrorType.MSG_TYPE_A_NAME, TlaEnums.TlaPlugInType.PROTOCOL_WINDOW,
 												MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);

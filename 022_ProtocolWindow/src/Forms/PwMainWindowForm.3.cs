@@ -20,12 +20,20 @@ namespace ProtocolWindow.Forms
         /// </summary>
         private void ValidateEnteredTextForCursor2()
         {
+            ValidateEnteredTextForCursor(PwDomainUpDown2, m_objPwMarkManager.Cursor2, ref m_sPreviousCursor2Value);
+        }
+
+        /// <summary>
+        /// The same for the cursor p_nCursorID and its box.
+        /// </summary>
+        private void ValidateEnteredTextForCursor(PwDomainControl p_cDomainUpDown, int p_nCursorID, ref string p_sPreviousValue)
+        {
             ulong markCursor = 0;
             string sCursor = null;
             long nActiveCursor = 0;
             decimal nPacketCount = 0;
             decimal nCurrPos = 0;
-            sCursor = PwDomainUpDown2.Text;
+            sCursor = p_cDomainUpDown.Text;
             // The highest valid index is one less than the packet count. A count of zero leaves
             // the limit at 0, so the cursor can only sit on index 0.
             nPacketCount = Convert.ToDecimal(this.m_nPacketCnt);
@@ -66,33 +74,33 @@ namespace ProtocolWindow.Forms
                 // At this point sCursor holds only a non-negative integer no larger than the
                 // packet limit, so the conversion to ulong succeeds.
                 markCursor = Convert.ToUInt64(sCursor);
-                PwDomainUpDown2.Text = sCursor;
+                p_cDomainUpDown.Text = sCursor;
             }
             else
             {
-                PwDomainUpDown2.Text = "0";
-                markCursor = Convert.ToUInt64(PwDomainUpDown2.Text);
+                p_cDomainUpDown.Text = "0";
+                markCursor = Convert.ToUInt64(p_cDomainUpDown.Text);
             }
-            FireLockingWindowItemChangedEvent(this.m_objPwMarkManager.Cursor2);
-            // With the delta lock on, LockCursors runs after cursor 2 is placed, so the other
+            FireLockingWindowItemChangedEvent(p_nCursorID);
+            // With the delta lock on, LockCursors runs after the cursor is placed, so the other
             // cursor follows the new position.
             if (this.m_cLockDeltaTimeCheckBox.Checked == true)
             {
-                this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(this.m_objPwMarkManager.Cursor2, markCursor);
-                this.PwDomainUpDown2.DomainValue = markCursor;
-                nActiveCursor = (long)PwDomainUpDown2.DomainValue;
-                this.LockCursors(m_objPwMarkManager.Cursor2);
+                this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(p_nCursorID, markCursor);
+                p_cDomainUpDown.DomainValue = markCursor;
+                nActiveCursor = (long)p_cDomainUpDown.DomainValue;
+                this.LockCursors(p_nCursorID);
             }
             else
             {
-                this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(this.m_objPwMarkManager.Cursor2, markCursor);
-                this.PwDomainUpDown2.DomainValue = markCursor;
-                nActiveCursor = (long)PwDomainUpDown2.DomainValue;
+                this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(p_nCursorID, markCursor);
+                p_cDomainUpDown.DomainValue = markCursor;
+                nActiveCursor = (long)p_cDomainUpDown.DomainValue;
             }
             // The delta is recomputed after any lock adjustment, so the displayed time matches the
             // final cursor positions.
-            this.CalculateCursorDeltaTime(m_objPwMarkManager.Cursor2, ref nActiveCursor);
-            this.m_sPreviousCursor2Value = PwDomainUpDown2.Text;
+            this.CalculateCursorDeltaTime(p_nCursorID, ref nActiveCursor);
+            p_sPreviousValue = p_cDomainUpDown.Text;
         }
 
         /// <summary>

@@ -189,8 +189,8 @@ namespace ProtocolWindow.Forms
             try
             {
                 m_nPacketCnt = p_nPacketCount;
-                // A count of 0 clears the marks and disables packet menus; any other count runs
-                // the post-acquisition setup in this order.
+                // A count of 0 clears the marks and panes and disables packet menus; any other
+                // count runs the post-acquisition setup in this order.
                 if (m_nPacketCnt!=0)
                 {
                     UpdatePermanentMarks();
@@ -216,6 +216,7 @@ namespace ProtocolWindow.Forms
                     {
                         m_objPwMarkManager.ClearAllMarks();
                     }
+                    DisplayDecodeandHexViewContents();
                     DisableMenuItemsForNoPacketsFound();
                 }
                 // The pane title is updated after both branches so it reflects the new count even

@@ -108,10 +108,19 @@ namespace ProtocolWindow.Forms
 			UpdateGridChangesToMark();
 		}
 
+		/// <summary>
+		/// The cursor toolbar below moves up or down by this toolbar's height, and the C1, C2 and
+		/// delta time boxes on it move with it.
+		/// </summary>
 		private void PwProToolbarMenu_Click(object sender, System.EventArgs e)
 		{
 			PwProToolbarMenu.Checked = !PwProToolbarMenu.Checked;
 			m_cPwToolBar.Visible = PwProToolbarMenu.Checked;
+			int nShift = PwProToolbarMenu.Checked ? m_cPwToolBar.Height : -m_cPwToolBar.Height;
+			foreach (Control cControl in new Control[] { m_cC1Label, m_cC2Label, m_cDeltaTimeLabel, PwDomainUpDown1, PwDomainUpDown2, PwDomainUpDown3, m_cLockDeltaTimeCheckBox })
+			{
+				cControl.Top += nShift;
+			}
 		}
 
 		/// <summary>
@@ -1010,9 +1019,16 @@ namespace ProtocolWindow.Forms
 			SetPacketMenus(true);
 		}
 
+		/// <summary>
+		/// With no packet in the window only the filter setup stays, while a filter is on, so
+		/// that a filter passing no packet can be turned off.
+		/// </summary>
 		private void DisableMenuItemsForNoPacketsFound()
 		{
 			SetPacketMenus(false);
+			PwFilterSetupMenu.Enabled = m_objPwFilterInfo.m_bEnableFilter;
+			m_cPwFilterSetupCxtMenu.Enabled = m_objPwFilterInfo.m_bEnableFilter;
+			m_cFilterSetupToolBarBtn.Enabled = m_objPwFilterInfo.m_bEnableFilter;
 			m_cPwExportHexViewCxtMenuItem.Enabled = false;
 			PwSearchForwardMenu.Enabled = false;
 			PwSearchBackMenu.Enabled = false;
@@ -1230,47 +1246,7 @@ namespace ProtocolWindow.Forms
 		/// </summary>
 		private void ValidateEnteredTextForCursor1()
 		{
-			ulong markCursor = 0;
-			string sCursor = PwDomainUpDown1.Text;
-			long nActiveCursor = 0;
-			decimal nPacketCount = Convert.ToDecimal(this.m_nPacketCnt);
-			decimal nCurrPos = 0;
-			if (nPacketCount != 0)
-			{
-				nPacketCount--;
-			}
-			if (sCursor != null)
-			{
-				this.RemoveGaps(ref sCursor);
-			}
-			if ((sCursor != null) && !this.IsValidText(sCursor))
-			{
-				sCursor = this.m_sValidString;
-			}
-			try
-			{
-				nCurrPos = Convert.ToDecimal(sCursor);
-			}
-			catch
-			{
-				nCurrPos = nPacketCount;
-			}
-			if (nCurrPos > nPacketCount)
-			{
-				nCurrPos = nPacketCount;
-			}
-			markCursor = Convert.ToUInt64(nCurrPos);
-			PwDomainUpDown1.Text = markCursor.ToString();
-			FireLockingWindowItemChangedEvent(this.m_objPwMarkManager.Cursor1);
-			this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(this.m_objPwMarkManager.Cursor1, markCursor);
-			this.PwDomainUpDown1.DomainValue = markCursor;
-			nActiveCursor = (long)PwDomainUpDown1.DomainValue;
-			if (this.m_cLockDeltaTimeCheckBox.Checked == true)
-			{
-				this.LockCursors(m_objPwMarkManager.Cursor1);
-			}
-			this.CalculateCursorDeltaTime(m_objPwMarkManager.Cursor1, ref nActiveCursor);
-			this.m_sPreviousCursor1Value = PwDomainUpDown1.Text;
+			ValidateEnteredTextForCursor(PwDomainUpDown1, m_objPwMarkManager.Cursor1, ref m_sPreviousCursor1Value);
 		}
 
 		/// <summary>
@@ -1506,6 +1482,7 @@ namespace ProtocolWindow.Forms
 		/// <summary>
 		/// The stack dialog: the stack chosen decodes the packets from now on. A restored window
 		/// keeps its saved stack when the dialog is cancelled, and counts its restored packets.
+		/// A stack that does not load leaves the window on the stack it had.
 		/// </summary>
 		private void InvokeSelStackDialog()
 		{
@@ -1530,6 +1507,7 @@ namespace ProtocolWindow.Forms
 					m_objPwDecodeManager.InitializeStack(m_strStackName);
 				}
 			}
+			m_strStackName = (m_objPwDecodeManager.GetStackName() == null) ? null : Path.GetFileNameWithoutExtension(m_objPwDecodeManager.GetStackName());
 			if (m_bLoadSystemFlag)
 			{
 				ApplyColumnSettings();

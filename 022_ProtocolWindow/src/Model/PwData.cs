@@ -548,6 +548,15 @@ namespace ProtocolWindow.Model
 				if ((p_aSampleList != null) && (p_aSampleList.Count !=0))
 				{
 					m_aSampleList = p_aSampleList;
+					// Framed samples count from the first sample read; a data filter's are the module's own.
+					if (!m_bFilterFlag && m_nStartSampleIndex != 0)
+					{
+						m_aSampleList = new System.Collections.ArrayList();
+						for (int nIndex = 0; nIndex < p_aSampleList.Count; nIndex++)
+						{
+							m_aSampleList.Add(Convert.ToInt64(p_aSampleList[nIndex]) + m_nStartSampleIndex);
+						}
+					}
                     ClearTimeStampsList();
                     m_aTimeStampList = new System.Collections.ArrayList();
 					m_aAbsList = new System.Collections.ArrayList();
@@ -570,7 +579,7 @@ namespace ProtocolWindow.Model
 					m_iAcqSummary = m_iAcquisitionData.TimebaseSummary(dataSetValue);
 					for (lCounter = 0; lCounter < p_aSampleList.Count; lCounter++)
 					{
-						l_nTest = m_iAcquisitionData.GetTimestamp(Convert.ToInt64(p_aSampleList[lCounter]), dataSetValue);
+						l_nTest = m_iAcquisitionData.GetTimestamp(Convert.ToInt64(m_aSampleList[lCounter]), dataSetValue);
 						
 						if (l_aRawTimeStamp != null)
 						{

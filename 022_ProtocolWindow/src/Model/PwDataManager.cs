@@ -508,9 +508,6 @@ namespace ProtocolWindow.Model
 					if (m_objPwData.FilterFlag)
 					{
 						CreateFilterSampleList();
-						// The filter flag is consumed, so filtered indices are mapped only on the
-						// first pass after it is set.
-						m_objPwData.FilterFlag = false;
 						nResult = m_objPwData.ProcessTimeStampInfo(ref m_aFilterSampleList);	
 					}
 					else if(!m_objPwData.FilterFlag)

@@ -106,6 +106,19 @@ namespace ProtocolWindow.Model
 		}
 
 		/// <summary>
+		/// Enter and Tab are taken in KeyDown; their key presses are dropped, as Mono's
+		/// DomainUpDown would type them into the box in place of the value.
+		/// </summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if((e.KeyCode == Keys.Enter)||(e.KeyCode == Keys.Tab))
+			{
+				e.SuppressKeyPress = true;
+			}
+		}
+
+		/// <summary>
 		/// This keeps the leading run of characters in the range 48 to 57 and stops at the first
 		/// other character, so "12ab3" keeps "12" and "ab" keeps nothing.
 		/// </summary>
