@@ -267,16 +267,24 @@ namespace ProtocolWindow.Tests
 			}
 		}
 
+		/// <summary>
+		/// A filter or search on a field of the demo stack, its value in hex.
+		/// </summary>
+		internal static void Define(PwFilterInfo p_objInfo, string p_sProtocol, string p_sField, string p_sValue)
+		{
+			p_objInfo.ProtocolName = p_sProtocol;
+			p_objInfo.FieldName = p_sField;
+			p_objInfo.FormatValue = PwFilterInfo.Format.Hex;
+			p_objInfo.FieldValue = p_sValue;
+		}
+
 		[Fact]
 		public void J9_PacketsAreFilteredAndSearchedByAField()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
 				PwMainWindowForm f = w.Form;
-				f.m_objPwFilterInfo.ProtocolName = "DemoLink";
-				f.m_objPwFilterInfo.FieldName = "Type";
-				f.m_objPwFilterInfo.FormatValue = PwFilterInfo.Format.Hex;
-				f.m_objPwFilterInfo.FieldValue = "02";
+				Define(f.m_objPwFilterInfo, "DemoLink", "Type", "02");
 				f.m_objPwFilterInfo.m_bEnableFilter = true;
 				Assert.Equal(0L, f.ApplyFilter());
 				Assert.Equal(2ul, f.m_nPacketCnt);
@@ -284,10 +292,7 @@ namespace ProtocolWindow.Tests
 
 				// The search goes forward to the next packet that passes it and back as far as the
 				// first one.
-				f.m_objPwSearchInfo.ProtocolName = "DemoCmd";
-				f.m_objPwSearchInfo.FieldName = "Register";
-				f.m_objPwSearchInfo.FormatValue = PwFilterInfo.Format.Hex;
-				f.m_objPwSearchInfo.FieldValue = "30";
+				Define(f.m_objPwSearchInfo, "DemoCmd", "Register", "30");
 				Assert.Equal(0L, f.SearchPacket(true));
 				Assert.Equal(1ul, f.gridPacView.GetSelectedIndex());
 				f.m_objPwSearchInfo.FieldValue = "20";

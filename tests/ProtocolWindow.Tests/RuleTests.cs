@@ -145,10 +145,7 @@ namespace ProtocolWindow.Tests
 			{
 				PwMainWindowForm f = w.Form;
 				JobTests.Select(f, 1);
-				f.m_objPwFilterInfo.ProtocolName = "DemoLink";
-				f.m_objPwFilterInfo.FieldName = "Type";
-				f.m_objPwFilterInfo.FormatValue = PwFilterInfo.Format.Hex;
-				f.m_objPwFilterInfo.FieldValue = "7F";
+				JobTests.Define(f.m_objPwFilterInfo, "DemoLink", "Type", "7F");
 				f.m_objPwFilterInfo.m_bEnableFilter = true;
 				Assert.Equal(0L, f.ApplyFilter());
 				Assert.Equal(0ul, f.m_nPacketCnt);
