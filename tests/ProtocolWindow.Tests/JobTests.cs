@@ -82,25 +82,31 @@ namespace ProtocolWindow.Tests
 		[Fact]
 		public void J2b_InRepetitiveRunsEachIterationIsFramedWhileTheRunIsBlocked()
 		{
-			using (PwWindow w = PwWindow.Open(null))
+			// A window over the data filter "Port 1"; the next acquisitions hold AB on port 1 and
+			// CD on port 2.
+			using (PwWindow w = PwWindow.Open(null, 1))
 			{
-				WriteOnePacket(w);
+				File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 AB E 1", "10000 CD E 2", "20000 00 0 0"), w.System.AcquisitionFilePath, true);
 				TlaHost.RunControl objRunControl = (TlaHost.RunControl)w.System.RunControl;
+				int nIterations = 0;
 				bool bStopped = false;
+				objRunControl.RepetitiveIterationStopped += delegate { nIterations++; };
 				objRunControl.RepetitiveRunStopped += delegate { bStopped = true; };
-				// Each iteration's stop blocks the run; the acquisition is framed when the system
-				// is idle, which unblocks it, and the next iteration starts.
-				objRunControl.RunRepetitive(2);
+				// The System window's Repetitive command. Each iteration's stop blocks the run; the
+				// acquisition is framed when the system is idle, which unblocks it, and the next
+				// iteration starts.
+				objRunControl.RunRepetitive(3);
 				Assert.True(objRunControl.IsBlocked);
-				// The host tells the blocking plug-ins when the system is idle (when the messages in hand are done).
 				Assert.True(PwWindow.Pump(delegate
 				{
-					PwWindow.Call(w.Support, "ApplicationIdle", null, EventArgs.Empty);
+					// As the host's message loop does once the messages in hand are done
+					Application.RaiseIdle(EventArgs.Empty);
 					return bStopped && !objRunControl.IsBlocked;
 				}));
+				Assert.Equal(3, nIterations);
 				Assert.Equal("Count", objRunControl.GetRepetitiveStopReason());
 				Assert.True(w.Form.m_objPwPacketManager.IsRepetitive);
-				Assert.True(PwWindow.Pump(() => w.Form.m_objPwPacketManager.PacketList != null && w.Form.m_objPwPacketManager.PacketList.Count == 1));
+				Assert.True(PwWindow.Pump(() => w.Form.m_nPacketCnt == 1));
 				Assert.Equal("AB", PacketBytes(w.Form, 0));
 			}
 		}
