@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using GridViewControl;
 using Xunit;
@@ -33,6 +34,20 @@ namespace GridViewControl.Tests
 
 			Assert.True(aAsked.Contains("2:1"));
 			Assert.False(aAsked.Contains("3:0"));
+		}
+
+		[Fact]
+		public void AClickBelowTheLastRowKeepsTheSelection()
+		{
+			Grid objGrid = new Grid();
+			objGrid.Size = new Size(300, 200);
+			objGrid.Initialize();
+			objGrid.InsertColumn(0, "Packet", 80);
+			objGrid.SetRowCount(3);
+			objGrid.SetSelectedIndex = 1;
+			Control cRows = (Control)typeof(Grid).GetField("m_cGridControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objGrid);
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cRows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 190, 0) });
+			Assert.Equal(1ul, objGrid.GetSelectedIndex());
 		}
 	}
 }
