@@ -888,9 +888,9 @@ namespace GridViewControl
             // The clicked row is the scroll position plus the whole rows below the header,
             // truncated. With Y 60, header 25 and RowHeight 13, (60-25)/13 = 2.69 gives VScrollPos
             // + 2. A click below the last row leaves the selection where it was.
-            ulong nRow = (ulong)( m_objParent.VScrollPos + (( (double) e.Y - ColumnHeaderHeight ) / RowHeight ));
-            if( Selection != GridSelectionModes.NoSelection && nRow < RowCount )
-                SelectedIndex = nRow;
+            ulong unRow = (ulong)( m_objParent.VScrollPos + (( (double) e.Y - ColumnHeaderHeight ) / RowHeight ));
+            if( Selection != GridSelectionModes.NoSelection && unRow < RowCount )
+                SelectedIndex = unRow;
 
             // The event fires whenever the stored index is inside the row range, whether or not
             // the click changed it, and also in NoSelection mode.
