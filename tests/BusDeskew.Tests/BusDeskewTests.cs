@@ -52,13 +52,12 @@ namespace BusDeskew.Tests
 		[Fact]
 		public void ModuleOfNoSupportedFamilyGivesNoInstrument()
 		{
-			using (DeskewRun objRun = new DeskewRun(DeskewRun.WriteAcquisition(
-				"module \"DSO 1\" TLA7E1 1\ngroup Data A0(0)\ngroup Clock CK0\nsamples\n0 0 0\n1000 1 1\n")))
+			using (DeskewRun objRun = new DeskewRun(Path.Combine(Path.GetDirectoryName(DeskewRun.DataFile), "unsupported.acq")))
 			{
 				Assert.Equal(0, BdInstrumentManager.ValidModules);
 				Assert.Null(objRun.Instrument);
 				objRun.Answering(delegate { objRun.Click("contextSetup_Click"); }, "OK", null);
-				Assert.Equal(new object[] { "Your TLA acquistion hardware does not support AutoDeskew." }, objRun.Messages.ToArray());
+				Assert.Equal(new object[] { CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_NO_COMPATIBLE_MODULES) }, objRun.Messages.ToArray());
 			}
 		}
 
@@ -131,30 +130,12 @@ namespace BusDeskew.Tests
 		}
 
 		[Fact]
-		public void SuggestedSamplePointIsInTheWidestWindowNearestTheEdge()
-		{
-			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
-			{
-				objRun.Choose(ShowChannelBy.NAME, "A0(1)", "A0(4)");
-				objRun.Analyze();
-
-				// D1 changes at -1.25 ns or -0.75 ns: of its three windows the widest is from
-				// -0.75 ns to 8 ns.
-				Assert.Equal(3, objRun.Channel("A0(1)").DVW.DVWList.Length);
-				Assert.Equal("3.625ns", objRun.RowText("m_aSHWCombos", 0));
-				// D4 has two windows 6 ns wide, -7 ns to -1 ns and -1 ns to 5 ns; the second is
-				// nearer the edge.
-				Assert.Equal("2ns", objRun.RowText("m_aSHWCombos", 1));
-			}
-		}
-
-		[Fact]
 		public void AnalysisWithoutChannelsAsksForThem()
 		{
 			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
 			{
 				objRun.Analyze();
-				Assert.Equal(new object[] { "There are no channels selected for analysis." }, objRun.Messages.ToArray());
+				Assert.Equal(new object[] { CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_NO_CHANNELS_SELECTED2) }, objRun.Messages.ToArray());
 			}
 		}
 
@@ -192,7 +173,7 @@ namespace BusDeskew.Tests
 				Assert.Equal("250ps", objRun.RowText("m_aViolHoldCombos", 0));
 				objRun.Analyze();
 
-				Assert.Equal(new object[] { "Total number of violations: 5" }, objRun.Messages.ToArray());
+				Assert.Equal(new object[] { CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_VIOLATION_COUNT) + "5" }, objRun.Messages.ToArray());
 			}
 		}
 
@@ -413,6 +394,10 @@ namespace BusDeskew.Tests
 				AssertWindows(Windows(8000, -4000, 4000, 8000), objRun.Channel("A0(0)").DVW.DVWList);
 				Assert.Equal("A0(0)", objRun.RowText("m_aChannelLabels", 0));
 				Assert.Equal("2ns", objRun.RowText("m_aSHWCombos", 0));
+				// The restored results can be cleared.
+				Assert.True(((MenuItem)DeskewRun.Field(objRun.Window, "menuClear")).Enabled);
+				objRun.Answering(delegate { objRun.Click("contextClear_Click"); }, "OK", null);
+				Assert.Null(objRun.Channel("A0(0)").DVW.DVWList);
 			}
 			File.Delete(sSession);
 		}

@@ -82,25 +82,31 @@ namespace ProtocolWindow.Tests
 		[Fact]
 		public void J2b_InRepetitiveRunsEachIterationIsFramedWhileTheRunIsBlocked()
 		{
-			using (PwWindow w = PwWindow.Open(null))
+			// A window over the data filter "Port 1"; the next acquisitions hold AB on port 1 and
+			// CD on port 2.
+			using (PwWindow w = PwWindow.Open(null, 1))
 			{
-				WriteOnePacket(w);
+				File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 AB E 1", "10000 CD E 2", "20000 00 0 0"), w.System.AcquisitionFilePath, true);
 				TlaHost.RunControl objRunControl = (TlaHost.RunControl)w.System.RunControl;
+				int nIterations = 0;
 				bool bStopped = false;
+				objRunControl.RepetitiveIterationStopped += delegate { nIterations++; };
 				objRunControl.RepetitiveRunStopped += delegate { bStopped = true; };
-				// Each iteration's stop blocks the run; the acquisition is framed when the system
-				// is idle, which unblocks it, and the next iteration starts.
-				objRunControl.RunRepetitive(2);
+				// The System window's Repetitive command. Each iteration's stop blocks the run; the
+				// acquisition is framed when the system is idle, which unblocks it, and the next
+				// iteration starts.
+				objRunControl.RunRepetitive(3);
 				Assert.True(objRunControl.IsBlocked);
-				// The host tells the blocking plug-ins when the system is idle (when the messages in hand are done).
 				Assert.True(PwWindow.Pump(delegate
 				{
-					PwWindow.Call(w.Support, "ApplicationIdle", null, EventArgs.Empty);
+					// As the host's message loop does once the messages in hand are done
+					Application.RaiseIdle(EventArgs.Empty);
 					return bStopped && !objRunControl.IsBlocked;
 				}));
+				Assert.Equal(3, nIterations);
 				Assert.Equal("Count", objRunControl.GetRepetitiveStopReason());
 				Assert.True(w.Form.m_objPwPacketManager.IsRepetitive);
-				Assert.True(PwWindow.Pump(() => w.Form.m_objPwPacketManager.PacketList != null && w.Form.m_objPwPacketManager.PacketList.Count == 1));
+				Assert.True(PwWindow.Pump(() => w.Form.m_nPacketCnt == 1));
 				Assert.Equal("AB", PacketBytes(w.Form, 0));
 			}
 		}
@@ -270,16 +276,24 @@ namespace ProtocolWindow.Tests
 			}
 		}
 
+		/// <summary>
+		/// A filter or search on a field of the demo stack, its value in hex.
+		/// </summary>
+		internal static void Define(PwFilterInfo p_objInfo, string p_sProtocol, string p_sField, string p_sValue)
+		{
+			p_objInfo.ProtocolName = p_sProtocol;
+			p_objInfo.FieldName = p_sField;
+			p_objInfo.FormatValue = PwFilterInfo.Format.Hex;
+			p_objInfo.FieldValue = p_sValue;
+		}
+
 		[Fact]
 		public void J9_PacketsAreFilteredAndSearchedByAField()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
 				PwMainWindowForm f = w.Form;
-				f.m_objPwFilterInfo.ProtocolName = "DemoLink";
-				f.m_objPwFilterInfo.FieldName = "Type";
-				f.m_objPwFilterInfo.FormatValue = PwFilterInfo.Format.Hex;
-				f.m_objPwFilterInfo.FieldValue = "02";
+				Define(f.m_objPwFilterInfo, "DemoLink", "Type", "02");
 				f.m_objPwFilterInfo.m_bEnableFilter = true;
 				Assert.Equal(0L, f.ApplyFilter());
 				Assert.Equal(2ul, f.m_nPacketCnt);
@@ -287,10 +301,7 @@ namespace ProtocolWindow.Tests
 
 				// The search goes forward to the next packet that passes it and back as far as the
 				// first one.
-				f.m_objPwSearchInfo.ProtocolName = "DemoCmd";
-				f.m_objPwSearchInfo.FieldName = "Register";
-				f.m_objPwSearchInfo.FormatValue = PwFilterInfo.Format.Hex;
-				f.m_objPwSearchInfo.FieldValue = "30";
+				Define(f.m_objPwSearchInfo, "DemoCmd", "Register", "30");
 				Assert.Equal(0L, f.SearchPacket(true));
 				Assert.Equal(1ul, f.gridPacView.GetSelectedIndex());
 				f.m_objPwSearchInfo.FieldValue = "20";
@@ -315,6 +326,13 @@ namespace ProtocolWindow.Tests
 				Assert.Equal("12 34 01 01 10", PacketBytes(f, 0));
 				Assert.Equal("12 56 03 00", PacketBytes(f, 1));
 				Assert.Equal("34 12 02 02 30 01", PacketBytes(f, 2));
+
+				// The filter holds for the next acquisitions: of AB on port 1 and CD on port 2, AB.
+				File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 AB E 1", "10000 CD E 2", "20000 00 0 0"), w.System.AcquisitionFilePath, true);
+				((TlaHost.RunControl)w.System.RunControl).Run();
+				Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 1 || f.m_nPacketCnt == 2));
+				Assert.Equal(1ul, f.m_nPacketCnt);
+				Assert.Equal("AB", PacketBytes(f, 0));
 			}
 		}
 
@@ -370,6 +388,16 @@ namespace ProtocolWindow.Tests
 				c.ValidateProtocolWindowTitle();
 				Assert.Equal("Bus A", w.PlugIn.UserName);
 				Assert.Equal("Bus A", w.Form.Text);
+
+				// An empty name typed and entered is refused: the window keeps "Bus A".
+				c.GetProtocolTitleTextBox().Text = "";
+				PwWindow.Call(c, "m_cProtocolTextBox_KeyDown", null, new KeyEventArgs(Keys.Enter));
+				using (new PwWindow.Driver(PwWindow.AnswerMessageBox))
+				{
+					PwWindow.Call(c, "m_cProtocolTextBox_KeyUp", null, new KeyEventArgs(Keys.Enter));
+				}
+				Assert.Equal("Bus A", w.Form.Text);
+				Assert.Equal("Bus A", c.GetProtocolTitleTextBox().Text);
 
 				PwWindow.Call(c, "m_cDeleteMenu_Click", null, EventArgs.Empty);
 				Assert.True(w.PlugIn.IsGarbage);
@@ -430,8 +458,13 @@ namespace ProtocolWindow.Tests
 				PwMainWindowForm f = w.Form;
 				PwWindow.Call(f, "PwLargeFontMenu_Click", null, EventArgs.Empty);
 				Assert.Equal(9f, PwWindow.Field(f, "m_nLargeSize"));
+				// The cursor boxes move up with the cursor toolbar.
+				ToolBar cToolBar = (ToolBar)PwWindow.Field(f, "m_cPwToolBar");
+				Control cC1 = (Control)PwWindow.Field(f, "PwDomainUpDown1");
+				int nTop = cC1.Top;
 				PwWindow.Call(f, "PwProToolbarMenu_Click", null, EventArgs.Empty);
-				Assert.False(((ToolBar)PwWindow.Field(f, "m_cPwToolBar")).Visible);
+				Assert.False(cToolBar.Visible);
+				Assert.Equal(nTop - cToolBar.Height, cC1.Top);
 				ToolBarButton b = (ToolBarButton)PwWindow.Field(f, "m_cMinPacketViewToolBarBtn");
 				b.Pushed = true;
 				PwWindow.Call(f, "m_cPwToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs(b));
