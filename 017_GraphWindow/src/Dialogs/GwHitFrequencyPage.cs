@@ -146,7 +146,7 @@ namespace GraphWindow.Dialogs
                                                         "Monochrome Gray",
                                                         "Monochrome Green",
                                                         "User Defined" });
-            m_cHfColorSchemeCmbBx.ItemHeight=15;
+            m_cHfColorSchemeCmbBx.ItemHeight=m_cHfColorSchemeCmbBx.Font.Height + 2;
             m_cHfColorSchemeCmbBx.Location = new Point(178,48);
             m_cHfColorSchemeCmbBx.Name = "m_cHfColorSchemeCmbBx";
             m_cHfColorSchemeCmbBx.Size = new Size(161,21);

@@ -116,7 +116,7 @@ namespace GraphWindow.Dialogs
 			this.m_cMkColorCmbBx.ColorChange += new ColorPickCtrl.ColorButtonEventHandler(m_cMkColorCmbBx_ColorChange);
 			
 			this.m_cMkCmbBx = new ComboBox();	
-			this.m_cMkCmbBx.ItemHeight = 15;
+			this.m_cMkCmbBx.ItemHeight = this.m_cMkCmbBx.Font.Height + 2;
 			this.m_cMkCmbBx.Location = new Point(144, 56);
 			this.m_cMkCmbBx.Name = "m_cMkCmbBx";
 			this.m_cMkCmbBx.Size = new Size(224, 21);

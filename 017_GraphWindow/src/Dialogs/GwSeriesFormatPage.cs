@@ -130,7 +130,7 @@ namespace GraphWindow.Dialogs
             // m_cSfDataptsThicknessCmbBx
             //
             this.m_cSfDataptsThicknessCmbBx = new System.Windows.Forms.ComboBox();
-            this.m_cSfDataptsThicknessCmbBx.ItemHeight = 15;
+            this.m_cSfDataptsThicknessCmbBx.ItemHeight = this.m_cSfDataptsThicknessCmbBx.Font.Height + 2;
             this.m_cSfDataptsThicknessCmbBx.Location = new System.Drawing.Point(376, 312);
             this.m_cSfDataptsThicknessCmbBx.Name = "m_cSfDataptsThicknessCmbBx";
             this.m_cSfDataptsThicknessCmbBx.Size = new System.Drawing.Size(88, 21);
@@ -204,7 +204,7 @@ namespace GraphWindow.Dialogs
             // m_cSfLineThicknessCmbBx
             //
             this.m_cSfLineThicknessCmbBx = new System.Windows.Forms.ComboBox();
-            this.m_cSfLineThicknessCmbBx.ItemHeight = 15;
+            this.m_cSfLineThicknessCmbBx.ItemHeight = this.m_cSfLineThicknessCmbBx.Font.Height + 2;
             this.m_cSfLineThicknessCmbBx.Location = new System.Drawing.Point(376, 144);
             this.m_cSfLineThicknessCmbBx.Name = "m_cSfLineThicknessCmbBx";
             this.m_cSfLineThicknessCmbBx.Size = new System.Drawing.Size(88, 21);
@@ -311,7 +311,7 @@ namespace GraphWindow.Dialogs
             // m_cSfSeriesTypeCmbBx
             //
             this.m_cSfSeriesTypeCmbBx = new System.Windows.Forms.ComboBox();
-            this.m_cSfSeriesTypeCmbBx.ItemHeight = 15;
+            this.m_cSfSeriesTypeCmbBx.ItemHeight = this.m_cSfSeriesTypeCmbBx.Font.Height + 2;
             this.m_cSfSeriesTypeCmbBx.Location = new System.Drawing.Point(80, 40);
             this.m_cSfSeriesTypeCmbBx.Name = "m_cSfSeriesTypeCmbBx";
             this.m_cSfSeriesTypeCmbBx.Size = new System.Drawing.Size(200, 21);
