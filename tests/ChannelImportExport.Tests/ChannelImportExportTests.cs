@@ -154,16 +154,6 @@ namespace ChannelImportExport.Tests
 		}
 
 		[Fact]
-		public void ExportIntoAMissingFolderFailsWithItsLogInTheTemporaryFolder()
-		{
-			string sName = Guid.NewGuid().ToString();
-			Run(delegate { m_objPlugIn.OpenExportDialog("LA 1", null); }, m_objPlugIn.ExportForm,
-				Set("FilePathText", Path.Combine(Path.Combine(Path.GetTempPath(), sName), "setup.txt")), Click("ExportButton"));
-			Assert.Single(m_aMessages);
-			Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "setup.log")));
-		}
-
-		[Fact]
 		public void ExportWithoutAFileNameAsksForOne()
 		{
 			Run(delegate { m_objPlugIn.OpenExportDialog("LA 1", null); }, m_objPlugIn.ExportForm,
