@@ -158,9 +158,12 @@ namespace ProtocolWindow.Tests
 				PwMainWindowForm f = w.Form;
 				DomainUpDown cC2 = (DomainUpDown)PwWindow.Field(f, "PwDomainUpDown2");
 				DomainUpDown cDelta = (DomainUpDown)PwWindow.Field(f, "PwDomainUpDown3");
-				// C2 typed onto packet 4: the delta is the time from packet 0 to packet 4.
+				// C2 typed onto packet 4 and left with Tab: the delta is the time from packet 0 to
+				// packet 4.
+				cC2.Focus();
 				cC2.Text = "4";
-				PwWindow.Call(f, "ValidateEnteredTextForCursor2");
+				PwWindow.Call(cC2, "OnKeyDown", new KeyEventArgs(Keys.Tab));
+				Assert.True(PwWindow.Pump(() => !cC2.ContainsFocus));
 				int nC2 = f.m_objPwMarkManager.Cursor2;
 				Assert.Equal(4ul, f.GetPacketIndexByCursor(ref nC2));
 				Assert.StartsWith("320.000", cDelta.Text);
@@ -309,9 +312,17 @@ namespace ProtocolWindow.Tests
 				Assert.Equal(0ul, f.gridPacView.GetSelectedIndex());
 				Assert.Equal(-1L, f.SearchPacket(false));
 
+				// The filter holds for the next acquisition: of 11 22 02, 11 22 03 and 33 44 02, the
+				// packets 0 and 2.
+				File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 11 C 1", "10000 22 4 1", "20000 02 6 1", "30000 11 C 1", "40000 22 4 1",
+					"50000 03 6 1", "60000 33 C 1", "70000 44 4 1", "80000 02 6 1", "90000 00 0 0"), w.System.AcquisitionFilePath, true);
+				((TlaHost.RunControl)w.System.RunControl).Run();
+				Assert.True(PwWindow.Pump(() => f.m_objPwPacketManager.GetPacketNo(1) == 2ul));
+				Assert.Equal(2ul, f.m_nPacketCnt);
+
 				f.m_objPwFilterInfo.m_bEnableFilter = false;
 				f.ApplyFilter();
-				Assert.Equal(5ul, f.m_nPacketCnt);
+				Assert.Equal(3ul, f.m_nPacketCnt);
 			}
 		}
 

@@ -600,7 +600,7 @@ namespace ProtocolWindow.Dialogs
 			// m_cPwPacNoToCmbBox
 			// 
 			this.m_cPwPacNoToCmbBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.m_cPwPacNoToCmbBox.ItemHeight = 13;
+			this.m_cPwPacNoToCmbBox.ItemHeight = this.m_cPwPacNoToCmbBox.Font.Height + 2;
 			this.m_cPwPacNoToCmbBox.Location = new System.Drawing.Point(82, 83);
 			this.m_cPwPacNoToCmbBox.Name = "m_cPwPacNoToCmbBox";
 			this.m_cPwPacNoToCmbBox.Size = new System.Drawing.Size(90, 21);
@@ -656,7 +656,7 @@ namespace ProtocolWindow.Dialogs
 			// m_cPwPacNoFromCmbBox
 			// 
 			this.m_cPwPacNoFromCmbBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.m_cPwPacNoFromCmbBox.ItemHeight = 13;
+			this.m_cPwPacNoFromCmbBox.ItemHeight = this.m_cPwPacNoFromCmbBox.Font.Height + 2;
 			this.m_cPwPacNoFromCmbBox.Location = new System.Drawing.Point(82, 58);
 			this.m_cPwPacNoFromCmbBox.Name = "m_cPwPacNoFromCmbBox";
 			this.m_cPwPacNoFromCmbBox.Size = new System.Drawing.Size(90, 21);

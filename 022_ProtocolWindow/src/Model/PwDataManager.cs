@@ -78,6 +78,11 @@ namespace ProtocolWindow.Model
 				// the shorter of the packet and sample lists.
 				m_objPwMainWindowForm.gridPacView.SetRowCount((uint) CheckForListCount());
 				m_objPwMainWindowForm.SetMarks(CheckForListCount());
+				// A window whose filter is on filters each new acquisition as its filter setup does.
+				if(m_objPwMainWindowForm.m_objPwFilterInfo != null && m_objPwMainWindowForm.m_objPwFilterInfo.m_bEnableFilter)
+				{
+					m_objPwMainWindowForm.ApplyFilter();
+				}
 			}
 			else
 			{

@@ -107,7 +107,8 @@ namespace ProtocolWindow.Model
 
 		/// <summary>
 		/// Enter and Tab are taken in KeyDown; their key presses are dropped, as Mono's
-		/// DomainUpDown would type them into the box in place of the value.
+		/// DomainUpDown would type them into the box in place of the value. The window takes no
+		/// dialog keys, so Tab moves the focus on from here; Leave then takes the value.
 		/// </summary>
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
@@ -115,6 +116,10 @@ namespace ProtocolWindow.Model
 			if((e.KeyCode == Keys.Enter)||(e.KeyCode == Keys.Tab))
 			{
 				e.SuppressKeyPress = true;
+			}
+			if((e.KeyCode == Keys.Tab)&&(this.FindForm() != null))
+			{
+				this.FindForm().SelectNextControl(this, !e.Shift, true, true, true);
 			}
 		}
 
