@@ -319,6 +319,8 @@ namespace ProtocolWindow.Tests
 				((TlaHost.RunControl)w.System.RunControl).Run();
 				Assert.True(PwWindow.Pump(() => f.m_objPwPacketManager.GetPacketNo(1) == 2ul));
 				Assert.Equal(2ul, f.m_nPacketCnt);
+				Select(f, 1);
+				Assert.Equal("Decode View - Packet 2", ((Label)PwWindow.Field(f, "m_cDecodeViewTitleLabel")).Text);
 
 				f.m_objPwFilterInfo.m_bEnableFilter = false;
 				f.ApplyFilter();
@@ -350,10 +352,11 @@ namespace ProtocolWindow.Tests
 		[Fact]
 		public void J11_TheWindowIsSavedAndRestoredWithItsPackets()
 		{
-			using (PwWindow w = PwWindow.Open(null))
+			// The window over "LA 1: Port 1": packets at 20, 240 and 340 ns.
+			using (PwWindow w = PwWindow.Open(null, 1))
 			{
 				DomainUpDown cC2 = (DomainUpDown)PwWindow.Field(w.Form, "PwDomainUpDown2");
-				cC2.Text = "3";
+				cC2.Text = "2";
 				PwWindow.Call(w.Form, "ValidateEnteredTextForCursor2");
 				string sSession = w.Folder + "session.tla";
 				TlaHost.Session.Save(sSession, w.System.PlugIns);
@@ -376,11 +379,14 @@ namespace ProtocolWindow.Tests
 				{
 					PwMainWindowForm f = objRestored.m_objPwMainWindowForm;
 					Assert.Equal(w.Form.Text, f.Text);
-					Assert.Equal(5ul, f.m_nPacketCnt);
-					Assert.Equal("56 78 02 03 20 AA 55", PacketBytes(f, 1));
+					Assert.Equal(3ul, f.m_nPacketCnt);
+					Assert.Equal("12 56 03 00", PacketBytes(f, 1));
+					Assert.Equal(new object[] { 20000m, 240000m, 340000m }, ((PwDataManager)PwWindow.Field(f, "m_objPwDataManager")).Data.m_aAbsList.ToArray());
 					Assert.Equal("Demo", f.m_strStackName);
 					int nC2 = f.m_objPwMarkManager.Cursor2;
-					Assert.Equal(3ul, f.GetPacketIndexByCursor(ref nC2));
+					Assert.Equal(2ul, f.GetPacketIndexByCursor(ref nC2));
+					// C2 is active, as in a new window.
+					Assert.Equal(nC2, (int)PwWindow.Call(f, "GetActiveCursor"));
 				}
 				finally
 				{

@@ -16,8 +16,8 @@ namespace ProtocolWindow.Tests
 {
 	/// <summary>
 	/// The rules the jobs rest on: how the generic framer cuts packets, which buses fit a
-	/// module, a stack that cannot be loaded, framing from a later sample, a filter that passes
-	/// no packet.
+	/// module, a stack that cannot be loaded, framing from a later sample, a window over a data
+	/// filter, a filter that passes no packet.
 	/// </summary>
 	public class RuleTests
 	{
@@ -135,6 +135,39 @@ namespace ProtocolWindow.Tests
 				w.Form.m_objPwPacketManager.BeginDataProcessing();
 				Assert.Equal(3ul, w.Form.m_nPacketCnt);
 				Assert.Equal(new object[] { 90000m, 240000m, 300000m }, objData.m_aAbsList.ToArray());
+			}
+		}
+
+		[Fact]
+		public void InADataFilterWindowPacketsAreTimedFoundAndFramedAtTheModulesSamples()
+		{
+			// "LA 1: Port 1" shows the samples 2-6, 18-21, 24-27 and 34-39: packets at 20, 240 and
+			// 340 ns; C1 is on packet 0, C2 on packet 1.
+			using (PwWindow w = PwWindow.Open(null, 1))
+			{
+				PwMainWindowForm f = w.Form;
+				PwData objData = ((PwDataManager)PwWindow.Field(f, "m_objPwDataManager")).Data;
+				// A delta typed before a cursor box had the focus goes back from C2: 240 - 200 ns
+				// lies in packet 0.
+				DomainUpDown cDelta = (DomainUpDown)PwWindow.Field(f, "PwDomainUpDown3");
+				cDelta.Text = "200ns";
+				PwWindow.Call(cDelta, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+				int nC1 = f.m_objPwMarkManager.Cursor1;
+				Assert.Equal(0ul, f.GetPacketIndexByCursor(ref nC1));
+				Assert.StartsWith("220.000", cDelta.Text);
+
+				JobTests.Define(f.m_objPwFilterInfo, "DemoLink", "Type", "03");
+				f.m_objPwFilterInfo.m_bEnableFilter = true;
+				f.ApplyFilter();
+				Assert.Equal(new object[] { 240000m }, objData.m_aAbsList.ToArray());
+				f.m_objPwFilterInfo.m_bEnableFilter = false;
+				f.ApplyFilter();
+
+				// Samples 9-28 hold the aborted packet and the one at sample 24.
+				objData.StartCount = 9;
+				objData.EndCount = 20;
+				f.m_objPwPacketManager.BeginDataProcessing();
+				Assert.Equal(new object[] { 240000m }, objData.m_aAbsList.ToArray());
 			}
 		}
 

@@ -847,13 +847,22 @@ namespace ProtocolWindow.Forms
 		}
 
 		/// <summary>
-		/// The pane titles name the packet count and the stack.
+		/// The pane titles name the packet count and the stack, and the packet number of the
+		/// selected row.
 		/// </summary>
 		private void UpdatePaneTitle()
 		{
 			string sStack = (m_strStackName == null || m_strStackName == "") ? "" : " - Stack: " + m_strStackName;
 			m_cPacketViewTitleLabel.Text = "Packet View - " + m_nPacketCnt + " packet" + (m_nPacketCnt == 1 ? "" : "s") + sStack;
-			m_cDecodeViewTitleLabel.Text = "Decode View" + ((m_nPacketCnt == 0) ? "" : " - Packet " + gridPacView.GetSelectedIndex());
+			byte[] abPacket = null;
+			ulong nLength = 0;
+			string sTimeStamp = null;
+			ulong nNumber = 0;
+			if (m_nPacketCnt != 0)
+			{
+				m_objPwPacketManager.GetFilteredPacketWithPacketNumber(gridPacView.GetSelectedIndex(), out abPacket, ref nLength, ref sTimeStamp, ref nNumber);
+			}
+			m_cDecodeViewTitleLabel.Text = "Decode View" + ((m_nPacketCnt == 0) ? "" : " - Packet " + nNumber);
 			m_cHexViewTitleLabel.Text = "Hex View" + ((m_abPacket == null || m_nPacketCnt == 0) ? "" : " - " + m_abPacket.Length + " bytes");
 		}
 
@@ -1105,6 +1114,8 @@ namespace ProtocolWindow.Forms
 			{
 				m_objPwMarkManager.Cursor2 = m_cPwLeftMarkBarCtrl.AddMark("C2", MarkTypes.Cursor, nCursor2, Color.Red, true);
 				m_objPwMarkManager.CreateMark("C2", Color.Red, PwMark.MarkType.Cursor, true, m_objPwMarkManager.Cursor2);
+				// The form starts with cursor 2 active (CURSOR2ID): this mark.
+				SetActiveCursor(m_objPwMarkManager.Cursor2);
 			}
 			m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor1, ref nCursor1);
 			m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor2, ref nCursor2);
@@ -1115,7 +1126,7 @@ namespace ProtocolWindow.Forms
 
 		/// <summary>
 		/// After a restore the mark bars get the saved marks (the cursors by their names C1 and
-		/// C2, at their saved packets), and the delta lock its saved state.
+		/// C2, at their saved packets, C2 active as the form starts), and the delta lock its saved state.
 		/// </summary>
 		public void UpdateMarksOnLoadSystem()
 		{
@@ -1140,6 +1151,7 @@ namespace ProtocolWindow.Forms
 				else if (objMark.MarkName == "C2")
 					m_objPwMarkManager.Cursor2 = nId;
 			}
+			SetActiveCursor(m_objPwMarkManager.Cursor2);
 			m_cLockDeltaTimeCheckBox.Checked = m_bLockDelta;
 			UpdatePermanentMarks();
 			if (m_nPacketCnt != 0)
@@ -1289,11 +1301,12 @@ namespace ProtocolWindow.Forms
 
 		/// <summary>
 		/// The packet that holds a sample: the last packet starting at or before it (the first
-		/// packet for a sample before all of them).
+		/// packet for a sample before all of them). The packets' samples are the module's own,
+		/// also under a data filter.
 		/// </summary>
 		public long FindPacketMatch(long p_nSampleIndex)
 		{
-			ArrayList aSamples = m_objPwData.SampleList;
+			ArrayList aSamples = m_objPwData.m_aSampleList;
 			long nPacket = 0;
 			if (aSamples == null)
 			{

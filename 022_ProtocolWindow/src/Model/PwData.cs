@@ -51,7 +51,7 @@ namespace ProtocolWindow.Model
 		
 		public bool m_bGetTLADataFlag = false;
 		
-		private System.Collections.ArrayList m_aSampleList = null;
+		public System.Collections.ArrayList m_aSampleList = null;
 		
 		private System.Collections.ArrayList m_aTimeStampList = null;
 		
@@ -782,8 +782,8 @@ namespace ProtocolWindow.Model
 			{
 			    if (m_nCount != 0)
 				{
-					long l_nFirstSample = 0;
-					long l_nLastSample = m_nCount;
+					long l_nFirstSample = m_nStartSampleIndex;
+					long l_nLastSample = m_nStartSampleIndex + m_nCount;
 					string[] DataFormat = null;
 					if (l_nLastSample != 0)
 					{
@@ -889,7 +889,7 @@ namespace ProtocolWindow.Model
 		}
 		
 		/// <summary>
-		/// Collects the indices the filter shows in the range from m_nFirstSample to m_nCount,
+		/// Collects the indices the filter shows in the range from m_nFirstSample to m_nLastSample,
 		/// moving one past each hit. It stops when ShownAtOrAfter returns a negative value or the
 		/// end is reached.
 		/// </summary>
@@ -900,13 +900,13 @@ namespace ProtocolWindow.Model
             try
             {
                 // If m_iFilter is null, the loop body does nothing and the loop never ends.
-                while (m_nFirstSample != m_nCount)
+                while (m_nFirstSample != m_nLastSample)
                 {
                     if (m_iFilter != null)
                     {   
-                        if (m_nFirstSample == m_nCount) return 0;
+                        if (m_nFirstSample == m_nLastSample) return 0;
                         
-                        sample = m_iFilter.ShownAtOrAfter(m_nFirstSample, m_nCount);
+                        sample = m_iFilter.ShownAtOrAfter(m_nFirstSample, m_nLastSample);
                         if( sample < 0 ) return 0;
                         
                         m_aFilteredSampleList.Add(sample);

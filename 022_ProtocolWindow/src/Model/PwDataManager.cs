@@ -512,7 +512,7 @@ namespace ProtocolWindow.Model
 				{
 					if (m_objPwData.FilterFlag)
 					{
-						CreateFilterSampleList();
+						CreateFilterSampleList(m_aSampleList);
 						nResult = m_objPwData.ProcessTimeStampInfo(ref m_aFilterSampleList);	
 					}
 					else if(!m_objPwData.FilterFlag)
@@ -536,7 +536,7 @@ namespace ProtocolWindow.Model
 		/// total count maps to 0. An index between the filtered-list length and the total count
 		/// adds nothing, so this list can be shorter than the sample list.
 		/// </summary>
-		private void CreateFilterSampleList()
+		public ArrayList CreateFilterSampleList(ArrayList p_aSampleList)
 		{
 			int nIndex = 0;
 			ArrayList aFilterList = m_objPwData.m_aFilteredSampleList;
@@ -544,10 +544,10 @@ namespace ProtocolWindow.Model
 			m_aFilterSampleList = new ArrayList();
 			try
 			{
-				for (int i = 0; i < m_aSampleList.Count; i++)
+				for (int i = 0; i < p_aSampleList.Count; i++)
 				{
 					// Get the sample value.
-					nIndex = (int)Convert.ToUInt64(m_aSampleList[i]);
+					nIndex = (int)Convert.ToUInt64(p_aSampleList[i]);
 					if(nIndex < aFilterList.Count)
 					{
 						m_aFilterSampleList.Add(Convert.ToUInt64(aFilterList[nIndex]));
@@ -559,6 +559,7 @@ namespace ProtocolWindow.Model
 				}	
 			}
 			catch{}
+			return m_aFilterSampleList;
 		}
 
 		public void AbortThreads()

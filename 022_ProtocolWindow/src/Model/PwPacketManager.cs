@@ -411,6 +411,11 @@ namespace ProtocolWindow.Model
             }
             // Timestamp processing receives only the samples of visible packets. Without a filter
             // this is the shared SampleList itself, not a copy.
+            // Under a data filter the framed positions count within the filter's samples.
+            if (m_objPwData.FilterFlag)
+            {
+                aSampleList = m_objPwDataManager.CreateFilterSampleList(aSampleList);
+            }
             m_objPwData.ProcessTimeStampInfo(ref aSampleList);
         }
 
@@ -755,7 +760,7 @@ namespace ProtocolWindow.Model
                         m_abTimeStamp[nIndex] = Convert.ToUInt64(m_objPwData.m_aAbsList[nIndex]);
                     }
 
-                    ArrayList p_SampleList = m_objPwData.SampleList;
+                    ArrayList p_SampleList = m_objPwData.m_aSampleList;
                     if (p_SampleList != null)
                     {
                         int nCount = p_SampleList.Count;
