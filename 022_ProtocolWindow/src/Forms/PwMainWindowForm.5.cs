@@ -854,15 +854,7 @@ namespace ProtocolWindow.Forms
 		{
 			string sStack = (m_strStackName == null || m_strStackName == "") ? "" : " - Stack: " + m_strStackName;
 			m_cPacketViewTitleLabel.Text = "Packet View - " + m_nPacketCnt + " packet" + (m_nPacketCnt == 1 ? "" : "s") + sStack;
-			byte[] abPacket = null;
-			ulong nLength = 0;
-			string sTimeStamp = null;
-			ulong nNumber = 0;
-			if (m_nPacketCnt != 0)
-			{
-				m_objPwPacketManager.GetFilteredPacketWithPacketNumber(gridPacView.GetSelectedIndex(), out abPacket, ref nLength, ref sTimeStamp, ref nNumber);
-			}
-			m_cDecodeViewTitleLabel.Text = "Decode View" + ((m_nPacketCnt == 0) ? "" : " - Packet " + nNumber);
+			m_cDecodeViewTitleLabel.Text = "Decode View" + ((m_nPacketCnt == 0) ? "" : " - Packet " + m_objPwPacketManager.GetPacketNo(gridPacView.GetSelectedIndex()));
 			m_cHexViewTitleLabel.Text = "Hex View" + ((m_abPacket == null || m_nPacketCnt == 0) ? "" : " - " + m_abPacket.Length + " bytes");
 		}
 
