@@ -387,6 +387,17 @@ namespace ProtocolWindow.Tests
 					Assert.Equal(2ul, f.GetPacketIndexByCursor(ref nC2));
 					// C2 is active, as in a new window.
 					Assert.Equal(nC2, (int)PwWindow.Call(f, "GetActiveCursor"));
+
+					// Under a name of its own (windows are told apart by their names), the restored
+					// window frames the next acquisition with its bus and data filter: of AB and EF on
+					// port 1 and CD on port 2, AB and EF, 20 ns apart.
+					objRestored.UserName = "Restored";
+					File.Copy(PwWindow.AcquisitionFile(w.Folder, "0 AB E 1", "10000 CD E 2", "20000 EF E 1", "30000 00 0 0", "40000 00 0 0",
+						"50000 00 0 0", "60000 00 0 0", "70000 00 0 0", "80000 00 0 0", "90000 00 0 0"), w.System.AcquisitionFilePath, true);
+					((TlaHost.RunControl)w.System.RunControl).Run();
+					Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 2));
+					Assert.Equal("EF", PacketBytes(f, 1));
+					Assert.Equal(new object[] { 0m, 20000m }, ((PwDataManager)PwWindow.Field(f, "m_objPwDataManager")).Data.m_aAbsList.ToArray());
 				}
 				finally
 				{

@@ -185,6 +185,7 @@ namespace ProtocolWindow.Forms
 		private bool m_bFramerAcrossGaps = false;
 		private decimal m_nLockTime = 0;
 		private string m_sSupportPackageName = null;
+		private string m_sBusName = null;
 
 		public string m_sInstrumentName = null;		// instrument name of reference instrument
 		public string m_sModuleType = null;			// module type of reference instrument
@@ -201,6 +202,10 @@ namespace ProtocolWindow.Forms
 		/// The instrument a restored window was saved with; null when it had none.
 		/// </summary>
 		private string m_sLoadedInstrumentName = null;
+		/// <summary>
+		/// The data filter a restored window was saved with; null when it had none.
+		/// </summary>
+		private string m_sLoadedFilterName = null;
 
 		private string m_sProtocolTitle = "";
 
@@ -546,6 +551,8 @@ namespace ProtocolWindow.Forms
 			//save the framing across gaps flag
 			bool bFramerAcrossGaps = m_objPwFramer.m_bFramerAcrossGaps;
 			info.AddValue("FramerAcrossGaps", bFramerAcrossGaps);
+			//save the bus the generic framer frames with
+			info.AddValue("BusName", m_objPwFramer.m_sBusName);
 		}
 
 		private void SaveAboutData(SerializationInfo info)
@@ -690,6 +697,7 @@ namespace ProtocolWindow.Forms
 				//get the frame across gaps flag
 				m_bFramerAcrossGaps = info.GetBoolean("FramerAcrossGaps");
 				m_sSupportPackageName = info.GetString("SuportPackageName");
+				m_sBusName = info.GetString("BusName");
 			}
 			// The form is created before Initialize runs so that the restored packets can be
 			// handed over; CreateForm therefore skips creating it again when m_bLoadFlag is set.
@@ -815,6 +823,13 @@ namespace ProtocolWindow.Forms
 			m_objPwFramer = m_objPwComponentManager.m_objPwDataManager.Framer;
 			m_objPwFramer.LoadFramerOptions(m_sFramerOptions, m_bFramerAcrossGaps, m_sSupportPackageName);
 			m_objPwFramer.LoadFlag = true;
+			// A window framed by a bus builds the generic framer for it, as the wizard does.
+			if (m_sBusName != null)
+			{
+				m_objPwFramer.BuildGenericFramerDllWithBusName(m_sBusName);
+				m_objPwFramer.SetBusName(m_sBusName);
+				m_objPwNewProtocolWindowWizard.UseGenericFramer = m_objPwFramer.FramerPresent;
+			}
 		}
 
 		#endregion
@@ -904,6 +919,14 @@ namespace ProtocolWindow.Forms
 			{
 				m_objPwComponentManager.m_objPwDataManager.CurrentInstrumentPos =
 					PwInstrumentManager.GetPwInstrumentManager().GetInstrumentPosition(m_sLoadedInstrumentName);
+				// It frames through the data filter it was made over, set as the wizard sets it.
+				if (m_sLoadedFilterName != null)
+				{
+					PwDataManager objPwDataManager = m_objPwComponentManager.m_objPwDataManager;
+					objPwDataManager.Data.FIlter = objPwDataManager.Data.GetCurInstrument().GetFilterObject(m_sLoadedFilterName);
+					objPwDataManager.Data.FilterFlag = true;
+					objPwDataManager.FilterName = m_sLoadedFilterName;
+				}
 			}
 			return;
 		}
@@ -1744,6 +1767,7 @@ namespace ProtocolWindow.Forms
 				string instrument = m_objPwInstrument.InstrumentName;
 				p_info.AddValue("FilePath", filePath);
 				p_info.AddValue("InstrumentName", instrument);
+				p_info.AddValue("FilterName", m_objPwComponentManager.m_objPwDataManager.FilterName);
 			}
 		}
 		#endregion
@@ -1759,6 +1783,7 @@ namespace ProtocolWindow.Forms
 			{
 				sFilePath = p_info.GetString("FilePath");
 				sInstrument = p_info.GetString("InstrumentName");
+				m_sLoadedFilterName = p_info.GetString("FilterName");
 			}
 			catch (SerializationException)
 			{

@@ -26,6 +26,10 @@ namespace ProtocolWindow.Model
 
         private string m_sFramerPath = null; 
         public string m_sSupportPackageName = null; 
+        /// <summary>
+        /// The bus last sent to the generic framer; a session keeps it.
+        /// </summary>
+        public string m_sBusName = null;
         private System.Reflection.Assembly m_objAsmbFramer = null;
         private System.Type m_currentType = null;
         /// <summary>
@@ -488,6 +492,7 @@ namespace ProtocolWindow.Model
         /// <returns>Flag value</returns>
         public long SetBusName(string p_strBusName)
         {
+            m_sBusName = p_strBusName;
             if (InstantiatedFramer != null)
             {
                 MethodInfo minfo = m_currentType.GetMethod("SetBusName");
