@@ -545,8 +545,11 @@ namespace BusDeskew.Dialogs
 						break;
 					}
 				}
-				// This raises comboClockingMode_SelectedIndexChanged, which writes
-				// CurrentClockingMode into the setup and enables Apply.
+				// Without an instrument the selection keeps the setup's current mode.
+				ClockMode = m_objBdSetup.Properties.CurrentClockingMode;
+
+				// This raises comboClockingMode_SelectedIndexChanged, which updates
+				// ClockMode and enables Apply.
 				comboClockingMode.SelectedIndex = nIndexSelected;
 
 				// Apply is cleared only after every control change above has fired its handler. A
@@ -685,8 +688,8 @@ namespace BusDeskew.Dialogs
 		}
 
 		/// <summary>
-		/// Only the five colours are copied into the setup here; ApplyProperties is not called. The
-		/// clock mode was already written into the setup when the selection changed.
+		/// Only the five colours and the clock mode are copied into the setup here; ApplyProperties
+		/// is not called.
 		/// </summary>
 		private void OKbtn_Click(object sender, System.EventArgs e)
 		{
@@ -697,6 +700,7 @@ namespace BusDeskew.Dialogs
 				m_objBdSetup.Properties.InvalidRegionColor = colorInvalidRegion.InnerRectColor;
 				m_objBdSetup.Properties.SHVWColor = colorSHVW.InnerRectColor;
 				m_objBdSetup.Properties.SSHWColor = colorSuggestedSHW.InnerRectColor;
+				m_objBdSetup.Properties.CurrentClockingMode = ClockMode;
 			}
 
 			this.DialogResult = DialogResult.OK;
@@ -710,7 +714,7 @@ namespace BusDeskew.Dialogs
 
 	
 		/// <summary>
-		/// Changing the selection updates the setup at once, before OK or Apply is pressed.
+		/// Changing the selection updates ClockMode; the setup is written on OK or Apply.
 		/// </summary>
 		private void comboClockingMode_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -731,9 +735,6 @@ namespace BusDeskew.Dialogs
 			    ClockMode = (ClockModeValue)m_objInstrument.PossibleClockModes[nIndex];
 			}
 
-			if (m_objBdSetup != null)
-				m_objBdSetup.Properties.CurrentClockingMode = ClockMode;
-
 			Applybtn.Enabled = true;
 		}
 
@@ -751,6 +752,7 @@ namespace BusDeskew.Dialogs
 				m_objBdSetup.Properties.InvalidRegionColor = colorInvalidRegion.InnerRectColor;
 				m_objBdSetup.Properties.SHVWColor = colorSHVW.InnerRectColor;
 				m_objBdSetup.Properties.SSHWColor = colorSuggestedSHW.InnerRectColor;
+				m_objBdSetup.Properties.CurrentClockingMode = ClockMode;
 			}
 
 			// The main window receives the whole dialog and reads its public properties, so the
