@@ -324,6 +324,7 @@ namespace BusDeskew.Dialogs
 			this.NameMultiColTreeCtrl.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("NameMultiColTreeCtrl.OcxState")));
 			this.NameMultiColTreeCtrl.Size = new System.Drawing.Size(408, 136);
 			this.NameMultiColTreeCtrl.TabIndex = 25;
+			this.NameMultiColTreeCtrl.Visible = false;
 			this.NameMultiColTreeCtrl.OnCheckBoxClick += new AxMultiColTreeCtrlLib._DMultiColTreeCtrlEvents_OnCheckBoxClickEventHandler(this.NameMultiColTreeCtrl_OnCheckBoxClick);
 			// 
 			// ProbeMultiColTreeCtrl
@@ -335,6 +336,7 @@ namespace BusDeskew.Dialogs
 			this.ProbeMultiColTreeCtrl.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("ProbeMultiColTreeCtrl.OcxState")));
 			this.ProbeMultiColTreeCtrl.Size = new System.Drawing.Size(408, 142);
 			this.ProbeMultiColTreeCtrl.TabIndex = 24;
+			this.ProbeMultiColTreeCtrl.Visible = false;
 			this.ProbeMultiColTreeCtrl.OnCheckBoxClick += new AxMultiColTreeCtrlLib._DMultiColTreeCtrlEvents_OnCheckBoxClickEventHandler(this.ProbeMultiColTreeCtrl_OnCheckBoxClick);
 			// 
 			// GroupMultiColTreeCtrl
