@@ -61,6 +61,10 @@ namespace BusDeskew.Dialogs
 				if (IsValidChannel(sCellText))
 				{
 					objBdChannel = GetBdChannel(sCellText);
+					if (objBdChannel == null)
+					{
+						continue;
+					}
 					if (objBdChannel.Analysis)
 					{
 						NameMultiColTreeCtrl.SetCellCheck(iRow, 1, 1);
@@ -586,10 +590,13 @@ namespace BusDeskew.Dialogs
 				for (int x2 = 0; x2 < iArrayCount; x2++)
 				{
 					sHWName = ((IChannelBit)objGroup.GetChannelArrayList()[x2]).HardwareName;
-					// This uses the returning overload, which gives back the last listed channel
-					// instead of null on a miss, so group members without a match change that
-					// channel's flags.
+					// This uses the returning overload, which gives back null on a miss, so group
+					// members without a match are skipped.
 					objBdChannel = GetBdChannel(sHWName);
+					if (objBdChannel == null)
+					{
+						continue;
+					}
 					// iRow counts down the child rows under the group row, but nothing in this
 					// loop reads it.
 					iRow++;
@@ -690,10 +697,8 @@ namespace BusDeskew.Dialogs
 					return objBdChannel;
 				}
 			}
-			// If no hardware name matches, this returns the last channel in the list rather than
-			// null, so callers get a non-null object for an unknown name whenever the list is
-			// non-empty. It returns null only when the list is null or empty.
-			return objBdChannel;
+			// If no hardware name matches, or the list is null or empty, this returns null.
+			return null;
 		}
 		#endregion
 
@@ -1014,7 +1019,7 @@ namespace BusDeskew.Dialogs
 
 		#region Get/Is/Set Methods
 		/// <summary>
-		/// Unlike the returning overload, this one yields null when no hardware name matches, so
+		/// Like the returning overload, this one yields null when no hardware name matches, so
 		/// the click handlers can stop on an unknown row.
 		/// </summary>
 		private void GetBdChannel(out BdChannel p_objBdChannel, string p_sProbeName)
