@@ -57,9 +57,9 @@ namespace BusDeskew.Forms
             m_bIsAnalysisError = false;
             m_nViolationsFound = 0;
             // A new System.Timers.Timer is built on every pass and OnTimer is attached to it. Its
-            // Elapsed event fires on a thread-pool thread, not on the UI thread that shows the
-            // progress dialog.
+            // Elapsed event is marshalled to the UI thread that shows the progress dialog.
             m_objTimer = new Timer();
+            m_objTimer.SynchronizingObject = this;
             m_objTimer.Interval = m_nTimerInterval;
             m_objTimer.Elapsed += new ElapsedEventHandler(OnTimer);
             try
@@ -223,9 +223,8 @@ namespace BusDeskew.Forms
                 for(int nCurrentChannel = 0; nCurrentChannel < nTotalChannels; ++nCurrentChannel)
                 {
                     Channel = m_aChannelsForAnalysis[nCurrentChannel];
-                    // If fetching results throws, no entry is added. From then on list positions
-                    // no longer match channel indexes, and GetDVW falls back to the empty window
-                    // only past the end of the list.
+                    // If fetching results throws, a null entry is added, so list positions keep
+                    // matching channel indexes and GetDVW returns the empty window for it.
                     GetDVWATestResults(Channel, nCurrentChannel);
                     AnalysisResult = this.GetSuggestedSHWindow(nCurrentChannel);
                     // A (0,0) suggested window means "no usable DVW". The channel keeps its
@@ -299,8 +298,9 @@ namespace BusDeskew.Forms
                     Channel = Channels[nCurrentChannel];
                     sHardwareName = Channel.HardwareName;
                     nBdChannelIndex = GetBdChannel(sHardwareName);
-                    // GetBdChannel is assumed to find every hardware name here; a -1 result is not
-                    // checked before indexing m_aChannels.
+                    // A channel whose hardware name is not found (-1) is skipped.
+                    if(nBdChannelIndex == -1)
+                        continue;
                     objChannel = (BdChannel)m_aChannels[nBdChannelIndex];
                     if(objChannel.Apply)
                     {
@@ -349,6 +349,7 @@ namespace BusDeskew.Forms
             }
             catch(BusServiceException e)
             {
+                m_aDVWList.Add(null);
                 this.HandleBusServiceException(e);
             }
         }
@@ -473,12 +474,10 @@ namespace BusDeskew.Forms
                     sHardwareName = Channel.HardwareName;
 
                     nChannelIndex = this.GetBdChannel(sHardwareName);
-                    // When the hardware name is not found, objChannel keeps the previous
-                    // iteration's channel, or stays null on the first one. The Apply check below
-                    // then uses that value.
+                    // When the hardware name is not found, the channel is not applied.
                     if(nChannelIndex != -1)
                         objChannel = (BdChannel)m_aChannels[nChannelIndex];
-                    if(objChannel.Apply)
+                    if(nChannelIndex != -1 && objChannel.Apply)
                     {
                         SHW = m_aSHVW[nCurrentChannel];
                         m_objBdS.SetSHV(Channel, SHW);
