@@ -877,14 +877,14 @@ namespace BusDeskew.Forms
                     ChangeViolSetup( p_nChanIndex, p_nCurPos ); 
                     m_bUpdateSHVCombo = true;
                     nCorrection = m_aViolSetupCombos[p_nChanIndex].SelectedIndex - nCurSetupSelection;
-                    m_aViolHoldCombos[p_nChanIndex].SelectedIndex = nCurHoldSelection - nCorrection;
+                    m_aViolHoldCombos[p_nChanIndex].SelectedIndex = Math.Max( 0, nCurHoldSelection - nCorrection );
                 }
                 else
                 {
                     ChangeViolHold( p_nChanIndex, p_nCurPos );
                     m_bUpdateSHVCombo = true;
                     nCorrection = nCurHoldSelection - m_aViolHoldCombos[p_nChanIndex].SelectedIndex;
-                    m_aViolSetupCombos[p_nChanIndex].SelectedIndex = nCurSetupSelection + nCorrection;
+                    m_aViolSetupCombos[p_nChanIndex].SelectedIndex = Math.Max( 0, nCurSetupSelection + nCorrection );
                 }
             }
             else
