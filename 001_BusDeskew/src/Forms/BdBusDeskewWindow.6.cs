@@ -326,6 +326,7 @@ namespace BusDeskew.Forms
 				if (string.CompareOrdinal(sHardName, m_aChannelsForAnalysis[i].HardwareName) == 0)
 				{
 					nIndex					= GetBdChannel(sHardName);
+					if (nIndex == -1) break;
 					objBdChannel			= (BusDeskew.Model.BdChannel) m_aChannels[nIndex];
 
 					if (objBdChannel.DisplayAttr == Enums.ShowChannelBy.NAME)
@@ -860,6 +861,8 @@ namespace BusDeskew.Forms
 		}
 
 	
+		private bool m_bInUnRegisterHandler = false;
+
 		public void UnRegisterAutoDeskewServiceEvents()
 		{
 			try
@@ -877,7 +880,16 @@ namespace BusDeskew.Forms
 			}
 			catch (Zalrotor.LogicAnalyzer.TpiNet.BusServiceException e)
 			{
-				HandleBusServiceException(e);
+				if (m_bInUnRegisterHandler) return;
+				m_bInUnRegisterHandler = true;
+				try
+				{
+					HandleBusServiceException(e);
+				}
+				finally
+				{
+					m_bInUnRegisterHandler = false;
+				}
 			}
 		}
 
