@@ -656,6 +656,8 @@ namespace BusDeskew.Forms
 			{
 				sProbeName = m_aChannelsForAnalysis[i].HardwareName ;
 				nBdChannel = GetBdChannel(sProbeName);
+				if( nBdChannel == -1 )
+					continue ;
 				objChannel = (BusDeskew.Model.BdChannel)m_aChannels[nBdChannel] ;
 
 				sGroupName = ExtractGroupName( objChannel.ChannelBit.GroupName ) ;
@@ -722,6 +724,8 @@ namespace BusDeskew.Forms
 			{
 				sProbeName = grp.BitOfGroup(i).HardwareName;
 				nBdChannel = GetBdChannel( sProbeName);
+				if( nBdChannel == -1 )
+					continue ;
 				objChannel = (BusDeskew.Model.BdChannel)m_aChannels[nBdChannel] ;
 
 				sRemainString = RemoveGroupName(objChannel.ChannelBit.GroupName);
@@ -790,6 +794,8 @@ namespace BusDeskew.Forms
 				{
 					sProbeName = m_aChannelsForAnalysis[i].HardwareName ;
 					nBdChannel = GetBdChannel( sProbeName);
+					if( nBdChannel == -1 )
+						continue ;
 					objChannel = (BusDeskew.Model.BdChannel)m_aChannels[nBdChannel] ;
 
 					sGroupName = ExtractGroupName(objChannel.ChannelBit.GroupName);
