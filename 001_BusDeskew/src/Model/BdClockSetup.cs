@@ -318,11 +318,11 @@ namespace BusDeskew.Model
 
 				//Load the number of clocks
 				nClockCount = objSerInfo.GetInt32("BdClockCount" + p_nInstIndex.ToString() + p_nSetupIndex.ToString());
-				// Clearing the old list also empties the instrument's shared list when Initialize
-				// has linked the two.
+				// The old list is cleared only when it is not the instrument's shared list.
 				if(ClockList != null)
 				{
-					ClockList.Clear();
+					if(m_objInstrument == null || ClockList != m_objInstrument.ClockQualifierSet.ClockList)
+						ClockList.Clear();
 					ClockList = null;
 				}
 				ClockList = new ArrayList();
@@ -339,7 +339,8 @@ namespace BusDeskew.Model
 
 				if(QualList != null)
 				{
-					QualList.Clear();
+					if(m_objInstrument == null || QualList != m_objInstrument.ClockQualifierSet.QualList)
+						QualList.Clear();
 					QualList = null;
 				}
 				QualList = new ArrayList();
@@ -368,13 +369,15 @@ namespace BusDeskew.Model
 		{
 			if(ClockList != null)
 			{
-				ClockList.Clear();
+				if(m_objInstrument == null || ClockList != m_objInstrument.ClockQualifierSet.ClockList)
+					ClockList.Clear();
 				ClockList = null;
 			}
 
 			if(QualList != null)
 			{
-				QualList.Clear();
+				if(m_objInstrument == null || QualList != m_objInstrument.ClockQualifierSet.QualList)
+					QualList.Clear();
 				QualList = null;
 			}
 
