@@ -217,9 +217,9 @@ namespace BusDeskew.Model
 			int pos = -1;
 			string szCurInstName = "";
 			base.DataSourceChanged(source, e);
-			// This is the runtime type's full name, so the comparison matches only a type whose
-			// full name is exactly "LAModule".
-			string inst_type = ((IDataSource)e.Element).GetType().ToString();
+			// This is the runtime type's short name, so the comparison matches any type named
+			// "LAModule" regardless of namespace.
+			string inst_type = ((IDataSource)e.Element).GetType().Name;
 			objCurBdInst = BdBusDeskewWindow.CurrentInstrument;
 
 			if(objCurBdInst != null)
