@@ -834,7 +834,7 @@ namespace BusDeskew.Model
             m_objDataSource = p_objDataSource;
 
             Zalrotor.LogicAnalyzer.TpiNet.IPhysicalLAModule l_objPLA = null;
-            string l_sClassType = p_objDataSource.GetType().ToString();
+            string l_sClassType = p_objDataSource.GetType().Name;
             int l_nChannelCnt = 0;
 
             // The display lists are created again before base.Initialize. Everything below adds to
@@ -1615,9 +1615,10 @@ namespace BusDeskew.Model
         {
             String l_sClockMode = "External"; 
             l_sClockMode = p_objClockMode.ToString();
-            // This drops the first nine characters of the enum name. A name shorter than nine
-            // characters makes Substring throw. The "External" start value is always overwritten.
-            l_sClockMode = l_sClockMode.Substring(9);
+            // This drops the "STATE_" prefix of the enum name when present. Other names are
+            // returned whole. The "External" start value is always overwritten.
+            if (l_sClockMode.StartsWith("STATE_", StringComparison.Ordinal))
+                l_sClockMode = l_sClockMode.Substring(6);
             return l_sClockMode;
         }
         public void SetAutoDeskewEnabled()
@@ -2058,7 +2059,7 @@ namespace BusDeskew.Model
             BdBusDeskewSetup t_objBdSetup = null;
 
             Zalrotor.LogicAnalyzer.TpiNet.IPhysicalLAModule l_objPLA = null;
-            string l_sClassType = m_objDataSource.GetType().ToString();
+            string l_sClassType = m_objDataSource.GetType().Name;
 
 
             if (string.CompareOrdinal(l_sClassType, "LAModule") == 0)
