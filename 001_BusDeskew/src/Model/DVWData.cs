@@ -146,15 +146,16 @@ namespace BusDeskew.Model
 		public void Copy(DVWData p_objSource)
 		{
 			this.ProbeName = p_objSource.ProbeName;
-			// When this object already has a list, the source is copied into it in place. The
-			// source must then be non-null and no longer than this list, or CopyTo throws, and old
-			// entries past the source length are kept.
-			if (this.DVWList != null)
+			// When this object already has a list of the source's length, the source is copied
+			// into it in place.
+			if (this.DVWList != null && p_objSource.DVWList != null &&
+				this.DVWList.Length == p_objSource.DVWList.Length)
 				p_objSource.DVWList.CopyTo(this.DVWList, 0);
 			else
 			{
-				// With no list of its own, this object gets a new array of the source's length, or
-				// stays null when the source is null.
+				// Otherwise this object gets a new array of the source's length, or
+				// becomes null when the source is null.
+				this.DVWList = null;
 				if (p_objSource.DVWList != null)
 				{
 					int nLength = p_objSource.DVWList.Length;
