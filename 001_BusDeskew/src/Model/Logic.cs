@@ -109,10 +109,13 @@ namespace BusDeskew.Model
 				DefaultInstIndex = (int)objInfo.GetInt32("BdDefaltInst");
 
 				// Load all the instruments
-				for (int n=0; n<nInstCnt; n++)
+				for (int n=0; n<m_aInstrumentList.Count && InstIndex<nInstCnt; n++)
 				{
-					((BdInstrument)m_aInstrumentList[n]).LoadData(InstIndex);
-					InstIndex++;
+					if ( !((BdInstrument)m_aInstrumentList[n]).ReadOnly )
+					{
+						((BdInstrument)m_aInstrumentList[n]).LoadData(InstIndex);
+						InstIndex++;
+					}
 				}
 			}
 			catch{}
@@ -241,7 +244,7 @@ namespace BusDeskew.Model
 			{
 				IDataSource objDatasrc = (IDataSource)m_aDataSourceList[i];
 				// Only sources whose type name is exactly "LAModule" take part in the index count.
-				if(objDatasrc.GetType().ToString() == "LAModule")
+				if(objDatasrc.GetType().Name == "LAModule")
 				{
 					if(objDatasrc.IsReadOnlySetup == false)
 					{
@@ -268,7 +271,7 @@ namespace BusDeskew.Model
 					else
 					{
 						string sModelName = "";
-						SerializationInfo objInfo = GetSerializationInfo(p_iDataSource);
+						SerializationInfo objInfo = GetSerializationInfo(objDatasrc);
 						if(objInfo != null)
 						{
 							
