@@ -326,6 +326,7 @@ namespace CommLib.Dialogs
 			this.Name = "CmSetupsDlg";
 			this.Text = "CmComponentSetups";
 			this.Load += new System.EventHandler(this.CmSetupsDlg_Load);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.CmSetupsDlg_Closing);
 			this.ResumeLayout(false);
 
         }
@@ -342,12 +343,18 @@ namespace CommLib.Dialogs
 				if( m_bClipBoard == true )
 				{
 					objInstrument.DeleteSetup(m_sClipBoardSetupName);
+					m_bClipBoard = false;
 				}
 			}
 
 			// Saved here and restored in CmSetupsDlg_Load for every instance after the first.
 			m_nSize = ClientSize;
 			m_nLocation = Location;
+		}
+
+		private void CmSetupsDlg_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			CloseDlg_Click(sender, e);
 		}
 
 		private void SetupsToolbar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
