@@ -364,13 +364,12 @@ namespace CommLib.Model
                 sName.CompareTo (p_sFilterName);
                 if ( sName.CompareTo (p_sFilterName) == 0)
                 {
-                    break;
+                    return m_iFilter;
                 }
             }
 		
-            // If no filter matches, the last filter checked is returned, not null. With an empty
-            // list, the filter left over from an earlier call is returned.
-            return m_iFilter;
+            // If no filter matches, or the list is empty, null is returned.
+            return null;
         }
 
 
@@ -870,7 +869,7 @@ namespace CommLib.Model
             m_aUserNames = new ArrayList();
             m_aFilterNameList = new ArrayList();
 
-            string sInstrumentType = p_objDataSource.GetType().ToString();
+            string sInstrumentType = p_objDataSource.GetType().Name;
             // The runtime type name must equal "LAModule" exactly and ordinally. For any other
             // data source m_iLAModule is never assigned or subscribed here, and the later
             // m_iLAModule calls depend on an earlier assignment.
