@@ -47,7 +47,7 @@ namespace CommLib.Model
 					nIndex = this.IndexofDataSource(p_iDataSource);
 					//add a real instrument to a list
 					if(nIndex != -1)
-						m_aInstrumentList.Insert(nIndex, objInstrument);
+						m_aInstrumentList.Insert(Math.Min(nIndex, RealInstrumentCount), objInstrument);
 				}
 			}
 		}
@@ -210,8 +210,8 @@ namespace CommLib.Model
 			for(int i=0; i < m_aDataSourceList.Count; i++)
 			{
 				IDataSource temp = (IDataSource)m_aDataSourceList[i];
-				string sTemp = temp.GetType().ToString();
-				// Only data sources whose type string equals "LAModule" become instruments.
+				string sTemp = temp.GetType().Name;
+				// Only data sources whose type name equals "LAModule" become instruments.
 				if(sTemp == "LAModule")
 				{
 					// m_aDataSourceList is already set here, so AddInstrument can find the data
