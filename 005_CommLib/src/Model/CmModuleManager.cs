@@ -220,6 +220,7 @@ namespace CommLib.Model
 				m_aModuleList.Clear();
 				// Most other methods need the list, so Initialize must run again after this.
 				m_aModuleList = null;
+				m_bInitialized = false;
 			}
 		}
 
@@ -286,7 +287,7 @@ namespace CommLib.Model
 		{
 			get
 			{
-				return	m_nModuleCount;
+				return	GetModuleCount();
 			}
 		}
 		
