@@ -94,7 +94,7 @@ namespace STACKEDITLib {
                 int i = 0;
                 // The count is taken before removal. A value of 1 therefore means the list has
                 // just become empty.
-                int tmpAdvise = m_aEventSinkHelpers.Count;
+                int tmpAdvise = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -158,7 +158,7 @@ namespace STACKEDITLib {
             System.Threading.Monitor.Enter(this);
             try {
                 int i = 0;
-                int tmpAdvise = m_aEventSinkHelpers.Count;
+                int tmpAdvise = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -217,7 +217,7 @@ namespace STACKEDITLib {
             System.Threading.Monitor.Enter(this);
             try {
                 int i = 0;
-                int tmpAdvise = m_aEventSinkHelpers.Count;
+                int tmpAdvise = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -276,7 +276,7 @@ namespace STACKEDITLib {
             System.Threading.Monitor.Enter(this);
             try {
                 int i = 0;
-                int tmpAdvise = m_aEventSinkHelpers.Count;
+                int tmpAdvise = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -335,7 +335,7 @@ namespace STACKEDITLib {
             System.Threading.Monitor.Enter(this);
             try {
                 int i = 0;
-                int tmpAdvise = m_aEventSinkHelpers.Count;
+                int tmpAdvise = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -356,6 +356,28 @@ namespace STACKEDITLib {
                         break;
                     }
                 }
+            }
+            finally {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        // Finalize
+        ~_DStackEditEvents_EventProvider() {
+            System.Threading.Monitor.Enter(this);
+            try {
+                if ((m_ConnectionPoint != null)) {
+                    int tmpAdvise = m_aEventSinkHelpers.Count;
+                    for (int i = 0; (i < tmpAdvise); i = (i + 1)) {
+                        _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                        m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (System.Exception) {
             }
             finally {
                 System.Threading.Monitor.Exit(this);
