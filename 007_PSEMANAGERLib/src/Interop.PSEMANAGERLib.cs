@@ -48,7 +48,7 @@ namespace PSEMANAGERLib
             {
                 System.Object o;
                 IStackInfoEvents_SinkHelper sinkHelper;
-                int cnt = m_aEventSinkHelpers.Count;
+                int cnt = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int i=0;i < cnt;i++)
                 {
                     o = m_aEventSinkHelpers[i];
@@ -103,6 +103,33 @@ namespace PSEMANAGERLib
             m_ConnectionPointContainer = (System.Runtime.InteropServices.UCOMIConnectionPointContainer)RCWConnectionPointContainer;
         }
 
+        ~IStackInfoEvents_EventProvider()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int i=0;i < cnt;i++)
+                    {
+                        IStackInfoEvents_SinkHelper sinkHelper = (IStackInfoEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
         public void Dispose()
         {
             // Runs this type's Finalize method directly, then suppresses finalization so the GC
@@ -153,7 +180,7 @@ namespace PSEMANAGERLib
             {
                 System.Object o;
                 IProtocolInfoEvents_SinkHelper sinkHelper;
-                int cnt = m_aEventSinkHelpers.Count;
+                int cnt = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int i=0;i < cnt;i++)
                 {
                     o = m_aEventSinkHelpers[i];
@@ -215,7 +242,7 @@ namespace PSEMANAGERLib
             {
                 System.Object o;
                 IProtocolInfoEvents_SinkHelper sinkHelper;
-                int cnt = m_aEventSinkHelpers.Count;
+                int cnt = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int i=0;i < cnt;i++)
                 {
                     o = m_aEventSinkHelpers[i];
@@ -274,7 +301,7 @@ namespace PSEMANAGERLib
             {
                 System.Object o;
                 IProtocolInfoEvents_SinkHelper sinkHelper;
-                int cnt = m_aEventSinkHelpers.Count;
+                int cnt = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int i=0;i < cnt;i++)
                 {
                     o = m_aEventSinkHelpers[i];
@@ -321,6 +348,33 @@ namespace PSEMANAGERLib
             // Throws InvalidCastException if the object does not implement the connection point
             // container interface.
             m_ConnectionPointContainer = (System.Runtime.InteropServices.UCOMIConnectionPointContainer)RCWConnectionPointContainer;
+        }
+
+        ~IProtocolInfoEvents_EventProvider()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int i=0;i < cnt;i++)
+                    {
+                        IProtocolInfoEvents_SinkHelper sinkHelper = (IProtocolInfoEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
         }
 
         public void Dispose()
