@@ -45,7 +45,7 @@ namespace PROTOCOLEDITLib {
             }
             remove {
                 lock (this) {
-                    int tmpCount = m_aEventSinkHelpers.Count;
+                    int tmpCount = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                     for (int index = 0; (index < tmpCount); index = (index + 1)) {
                         _DProtocolEditEvents_SinkHelper tmpSinkHelper = ((_DProtocolEditEvents_SinkHelper)(m_aEventSinkHelpers[index]));
                         // Delegate.Equals matches on target and method. Only the first matching
@@ -86,7 +86,7 @@ namespace PROTOCOLEDITLib {
             }
             remove {
                 lock (this) {
-                    int tmpCount = m_aEventSinkHelpers.Count;
+                    int tmpCount = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                     for (int index = 0; (index < tmpCount); index = (index + 1)) {
                         _DProtocolEditEvents_SinkHelper tmpSinkHelper = ((_DProtocolEditEvents_SinkHelper)(m_aEventSinkHelpers[index]));
                         if (((tmpSinkHelper.m_OnShowHelpDelegate != null) 
@@ -121,7 +121,7 @@ namespace PROTOCOLEDITLib {
             }
             remove {
                 lock (this) {
-                    int tmpCount = m_aEventSinkHelpers.Count;
+                    int tmpCount = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                     for (int index = 0; (index < tmpCount); index = (index + 1)) {
                         _DProtocolEditEvents_SinkHelper tmpSinkHelper = ((_DProtocolEditEvents_SinkHelper)(m_aEventSinkHelpers[index]));
                         if (((tmpSinkHelper.m_OnFileCloseDelegate != null) 
@@ -146,6 +146,25 @@ namespace PROTOCOLEDITLib {
         /// </summary>
         public _DProtocolEditEvents_EventProvider(Object container) {
             m_ConnectionPointContainer = ((UCOMIConnectionPointContainer)(container));
+        }
+        
+        ~_DProtocolEditEvents_EventProvider() {
+            lock (this) {
+                try {
+                    if ((m_ConnectionPoint != null)) {
+                        int tmpCount = m_aEventSinkHelpers.Count;
+                        for (int index = 0; (index < tmpCount); index = (index + 1)) {
+                            _DProtocolEditEvents_SinkHelper tmpSinkHelper = ((_DProtocolEditEvents_SinkHelper)(m_aEventSinkHelpers[index]));
+                            m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                        }
+                        Marshal.ReleaseComObject(m_ConnectionPoint);
+                        m_ConnectionPoint = null;
+                        m_aEventSinkHelpers = null;
+                    }
+                }
+                catch (Exception) {
+                }
+            }
         }
         
         public void Dispose() {
