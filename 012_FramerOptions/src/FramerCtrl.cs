@@ -505,7 +505,7 @@ namespace FramerOptions
 				{
 					sTitle = loCInfo.FramerOptionTitle.Text;
 					lTempCombobox = (ComboBox)loCInfo.FramerOptionControl;
-					sValue = lTempCombobox.SelectedItem.ToString();
+					sValue = Convert.ToString(lTempCombobox.SelectedItem);
 				}
 				else if(sControlType.CompareTo(CTRL_TYPE_CHECKBOX) == 0)
 				{
@@ -560,7 +560,7 @@ namespace FramerOptions
 				{
 					sTitle = loCInfo.FramerOptionTitle.Text;
 					lTempCombobox = (ComboBox)loCInfo.FramerOptionControl;
-					sValue = lTempCombobox.SelectedItem.ToString();
+					sValue = Convert.ToString(lTempCombobox.SelectedItem);
 				}
 				else if(sControlType.CompareTo(CTRL_TYPE_CHECKBOX) == 0)
 				{
