@@ -98,9 +98,9 @@ namespace ChannelImportExport
             // instance can be shown again on the next call.
             exportForm.ShowDialog( owner );
             if (exportForm.DialogResult == DialogResult.OK)
-                exportForm.Close();
+                exportForm.Hide();
 			else
-				exportForm.Close();
+				exportForm.Hide();
 		}
 
 		public void CloseExportDialog()
@@ -143,9 +143,9 @@ namespace ChannelImportExport
 
             importForm.ShowDialog( owner );
             if (importForm.DialogResult == DialogResult.OK)
-                importForm.Close();
+                importForm.Hide();
             else
-                importForm.Close();
+                importForm.Hide();
 		}
 
 		public void CloseImportDialog()
