@@ -50,14 +50,14 @@ namespace ProtocolWindow.Utils
 
 		/// <summary>
 		/// Copies only when the length is above zero; with zero the existing buffer is kept and
-		/// p_abPacket is not read. The length must not exceed p_abPacket.Length, or CopyTo throws.
+		/// p_abPacket is not read. Only as many bytes as fit in both buffers are copied.
 		/// </summary>
 		public void InitializePacket(ref byte[] p_abPacket, ulong p_nPacketLength)
 		{
             if (p_nPacketLength > ulong.MinValue)
             {
 			    m_abPacket = new byte[p_nPacketLength];
-			    p_abPacket.CopyTo(m_abPacket, 0);
+			    Array.Copy(p_abPacket, m_abPacket, Math.Min(p_abPacket.LongLength, m_abPacket.LongLength));
 			    m_nPacketLength = p_nPacketLength;
             }
 		}
