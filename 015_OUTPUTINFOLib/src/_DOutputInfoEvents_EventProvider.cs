@@ -50,6 +50,10 @@ namespace OUTPUTINFOLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (m_aEventSinkHelpers == null)
+                {
+                    return;
+                }
                 // This count is taken before removal, so one or less means the last sink is going.
                 System.Int32 lCount = m_aEventSinkHelpers.Count;
                 for (System.Int32 i = 0; i < lCount; i++)
@@ -79,6 +83,32 @@ namespace OUTPUTINFOLib
         public _DOutputInfoEvents_EventProvider(Object A_0)
         {
             m_ConnectionPointContainer = (System.Runtime.InteropServices.UCOMIConnectionPointContainer)A_0;
+        }
+        ~_DOutputInfoEvents_EventProvider()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    System.Int32 lCount = m_aEventSinkHelpers.Count;
+                    for (System.Int32 i = 0; i < lCount; i++)
+                    {
+                        _DOutputInfoEvents_SinkHelper helper = (_DOutputInfoEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
         }
         public void Dispose()
         {
