@@ -64,9 +64,9 @@ namespace GraphWindow.Controls
 		{
 			get
 			{
-				// An empty box is rewritten to "0" here, so reading the value also changes the
-				// displayed text.
-				if (Text == String.Empty)
+				// An empty or blank box (or a lone minus sign outside time-stamp mode) is rewritten
+				// to "0" here, so reading the value also changes the displayed text.
+				if (Text.Trim() == String.Empty || (IsTimeStamp == false && Text.Trim() == "-"))
 					Text = "0";
 				// The two conditions together reduce to IsTimeStamp being false, so DeltaDomain
 				// does not affect which parse is used.
