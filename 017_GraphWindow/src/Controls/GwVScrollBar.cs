@@ -194,7 +194,7 @@ namespace GraphWindow.Controls
 				// Writes the base value directly, so unlike VReverseScrollBar.Value no mirroring
 				// is applied here.
 				int nVal = (int)((double)value / GetScale());
-				nVal = nVal > (int)Maximum ? (int)Maximum : nVal;
+				nVal = nVal > base.Maximum ? base.Maximum : nVal;
 				nVal = nVal < Minimum ? Minimum : nVal;
 				base.Value = nVal;
             }
