@@ -102,7 +102,7 @@ namespace GraphWindow.Controls
 				// out-of-range values.
 				int nVal = (int)((double)value / GetScale());
 
-				nVal = nVal > (int)Maximum ? (int)Maximum : nVal;
+				nVal = nVal > base.Maximum ? base.Maximum : nVal;
 				nVal = nVal < Minimum ? Minimum : nVal;
 				base.Value = nVal;
 			} 
