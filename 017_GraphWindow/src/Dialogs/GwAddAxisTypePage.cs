@@ -313,10 +313,9 @@ public string			SelectedDataSource
 				m_cXtimeStampCmbBx.SelectedIndex = 0;
 				m_cYtimeStampCmbBx.SelectedIndex = 0;
 			}
-			// If GetGroupList returned null, m_aXGroupList.Count throws here, because the null
-			// check above does not guard this line. With no usable groups, both group choices are
-			// disabled and Y falls back to Timestamp.
-			if((m_aXGroupList.Count <=0) || (m_cYvalueOfGrpCmbBx.Items.Count <= 0))
+			// A null group list from GetGroupList counts as no usable groups. With no usable
+			// groups, both group choices are disabled and Y falls back to Timestamp.
+			if((m_aXGroupList == null) || (m_aXGroupList.Count <=0) || (m_cYvalueOfGrpCmbBx.Items.Count <= 0))
 			{
 				m_cXvalueOfGrpCmbBx.Enabled = false;
 				m_cYvalueOfGrpCmbBx.Enabled = false;
@@ -391,8 +390,8 @@ public string			SelectedDataSource
 				m_cXtimeStampCmbBx.SelectedIndex = 0;
 				m_cYtimeStampCmbBx.SelectedIndex = 0;
 			}
-			// As in UpdateGroupsInCombo, a null group list makes this Count access throw.
-			if((m_aXGroupList.Count <=0) || (m_cYvalueOfGrpCmbBx.Items.Count <= 0))
+			// As in UpdateGroupsInCombo, a null group list counts as no usable groups.
+			if((m_aXGroupList == null) || (m_aXGroupList.Count <=0) || (m_cYvalueOfGrpCmbBx.Items.Count <= 0))
 			{
 				m_cXvalueOfGrpCmbBx.Enabled = false;
 				m_cYvalueOfGrpCmbBx.Enabled = false;
@@ -843,10 +842,10 @@ public string			SelectedDataSource
 					for (int nGroupCount = 0; nGroupCount < m_aXGroupList.Count ; nGroupCount++) 
 					{
 						CommLib.Model.CmChannelGroup objGroup = (CommLib.Model.CmChannelGroup)m_aXGroupList[nGroupCount];
-						// Combo entries may carry a "filter: " prefix, so the match is made by
-						// suffix and the plain group name is stored. When several group names
-						// share the same ending, the last match in list order wins.
-						if (SelectedXAxisGroup.EndsWith(objGroup.GroupName) == true) 
+						// Combo entries may carry a "filter: " prefix, so the match is made on
+						// the whole name or on the part after the prefix, and the plain group
+						// name is stored.
+						if (SelectedXAxisGroup == objGroup.GroupName || SelectedXAxisGroup.EndsWith(": " + objGroup.GroupName) == true) 
 						{
 							SelectedXAxisGroup = objGroup.GroupName;
 							
@@ -869,7 +868,7 @@ public string			SelectedDataSource
 						CommLib.Model.CmChannelGroup objGroup = (CommLib.Model.CmChannelGroup)m_aYGroupList[nGroupCount];
 						// Same suffix matching as the X handler. The stored Y group is the bare
 						// group name, without any filter prefix.
-						if (SelectedYAxisGroup.EndsWith(objGroup.GroupName) == true) 
+						if (SelectedYAxisGroup == objGroup.GroupName || SelectedYAxisGroup.EndsWith(": " + objGroup.GroupName) == true) 
 						{
 							SelectedYAxisGroup = objGroup.GroupName;
 							
