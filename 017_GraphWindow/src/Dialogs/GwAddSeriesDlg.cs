@@ -1265,7 +1265,7 @@ namespace GraphWindow.Dialogs
 		/// This method forms a series from the selected X-Axis and Y-Axis sources
 		/// and stores it in the series list.
 		/// </summary>
-		/// <returns>false if the selected Y-Axis group has too many channels, otherwise true</returns>
+		/// <returns>false if the selected Y-Axis group has too many channels or the group/group series could not be formed, otherwise true</returns>
 		private bool FormSelectedSeriesandStore()
 		{
 			try
@@ -1302,8 +1302,8 @@ namespace GraphWindow.Dialogs
 						strInstrumentx = objInandFilX.m_strInstname;
 
 						// The cast assumes that the instrument manager returns a GwInstrument for
-						// this name and path. A failure is caught and traced, and the series is
-						// then built from whatever fields were already set.
+						// this name and path. A failure is caught and traced, and no series is
+						// then built.
 						GwInstrument objInstX =  (GwInstrument)GwInstrumentManager.GetGwInstrumentManager().GetInstrument(objInandFilX.m_strInstname, objInandFilX.m_strFileandPathName);
 
 						if (objInstX.ReadOnly)
@@ -1347,6 +1347,7 @@ namespace GraphWindow.Dialogs
 					catch
 					{
 						Trace.WriteLine("GwAddSeriesDlg:m_cAddSeriesBtn_Click");
+						return false;
 					}
 				}
 				//handling series based on instrument and samplenumber
@@ -1679,7 +1680,8 @@ namespace GraphWindow.Dialogs
 				Trace.WriteLine("GwAddSeriesDlg:AddSeriesButton_Click");
 			}
 			// This returns true even when the series could not be formed and the exception was
-			// only traced. Only the Y channel-limit check returns false.
+			// only traced. Only the Y channel-limit check and a failure in the group/group case
+			// return false.
 			return true;
 		}
 
@@ -1755,8 +1757,8 @@ namespace GraphWindow.Dialogs
 							// from the added list. OK will therefore not add it and then delete it
 							// again.
 							m_aAddedSeriesList.Remove(objseries);
-							m_aobjTempSeriesList.Remove(objseries);
-							 m_cSeriesLstBox.Items.Remove(m_cSeriesLstBox.SelectedItems[0]);
+							m_aobjTempSeriesList.RemoveAt(n);
+							 m_cSeriesLstBox.Items.RemoveAt(n);
 						}
 					// After a removal the selection moves to the previous row. Removing row 0
 					// keeps index 0, which is then the next series, if there is one.
