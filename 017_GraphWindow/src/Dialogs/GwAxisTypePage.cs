@@ -284,7 +284,7 @@ namespace GraphWindow.Dialogs
 
             // Group choices are turned off when no group has channels. Y then falls back to
             // Timestamp, and its CheckedChanged handler enables the Y timestamp combo.
-            if (m_aXGroupList.Count <= 0 || 0 >= m_cYvalueOfGrpCmbBx.Items.Count)
+            if (null == m_aXGroupList || m_aXGroupList.Count <= 0 || 0 >= m_cYvalueOfGrpCmbBx.Items.Count)
             {
                 m_cXvalueOfGrpCmbBx.Enabled = false;
                 m_cYvalueOfGrpCmbBx.Enabled = false;
@@ -354,9 +354,9 @@ namespace GraphWindow.Dialogs
                 m_cYtimeStampCmbBx.SelectedIndex = 0;
             }
 
-            // Unlike UpdateGroupsInCombo, this test looks only at the group list count, not at how
-            // many groups with channels reached the Y combo.
-            if (m_aXGroupList.Count <= 0)
+            // Like UpdateGroupsInCombo, this test looks at the group list count and at how many
+            // groups with channels reached the Y combo.
+            if (null == m_aXGroupList || m_aXGroupList.Count <= 0 || 0 >= m_cYvalueOfGrpCmbBx.Items.Count)
             {
                 m_cXvalueOfGrpCmbBx.Enabled = false;
                 m_cYvalueOfGrpCmbBx.Enabled = false;
@@ -846,7 +846,7 @@ namespace GraphWindow.Dialogs
 						// selection is matched back to a bare group name by suffix: "Flt: Temp"
 						// becomes "Temp". Every group is tested in list order and a later match
 						// overwrites an earlier one.
-						if (SelectedXAxisGroup.EndsWith(objChannelGroup.GroupName))
+						if (SelectedXAxisGroup == objChannelGroup.GroupName || SelectedXAxisGroup.EndsWith(": " + objChannelGroup.GroupName))
 							SelectedXAxisGroup = objChannelGroup.GroupName;
 					}
 				}
@@ -868,7 +868,7 @@ namespace GraphWindow.Dialogs
 						// This works the same as the X-axis match. The prefix added by
 						// UpdateFilterGroupsInCombo is stripped so SelectedYAxisGroup holds the
 						// plain group name.
-						if (SelectedYAxisGroup.EndsWith(objChannelGroup.GroupName))
+						if (SelectedYAxisGroup == objChannelGroup.GroupName || SelectedYAxisGroup.EndsWith(": " + objChannelGroup.GroupName))
 							SelectedYAxisGroup = objChannelGroup.GroupName;
 					}
 				}
