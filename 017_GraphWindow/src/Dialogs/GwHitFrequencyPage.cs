@@ -237,7 +237,11 @@ namespace GraphWindow.Dialogs
                 }
 
                 // Check Min Max Direction
-                m_objGwHitFrequency.MinMaxDirection = m_bMinMaxDir;
+                if (m_objGwHitFrequency.MinMaxDirection != m_bMinMaxDir)
+                {
+                    m_objGwHitFrequency.MinMaxDirection = m_bMinMaxDir;
+                    bValuesChanged = true;
+                }
 
                 for (int colorIndex = 0; colorIndex < 8; colorIndex++)
                 {
@@ -245,7 +249,7 @@ namespace GraphWindow.Dialogs
 
                     // Colors are compared as ARGB integers, so a named color and an equal FromArgb
                     // color count as unchanged.
-                    if (aColor.ToArgb() != m_aColorCombo[colorIndex].InnerRectColor.ToArgb())
+                    if (aColor.ToArgb() != m_aColorCombo[(m_bMinMaxDir && m_cHfColorSchemeCmbBx.SelectedIndex == 4) ? 7 - colorIndex : colorIndex].InnerRectColor.ToArgb())
                     {
                         // Check user defined color sceheme
                         if (m_bMinMaxDir && m_cHfColorSchemeCmbBx.SelectedIndex == 4)
@@ -253,8 +257,8 @@ namespace GraphWindow.Dialogs
                             // When the order is inverted and the user-defined scheme (index 4) is
                             // selected, the model slot takes the picker from the opposite end:
                             // (colIndex - 8) * -1 - 1 equals 7 - colIndex, so slot 0 gets picker 7
-                            // and slot 7 gets picker 0. The mismatch test above still compares
-                            // against the unmirrored picker.
+                            // and slot 7 gets picker 0. The mismatch test above compares
+                            // against the same mirrored picker.
                             m_objGwHitFrequency.SetColor(colorIndex, m_aColorCombo[(colorIndex - 8) * -1 - 1].InnerRectColor);
                         }
                         else
@@ -346,9 +350,9 @@ namespace GraphWindow.Dialogs
                 // Enable Apply button of the main dialog
                 EnableApply();
 
-                // This is written directly to the model, not to m_bMinMaxDir. SaveSettings later
-                // writes m_bMinMaxDir over it.
-                m_objGwHitFrequency.MinMaxDirection = false;
+                // This is held in m_bMinMaxDir. SaveSettings later
+                // writes m_bMinMaxDir to the model.
+                m_bMinMaxDir = false;
 
                 // Paint Group Box
                 m_cHfGrpBx.Invalidate();
@@ -587,6 +591,10 @@ namespace GraphWindow.Dialogs
 
                     // Enable all controls
                     m_cHfColorSchemeCmbBx.Enabled = true;
+                    for (int j = 0; j < m_aColorCombo.Length; j++)
+                    {
+                        m_aColorCombo[j].Enabled = true;
+                    }
                 }
                 else if (bXGdInstValid == false && bYGdInstValid == false && i > 0)
                 {
@@ -594,6 +602,10 @@ namespace GraphWindow.Dialogs
 
                     // Enable all controls
                     m_cHfColorSchemeCmbBx.Enabled = true;
+                    for (int j = 0; j < m_aColorCombo.Length; j++)
+                    {
+                        m_aColorCombo[j].Enabled = true;
+                    }
                 }
                 else
                 {
