@@ -531,14 +531,18 @@ namespace GraphWindow.Dialogs
                     GwSeriesFormat objGwSeriesFormat = null;
                     objSeries.GetSeriesFormat(ref objGwSeriesFormat);
 
-                    bIsModified = objTempGwSeriesFormat.IsDataDifferent(ref objGwSeriesFormat);
+                    bool bSeriesModified = objTempGwSeriesFormat.IsDataDifferent(ref objGwSeriesFormat);
+                    if (bSeriesModified == true)
+                    {
+                        bIsModified = true;
+                    }
 
                     if (objSeries.IsDataModified == false)
                     {
-                        objSeries.IsDataModified = bIsModified;
+                        objSeries.IsDataModified = bSeriesModified;
                     }
 
-                    if (bIsModified == true)
+                    if (bSeriesModified == true)
                     {
                         objGwSeriesFormat.Copy(ref objTempGwSeriesFormat);
                     }
