@@ -881,8 +881,8 @@ namespace GraphWindow.Forms
 				LockWindowsWithLockDelta(GraphAxisType.YAXIS);
                 UpdateLeftCursorPositionToY1andY2DomainUpDown(e.ID);
 			}
-			// This stores e.MarkValue, whereas the readout refresh above uses e.ID.
-			StoreMarkPos(e.MarkValue);
+			// This stores the position under e.ID, the same id the readout refresh above uses.
+			StoreMarkPos(e.ID);
 			// Update forces an immediate repaint of the control before the picture box is
 			// invalidated.
 			base.Update();
@@ -981,7 +981,7 @@ namespace GraphWindow.Forms
                 LockWindowsWithLockDelta(GraphAxisType.YAXIS);
                 UpdateLeftCursorPositionToY1andY2DomainUpDown(e.ID);
             }
-            StoreMarkPos(e.MarkValue);
+            StoreMarkPos(e.ID);
             base.Update();
             m_cDisplayAreaPictureBox.Invalidate();
         }
