@@ -588,9 +588,9 @@ namespace GraphWindow.Forms
                 CopySeries();                   //To perform copy operation for series
             }
 
-            // This check is separate from the chain above, so with no selection the bitmap is
-            // copied even after a value box was copied.
-            if (m_eSelectionType == SelectionType.None)
+            // This check ends the chain above, so with no selection the bitmap is copied only
+            // when no value box has focus.
+            else if (m_eSelectionType == SelectionType.None)
             {
                 InvokeCopyBitmapOperation();
                 m_cDisplayAreaPictureBox.Invalidate();
@@ -610,8 +610,12 @@ namespace GraphWindow.Forms
                 if (pasteObject.GetDataPresent(DataFormats.StringFormat))
                 {
                     strPastedString = (string)pasteObject.GetData(DataFormats.StringFormat);
-                    m_cX1DomainUpDown.Text = strPastedString;
-                    m_cX1DomainUpDown.DomainValue = Convert.ToDouble(strPastedString);
+                    double dPastedValue;
+                    if (double.TryParse(strPastedString, out dPastedValue))
+                    {
+                        m_cX1DomainUpDown.Text = strPastedString;
+                        m_cX1DomainUpDown.DomainValue = dPastedValue;
+                    }
                 }
             }
             else if (m_cX2DomainUpDown.ContainsFocus == true)
@@ -621,8 +625,12 @@ namespace GraphWindow.Forms
                 if (pasteObject.GetDataPresent(DataFormats.StringFormat))
                 {
                     strPastedString = (string)pasteObject.GetData(DataFormats.StringFormat);
-                    m_cX2DomainUpDown.Text = strPastedString;
-                    m_cX2DomainUpDown.DomainValue = Convert.ToDouble(strPastedString);
+                    double dPastedValue;
+                    if (double.TryParse(strPastedString, out dPastedValue))
+                    {
+                        m_cX2DomainUpDown.Text = strPastedString;
+                        m_cX2DomainUpDown.DomainValue = dPastedValue;
+                    }
                 }
             }
             else if (m_cXDeltaDomainUpDown.ContainsFocus == true)
@@ -633,8 +641,12 @@ namespace GraphWindow.Forms
                 strPastedValue = GetTextFromClipboard();
                 if (strPastedValue != null)
                 {
-                    m_cXDeltaDomainUpDown.Text = strPastedValue;
-                    m_cXDeltaDomainUpDown.DomainValue = Convert.ToDouble(strPastedValue);
+                    double dPastedValue;
+                    if (double.TryParse(strPastedValue, out dPastedValue))
+                    {
+                        m_cXDeltaDomainUpDown.Text = strPastedValue;
+                        m_cXDeltaDomainUpDown.DomainValue = dPastedValue;
+                    }
                 }
             }
             else if (m_cY1DomainUpDown.ContainsFocus == true)
@@ -644,8 +656,12 @@ namespace GraphWindow.Forms
                 if (pasteObject.GetDataPresent(DataFormats.StringFormat))
                 {
                     strPastedString = (string)pasteObject.GetData(DataFormats.StringFormat);
-                    m_cY1DomainUpDown.Text = strPastedString;
-                    m_cY1DomainUpDown.DomainValue = Convert.ToDouble(strPastedString);
+                    double dPastedValue;
+                    if (double.TryParse(strPastedString, out dPastedValue))
+                    {
+                        m_cY1DomainUpDown.Text = strPastedString;
+                        m_cY1DomainUpDown.DomainValue = dPastedValue;
+                    }
                 }
             }
             else if (m_cY2DomainUpDown.ContainsFocus == true)
@@ -655,8 +671,12 @@ namespace GraphWindow.Forms
                 if (pasteObject.GetDataPresent(DataFormats.StringFormat))
                 {
                     strPastedString = (string)pasteObject.GetData(DataFormats.StringFormat);
-                    m_cY2DomainUpDown.Text = strPastedString;
-                    m_cY2DomainUpDown.DomainValue = Convert.ToDouble(strPastedString);
+                    double dPastedValue;
+                    if (double.TryParse(strPastedString, out dPastedValue))
+                    {
+                        m_cY2DomainUpDown.Text = strPastedString;
+                        m_cY2DomainUpDown.DomainValue = dPastedValue;
+                    }
                 }
             }
             else if (m_cYDeltaDomainUpDown.ContainsFocus == true)
@@ -665,8 +685,12 @@ namespace GraphWindow.Forms
                 strPastedValue = GetTextFromClipboard();
                 if (strPastedValue != null)
                 {
-                    m_cYDeltaDomainUpDown.Text = strPastedValue;
-                    m_cYDeltaDomainUpDown.DomainValue = Convert.ToDouble(strPastedValue);
+                    double dPastedValue;
+                    if (double.TryParse(strPastedValue, out dPastedValue))
+                    {
+                        m_cYDeltaDomainUpDown.Text = strPastedValue;
+                        m_cYDeltaDomainUpDown.DomainValue = dPastedValue;
+                    }
                 }
             }
             else if (SelectionType.Mark == m_eSelectionType)
