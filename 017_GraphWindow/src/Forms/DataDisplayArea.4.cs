@@ -146,7 +146,7 @@ namespace GraphWindow.Forms
                                 Trace.WriteLine("Load pos for Cursor1:" + objMarkXPos + "," + objMarkYPos);
                             }
                         }
-                        else
+                        else if ((l_objXGwData != null) && (l_objYGwData != null))
                         {
                             //Calculate the value
                             l_objXGwData.GetAcqDataForSample((ulong)l_objXGwData.Module_Trigger_SampleNumber, out objMarkXPos);
@@ -186,7 +186,7 @@ namespace GraphWindow.Forms
                                 Trace.WriteLine("Load pos for Cursor2:" + objMarkXPos + "," + objMarkYPos);
                             }
                         }
-                        else
+                        else if ((l_objXGwData != null) && (l_objYGwData != null))
                         {
                             //Calculate the value
                             l_objXGwData.GetAcqDataForSample((ulong)l_objXGwData.Module_Trigger_SampleNumber, out objMarkXPos);
