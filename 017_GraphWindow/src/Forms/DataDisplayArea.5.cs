@@ -343,10 +343,12 @@ namespace GraphWindow.Forms
         public ulong GetTextLengthForPixels(Label p_cLabel, string p_sText)
         {
             ulong ulLength = 0;
-            Graphics a_objGraphics = p_cLabel.CreateGraphics();
-            // Convert.ToUInt32 rounds the float width to the nearest whole number, with ties going
-            // to even.
-            ulLength = Convert.ToUInt32(a_objGraphics.MeasureString(p_sText, p_cLabel.Font).Width);
+            using (Graphics a_objGraphics = p_cLabel.CreateGraphics())
+            {
+                // Convert.ToUInt32 rounds the float width to the nearest whole number, with ties going
+                // to even.
+                ulLength = Convert.ToUInt32(a_objGraphics.MeasureString(p_sText, p_cLabel.Font).Width);
+            }
             return ulLength;
         }
 
