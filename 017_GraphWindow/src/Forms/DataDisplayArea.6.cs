@@ -634,7 +634,8 @@ namespace GraphWindow.Forms
 				m_cDisplayAreaPictureBox.Invalidate();
 				m_cDisplayAreaPictureBox.Update();
 				Trace.WriteLine("Enabling the toolbuttons");
-				Operation = OperationType.None;
+				if (Operation != OperationType.Plot)
+					Operation = OperationType.None;
 				
 			}
 			catch(ThreadAbortException exc)
