@@ -532,9 +532,9 @@ namespace GraphWindow.Forms {
 
         public bool EnableRemoveCutCopySeries {
             set {
-                m_cCutSeriesCxtMenu.Enabled = false;
-                m_cCopySeriesCxtMenu.Enabled = false;
-                m_cRemoveSeriesCxtMenuItem.Enabled = false;
+                m_cCutSeriesCxtMenu.Enabled = value;
+                m_cCopySeriesCxtMenu.Enabled = value;
+                m_cRemoveSeriesCxtMenuItem.Enabled = value;
             }
         }
 
