@@ -402,9 +402,9 @@ namespace GraphWindow.Forms
                             else if (p_objGwDataY.GroupType == GwData.DataType.TimeStampAbsolute)
                             {
                                 m_ulYStartTimestamp = p_objGwDataY.GetAbsoluteTimeStampData(0);
-                                // The end index is taken from the X data's AcqDepth while reading
+                                // The end index is taken from the Y data's AcqDepth while reading
                                 // the Y timestamps.
-                                m_ulYEndTimestamp = p_objGwDataY.GetAbsoluteTimeStampData(p_objGwDataX.AcqDepth - 1);
+                                m_ulYEndTimestamp = p_objGwDataY.GetAbsoluteTimeStampData(p_objGwDataY.AcqDepth - 1);
 
                                 if (m_dYRange < (m_ulYEndTimestamp - m_ulYStartTimestamp))
                                     m_dYRange = (ulong)m_ulYEndTimestamp - (ulong)m_ulYStartTimestamp;
@@ -421,7 +421,7 @@ namespace GraphWindow.Forms
                             else if (p_objGwDataY.GroupType == GwData.DataType.TimeStampPrevious)
                             {
                                 m_ulYStartTimestamp = p_objGwDataY.GetAbsoluteTimeStampData(0);
-                                m_ulYEndTimestamp = p_objGwDataY.GetAbsoluteTimeStampData(p_objGwDataX.AcqDepth - 1);
+                                m_ulYEndTimestamp = p_objGwDataY.GetAbsoluteTimeStampData(p_objGwDataY.AcqDepth - 1);
 
                                 if (m_dYRange < (m_ulYEndTimestamp - m_ulYStartTimestamp))
                                     m_dYRange =  m_ulYEndTimestamp - m_ulYStartTimestamp;
@@ -631,7 +631,8 @@ namespace GraphWindow.Forms
 
         /// <summary>
         /// Returns the cached count when IsFilteredSampleCountCalculated is set; otherwise it runs
-        /// the full scan once, stores the result on the GwData and sets the flag. On that first
+        /// the full scan once, stores the result on the GwData and sets the flag unless the
+        /// operation was aborted. On that first
         /// call the freshly computed value is returned, and on later calls the stored one. A null
         /// GwData gives 0.
         /// </summary>
@@ -645,7 +646,7 @@ namespace GraphWindow.Forms
                 {
                     filterSampleCount = CalculateFilteredSamplesCount(p_objGwData);
                     p_objGwData.FilteredSamplesCount = filterSampleCount;
-                    p_objGwData.IsFilteredSampleCountCalculated = true;
+                    p_objGwData.IsFilteredSampleCountCalculated = !IsOperationAborted;
                 }
                 else
                     return p_objGwData.GetFilteredSamplesCount();
@@ -702,9 +703,10 @@ namespace GraphWindow.Forms
                             break;
                     }
                 }
-                // Takes back the extra count added for the terminating -1. This is also applied
+                // Takes back the extra count added for the terminating -1. This is not applied
                 // when the loop ended by reaching AcqDepth or by an abort.
-                --filterSampleCount;
+                if (sampleNumber == -1)
+                    --filterSampleCount;
 
                 // Include first sample if needed
                 sampleNumber = p_objGwData.ShownFilteredSampleAtOrAfter(0, (long)curAcqDepth);                
