@@ -361,8 +361,9 @@ namespace GraphWindow.Forms
             {
                 if (m_bIsErrorMessageReq == false)
                 {
-                    // Enter on key down copies the raw text to the window caption. Validation only
-                    // runs afterwards in KeyUp.
+                    // Enter on key down validates the text first, so the window caption only takes
+                    // an accepted name or the restored previous one.
+                    ValidateGraphTitle();
                     m_objGwGraphWindowForm.Text = m_cGraphTitleTxtBox.Text;
                 }
                 else
