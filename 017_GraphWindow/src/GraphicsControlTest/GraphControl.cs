@@ -399,7 +399,7 @@ namespace GraphicsControlTest
 		{
 			float newX = 0;
 			
-			newX = ((x - base.ClientRectangle.Left + 30)*XTickValue) + (float)XOrigin;
+			newX = ((x - base.ClientRectangle.Left - 30)*XTickValue/10) + (float)XOrigin;
 			
 			return newX;
 		}
@@ -408,7 +408,7 @@ namespace GraphicsControlTest
 		{
 			float newY = 0;
 			
-			newY = ((base.ClientRectangle.Bottom - (y + 30))*YTickValue) + YOrigin;
+			newY = ((base.ClientRectangle.Bottom - (y + 30))*YTickValue/10) + YOrigin;
 			
 			return newY;
 		}
@@ -419,7 +419,7 @@ namespace GraphicsControlTest
 		{
 			get
 			{
-				return (float)(UntranslateX(((PointI)(m_points[m_nCurrentIndex])).X)*m_fXTickValue + (float)XOrigin);
+				return (float)(UntranslateX(((PointI)(m_points[m_nCurrentIndex])).X));
 			}
 			set
 			{
@@ -437,7 +437,7 @@ namespace GraphicsControlTest
 		{
 			get
 			{
-				return (float)(UntranslateY(((PointI)(m_points[m_nCurrentIndex])).Y)*m_fYTickValue + (float)YOrigin);
+				return (float)(UntranslateY(((PointI)(m_points[m_nCurrentIndex])).Y));
 			}
 			set
 			{
