@@ -210,6 +210,7 @@ namespace GraphWindow.Model
 				this.GraphTitle = p_objGwSeries.GraphTitle;
 
 				this.XAxisFileName = p_objGwSeries.XAxisFileName;
+				this.XAxisFilePathName = p_objGwSeries.XAxisFilePathName;
 				this.XaxisFilterName = p_objGwSeries.XaxisFilterName;
 				this.XAxisGroupName = p_objGwSeries.XAxisGroupName;
 				this.XAxisInfo = p_objGwSeries.XAxisInfo;
@@ -219,6 +220,7 @@ namespace GraphWindow.Model
 				this.XGwData = p_objGwSeries.XGwData;
 
 				this.YAxisFileName = p_objGwSeries.YAxisFileName;
+				this.YAxisFilePathName = p_objGwSeries.YAxisFilePathName;
 				this.YaxisFilterName = p_objGwSeries.YaxisFilterName;
 				this.YAxisGroupName = p_objGwSeries.YAxisGroupName;
 				this.YAxisInfo = p_objGwSeries.YAxisInfo;
