@@ -150,8 +150,11 @@ namespace GraphWindow.Model
 			// The singleton is disposed and cleared here, so this must come after the graph and
 			// data managers are released; a later GetGwComponentManager call creates and
 			// initializes a new instance.
-			m_objGwComponentManager.Dispose();
-			m_objGwComponentManager = null;
+			if(m_objGwComponentManager == this)
+			{
+				m_objGwComponentManager.Dispose();
+				m_objGwComponentManager = null;
+			}
 			m_objGwInstrumentManager = null;
 		}
 
