@@ -577,8 +577,8 @@ namespace GraphWindow.Model
 		}
 
 		/// <summary>
-		/// Colours are stored as ARGB integers. The axis limits are written as doubles, while
-		/// LoadGraphWindowpage reads them with GetUInt64.
+		/// Colours are stored as ARGB integers. The axis limits are written as doubles, and
+		/// LoadGraphWindowpage reads them back as doubles.
 		/// </summary>
 		public void SaveGraphWindowpage(SerializationInfo p_info)
 		{
@@ -610,8 +610,7 @@ namespace GraphWindow.Model
 
 		/// <summary>
 		/// Restores settings by key; a missing key makes SerializationInfo throw. The axis limits
-		/// go through GetUInt64, so negative or fractional stored values do not convert as doubles
-		/// would.
+		/// are read back as doubles.
 		/// </summary>
 		public void LoadGraphWindowpage(SerializationInfo p_info)
 		{
@@ -632,10 +631,10 @@ namespace GraphWindow.Model
 			YaxisReadoutRadix = p_info.GetString("YaxisReadoutRadix");
 			XaxisValuePerDiv = p_info.GetDouble("XaxisValuePerDiv");
 			YaxisValuePerDiv = p_info.GetDouble("YaxisValuePerDiv");
-			XaxisMaxValue = p_info.GetUInt64("XaxisMaxValue");
-			YaxisMaxValue = p_info.GetUInt64("YaxisMaxValue");
-			XaxisMinValue = p_info.GetUInt64("XaxisMinValue");
-			YaxisMinValue = p_info.GetUInt64("YaxisMinValue");
+			XaxisMaxValue = p_info.GetDouble("XaxisMaxValue");
+			YaxisMaxValue = p_info.GetDouble("YaxisMaxValue");
+			XaxisMinValue = p_info.GetDouble("XaxisMinValue");
+			YaxisMinValue = p_info.GetDouble("YaxisMinValue");
 		}
 
 		private  int ConverColorToInt(Color  p_objColor)
