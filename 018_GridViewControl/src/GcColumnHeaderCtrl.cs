@@ -161,9 +161,9 @@ namespace GridViewControl
 			if(col!=null)
 			{
 				col.Text   = p_sColText;
-				col.Width  = SetColumnWidthInChar(p_nColIndex, p_nWidth);
-				// The new column is always appended. p_nColIndex only reaches
-				// SetColumnWidthInChar.
+				col.Width  = SetColumnWidthInChar(GetColumnsCount(), p_nWidth);
+				// The new column is always appended, so its width is worked out for the index it
+				// gets; a column already at p_nColIndex keeps its width.
 				m_aobjColumns.Add(col);
 			}
 			else
@@ -278,12 +278,12 @@ namespace GridViewControl
 			p_nWidth = Convert.ToUInt32(g.MeasureString(sChar, ParentControl.GridFont).Width);
 			p_nWidth *= p_nWidthInChar;
 			p_nWidth *= 0.78;
-			// When the index is in range, this also stores the character count as that column's
-			// width.
+			// When the index is in range, this also stores the resulting pixel width as that
+			// column's width.
 			if( p_nIndex >= 0 && p_nIndex < GetColumnsCount())
 			{
 				col = (GcColumn)m_aobjColumns[(Int32)p_nIndex];
-				col.Width = p_nWidthInChar;
+				col.Width = (ulong)p_nWidth;
 			}
 			return (ulong)(p_nWidth);
 
@@ -570,7 +570,7 @@ namespace GridViewControl
 			{
 				OnColumnHeaderDblClick(sender, e);
 			}
-			else if(null != OnEdgeDblClick)
+			else if(m_bRightEdge == true && null != OnEdgeDblClick)
 			{
 				OnEdgeDblClick(sender, e);
 			}
