@@ -697,7 +697,8 @@ namespace GridViewControl
             }
             // SET THE TEXT AT ITH COLUMN IN THIS ROW
             objRow.SetItemText((ulong)0, p_sItemText);
-            m_objRows.Add(objRow);
+            if( p_nRowIndex >= (ulong)m_objRows.Count )
+                m_objRows.Add(objRow);
             // Setting RowCount here also clears all marks.
             RowCount = (ulong)m_objRows.Count;
             return true;
@@ -844,13 +845,13 @@ namespace GridViewControl
             // stopping once they pass the client width.
             if( !bPartialCol )
             {
-                for( nIndex = unColumnCountTotal; nIndex >= 0; nIndex-- )
+                for( nIndex = unColumnCountTotal; nIndex > 0; nIndex-- )
                 {
-                    unColWidth = m_cGcColumnHeaderCtrl.GetColumnWidth(nIndex);
+                    unColWidth = m_cGcColumnHeaderCtrl.GetColumnWidth(nIndex - 1);
                     unWidth += unColWidth;
                     if( unWidth > ( ulong ) ( long ) this.ClientRectangle.Width )
                     {
-                        unPartialColumnIdx = nIndex;
+                        unPartialColumnIdx = nIndex - 1;
                         break;
                     }
                 }
