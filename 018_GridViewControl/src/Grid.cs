@@ -635,7 +635,7 @@ namespace GridViewControl
 
 		public void OnGridUpScroll()
 		{	
-			if (m_cVScrollBar.Value-1 > 0 && m_cVScrollBar.Value-1 < (int)GetRowCount())
+			if (m_cVScrollBar.Value-1 >= 0 && m_cVScrollBar.Value-1 < (int)GetRowCount())
 			{
 				// The event is raised before Value changes and carries the value about to be set.
 				// OnGridRightScroll sets Value first and then raises the event.
@@ -654,7 +654,7 @@ namespace GridViewControl
 		}
 
 		public void OnGridLeftScroll()
-		{	if (m_cHScrollBar.Value - 1 > 0 && m_cHScrollBar.Value -1 < (int)GetRowCount())
+		{	if (m_cHScrollBar.Value - 1 >= 0 && m_cHScrollBar.Value -1 < m_cHScrollBar.Maximum)
 			{	m_cHScrollBar_Scroll(m_cHScrollBar, new ScrollEventArgs(ScrollEventType.SmallDecrement, (m_cHScrollBar.Value - 1)));
 				m_cHScrollBar.Value = m_cHScrollBar.Value - 1;
 
@@ -663,7 +663,7 @@ namespace GridViewControl
 
 		public void OnGridRightScroll()
 		{
-			if (m_cHScrollBar.Value +1 > 0 && m_cHScrollBar.Value + 1 < (int)GetRowCount())
+			if (m_cHScrollBar.Value +1 > 0 && m_cHScrollBar.Value + 1 <= m_cHScrollBar.Maximum - m_cHScrollBar.LargeChange + 1)
 			{	m_cHScrollBar.Value = m_cHScrollBar.Value + 1;
 				m_cHScrollBar_Scroll(m_cHScrollBar, new ScrollEventArgs(ScrollEventType.SmallIncrement, m_cHScrollBar.Value));
 			
