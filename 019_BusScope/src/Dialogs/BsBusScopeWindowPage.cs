@@ -443,6 +443,7 @@ namespace BusScope.Dialogs
         // should be called from parent window when pressing ok
         public void ApplyChanges()
         {
+            if( null == m_objEyeProp ) return;
             // Writes go into the same model instances read in Initialize. There is no copy, so a
             // failure partway through leaves the model partly updated.
             ApplyGeneralEyeProperties();
@@ -2093,6 +2094,7 @@ namespace BusScope.Dialogs
 		/// </summary>
 		private void m_c4LLTUpDown_Leave(object sender, System.EventArgs e)
 		{
+			if( null == m_objMeasurementProp ) return;
 			if(m_objMeasurementProp.FourPointMeasurement.LowerLeftTime != m_c4LLTUpDown.DecimalActualValue) 
 			{  
 				EnableApply(); 
