@@ -22,7 +22,7 @@ namespace BusScope.Dialogs
 
     BsEyeProperties m_objEyeProp = null;
     bool m_bInvertColor = false;
-    Color[] m_aUserDefinedColors;
+    Color[] m_aUserDefinedColors = new Color[ 8 ];
 
     public BsEyeColorationPage()
     {
@@ -42,7 +42,7 @@ namespace BusScope.Dialogs
       int i = 0;
 
       // With no current data set, only the first fixed scheme is selected. Its branch never reads
-      // m_aUserDefinedColors, which stays unallocated on this path.
+      // m_aUserDefinedColors, which holds no stored colours on this path.
       if ( BsComponentManager.CurrentData == null )
       {
         m_cColorSchemeCombo.SelectedIndex = 0;
