@@ -247,8 +247,8 @@ namespace BusScope.Forms
 			  {
 				 // Pixels per data point is one grid division (50 px) times the resolution,
 				 // divided by the time per division. Example: resolution 1 and 10 per division
-				 // gives 5 px per point. The int cast truncates, so a fraction below 1 becomes 0.
-				 m_nXDotsPerPoint = (int)(GRID_SIZE * m_objEyeData.HorzResolution / (m_objTimeSettings.SettingsPerDiv));
+				 // gives 5 px per point. The int cast truncates, and a fraction below 1 is raised to 1.
+				 m_nXDotsPerPoint = Math.Max(1, (int)(GRID_SIZE * m_objEyeData.HorzResolution / (m_objTimeSettings.SettingsPerDiv)));
 			  }
 			  else
 			  {
@@ -262,7 +262,7 @@ namespace BusScope.Forms
 			  {
 				 // This is the vertical counterpart of the horizontal scale: 50 px times the
 				 // resolution, divided by the volts per division.
-				 m_nYDotsPerPoint = (int)(GRID_SIZE * m_objEyeData.VertResolution / (m_objVoltSettings.SettingsPerDiv));
+				 m_nYDotsPerPoint = Math.Max(1, (int)(GRID_SIZE * m_objEyeData.VertResolution / (m_objVoltSettings.SettingsPerDiv)));
 			  }
 			  else
 			  {
@@ -438,7 +438,7 @@ namespace BusScope.Forms
      // time per division is skipped, which leaves the scale and the image unchanged.
      m_nHorzScrollPos *= m_nXDotsPerPoint;
     
-     m_nXDotsPerPoint = (int)(GRID_SIZE * m_objEyeData.HorzResolution / (m_objTimeSettings.SettingsPerDiv));
+     m_nXDotsPerPoint = Math.Max(1, (int)(GRID_SIZE * m_objEyeData.HorzResolution / (m_objTimeSettings.SettingsPerDiv)));
     
      m_nHorzScrollPos   /= m_nXDotsPerPoint;
 
@@ -517,7 +517,7 @@ namespace BusScope.Forms
     {
      m_nVertScrollPos *= m_nYDotsPerPoint;
     
-     m_nYDotsPerPoint = (int)(GRID_SIZE * m_objEyeData.VertResolution / (m_objVoltSettings.SettingsPerDiv));
+     m_nYDotsPerPoint = Math.Max(1, (int)(GRID_SIZE * m_objEyeData.VertResolution / (m_objVoltSettings.SettingsPerDiv)));
     
      m_nVertScrollPos   /= m_nYDotsPerPoint;
 
@@ -645,6 +645,8 @@ namespace BusScope.Forms
     // A control smaller than the axis margin has no plot area, so nothing is drawn.
     if(nWidth < AXIS_SIZE || nHeight < GRID_SIZE)
     {
+     objFontType.Dispose();
+     objHitBrush.Dispose();
      return;
     }
 
@@ -653,11 +655,17 @@ namespace BusScope.Forms
     if(!m_objEyeData.HasData || m_aAnalysedShowList==null || m_aAnalysedShowList.Count == 0)
     {
      Image = (Bitmap)m_objGridImage.Clone();
+     objFontType.Dispose();
+     objHitBrush.Dispose();
      return;
     }
 
     // Each redraw starts from a fresh copy of the graticule, so hits from an earlier scale or
     // scroll never remain.
+    if(m_objEyeImage != null)
+    {
+     m_objEyeImage.Dispose();
+    }
     m_objEyeImage = (Bitmap)m_objGridImage.Clone();
 
     objImageScreen = Graphics.FromImage(m_objEyeImage);
@@ -1048,6 +1056,9 @@ namespace BusScope.Forms
   		}
   	}				
         Image = (Bitmap)m_objEyeImage.Clone();
+    objImageScreen.Dispose();
+    objFontType.Dispose();
+    objHitBrush.Dispose();
    }
    catch( Exception exc)
    {
@@ -1900,7 +1911,7 @@ namespace BusScope.Forms
     m_objMainWnd.UpdateCursorPosition(GetActualX(e.X), GetActualY(e.Y),
                                       m_objEyeData.HitAt(m_objEyeData.SamplesPerCol - m_nYMin - 
                                                          ((Height - GRID_SIZE - e.Y + m_nYDotsPerPoint - 1) / m_nYDotsPerPoint)
-                                                         - m_nVertScrollPos - m_nYOffset,
+                                                         - m_nVertScrollPos + m_nYOffset,
                                                          (e.X - AXIS_SIZE) / m_nXDotsPerPoint + m_nXMin + m_nHorzScrollPos 					      - m_nXOffset));
 
     if(m_objBackupCursor != null)
