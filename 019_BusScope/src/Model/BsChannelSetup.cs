@@ -251,8 +251,8 @@ namespace BusScope.Model
           p_objLoadInfo.GetInt32("BsShowCnt" + p_sInstrumentSetupIndex);
 
         // The array is sized from the instrument and not from the saved data. A saved channel
-        // index at or beyond the current channel count throws, and the catch below leaves the load
-        // half done.
+        // index at or beyond the current channel count throws, and the catch below clears the
+        // selections and both counts.
         m_aChannelList = new BsChannelSelections[p_objInstrument.
                                                   InstrumentChannels.Count];
       
@@ -291,6 +291,12 @@ namespace BusScope.Model
       {
         Trace.WriteLine("Exception in LoadChannelSetup() " +
                         "BsChannelSetup.cs");
+        m_nAnalysisCount = 0;
+        m_nShowCount = 0;
+        if (m_objInstrument != null)
+        {
+          m_aChannelList = new BsChannelSelections[m_objInstrument.InstrumentChannels.Count];
+        }
       }
     }
 
@@ -427,8 +433,12 @@ namespace BusScope.Model
         m_aChannelList[l_nIndex].ShowToolTip = false;
         if (!m_aChannelList[l_nIndex].Analysis)
         {
-          // Channels that are not analyzed are also hidden. ShowChannelsCount is not adjusted
-          // here, so it can differ from the flags afterwards.
+          // Channels that are not analyzed are also hidden. ShowChannelsCount is reduced for
+          // each one that was shown, so it keeps matching the flags.
+          if (m_aChannelList[l_nIndex].Show)
+          {
+            m_nShowCount--;
+          }
           m_aChannelList[l_nIndex].Show = false;
         }
       }
