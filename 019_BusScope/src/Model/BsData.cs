@@ -157,9 +157,9 @@ namespace BusScope.Model
             }
             catch
             {
-                // A failed load is only traced; the BsData may be left partly filled, and
-                // AddBsData still adds it to the list.
+                // A failed load is traced and then passed on to the caller.
                 System.Diagnostics.Trace.WriteLine("Exception in LoadData() BsData.cs");
+                throw;
             }
         }
 
