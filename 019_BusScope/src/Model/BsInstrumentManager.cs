@@ -156,9 +156,9 @@ namespace BusScope.Model
             for (int i = 0; i < m_aDataSourceList.Count; i++)
             {
                 Zalrotor.LogicAnalyzer.Common.IDataSource iDataSource = (IDataSource)m_aDataSourceList[i];
-                // Compares the runtime type name text exactly, so a source whose type prints
-                // differently is never counted.
-                if (iDataSource.GetType().ToString() == "LAModule")
+                // Compares the runtime type's short name exactly, so a source of any other type
+                // is never counted.
+                if (iDataSource.GetType().Name == "LAModule")
                 {
                     if (iDataSource.IsReadOnlySetup == false)
                     {
