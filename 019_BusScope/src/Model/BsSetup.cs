@@ -248,8 +248,8 @@ namespace BusScope.Model
 		public void LoadSetup(string p_sInstrumentSetupIndex, SerializationInfo p_objLoadInfo, 
 			string p_sNewSetupName, bool p_bReplace)
 		{
-			// Any failure is only traced, so the setup can be left half loaded, with some children
-			// new and some older ones still in place.
+			// Any failure is traced and rethrown; the setup can be left half loaded, with some
+			// children new and some older ones still in place.
 			try
 			{
 				if(p_bReplace)
@@ -285,6 +285,7 @@ namespace BusScope.Model
 			catch
 			{
 				Trace.WriteLine("Exception in LoadSetup() BsSetup.cs");
+				throw;
 			}		
 		}
 
