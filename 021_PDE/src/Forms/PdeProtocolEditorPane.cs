@@ -162,8 +162,10 @@ namespace PDE.Forms
 			string l_RegBeltaraKeyValue = "SOFTWARE\\Zalrotor\\TLA700";
 
 			l_RegBeltaraKey = Registry.LocalMachine.OpenSubKey(l_RegBeltaraKeyValue);
-			// OpenSubKey returns null when the key does not exist, so this call throws in that
-			// case.
+			// OpenSubKey returns null when the key does not exist, so that case returns null
+			// here.
+			if (l_RegBeltaraKey == null)
+				return null;
 			l_RegSubKeyValues = l_RegBeltaraKey.GetValueNames();
 
 			l_arrLSubRegValues = new ArrayList();
