@@ -347,10 +347,13 @@ namespace PDE.Forms
 			string strFileName = "";
 
 			lStatus = m_cPdeStackEditCtrl.Import(ref strFileName);
-			// Unlike the other file operations, the name and title are updated even when the
-			// import fails, so a failed import clears the shown name.
-			m_strFileName = strFileName;
-			SetStackTitle(strFileName, false);
+			// As with the other file operations, the name and title are updated only when the
+			// import succeeds.
+			if((long)ErrorCode.S_OK == lStatus)
+			{
+				m_strFileName = strFileName;
+				SetStackTitle(strFileName, false);
+			}
 
 			return lStatus;
 		}
