@@ -88,7 +88,10 @@ namespace PDE
 
         // Dispose is reached from the form's Closed event, so the handler is removed first; a
         // second call returns early through m_isGarbage.
-        m_objPDEMainForm.Closed -= new EventHandler(OnFormClosed);
+        if (m_objPDEMainForm != null)
+        {
+            m_objPDEMainForm.Closed -= new EventHandler(OnFormClosed);
+        }
 
         m_isValid   = false;
         m_isGarbage = true;
