@@ -108,13 +108,17 @@ namespace ProtocolWindow.Dialogs
 			ProtocolWindow.Model.PwData objPwData=null;
 			//call to obtain main window handle.
 			ProtocolWindow.Forms.PwMainWindowForm pwMainForm;
-			// When no data manager is set, objProtoInfo stays null and the m_bReference check
-			// below fails.
+			// When no data manager or plug-in reference is set, objProtoInfo stays null and
+			// nothing is listed.
 			if(m_objPwDataManager != null)
 			{
 				pwMainForm = m_objPwDataManager.MainWindow;
 				objProtoInfo = pwMainForm.PlugInRef;			
 				objPwData = m_objPwDataManager.Data;
+			}
+			if(objProtoInfo == null)
+			{
+				return;
 			}
 			// This graphics object is used to measure text width, so the horizontal scroll range
 			// matches the module type line.
