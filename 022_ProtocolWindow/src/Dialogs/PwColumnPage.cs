@@ -281,15 +281,18 @@ namespace ProtocolWindow.Dialogs
 				dest = (PwColumnInfo)m_objPwColumnSetup.m_aSelectedColumnInfoList[i];
 				temp = (PwColumnInfo)m_aTempColumnList[i];
 
+				if ( i == m_cPwColumnCmbBox.SelectedIndex )
+				{
 				temp.ColumnName= m_cPwColumnCmbBox.Text  ; 
-				temp.SameAsColumn= m_cPwColumnCmbBox.Text  ; 
+				temp.SameAsColumn= m_cPwSameAsColorCmbBox.Text  ; 
 				temp.ColumnColor = m_cPwColumnColorCmbBox.InnerRectColor   ; 
 				temp.TimestampReference= ( PwColumnInfo.TimestampRef )
 					m_cPwTimestampCmbBox.SelectedIndex;
 				temp.ShowColumn= m_cShowColumnChkBox.Checked   ; 
 				temp.FixedColor= m_cPwFixedRdBtn.Checked  ; 
-				temp.SameColor= m_cPwFixedRdBtn.Checked  ; 
+				temp.SameColor= m_cPwSameAsRdBtn.Checked  ; 
 				temp.ColumnWidth = ( ulong )m_cPwWidthdomainUpDown.Value;
+				}
 				dest.Copy ( ref  temp );
 			}
 		}
@@ -317,7 +320,10 @@ namespace ProtocolWindow.Dialogs
 					if (temp.FixedColor == true)
 						m_cPwFixedRdBtn.Checked = true;
 					else
+					{
+						m_cPwSameAsColorCmbBox.SelectedItem = temp.SameAsColumn;
 						m_cPwSameAsRdBtn.Checked = true;
+					}
 				}
 				
 			}
@@ -434,7 +440,7 @@ namespace ProtocolWindow.Dialogs
 			if ( dlg != null )
 				dlg.SetApplyButton ( true );
 
-			nCount = m_cPwSameAsColorCmbBox.Items.Count;
+			nCount = m_objPwColumnSetup.m_aSelectedColumnInfoList.Count;
 			for ( i = 0 ; i < nCount  ; i++ )
 			{
 				if ( i < m_objPwColumnSetup.m_aSelectedColumnInfoList.Count )
