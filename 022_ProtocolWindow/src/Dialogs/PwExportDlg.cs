@@ -409,7 +409,7 @@ namespace ProtocolWindow.Dialogs
 		{
 			UInt64 nAsciiValue = 0;
 
-			nAsciiValue = Convert.ToByte(p_nChar);
+			nAsciiValue = Convert.ToUInt64(p_nChar);
 
 			if(nAsciiValue >= 58 && nAsciiValue <= 126)
 				return true;
@@ -440,7 +440,7 @@ namespace ProtocolWindow.Dialogs
 			{
 				cTmpChar = p_nText[nLoop];
 				
-				byte nAsciiValue = Convert.ToByte(cTmpChar);
+				int nAsciiValue = Convert.ToInt32(cTmpChar);
 
 				if(cTmpChar >= '0' && cTmpChar <= '9')
 					sTmpStr = sTmpStr + cTmpChar;
@@ -914,9 +914,10 @@ namespace ProtocolWindow.Dialogs
 			else
 			{ 
 				// Pressing Enter fires Save through AcceptButton without moving focus, so the To
-				// box's Leave handler need not have run. It is normalised here before
-				// ControlToData parses it.
+				// and From boxes' Leave handlers need not have run. Both are normalised here before
+				// ControlToData parses them.
 				ValidateEndPacNo();
+				m_cFromPacTxtBox_Leave(this, EventArgs.Empty);
 				ControlToData();
 				this.DialogResult = DialogResult.OK;
 				this.Close();
@@ -978,14 +979,14 @@ namespace ProtocolWindow.Dialogs
 
 		private void m_cPwPacNoFromCmbBox_MouseHover(object sender, System.EventArgs e)
 		{
-			string sStr = m_cPwPacNoFromCmbBox.SelectedItem.ToString();
+			string sStr = Convert.ToString(m_cPwPacNoFromCmbBox.SelectedItem);
 
 			DisplayToolTip(m_cPwPacNoFromCmbBox,sStr);
 		}
 
 		private void m_cPwPacNoToCmbBox_MouseHover(object sender, System.EventArgs e)
 		{
-			string sStr = m_cPwPacNoToCmbBox.SelectedItem.ToString();
+			string sStr = Convert.ToString(m_cPwPacNoToCmbBox.SelectedItem);
 
 			DisplayToolTip(m_cPwPacNoToCmbBox,sStr);
 		}
