@@ -189,14 +189,14 @@ namespace ProtocolWindow.Dialogs
 
       /// <summary>
       /// Returns true for printable characters that are not digits: code 58-126 (above '9') and
-      /// 33-47 (below '0'). Convert.ToByte throws for characters above 255.
+      /// 33-47 (below '0'). Characters above 255 also return true.
       /// </summary>
       bool IsKeyEnteredValid(char p_nChar)
       {
 
-        byte nKey = Convert.ToByte(p_nChar);
+        int nKey = p_nChar;
         //Check whether the key entered is a character above '9'
-        if(nKey >= 58 && nKey <= 126)
+        if((nKey >= 58 && nKey <= 126) || nKey > 255)
         {
           return true;
         }
@@ -878,9 +878,8 @@ namespace ProtocolWindow.Dialogs
         for(int nCnt = 0; nCnt < nTextLength; nCnt ++)
         {
           cChar = sText[nCnt];
-          // Convert.ToByte throws OverflowException for a character above 255, so the input must
-          // be 8-bit characters.
-          nKey = Convert.ToByte(cChar);
+          // The character code is read directly, so any char value is accepted.
+          nKey = cChar;
          
          // the char is a number
           if (cChar >=48 && cChar <= 57)
