@@ -259,8 +259,8 @@ namespace ProtocolWindow.Dialogs
 	}
 
 		/// <summary>
-		/// Every working copy receives the current comment text and enabled state before being
-		/// copied back. The working list must hold at least as many entries as the manager's list.
+		/// The selected working copy receives the current comment text and enabled state before
+		/// all copies are copied back. The working list must hold at least as many entries as the manager's list.
 		/// </summary>
 		public void SaveSettings()
 		{
@@ -272,8 +272,11 @@ namespace ProtocolWindow.Dialogs
 			{
 				objMark=(PwMark)m_objPwMarkManager.m_aMarksList[nIndex];
 				PwMark objTempMark =(PwMark)m_aTempMarkList[nIndex];
-				objTempMark.MarkComment =this.m_cPwMarkCommentTxtBox.Text;
-				objTempMark.UserDefined = this.m_cPwMarkCommentTxtBox.Enabled;
+				if(nIndex == m_cPwMarkCmbBox.SelectedIndex)
+				{
+					objTempMark.MarkComment =this.m_cPwMarkCommentTxtBox.Text;
+					objTempMark.UserDefined = this.m_cPwMarkCommentTxtBox.Enabled;
+				}
 				objMark.Copy(ref objTempMark);
 			}
 		}
