@@ -29,6 +29,8 @@ namespace ProtocolWindow.Dialogs
         public void SetApplyButton(Boolean state)
         {
             m_cPropertiesDlgApplyBtn.Enabled = state;
+            if (state)
+                m_bApply = false;
         }
 
         /// <summary>
