@@ -276,7 +276,7 @@ namespace ProtocolWindow.Dialogs
 				{
 					l_Reader.ReadElementString();
 				}
-				if(0 == String.CompareOrdinal(l_Reader.Name,"Field"))
+				if(XmlNodeType.Element == l_Reader.NodeType && 0 == String.CompareOrdinal(l_Reader.Name,"Field"))
 				{
 					// The two reads step past the node that follows the Field start tag to reach
 					// its first child.
