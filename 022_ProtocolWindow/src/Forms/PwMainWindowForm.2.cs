@@ -811,6 +811,7 @@ namespace ProtocolWindow.Forms
 			this.SetActiveCursor(e.ID);
 			if (m_cLockDeltaTimeCheckBox.Checked)
 			{
+				this.LockCursors(e.ID);
 				long markValue = System.Convert.ToInt64(e.MarkValue);
 				this.CalculateCursorDeltaTime(e.ID, ref markValue);
 			}
