@@ -181,8 +181,8 @@ namespace ProtocolWindow.Forms
         /// </summary>
         private bool IsKeyEnteredValid(char p_nChar)
         {
-            // Convert.ToByte throws OverflowException for any char above 255.
-            ulong nKeyEnteredValue = Convert.ToByte(p_nChar);
+            // The character code is read directly, so any char value is accepted.
+            ulong nKeyEnteredValue = p_nChar;
             if ((nKeyEnteredValue >= 58) && (nKeyEnteredValue <= 126))
             {
                 return true;
@@ -590,8 +590,8 @@ namespace ProtocolWindow.Forms
             for (int i = 0; i < nLength; i++)
             {
                 sChar = sText[i];
-                // Convert.ToByte throws for characters above 255.
-                nIntChar = Convert.ToByte(sChar);
+                // The character code is read directly, so any char value is accepted.
+                nIntChar = sChar;
                 if ((sChar >= '0') && (sChar <= '9'))
                 {
                     this.m_sValidString = this.m_sValidString + sChar;
