@@ -96,13 +96,16 @@ namespace ProtocolWindow.Model
 				{
 					m_objPwMainWindowForm = (PwMainWindowForm)m_objPwMainWindowFormList[n];
 					m_objPwDataManager = m_objPwMainWindowForm.m_objPwPacketManager.m_objPwDataManager;
+					m_objPwFramer = null;
 					if(m_objPwDataManager != null)
 						m_objPwFramer = m_objPwDataManager.Framer;
 
-					// m_sData is kept from the previous window when this framer is absent or
-					// inactive, so it may still hold that window's group names.
+					// m_sData is cleared when this framer is absent or inactive, so it never
+					// holds another window's group names.
 					if(m_objPwFramer != null && m_objPwFramer.FramerPresent == true)
 						m_sData = m_objPwFramer.GetGroupName();
+					else
+						m_sData = null;
 
 					if(m_sData != null)
 					{
