@@ -899,7 +899,7 @@ namespace ProtocolWindow.Model
 
             try
             {
-                // If m_iFilter is null, the loop body does nothing and the loop never ends.
+                // If m_iFilter is null, no samples are collected.
                 while (m_nFirstSample != m_nLastSample)
                 {
                     if (m_iFilter != null)
@@ -912,6 +912,10 @@ namespace ProtocolWindow.Model
                         m_aFilteredSampleList.Add(sample);
                         ++sample;
                         m_nFirstSample = sample;
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
             }
