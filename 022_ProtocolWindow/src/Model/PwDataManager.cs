@@ -269,10 +269,9 @@ namespace ProtocolWindow.Model
 		// empty cells
 		public ulong CheckForListCount()
 		{
-			// Both lists are dereferenced once either one is non-null, so a caller must not leave
-			// exactly one of them null. If both are null, the count from the last call is
-			// returned.
-			if((m_aPacketList != null) || (m_aSampleList != null))
+			// Both lists are dereferenced only when both are non-null. If either is null, the
+			// count from the last call is returned.
+			if((m_aPacketList != null) && (m_aSampleList != null))
 			{
 				// The smaller count is used. For example, 120 packets and 118 samples give 118
 				// rows.
