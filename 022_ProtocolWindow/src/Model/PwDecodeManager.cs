@@ -310,7 +310,14 @@ namespace ProtocolWindow.Model
 					}				
 				}
 			}
-			catch{}
+			catch
+			{
+				m_aChild				= new ArrayList();
+				m_aChildText			= new ArrayList();
+				m_aParentText			= new ArrayList();
+				m_aProtocolList	= new ArrayList();
+				m_nParentCount			= 0;
+			}
 		}
 		/// <summary>
 		/// This function is used to set stack.
