@@ -137,7 +137,7 @@ namespace ProtocolWindow.Model
 			for(int l_nCount=0;l_nCount<l_nTextLength;l_nCount++)
 			{
 				ulong l_uConvertedASCII = 0;
-				l_uConvertedASCII = System.Convert.ToByte(this.Text[l_nCount]);
+				l_uConvertedASCII = (ulong)this.Text[l_nCount];
 				if((l_uConvertedASCII < 48)||(l_uConvertedASCII > 57))
 				{
 					break;
