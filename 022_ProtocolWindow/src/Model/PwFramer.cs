@@ -104,8 +104,8 @@ namespace ProtocolWindow.Model
                 m_sFramerPath = m_objFolderManager.GetFramersPath();
 
                 m_sFinalPath = m_sFramerPath + p_sSupportPackageName + "\\" + p_sSupportPackageName + "Framer.dll";
-                // If the file is missing, or no type carries the attribute, the flag stays false
-                // but any earlier framer instance is left in place.
+                // If no type carries the attribute, the flag stays false but any earlier framer
+                // instance is left in place; a missing file clears the earlier framer.
                 m_bFramerFound = false;
 
                 if (System.IO.File.Exists(m_sFinalPath))
@@ -136,7 +136,7 @@ namespace ProtocolWindow.Model
                             break;
                     }
                 }
-                else if (string.CompareOrdinal(p_sSupportPackageName, string.Empty) == 0)
+                else
                 {
                     m_bFramerFound = false;
                     InstantiatedFramer = null;
