@@ -137,7 +137,7 @@ namespace ProtocolWindow.Model
             for (int i = 0; i < m_aDataSourceList.Count; i++)
             {
                 IDataSource iIDataSource = (IDataSource)m_aDataSourceList[i];
-                string sObjectName = iIDataSource.GetType().ToString();
+                string sObjectName = iIDataSource.GetType().Name;
                 if (string.CompareOrdinal(sObjectName, "LAModule") == 0)
                 {
                     if (p_iDataSource == iIDataSource)
@@ -259,8 +259,10 @@ namespace ProtocolWindow.Model
             if (m_objPwDataManager != null)
             {
                 m_sFilterName = m_objPwDataManager.FilterName;
-                // With an empty filter list the loop never runs and m_bFilterPresent keeps its
-                // earlier value.
+                m_objPwData = m_objPwDataManager.Data;
+                // The flag is cleared first, so with an empty filter list the filter counts as
+                // absent.
+                m_bFilterPresent = false;
                 for (int i = 0; i < m_aNewFiltersList.Count; i++)
                 {
                     if (string.CompareOrdinal(m_sFilterName, m_aNewFiltersList[i].ToString()) == 0)
@@ -543,12 +545,13 @@ namespace ProtocolWindow.Model
                 m_iFilter = null;
                 m_sFilterName = null;
                 m_bFilterPresent = false;
+                UnsubscribeCurrentFilter();
                 m_iCurrentFilter = null;
                 m_sChangedName = null;
                 m_iFilters = null;
                 m_bDataNotProcessed = true;
 
-                if (m_iFilterTimer != null)
+                if (m_iFilterTimer != null && aObjList.Count == 0)
                 {
                     // The timer is dropped without Dispose or removing its handler;
                     // DisposeFilterTimer does both.
