@@ -90,7 +90,7 @@ public class CWTextBuilder
 
 	public unsafe static int SGetAsn1BerTag(byte* pucData, uint* pulTagVal)
 	{
-		int num = 0;
+		int num = 1;
 		uint num2 = (uint)(*pucData & 31);
 		if ((byte)num2 == 31)
 		{
@@ -100,7 +100,7 @@ public class CWTextBuilder
 				num++;
 				pucData++;
 				byte c = *pucData;
-				num3 = (uint)(c & 31) + num3 * 128u;
+				num3 = (uint)(c & 127) + num3 * 128u;
 				if ((byte)(c & 128) == 0)
 				{
 					break;
