@@ -125,7 +125,7 @@ namespace CommLib.Model
 		public virtual void DataSourceChanged(object source, SystemCollectionEventArgs e)
 		{
 			IDataSource iDataSource = (IDataSource)e.Element;
-			if (m_objInstrumentManager == null || iDataSource.GetType().ToString() != "LAModule")
+			if (m_objInstrumentManager == null || iDataSource.GetType().Name != "LAModule")
 				return;
 			if (e.IsElementAdded)
 			{
