@@ -235,6 +235,22 @@ namespace BusDeskew.Tests
 		}
 
 		[Fact]
+		public void CancelledPropertiesKeepTheClockingMode()
+		{
+			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
+			{
+				objRun.Choose(ShowChannelBy.NAME, "A0(0)");
+				objRun.Answering<BdPropertiesDlg>(delegate { objRun.Click("contextProperties_Click"); }, "OK", delegate (BdPropertiesDlg p_objDialog)
+				{
+					((ComboBox)DeskewRun.Field(p_objDialog, "comboClockingMode")).SelectedItem = "External 2X";
+					((Button)DeskewRun.Field(p_objDialog, "Cancelbtn")).PerformClick();
+				});
+
+				Assert.Equal(ClockModeValue.STATE_EXT, objRun.Setup.Properties.CurrentClockingMode);
+			}
+		}
+
+		[Fact]
 		public void SetupsAreCopiedRenamedAndDeleted()
 		{
 			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
