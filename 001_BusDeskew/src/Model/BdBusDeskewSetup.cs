@@ -16,7 +16,6 @@ namespace BusDeskew.Model
         private BdChannelSetup m_objChannelSetup;
         private BdProperties m_objProperties;
 
-        // Changes for Issue 255
         private TimeRange m_objInvalidRegion = new TimeRange(0, 0);
 
         #region "Temporary Variables"
@@ -35,7 +34,6 @@ namespace BusDeskew.Model
             set { m_bShowSHVW = value; }
         }
 
-        // Changes for Issue 255
         public TimeRange InvalidRegion
         {
             get { return m_objInvalidRegion; }
@@ -136,7 +134,6 @@ namespace BusDeskew.Model
                 ((BdChannel)(this.ChannelSetup.SelectionList[l_nLoopCnt])).SHVW = this.AnalysisSetup.SHVWSetup.AnalysisRange;
             }
 
-            // Changes for Issue 255
             this.InvalidRegion = new TimeRange((decimal)0, (decimal)0);
 
         }

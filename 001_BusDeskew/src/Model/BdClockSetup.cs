@@ -127,7 +127,6 @@ namespace BusDeskew.Model
 
 			sClock = sClock + "," + ClockList[p_objClockInfo.Clock - 1].ToString(); // by default we assume rising
 
-			// Fix : Case 189722 start
 			if((int)p_objClockInfo.Edge == 0)
 				sClock += ",rising;";			
 			else
@@ -329,7 +328,6 @@ namespace BusDeskew.Model
 				for(int nIndex = 0; nIndex < nClockCount; nIndex++)
 				{
 					sVariableName = objSerInfo.GetString("BdClockList" + p_nInstIndex.ToString() + p_nSetupIndex.ToString() + nIndex.ToString());
-					/// Fix for Case 162052
 					CommLib.Utils.HelperFunctions.GetNewProbeName(ref sVariableName);
 					ClockList.Add(sVariableName);
 				}
@@ -347,7 +345,6 @@ namespace BusDeskew.Model
 				for(int nIndex = 0; nIndex < nClockCount; nIndex++)
 				{
 					sVariableName = objSerInfo.GetString("BdQualList" + p_nInstIndex.ToString() + p_nSetupIndex.ToString() + nIndex.ToString());
-					/// Fix for Case 162052
 					CommLib.Utils.HelperFunctions.GetNewProbeName(ref sVariableName);
 					QualList.Add(sVariableName);
 				}

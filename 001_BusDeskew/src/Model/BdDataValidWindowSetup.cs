@@ -11,9 +11,6 @@ namespace BusDeskew.Model
 	/// </summary>
 	public partial class BdDataValidWindowSetup
 	{
-        /// <summary>
-        /// Fix for Case 176380: DVWA does not report skew when we unload and reload bus deskew
-        /// </summary>
         public BusDeskew.Enums.DVWAQualityMode QualMode
         {
             get
