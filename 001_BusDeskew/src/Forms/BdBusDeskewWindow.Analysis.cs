@@ -1100,7 +1100,7 @@ namespace BusDeskew.Forms
         }
         #endregion Scale
         #endregion Event Handlers
-        #region From Encounter
+        #region Custom Analysis
         /// <summary>
         /// This method is a part of "chain" described on per-clocking mode basis.
         /// One of the three starting points
@@ -1148,7 +1148,7 @@ namespace BusDeskew.Forms
                 return;
             StartAnalysis();
         }
-        #endregion From Encounter
+        #endregion Custom Analysis
 
         #region Display area
         /// <summary>

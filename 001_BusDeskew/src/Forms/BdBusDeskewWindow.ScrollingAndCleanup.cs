@@ -124,7 +124,7 @@ namespace BusDeskew.Forms
         public static Color m_objCustomGratColor = Utilities.GraticuleColor;
         private static BdInstrument m_objInstrument = null;
         //-----------------------------------------------------------------
-        #region "Data Members POST SHIPPING"
+        #region "Data Members"
         public static string m_sPropClockMode = "External";
         #endregion
 

@@ -357,7 +357,7 @@ namespace BusDeskew.Forms
             base.Dispose( disposing );
         }  
 
-        #region declaring variables removed
+        #region Controls
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label ViolSetupHeaderLabel;
         private System.Windows.Forms.ToolBar BdToolFrame;
