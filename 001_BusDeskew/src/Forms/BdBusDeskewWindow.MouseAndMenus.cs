@@ -695,7 +695,7 @@ namespace BusDeskew.Forms
 			m_nPrevDragPos = e.X;		// store this in case the drag position doesn't move
 			m_bIsDragged = false;
 			m_nDragEnd = e.X;
-			m_bSHVWDragCursorOffset = 0;
+			m_nSHVWDragCursorOffset = 0;
 
 			// The loop bound is the SSHW rectangle count, not the panel count. It relies on both
 			// arrays having the same length.

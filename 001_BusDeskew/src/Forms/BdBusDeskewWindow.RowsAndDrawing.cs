@@ -863,7 +863,7 @@ namespace BusDeskew.Forms
                     }
                     else
                     {
-                        m_bSHVWDragCursorOffset = e.X - objSHVW.Left;
+                        m_nSHVWDragCursorOffset = e.X - objSHVW.Left;
                     }
                 }
             }

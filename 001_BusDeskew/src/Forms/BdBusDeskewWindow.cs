@@ -172,7 +172,7 @@ namespace BusDeskew.Forms
         /// Horizontal distance between the cursor and the edge of the setup/hold violation window
         /// when a drag starts, so the window does not jump under the cursor.
         /// </summary>
-        private int m_bSHVWDragCursorOffset = 0;
+        private int m_nSHVWDragCursorOffset = 0;
         private BdInstrument m_objPrevInstrument = null;
         private BdBusDeskewSetup m_objPrevBdSetup = null;
 
