@@ -56,7 +56,7 @@ namespace GraphWindow.Model
 			for (int i = 0; i < m_aDataSourceList.Count; i++)
 			{
 				IDataSource iIDataSource = (IDataSource)m_aDataSourceList[i];
-				if (string.CompareOrdinal(iIDataSource.GetType().ToString(), "LAModule") == 0)
+				if (string.CompareOrdinal(iIDataSource.GetType().Name, "LAModule") == 0)
 				{
 					if (p_iDataSource == iIDataSource)
 						return iLAModuleCount;
