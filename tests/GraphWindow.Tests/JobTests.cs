@@ -183,6 +183,35 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
+		public void J8_InvertColorsAloneMirrorsTheUserDefinedScheme()
+		{
+			using (GraphHost objHost = NewWaveWindow())
+			{
+				GwHitFrequency objHitFrequency = objHost.Form.GetGwHitFrequencyReference();
+				foreach (bool bInvert in new bool[] { false, true })
+				{
+					GraphHost.Driver objDriver = GraphHost.OnDialog<GwPropertiesDlg>(delegate (GwPropertiesDlg p_objDialog)
+					{
+						p_objDialog.m_cPropertiesTbCtrl.SelectedTab = p_objDialog.m_objHitFrequencyPage;
+						if (bInvert)
+							Find<Button>(p_objDialog.m_objHitFrequencyPage, "m_cHfInvertBtn").PerformClick();
+						else
+							Find<ComboBox>(p_objDialog.m_objHitFrequencyPage, "m_cHfColorSchemeCmbBx").SelectedIndex = (int)GwHitFrequency.ColorSchemeType.USER_DEFINED;
+						Find<Button>(p_objDialog, "m_cPropertiesDlgOKBtn").PerformClick();
+					});
+					objHost.Form.InvokePropertiesDlg();
+					objDriver.Done();
+				}
+				// The fewest hits now take the colour of the most, the last user-defined one.
+				Color objFewest, objLastUserDefined;
+				objHitFrequency.GetColor(0, out objFewest);
+				objHitFrequency.GetUserDefinedColor(GwHitFrequency.TotalColors - 1, out objLastUserDefined);
+				Assert.True(objHitFrequency.MinMaxDirection);
+				Assert.Equal(objLastUserDefined.ToArgb(), objFewest.ToArgb());
+			}
+		}
+
+		[Fact]
 		public void J9_HitFrequencyColoursThePointsByHits()
 		{
 			// Ramp against Wave: the point 20h/20h is hit 16 times, 40h/40h once.
