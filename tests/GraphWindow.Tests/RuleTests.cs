@@ -128,6 +128,60 @@ namespace GraphWindow.Tests
 			}
 		}
 
+		[Fact]
+		public void EnterOnATakenNameKeepsTheCaption()
+		{
+			using (GraphHost objHost = new GraphHost())
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, null, "Wave", "Graph A")));
+				objHost.System.AddDataWindow(new NamedWindow("Other"));
+				GraphWindowControl objControl = (GraphWindowControl)objHost.Graph.SystemWindowControl;
+				objControl.GetGraphTitleTxtBox().Text = "Other";
+				GraphHost.Driver objDriver = GraphHost.CloseMessageBox(delegate (string p_sText)
+				{
+				});
+				typeof(GraphWindowControl).GetMethod("m_cGraphTitleTxtBox_KeyDown", System.Reflection.BindingFlags.Instance
+					| System.Reflection.BindingFlags.NonPublic).Invoke(objControl, new object[] { objControl.GetGraphTitleTxtBox(), new KeyEventArgs(Keys.Enter) });
+				objDriver.Done();
+				Assert.Equal("Graph A", objHost.Form.Text);
+			}
+		}
+
+		[Fact]
+		public void FilteredCountHoldsTheLastSample()
+		{
+			// The filter shows sample 63 alone, the last of the acquisition.
+			string sFile = Path.GetTempFileName();
+			File.WriteAllLines(sFile, Array.ConvertAll(File.ReadAllLines(GraphHost.AcquisitionFile), delegate (string p_sLine)
+			{
+				return p_sLine.StartsWith("filter ") ? "filter \"Ramp FC\" Ramp FC" : p_sLine;
+			}));
+			using (GraphHost objHost = new GraphHost(sFile))
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(1, null, "Ramp FC: Wave", "Graph A")));
+				Assert.Equal(1ul, objHost.Area.CalculateFilteredSamplesCount(objHost.Series.GetSeries(0).YGwData));
+			}
+			File.Delete(sFile);
+		}
+
+		[Fact]
+		public void ScrollBarsKeepTheirPositionOverAHugeRange()
+		{
+			// Past int.MaxValue pixels the bars scale their range down.
+			using (GraphWindow.Controls.HScrollBarEx objHorizontal = new GraphWindow.Controls.HScrollBarEx())
+			using (GraphWindow.Controls.VScrollBarEx objVertical = new GraphWindow.Controls.VScrollBarEx())
+			{
+				objHorizontal.XPictureAreaRequired = 3e9;
+				objHorizontal.Maximum = 0;
+				objHorizontal.Value = 1.5e9;
+				Assert.InRange(objHorizontal.Value, 1.4999e9, 1.5e9);
+				objVertical.YPictureAreaRequired = 3e9;
+				objVertical.Maximum = 0;
+				objVertical.Value = 1.5e9;
+				Assert.InRange(objVertical.Value, 1.4999e9, 1.5e9);
+			}
+		}
+
 		/// <summary>
 		/// Another data window of the system.
 		/// </summary>
