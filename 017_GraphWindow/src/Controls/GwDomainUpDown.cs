@@ -73,8 +73,7 @@ namespace GraphWindow.Controls
 				if ((m_bDeltaDomain == false && IsTimeStamp == false) ||
 					(m_bDeltaDomain == true && IsTimeStamp == false))
 				{
-					double value = (double)Convert.ToDouble(Text);
-					return value;
+					return Convert.ToDouble(Text);
 				}
 				else
 					return (double)HelperFunctions.ConvertStringToDecimal(Text);		
@@ -90,7 +89,7 @@ namespace GraphWindow.Controls
 					Text = m_cGwDomainvalue.ToString();
 				else
 					Text = HelperFunctions.ConvertToDisplayString(
-						(decimal)m_cGwDomainvalue) + "s";;
+						(decimal)m_cGwDomainvalue) + "s";
 			}
 		}
 		public GwGraphWindowForm MainForm 
