@@ -249,10 +249,10 @@ namespace GraphWindow.Dialogs
 
                     // Colors are compared as ARGB integers, so a named color and an equal FromArgb
                     // color count as unchanged.
-                    if (aColor.ToArgb() != m_aColorCombo[(m_bMinMaxDir && m_cHfColorSchemeCmbBx.SelectedIndex == 4) ? 7 - colorIndex : colorIndex].InnerRectColor.ToArgb())
+                    if (aColor.ToArgb() != m_aColorCombo[(m_bMinMaxDir && m_cHfColorSchemeCmbBx.SelectedIndex == (int)GwHitFrequency.ColorSchemeType.USER_DEFINED) ? 7 - colorIndex : colorIndex].InnerRectColor.ToArgb())
                     {
                         // Check user defined color sceheme
-                        if (m_bMinMaxDir && m_cHfColorSchemeCmbBx.SelectedIndex == 4)
+                        if (m_bMinMaxDir && m_cHfColorSchemeCmbBx.SelectedIndex == (int)GwHitFrequency.ColorSchemeType.USER_DEFINED)
                         {
                             // When the order is inverted and the user-defined scheme (index 4) is
                             // selected, the model slot takes the picker from the opposite end:
