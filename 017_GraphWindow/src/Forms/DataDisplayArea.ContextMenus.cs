@@ -303,7 +303,7 @@ namespace GraphWindow.Forms
 			GraphWindowForm.AddMarkCxtMenu();
 			// Operation codes recorded for undo: 1 for an added mark, 3 for a pasted mark, 4 for a
 			// deleted mark.
-			m_nPreviousOperation = 1;
+			m_nPreviousOperation = (int) EnumAbstractOperation.OP_CREATE;
 		}
 
 		private void m_cRemoveSeriesCxtMenuItem_Click(object sender, System.EventArgs e)
@@ -517,7 +517,7 @@ namespace GraphWindow.Forms
 		private void m_cPasteMarkCxtMenuItem_Click(object sender, System.EventArgs e)
 		{
 			PasteMark();
-			m_nPreviousOperation = 3;  
+			m_nPreviousOperation = (int)OperationEvent.Paste;  
 			GraphWindowForm.EnableUndoMenuItem();
 		}
 
@@ -525,7 +525,7 @@ namespace GraphWindow.Forms
 		{
 			DeleteMark(m_nSelectedMarkID);
 			GraphWindowForm.EnableUndoMenuItem();
-			m_nPreviousOperation = 4;
+			m_nPreviousOperation = (int)OperationEvent.Delete;
 		}
 
 		private void m_cSendToBackCxtMenuItem_Click(object sender, System.EventArgs e)

@@ -2,7 +2,7 @@ namespace GraphWindow.Forms
 {
     /// <summary>
     /// The last edit operation, which decides what Undo/Redo does next. Create, Paste and the
-    /// undo state after a delete match the values the edit commands store as plain numbers
+    /// undo state after a delete match the values the edit commands store
     /// (1 after Add Mark, 3 after a paste, 4 after a delete).
     /// </summary>
     public enum EnumAbstractOperation : int
