@@ -341,7 +341,7 @@ namespace BusScope.Model
 
             objBsData.LoadData(p_sInstrumentSetupIndex, m_objInstrument, p_objInfo, p_sNewSetupName, p_bLoadData);
 
-            // Added even when LoadData failed, and without checking for a duplicate name.
+            // A failed LoadData throws, so nothing is added then. A duplicate name is not checked.
             m_aDataList.Add(objBsData);
             return true;
         }
