@@ -6,6 +6,7 @@ using BusScope.Forms;
 using BusScope.Model;
 using CommLib;
 using CommLib.Dialogs;
+using CommLib.Utils;
 using Xunit;
 
 namespace BusScope.Tests
@@ -95,6 +96,40 @@ namespace BusScope.Tests
 				objVert.TimeLevel = T(250);
 				cEye.CalculateVertHistResults();
 				Assert.Equal(new uint[] { 5, 7 }, objVert.VerticalHits);
+			}
+		}
+
+		/// <summary>
+		/// With a volt offset typed into the voltage toolbar, the cursor readout gives the hits of
+		/// the row drawn under the pointer.
+		/// </summary>
+		[Fact]
+		public void CursorReadsTheHitsDrawnUnderItWithAVoltOffset()
+		{
+			using (PlugInRun objRun = new PlugInRun())
+			{
+				objRun.ChooseChannels("D3(0)");
+				objRun.Analyze();
+				// hits only around row 120, column 250 (row 0 is the highest voltage)
+				BsEyeData objData = BsComponentManager.CurrentEyeData;
+				int[][,] aResults = (int[][,])PlugInRun.Field(objData, "m_aResults");
+				Array.Clear(aResults[0], 0, aResults[0].Length);
+				for (int nRow = 118; nRow <= 122; nRow++)
+					for (int nCol = 249; nCol <= 251; nCol++)
+						aResults[0][nRow, nCol] = 5;
+				objData.UpdateShowResults(BsComponentManager.CurrentSetup.ChannelSetup);
+				BsEyeDiagram cEye = objRun.EyeDiagram;
+				int nX = (int)PlugInRun.Call(cEye, "GetScreenX", objData.MinTime + 250 * objData.HorzResolution);
+				int nY = (int)PlugInRun.Call(cEye, "GetScreenY", objData.MaxVolt - 100 * objData.VertResolution);
+
+				// an offset of 20 rows draws them where row 100 stood
+				BsEyeSettingsToolBar cVoltBar = (BsEyeSettingsToolBar)PlugInRun.Field(objRun.Window, "m_cVoltSettingsTlBr");
+				BsMinMaxUpDownControl cOffset = (BsMinMaxUpDownControl)PlugInRun.Field(cVoltBar, "m_cOffsetDmUpDwn");
+				cOffset.Text = HelperFunctions.ConvertToDisplayString(20 * objData.VertResolution) + "V";
+				PlugInRun.Call(cOffset, "ValidateEditText");
+				Assert.Equal(20 * objData.VertResolution, BsComponentManager.CurrentEyeProperties.VoltSettings.SettingsOffset);
+				PlugInRun.Call(cEye, "EyeDiagram_MouseMove", cEye, new MouseEventArgs(MouseButtons.None, 0, nX, nY, 0));
+				Assert.Equal("Number of Hits = 5", objRun.Pane(MeasurementOptionType.GENERAL)[3]);
 			}
 		}
 

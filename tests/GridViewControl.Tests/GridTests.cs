@@ -37,6 +37,22 @@ namespace GridViewControl.Tests
 		}
 
 		[Fact]
+		public void ScrollingUpOneRowAtATimeReachesTheTopRow()
+		{
+			Grid objGrid = new Grid();
+			objGrid.Size = new Size(300, 200);
+			objGrid.Initialize();
+			objGrid.InsertColumn(0, "Packet", 80);
+			objGrid.SetRowCount(50);
+			objGrid.OnGridDownScroll();
+			objGrid.OnGridDownScroll();
+			Assert.Equal(2ul, objGrid.VScrollPos);
+			objGrid.OnGridUpScroll();
+			objGrid.OnGridUpScroll();
+			Assert.Equal(0ul, objGrid.VScrollPos);
+		}
+
+		[Fact]
 		public void AClickBelowTheLastRowKeepsTheSelection()
 		{
 			Grid objGrid = new Grid();
