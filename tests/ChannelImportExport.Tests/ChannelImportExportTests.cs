@@ -172,6 +172,17 @@ namespace ChannelImportExport.Tests
 		}
 
 		[Fact]
+		public void EachDialogOpensAgainAfterItWasClosed()
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				Run(delegate { m_objPlugIn.OpenExportDialog("LA 1", null); }, m_objPlugIn.ExportForm);
+				Run(delegate { m_objPlugIn.OpenImportDialog("LA 1", null); }, m_objPlugIn.ImportForm);
+			}
+			Assert.Empty(m_aMessages);
+		}
+
+		[Fact]
 		public void HelpShowsTheTopicTheHostGave()
 		{
 			m_objPlugIn.ImportHelpID = 192;
