@@ -261,18 +261,18 @@ namespace FramerOptions
 		{
 			int liLeft = 0;
 
-			Label lransierCtrl_label = new Label();
-			lransierCtrl_label.Text = p_stitle;
-			lransierCtrl_label.Size = new System.Drawing.Size(100,13);
-			lransierCtrl_label.TextAlign = ContentAlignment.MiddleLeft;
+			Label lFramerCtrl_label = new Label();
+			lFramerCtrl_label.Text = p_stitle;
+			lFramerCtrl_label.Size = new System.Drawing.Size(100,13);
+			lFramerCtrl_label.TextAlign = ContentAlignment.MiddleLeft;
 
 			// Rows are 25 pixels apart and placed by how many options already exist, so this must
 			// run before the new option is added to the list. The third option (count 2) sits at
 			// 55 and its label at 58.
 			liLeft = ((int)(m_acFramerOptionCtrls.Count) * 25) + 5;
-			lransierCtrl_label.Location = new System.Drawing.Point(10,liLeft+3);
+			lFramerCtrl_label.Location = new System.Drawing.Point(10,liLeft+3);
 
-			return (lransierCtrl_label);
+			return (lFramerCtrl_label);
 		}
 
 		private long CreateEditBox(string p_stitle, string p_sDefaultValue)
@@ -283,21 +283,21 @@ namespace FramerOptions
 			liLeft = ((int)(m_acFramerOptionCtrls.Count) * 25) + 5;
 			lbc_ControlInfo = new ControlInfo();
 			
-			TextBox lransierCtrl_editbox = new TextBox();
-			lransierCtrl_editbox.Size = new System.Drawing.Size(200,13);
-			lransierCtrl_editbox.Location = new System.Drawing.Point(120,liLeft);
+			TextBox lFramerCtrl_editbox = new TextBox();
+			lFramerCtrl_editbox.Size = new System.Drawing.Size(200,13);
+			lFramerCtrl_editbox.Location = new System.Drawing.Point(120,liLeft);
 			// Only TEXTBOX fields get the key and leave filters, which hold them to two hex
 			// characters; the file path box has neither.
-			lransierCtrl_editbox.TextChanged += new System.EventHandler(this.OnControlValueChanged);
-			lransierCtrl_editbox.Leave += new System.EventHandler(this.OnTextBoxLeave);
-			lransierCtrl_editbox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnTextBoxKeyPress);
+			lFramerCtrl_editbox.TextChanged += new System.EventHandler(this.OnControlValueChanged);
+			lFramerCtrl_editbox.Leave += new System.EventHandler(this.OnTextBoxLeave);
+			lFramerCtrl_editbox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnTextBoxKeyPress);
 			// The handler is attached before the default text is set, so OnValueChanged already
 			// fires while Config builds the fields. The same holds for the check box and drop-down
 			// defaults.
-			lransierCtrl_editbox.Text = p_sDefaultValue;
+			lFramerCtrl_editbox.Text = p_sDefaultValue;
 			
 			lbc_ControlInfo.FramerOptionTitle = CreateLabel(p_stitle);
-			lbc_ControlInfo.FramerOptionControl = lransierCtrl_editbox;
+			lbc_ControlInfo.FramerOptionControl = lFramerCtrl_editbox;
 			lbc_ControlInfo.FramerControlType = CTRL_TYPE_EDITBOX;
 			lbc_ControlInfo.FramerOptionControl_1 = null;
 
@@ -317,13 +317,13 @@ namespace FramerOptions
 			liLeft = ((int)(m_acFramerOptionCtrls.Count) * 25) + 5;
 			ControlInfo lbc_ControlInfo = new ControlInfo();
 
-			ComboBox lransierCtrl_combobox = new ComboBox();
-			lransierCtrl_combobox.Size = new System.Drawing.Size(200,13);
-			lransierCtrl_combobox.Location = new System.Drawing.Point(120,liLeft);
-			lransierCtrl_combobox.DropDownStyle = ComboBoxStyle.DropDownList;
-			lransierCtrl_combobox.SelectedIndexChanged += new System.EventHandler(this.OnControlValueChanged);
-			lransierCtrl_combobox.SelectedIndexChanged += new System.EventHandler(this.OnControlValueChanged);
-			lransierCtrl_combobox.SelectionChangeCommitted += new System.EventHandler(this.OnControlValueChanged);
+			ComboBox lFramerCtrl_combobox = new ComboBox();
+			lFramerCtrl_combobox.Size = new System.Drawing.Size(200,13);
+			lFramerCtrl_combobox.Location = new System.Drawing.Point(120,liLeft);
+			lFramerCtrl_combobox.DropDownStyle = ComboBoxStyle.DropDownList;
+			lFramerCtrl_combobox.SelectedIndexChanged += new System.EventHandler(this.OnControlValueChanged);
+			lFramerCtrl_combobox.SelectedIndexChanged += new System.EventHandler(this.OnControlValueChanged);
+			lFramerCtrl_combobox.SelectionChangeCommitted += new System.EventHandler(this.OnControlValueChanged);
 
 			// Default values are split on '.'. The first entry is the one to select and only the
 			// rest become list items, so "B.A.B.C" lists A, B and C with B selected. A value must
@@ -338,12 +338,12 @@ namespace FramerOptions
 				for(int liCounter = 1 ; liCounter < liNoOfValues;liCounter++)
 				{
 					sValue = saDefaultValues[liCounter];
-					lransierCtrl_combobox.Items.Add(sValue);
+					lFramerCtrl_combobox.Items.Add(sValue);
 				}
-				lransierCtrl_combobox.SelectedItem = sSelectedValue;
+				lFramerCtrl_combobox.SelectedItem = sSelectedValue;
 
 				lbc_ControlInfo.FramerOptionTitle = CreateLabel(p_sTitle);
-				lbc_ControlInfo.FramerOptionControl = lransierCtrl_combobox;
+				lbc_ControlInfo.FramerOptionControl = lFramerCtrl_combobox;
 				lbc_ControlInfo.FramerControlType = CTRL_TYPE_COMBOBOX;
 				lbc_ControlInfo.FramerOptionControl_1 = null;
 			}
@@ -360,25 +360,25 @@ namespace FramerOptions
 			liLeft = ((int)(m_acFramerOptionCtrls.Count) * 25) + 5;
 			ControlInfo lbc_ControlInfo = new ControlInfo();
 
-			CheckBox lransierCtrl_checkbox = new CheckBox();
-			lransierCtrl_checkbox.Size = new System.Drawing.Size(200,16);
-			lransierCtrl_checkbox.Location = new System.Drawing.Point(120,liLeft+3);
+			CheckBox lFramerCtrl_checkbox = new CheckBox();
+			lFramerCtrl_checkbox.Size = new System.Drawing.Size(200,16);
+			lFramerCtrl_checkbox.Location = new System.Drawing.Point(120,liLeft+3);
 			
-			lransierCtrl_checkbox.Text = p_sTitle;
-			lransierCtrl_checkbox.Checked = false;
-			lransierCtrl_checkbox.CheckedChanged += new EventHandler(this.OnControlValueChanged);
+			lFramerCtrl_checkbox.Text = p_sTitle;
+			lFramerCtrl_checkbox.Checked = false;
+			lFramerCtrl_checkbox.CheckedChanged += new EventHandler(this.OnControlValueChanged);
 			
 			// Only the exact text "CHECKED" ticks the box; anything else, including an empty
 			// value, leaves it unchecked.
 			if(p_sDefaultValue.CompareTo(COMBOBOX_CHECKED) == 0)
 			{
-				lransierCtrl_checkbox.Checked = true;
+				lFramerCtrl_checkbox.Checked = true;
 			}
 
 			// The check box shows its title as its own text, so it has no separate label. UpdateUI
 			// skips this null, and the output methods read the title from the check box instead.
 			lbc_ControlInfo.FramerOptionTitle = null;
-			lbc_ControlInfo.FramerOptionControl = lransierCtrl_checkbox;
+			lbc_ControlInfo.FramerOptionControl = lFramerCtrl_checkbox;
 			lbc_ControlInfo.FramerControlType = CTRL_TYPE_CHECKBOX;
 			lbc_ControlInfo.FramerOptionControl_1 = null;
 
@@ -394,22 +394,22 @@ namespace FramerOptions
 			liLeft = ((int)(m_acFramerOptionCtrls.Count) * 25) + 5;
 			ControlInfo lbc_ControlInfo = new ControlInfo();
 
-			TextBox lransierCtrl_editbox = new TextBox();
-			lransierCtrl_editbox.Size = new System.Drawing.Size(200, 13);
-			lransierCtrl_editbox.Location = new System.Drawing.Point(120,liLeft);
-			lransierCtrl_editbox.TextChanged += new System.EventHandler(this.OnControlValueChanged);
-			lransierCtrl_editbox.Text = p_sDefaultFile;
+			TextBox lFramerCtrl_editbox = new TextBox();
+			lFramerCtrl_editbox.Size = new System.Drawing.Size(200, 13);
+			lFramerCtrl_editbox.Location = new System.Drawing.Point(120,liLeft);
+			lFramerCtrl_editbox.TextChanged += new System.EventHandler(this.OnControlValueChanged);
+			lFramerCtrl_editbox.Text = p_sDefaultFile;
 			
-			Button lransierCtrl_Button = new Button();
-			lransierCtrl_Button.Text = "...";
-			lransierCtrl_Button.Size = new System.Drawing.Size(20,20);
-			lransierCtrl_Button.Location = new System.Drawing.Point(325,liLeft);
-			lransierCtrl_Button.Click += new System.EventHandler(this.OnFileSelect);
+			Button lFramerCtrl_Button = new Button();
+			lFramerCtrl_Button.Text = "...";
+			lFramerCtrl_Button.Size = new System.Drawing.Size(20,20);
+			lFramerCtrl_Button.Location = new System.Drawing.Point(325,liLeft);
+			lFramerCtrl_Button.Click += new System.EventHandler(this.OnFileSelect);
 			
 			lbc_ControlInfo.FramerOptionTitle = CreateLabel(p_sTitle);
-			lbc_ControlInfo.FramerOptionControl = lransierCtrl_editbox;
+			lbc_ControlInfo.FramerOptionControl = lFramerCtrl_editbox;
 			lbc_ControlInfo.FramerControlType = CTRL_TYPE_FILE_SELECT;
-			lbc_ControlInfo.FramerOptionControl_1 = lransierCtrl_Button;
+			lbc_ControlInfo.FramerOptionControl_1 = lFramerCtrl_Button;
 			
 			m_acFramerOptionCtrls.Add(lbc_ControlInfo);
 
@@ -419,7 +419,7 @@ namespace FramerOptions
 		private void OnFileSelect(object p_objSender, System.EventArgs p_objEventArgs)
 		{
 			OpenFileDialog lobjFileBrowser = null;
-			Button lransierCtrl_button = (Button)p_objSender;
+			Button lFramerCtrl_button = (Button)p_objSender;
 			DialogResult ldresult = DialogResult.OK;
 
 			if(p_objSender != null)
@@ -435,7 +435,7 @@ namespace FramerOptions
 					foreach(ControlInfo lobjControlInfo in m_acFramerOptionCtrls)
 					{
 						//Just to confirm
-						if(lobjControlInfo.FramerOptionControl_1 == lransierCtrl_button)
+						if(lobjControlInfo.FramerOptionControl_1 == lFramerCtrl_button)
 						{
 							lobjControlInfo.FramerOptionControl.Text = lobjFileBrowser.FileName;
 							break;
