@@ -91,8 +91,8 @@ namespace FramerOptions
 		private const string CTRL_TYPE_COMBOBOX = "COMBOBOX";
 		private const string CTRL_TYPE_CHECKBOX = "CHECKBOX";
 		private const string CTRL_TYPE_FILE_SELECT = "FILESELECT";
-		private const string COMBOBOX_CHECKED = "CHECKED";
-		private const string COMBOBOX_UNCHECKED = "UNCHECKED";
+		private const string CHECKBOX_CHECKED = "CHECKED";
+		private const string CHECKBOX_UNCHECKED = "UNCHECKED";
 
 		private System.ComponentModel.Container components = null;
 
@@ -370,7 +370,7 @@ namespace FramerOptions
 			
 			// Only the exact text "CHECKED" ticks the box; anything else, including an empty
 			// value, leaves it unchecked.
-			if(p_sDefaultValue.CompareTo(COMBOBOX_CHECKED) == 0)
+			if(p_sDefaultValue.CompareTo(CHECKBOX_CHECKED) == 0)
 			{
 				lFramerCtrl_checkbox.Checked = true;
 			}
@@ -513,11 +513,11 @@ namespace FramerOptions
 					sTitle = lTempCheckBox.Text;
 					if(lTempCheckBox.Checked == true)
 					{
-						sValue = COMBOBOX_CHECKED;
+						sValue = CHECKBOX_CHECKED;
 					}
 					else
 					{
-						sValue = COMBOBOX_UNCHECKED;
+						sValue = CHECKBOX_UNCHECKED;
 					}
 				}
 				else if(sControlType.CompareTo(CTRL_TYPE_FILE_SELECT) == 0)
@@ -568,11 +568,11 @@ namespace FramerOptions
 					sTitle = lTempCheckBox.Text;
 					if(lTempCheckBox.Checked == true)
 					{
-						sValue = COMBOBOX_CHECKED;
+						sValue = CHECKBOX_CHECKED;
 					}
 					else
 					{
-						sValue = COMBOBOX_UNCHECKED;
+						sValue = CHECKBOX_UNCHECKED;
 					}
 				}
 				else if(sControlType.CompareTo(CTRL_TYPE_FILE_SELECT) == 0)
