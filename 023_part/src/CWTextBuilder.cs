@@ -10,13 +10,12 @@ public class CWTextBuilder
 	
 	public static void ClearIndexArray()
 	{
-		int num = 0;
+		int nIndex = 0;
 		while (true)
 		{
-			int num2 = num;
-			CWTextBuilder.m_ucIndexArr[num2] = 0;
-			num = num2 + 1;
-			if (num >= 256)
+			CWTextBuilder.m_ucIndexArr[nIndex] = 0;
+			nIndex = nIndex + 1;
+			if (nIndex >= 256)
 			{
 				break;
 			}
@@ -25,33 +24,33 @@ public class CWTextBuilder
 
     public static unsafe uint SGetLsbfValue32(byte* pucOrig, ushort usBytes)
 	{
-		uint num = (uint)(*pucOrig);
+		uint ulValue = *pucOrig;
 		if (usBytes <= 1u)
 		{
-			return num;
+			return ulValue;
 		}
 		byte* ptr = pucOrig + 1;
-		num = (uint)((int)(*ptr) * 256 + (int)num);
+		ulValue = (uint)((int)(*ptr) * 256 + (int)ulValue);
 		if (usBytes == 2)
 		{
-			return num;
+			return ulValue;
 		}
 		ptr = pucOrig + 2;
-		num = (uint)((int)(*ptr) * 65536 + (int)num);
+		ulValue = (uint)((int)(*ptr) * 65536 + (int)ulValue);
 		if (usBytes == 3)
 		{
-			return num;
+			return ulValue;
 		}
-		return (uint)((int)(*(ptr + 1)) * 16777216 + (int)num);
+		return (uint)((int)(*(ptr + 1)) * 16777216 + (int)ulValue);
 	}
 
 	public unsafe static byte* SGetValueAdr(SData* pSData)
 	{
-		uint num = (uint)(*((byte*)pSData + 14));
+		uint ulKind = *((byte*)pSData + 14);
 		byte* ptr;
-		if (num != 1)
+		if (ulKind != 1)
 		{
-			if (num <= 1 || num > 3)
+			if (ulKind <= 1 || ulKind > 3)
 			{
 				return null;
 			}
@@ -69,11 +68,11 @@ public class CWTextBuilder
 	{
 		if (pSData != null)
 		{
-			uint num = (uint)(*((byte*)pSData + 14));
+			uint ulKind = *((byte*)pSData + 14);
 			uint result;
-			if (num != 1)
+			if (ulKind != 1)
 			{
-			    if (num <= 1 || num > 3)
+			    if (ulKind <= 1 || ulKind > 3)
 			    {
 				    return 0u;
 			    }
@@ -90,17 +89,17 @@ public class CWTextBuilder
 
 	public unsafe static int SGetAsn1BerTag(byte* pucData, uint* pulTagVal)
 	{
-		int num = 1;
-		uint num2 = (uint)(*pucData & 31);
-		if ((byte)num2 == 31)
+		int nLength = 1;
+		uint ulTag = (uint)(*pucData & 31);
+		if ((byte)ulTag == 31)
 		{
-			uint num3 = 0u;
+			uint ulTagVal = 0u;
 			while (true)
 			{
-				num++;
+				nLength++;
 				pucData++;
 				byte c = *pucData;
-				num3 = (uint)(c & 127) + num3 * 128u;
+				ulTagVal = (uint)(c & 127) + ulTagVal * 128u;
 				if ((byte)(c & 128) == 0)
 				{
 					break;
@@ -108,13 +107,13 @@ public class CWTextBuilder
 			}
 			if (pulTagVal != null)
 			{
-				*pulTagVal = num3;
+				*pulTagVal = ulTagVal;
 			}
-			return num;
+			return nLength;
 		}
 		if (pulTagVal != null)
 		{
-			*pulTagVal = num2;
+			*pulTagVal = ulTag;
 		}
 		return 1;
 		
@@ -128,54 +127,52 @@ public class CWTextBuilder
 			if (pulLenVal != null)
 			{
 				
-				*(int*)((void*)pulLenVal) = (int)(c & 127);
+				*pulLenVal = (uint)(c & 127);
 				return 1;
 			}
 			return 1;
 		}
 		else
 		{
-			int num = (int)(c & 127);
-			int num2 = num + 1;
+			int nLengthBytes = (int)(c & 127);
+			int nLength = nLengthBytes + 1;
 			if (pulLenVal != null)
 			{
-				uint num3 = 0u;
-				if (num > 0)
+				uint ulLenVal = 0u;
+				if (nLengthBytes > 0)
 				{
-					for (uint num4 = (uint)num; num4 > 0u; num4 -= 1u)
+					for (uint ulCount = (uint)nLengthBytes; ulCount > 0u; ulCount -= 1u)
 					{
 						pucData++;
-						num3 = (num3 << 8) | *pucData;
+						ulLenVal = (ulLenVal << 8) | *pucData;
 					}
 				}
-				*(int*)((void*)pulLenVal) = (int)num3;
-				return num2;
+				*pulLenVal = ulLenVal;
+				return nLength;
 				
 			}
-			return num2;
+			return nLength;
 		}
 	}
 
 	public unsafe static uint SGetMsbfValue32(byte* pucOrig, ushort usBytes)
 	{
 		
-		uint num = (uint)(*pucOrig);
+		uint ulValue = *pucOrig;
 		if (usBytes > 1u)
 		{
 			while (true)
 			{
 				pucOrig++;
-				num = num * 256u + *pucOrig;
-				ushort num2 = (ushort)usBytes;
-				num2 += 65535;
-				usBytes = num2;
-				if (num2 <= 1)
+				ulValue = ulValue * 256u + *pucOrig;
+				usBytes--;
+				if (usBytes <= 1)
 				{
 					break;
 				}
 			}
 		}
-		return num;
+		return ulValue;
 	}
 }
 }
