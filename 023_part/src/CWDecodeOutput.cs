@@ -22,18 +22,18 @@ public class CWDecodeOutput
 	/// </summary>
 	public int GetParentCount()
 	{
-		int num = 0;
+		int nCount = 0;
 		if (this.m_asIDType != null)
 		{
 			for (int i = 0; i < this.m_asIDType.Length; i++)
 			{
 				if (this.m_asIDType[i] == "Parent")
 				{
-					num++;
+					nCount++;
 				}
 			}
 		}
-		return num;
+		return nCount;
 	}
 
 	/// <summary>
@@ -42,7 +42,7 @@ public class CWDecodeOutput
 	/// </summary>
 	public int GetChildForParent(int p_nParent)
 	{
-		int num = -1;
+		int nCurrentParent = -1;
 		int count = 0;
 		if (this.m_asIDType != null)
 		{
@@ -50,9 +50,9 @@ public class CWDecodeOutput
 			{
 				if (this.m_asIDType[i] == "Parent")
 				{
-					num++;
+					nCurrentParent++;
 				}
-				else if (num == p_nParent)
+				else if (nCurrentParent == p_nParent)
 				{
 					count++;
 				}

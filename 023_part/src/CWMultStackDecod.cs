@@ -36,13 +36,12 @@ public class CWMultStackDecod
 
 	private void ClearIndexArray()
 	{
-		int num = 0;
+		int nIndex = 0;
 		while (true)
 		{
-			int num2 = num;
-			this.m_ucIndexArr[num2] = 0;
-			num = num2 + 1;
-			if (num >= 256)
+			this.m_ucIndexArr[nIndex] = 0;
+			nIndex = nIndex + 1;
+			if (nIndex >= 256)
 			{
 				break;
 			}
