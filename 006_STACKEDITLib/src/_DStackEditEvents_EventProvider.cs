@@ -100,9 +100,8 @@ namespace STACKEDITLib {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                     // Sinks registered for other events have null in this field and are skipped.
                     // Delegate equality matches on target and method, not on the instance.
-                    if ((((tmpSink.m_OnStackEditRDownDelegate != null) 
-                                && (tmpSink.m_OnStackEditRDownDelegate.Equals(handler) == true)) 
-                                && (true == true))) {
+                    if (((tmpSink.m_OnStackEditRDownDelegate != null) 
+                                && (tmpSink.m_OnStackEditRDownDelegate.Equals(handler) == true))) {
                         // Remove the Array tmpSink..
                         m_aEventSinkHelpers.RemoveAt(i);
                         // Tell the connectionpoint to stop sending events.
@@ -162,9 +161,8 @@ namespace STACKEDITLib {
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                    if ((((tmpSink.m_OnShowHelpDelegate != null) 
-                                && (tmpSink.m_OnShowHelpDelegate.Equals(handler) == true)) 
-                                && (true == true))) {
+                    if (((tmpSink.m_OnShowHelpDelegate != null) 
+                                && (tmpSink.m_OnShowHelpDelegate.Equals(handler) == true))) {
                         // Remove the Array tmpSink..
                         m_aEventSinkHelpers.RemoveAt(i);
                         // Tell the connectionpoint to stop sending events.
@@ -221,9 +219,8 @@ namespace STACKEDITLib {
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                    if ((((tmpSink.m_OnStackModifiedDelegate != null) 
-                                && (tmpSink.m_OnStackModifiedDelegate.Equals(handler) == true)) 
-                                && (true == true))) {
+                    if (((tmpSink.m_OnStackModifiedDelegate != null) 
+                                && (tmpSink.m_OnStackModifiedDelegate.Equals(handler) == true))) {
                         // Remove the Array tmpSink..
                         m_aEventSinkHelpers.RemoveAt(i);
                         // Tell the connectionpoint to stop sending events.
@@ -280,9 +277,8 @@ namespace STACKEDITLib {
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                    if ((((tmpSink.m_OnProtocolDblClkDelegate != null) 
-                                && (tmpSink.m_OnProtocolDblClkDelegate.Equals(handler) == true)) 
-                                && (true == true))) {
+                    if (((tmpSink.m_OnProtocolDblClkDelegate != null) 
+                                && (tmpSink.m_OnProtocolDblClkDelegate.Equals(handler) == true))) {
                         // Remove the Array tmpSink..
                         m_aEventSinkHelpers.RemoveAt(i);
                         // Tell the connectionpoint to stop sending events.
@@ -339,9 +335,8 @@ namespace STACKEDITLib {
                 for (
                 ; (i < tmpAdvise); i = (i + 1)) {
                     _DStackEditEvents_SinkHelper tmpSink = ((_DStackEditEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                    if ((((tmpSink.m_OnProtocolSelectDelegate != null) 
-                                && (tmpSink.m_OnProtocolSelectDelegate.Equals(handler) == true)) 
-                                && (true == true))) {
+                    if (((tmpSink.m_OnProtocolSelectDelegate != null) 
+                                && (tmpSink.m_OnProtocolSelectDelegate.Equals(handler) == true))) {
                         // Remove the Array tmpSink..
                         m_aEventSinkHelpers.RemoveAt(i);
                         // Tell the connectionpoint to stop sending events.
