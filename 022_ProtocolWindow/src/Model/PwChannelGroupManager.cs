@@ -63,6 +63,7 @@ namespace ProtocolWindow.Model
 					int nGroupCount = 0;
 					m_objPwMainWindowForm = (PwMainWindowForm)m_objPwMainWindowFormList[n];
 					m_objPwDataManager = m_objPwMainWindowForm.m_objPwPacketManager.m_objPwDataManager;
+					m_objPwFramer = null;
 					if(m_objPwDataManager != null)
 						m_objPwFramer = m_objPwDataManager.Framer;
 
