@@ -178,6 +178,18 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
+		public void J4b_ACursorBoxTakesALetterAboveCode255()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				DomainUpDown cC2 = (DomainUpDown)PwWindow.Field(w.Form, "PwDomainUpDown2");
+				cC2.Text = "3\u0436";
+				PwWindow.Call(w.Form, "ValidateEnteredTextForCursor2");
+				Assert.False((bool)PwWindow.Call(w.Form, "IsKeyEnteredValid", '\u0436'));
+			}
+		}
+
+		[Fact]
 		public void J5_LockedWindowsGetAndSetTheCursorTimesFromTheTrigger()
 		{
 			using (PwWindow w = PwWindow.Open(null))
@@ -218,6 +230,32 @@ namespace ProtocolWindow.Tests
 				Assert.Equal(6, nPages);
 				Assert.Equal(0, ((PwDataManager)PwWindow.Field(w.Form, "m_objPwDataManager")).TimeStampOption);
 				Assert.StartsWith("10:00:00.", ((PwPacket)w.Form.m_objPwPacketManager.PacketList[0]).TimeStamp);
+			}
+		}
+
+		[Fact]
+		public void J6b_AnEditAfterApplyIsSavedByOK()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwPropertiesDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwPropertiesDlg>();
+					if (d == null || !d.Visible)
+						return false;
+					d.m_cPropertiesTbCtrl.SelectedIndex = 2;
+					d.m_objColumnPage.m_cPwColumnCmbBox.SelectedItem = "Timestamp";
+					ComboBox cReference = (ComboBox)PwWindow.Field(d.m_objColumnPage, "m_cPwTimestampCmbBox");
+					cReference.SelectedIndex = 1;
+					((Button)PwWindow.Field(d, "m_cPropertiesDlgApplyBtn")).PerformClick();
+					cReference.SelectedIndex = 0;
+					((Button)PwWindow.Field(d, "m_cPropertiesDlgOKBtn")).PerformClick();
+					return true;
+				}))
+				{
+					w.Form.InvokePropertiesDialog(1);
+				}
+				Assert.Equal(0, ((PwDataManager)PwWindow.Field(w.Form, "m_objPwDataManager")).TimeStampOption);
 			}
 		}
 
@@ -291,6 +329,28 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
+		public void J8b_TheExportDialogSavesWithTheFromBoxLeftEmpty()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				ProtocolWindow.Dialogs.PwExportDlg d = new ProtocolWindow.Dialogs.PwExportDlg();
+				PwMarkManager objMarks = w.Form.m_objPwMarkManager;
+				d.Initialize(ref objMarks);
+				PwExportManager m = (PwExportManager)PwWindow.Field(w.Form, "m_objPwExportManager");
+				d.SetExportManager(ref m);
+				d.SetPacketNo = w.Form.m_nPacketCnt;
+				((TextBox)PwWindow.Field(d, "m_cPwFileNameTxtBox")).Text = w.Folder + "export.txt";
+				((TextBox)PwWindow.Field(d, "m_cFromPacTxtBox")).Text = "";
+				((TextBox)PwWindow.Field(d, "m_cToPacTxtBox")).Text = "3";
+				PwWindow.Call(d, "m_cPwExportDlgSaveBtn_Click", d, EventArgs.Empty);
+				Assert.Equal(0ul, m.StartPacketNo);
+				Assert.Equal(3ul, m.EndPacketNo);
+				Assert.False((bool)PwWindow.Call(d, "IsKeyEnteredValid", '\u0436'));
+				d.Dispose();
+			}
+		}
+
+		[Fact]
 		public void J9_PacketsAreFilteredAndSearchedByAField()
 		{
 			using (PwWindow w = PwWindow.Open(null))
@@ -346,6 +406,20 @@ namespace ProtocolWindow.Tests
 				Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 1 || f.m_nPacketCnt == 2));
 				Assert.Equal(1ul, f.m_nPacketCnt);
 				Assert.Equal("AB", PacketBytes(f, 0));
+			}
+		}
+
+		[Fact]
+		public void J10b_WithTheModulesFiltersDeletedTheWindowFramesAllData()
+		{
+			using (PwWindow w = PwWindow.Open(null, 1))
+			{
+				PwMainWindowForm f = w.Form;
+				Assert.Equal(3ul, f.m_nPacketCnt);
+				string[] asLines = File.ReadAllLines(w.System.AcquisitionFilePath);
+				File.WriteAllLines(w.System.AcquisitionFilePath, asLines.Where(l => !l.StartsWith("filter ")).ToArray());
+				((TlaHost.RunControl)w.System.RunControl).Run();
+				Assert.True(PwWindow.Pump(() => f.m_nPacketCnt == 5));
 			}
 		}
 
