@@ -250,7 +250,7 @@ namespace MultiColTreeCtrlLib {
                 try {
                     // Removal stops right after RemoveAt, so the indices shifted by the removal
                     // are never visited.
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (0 < count) {
                         do {
@@ -299,7 +299,7 @@ namespace MultiColTreeCtrlLib {
             remove {
                 System.Threading.Monitor.Enter(this);
                 try {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (0 < count) {
                         do {
@@ -327,6 +327,27 @@ namespace MultiColTreeCtrlLib {
         /// </summary>
         public _DMultiColTreeCtrlEvents_EventProvider(object connectionPointContainer) {
             m_ConnectionPointContainer = (UCOMIConnectionPointContainer)connectionPointContainer;
+        }
+        /// <summary>
+        /// Unadvises every sink and releases the connection point.
+        /// </summary>
+        ~_DMultiColTreeCtrlEvents_EventProvider() {
+            System.Threading.Monitor.Enter(this);
+            try {
+                if (m_ConnectionPoint != null) {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int index = 0; index < count; index++) {
+                        _DMultiColTreeCtrlEvents_SinkHelper sinkHelper = (_DMultiColTreeCtrlEvents_SinkHelper)m_aEventSinkHelpers[index];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            } catch (System.Exception) {
+            } finally {
+                System.Threading.Monitor.Exit(this);
+            }
         }
         /// <summary>
         /// Runs Finalize now, then tells the garbage collector not to call it a second time.
