@@ -225,7 +225,7 @@ namespace GenericFramer.Model
 						txtReader.ReadElementString();
 					}
 				
-					if (String.CompareOrdinal(txtReader.Name, "Field") == 0)
+					if (txtReader.NodeType == XmlNodeType.Element && String.CompareOrdinal(txtReader.Name, "Field") == 0)
 					{
 						// Two reads step past the Field start tag and the whitespace after it to
 						// reach Name; this depends on whitespace between elements.
