@@ -277,6 +277,33 @@ namespace BusDeskew.Tests
 		}
 
 		[Fact]
+		public void ACutSetupLeavesItsModuleWhenTheSetupsWindowIsClosedByItsCloseBox()
+		{
+			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
+			{
+				ArrayList aSetups = null;
+				string sCut = null;
+				objRun.Answering<CmSetupsDlg>(delegate { objRun.Click("menuItem1_Click"); }, "OK", delegate (CmSetupsDlg p_objDialog)
+				{
+					TreeView objTree = (TreeView)DeskewRun.Field(p_objDialog, "m_cModuleSetupsTree");
+					objTree.SelectedNode = objTree.Nodes[0].Nodes[0];
+					((MenuItem)DeskewRun.Field(p_objDialog, "CopyMenu")).PerformClick();
+					objTree.SelectedNode = objTree.Nodes[0];
+					((MenuItem)DeskewRun.Field(p_objDialog, "PasteMenu")).PerformClick();
+					objTree.SelectedNode = objTree.Nodes[0].Nodes[0];
+					sCut = objTree.SelectedNode.Text;
+					((MenuItem)DeskewRun.Field(p_objDialog, "CutMenu")).PerformClick();
+					// The title bar's close box, not the Close button.
+					p_objDialog.Close();
+				});
+
+				objRun.Instrument.GetSetupList(out aSetups);
+				Assert.Single(aSetups);
+				Assert.DoesNotContain(sCut, aSetups.ToArray());
+			}
+		}
+
+		[Fact]
 		public void ClearDropsTheResultsAndDefaultTheChannels()
 		{
 			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
