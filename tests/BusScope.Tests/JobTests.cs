@@ -18,7 +18,7 @@ namespace BusScope.Tests
 	public class JobTests
 	{
 		[Fact]
-		public void J1_LoadsAndShowsTheModule()
+		public void LoadsAndShowsTheModule()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -31,7 +31,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J2_SessionFileRestoresSetupEyeAndMeasurements()
+		public void SessionFileRestoresSetupEyeAndMeasurements()
 		{
 			string sSession = Path.GetTempFileName();
 			try
@@ -61,7 +61,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J3_SetupDialogDefinesChannelsRangeAndRouting()
+		public void SetupDialogDefinesChannelsRangeAndRouting()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -103,7 +103,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J4_AnalysisShowsTheEye()
+		public void AnalysisShowsTheEye()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -124,7 +124,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J5_ZoomRangeHighlightHideAndCursor()
+		public void ZoomRangeHighlightHideAndCursor()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -172,7 +172,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J6_SevenMeasurementsShownDraggedAndEvaluated()
+		public void SevenMeasurementsShownDraggedAndEvaluated()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -215,7 +215,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J7_PropertiesDialogAppliesMaskCorners()
+		public void PropertiesDialogAppliesMaskCorners()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -240,7 +240,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J8_SetupsWindowListsAndAddsSetups()
+		public void SetupsWindowListsAndAddsSetups()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -262,7 +262,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J9_ClearDataAndDefaultSetup()
+		public void ClearDataAndDefaultSetup()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -279,7 +279,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J10_StatisticalAnalysisListsTheChannels()
+		public void StatisticalAnalysisListsTheChannels()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{
@@ -293,7 +293,7 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
-		public void J11_FollowsModuleAndChannelRenames()
+		public void FollowsModuleAndChannelRenames()
 		{
 			using (PlugInRun objRun = new PlugInRun())
 			{

@@ -32,7 +32,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J1_WizardCreatesTheWindowWithItsSeries()
+		public void WizardCreatesTheWindowWithItsSeries()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -47,7 +47,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J2_ProcessedSeriesIsPlottedAtItsValues()
+		public void ProcessedSeriesIsPlottedAtItsValues()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -71,7 +71,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J3_ZoomOneToOne()
+		public void ZoomOneToOne()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -83,7 +83,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J4_ScrollAndGoToMark()
+		public void ScrollAndGoToMark()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -104,7 +104,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J5_CursorMovesToATimeAndTheReadoutsFollow()
+		public void CursorMovesToATimeAndTheReadoutsFollow()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -121,7 +121,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J6_MarkAddedDeletedAndRestoredByUndo()
+		public void MarkAddedDeletedAndRestoredByUndo()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -138,7 +138,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J7_SeriesAddedThroughTheDialogCutAndUndone()
+		public void SeriesAddedThroughTheDialogCutAndUndone()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -166,7 +166,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J8_PropertiesDialogChangesTheHitFrequencyScheme()
+		public void PropertiesDialogChangesTheHitFrequencyScheme()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -183,7 +183,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J8_InvertColorsAloneMirrorsTheUserDefinedScheme()
+		public void InvertColorsAloneMirrorsTheUserDefinedScheme()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -212,7 +212,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J9_HitFrequencyColoursThePointsByHits()
+		public void HitFrequencyColoursThePointsByHits()
 		{
 			// Ramp against Wave: the point 20h/20h is hit 16 times, 40h/40h once.
 			string[] asSamples = new string[17];
@@ -242,7 +242,7 @@ namespace GraphWindow.Tests
 		/// are seen here.
 		/// </summary>
 		[Fact]
-		public void J10_CopyBitmapOfTheSelection()
+		public void CopyBitmapOfTheSelection()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -255,7 +255,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J11_IconControlRenamesAndDeletesTheWindow()
+		public void IconControlRenamesAndDeletesTheWindow()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -271,7 +271,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J12_SessionFileRestoresTheWindow()
+		public void SessionFileRestoresTheWindow()
 		{
 			string sSession = Path.GetTempFileName();
 			using (GraphHost objHost = NewWaveWindow())
@@ -297,7 +297,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J13_RunFilterListAndModuleChangesAreFollowed()
+		public void RunFilterListAndModuleChangesAreFollowed()
 		{
 			string sFile = Path.GetTempFileName();
 			File.Copy(GraphHost.AcquisitionFile, sFile, true);
@@ -311,7 +311,7 @@ namespace GraphWindow.Tests
 					return asToken.Length == 3 && char.IsDigit(p_sLine[0]) ? asToken[0] + " " + asToken[1] + " 10" : p_sLine;
 				}));
 				objHost.Run();
-				// Sample 8 is plotted at its new value (see J2).
+				// Sample 8 is plotted at its new value (see ProcessedSeriesIsPlottedAtItsValues).
 				GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
 				int nX = (int)(17 + 8 * 40 / objProperties.XaxisValuePerDiv);
 				int nY = (int)(objHost.Area.DisplayAreaPictureBoxHeight + 10 - 0x10 * 40 / objProperties.YaxisValuePerDiv);
@@ -335,7 +335,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J14_ToolbarsHideAndShow()
+		public void ToolbarsHideAndShow()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
@@ -350,7 +350,7 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
-		public void J15_HelpShowsTheGraphTopics()
+		public void HelpShowsTheGraphTopics()
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{

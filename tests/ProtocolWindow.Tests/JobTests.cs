@@ -31,7 +31,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J1_TheWizardMakesAWindowNamedAfterItsCounter()
+		public void TheWizardMakesAWindowNamedAfterItsCounter()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -53,7 +53,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J2_EachAcquisitionIsFramedIntoPacketsWithTheirTimes()
+		public void EachAcquisitionIsFramedIntoPacketsWithTheirTimes()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -80,7 +80,7 @@ namespace ProtocolWindow.Tests
 		}
 	
 		[Fact]
-		public void J2b_InRepetitiveRunsEachIterationIsFramedWhileTheRunIsBlocked()
+		public void InRepetitiveRunsEachIterationIsFramedWhileTheRunIsBlocked()
 		{
 			// A window over the data filter "Port 1"; the next acquisitions hold AB on port 1 and
 			// CD on port 2.
@@ -121,7 +121,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J3_TheSelectedPacketIsDecodedAndItsFieldsPointAtTheirBytes()
+		public void TheSelectedPacketIsDecodedAndItsFieldsPointAtTheirBytes()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -151,7 +151,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J4_CursorsGiveTheDeltaTimeAndMarksCanBeAddedAndUndone()
+		public void CursorsGiveTheDeltaTimeAndMarksCanBeAddedAndUndone()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -178,7 +178,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J4b_ACursorBoxTakesALetterAboveCode255()
+		public void ACursorBoxTakesALetterAboveCode255()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -190,7 +190,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J5_LockedWindowsGetAndSetTheCursorTimesFromTheTrigger()
+		public void LockedWindowsGetAndSetTheCursorTimesFromTheTrigger()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -205,7 +205,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J6_ThePropertiesDialogHasItsSixPagesAndAppliesTheTimestampReference()
+		public void ThePropertiesDialogHasItsSixPagesAndAppliesTheTimestampReference()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -234,7 +234,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J6b_AnEditAfterApplyIsSavedByOK()
+		public void AnEditAfterApplyIsSavedByOK()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -260,7 +260,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J7_TheStackChosenDecodesThePackets()
+		public void TheStackChosenDecodesThePackets()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -297,7 +297,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J8_PacketsAndTheirDecodeAreExportedToAText()
+		public void PacketsAndTheirDecodeAreExportedToAText()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -329,7 +329,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J8b_TheExportDialogSavesWithTheFromBoxLeftEmpty()
+		public void TheExportDialogSavesWithTheFromBoxLeftEmpty()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -351,7 +351,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J9_PacketsAreFilteredAndSearchedByAField()
+		public void PacketsAreFilteredAndSearchedByAField()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -389,7 +389,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J10_ADataFilterOfTheModuleIsFramedThrough()
+		public void ADataFilterOfTheModuleIsFramedThrough()
 		{
 			// The data source "LA 1: Port 1" shows only the samples of port 1.
 			using (PwWindow w = PwWindow.Open(null, 1))
@@ -410,7 +410,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J10b_WithTheModulesFiltersDeletedTheWindowFramesAllData()
+		public void WithTheModulesFiltersDeletedTheWindowFramesAllData()
 		{
 			using (PwWindow w = PwWindow.Open(null, 1))
 			{
@@ -424,7 +424,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J11_TheWindowIsSavedAndRestoredWithItsPackets()
+		public void TheWindowIsSavedAndRestoredWithItsPackets()
 		{
 			// The window over "LA 1: Port 1": packets at 20, 240 and 340 ns.
 			using (PwWindow w = PwWindow.Open(null, 1))
@@ -481,7 +481,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J12_TheIconRenamesAndDeletesTheWindow()
+		public void TheIconRenamesAndDeletesTheWindow()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -508,7 +508,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J13_ABusIsDefinedEditedChosenAndDeleted()
+		public void ABusIsDefinedEditedChosenAndDeleted()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -553,7 +553,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J14_FontSizePanesAndToolbarsChange()
+		public void FontSizePanesAndToolbarsChange()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -575,7 +575,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J15_ARenamedBusGroupOrALoadedModuleResetsTheWindow()
+		public void ARenamedBusGroupOrALoadedModuleResetsTheWindow()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
@@ -593,7 +593,7 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
-		public void J16_ADefaultSystemStartsTheWindowCounterAgain()
+		public void ADefaultSystemStartsTheWindowCounterAgain()
 		{
 			using (PwWindow w = PwWindow.Open(null))
 			{
