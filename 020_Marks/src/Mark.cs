@@ -112,7 +112,7 @@ namespace Marks
 				DrawMark(true);
 			}
 
-			m_nPosition = m_objParent.DataAreaOffset + m_objParent.GetPointerOffset(m_ulValue);
+			m_nPosition = m_objParent.DataAreaOffset + m_objParent.GetPointerOffset(m_dValue);
 			System.Drawing.Size l_objClient = m_objParent.ClientSize;
 			int l_nAlong = m_nPosition - ((l_bVertical ? m_nMarkHeight : m_nMarkWidth) / 2);
 			int l_nAcross = 0;
@@ -138,7 +138,7 @@ namespace Marks
 			m_rect.Width = m_nMarkWidth;
 			m_rect.Height = m_nMarkHeight;
 			Bounds = m_rect;
-			MarkVisible = m_objParent.IsValueInWindow(m_ulValue);
+			MarkVisible = m_objParent.IsValueInWindow(m_dValue);
 		}
 	}
 }

@@ -94,7 +94,7 @@ namespace Marks
 		public Color m_ColorPointer = new Color();
 		public int m_nMarkID = 0;
 
-		private double m_ulValue = 0;
+		private double m_dValue = 0;
 		private MarkBar m_objParent = null;
 		private System.Windows.Forms.ToolTip m_objToolTip;
 		private int nCursorID = new int();
@@ -271,10 +271,10 @@ namespace Marks
 
 		public double Value
 		{
-			get {return m_ulValue;}
+			get {return m_dValue;}
 			set
 			{
-				m_ulValue = value;
+				m_dValue = value;
 				// Setting the value moves the mark at once, so MarkParent should be set first;
 				// Initialize assigns the parent before Value for this reason.
 				CalculatePosition();
@@ -320,10 +320,10 @@ namespace Marks
 
 		private void Mark_MouseHover(object sender, System.EventArgs e)
 		{
-			string p_sStr;
+			string sToolTipText;
 			// The 5 pixel offset asks the parent for the text at a point inside the mark's head
 			// rather than at its corner.
-			p_sStr = m_objParent.GetToolTipText(this.Location.X+5, this.Location.Y+5);
+			sToolTipText = m_objParent.GetToolTipText(this.Location.X+5, this.Location.Y+5);
 			 
 			// The tooltip is rebuilt on each hover so that only the text just fetched from the
 			// parent is shown. The new tooltip is not added to components, so the container no
@@ -333,7 +333,7 @@ namespace Marks
 			m_objToolTip = new System.Windows.Forms.ToolTip();
 			this.m_objToolTip.ShowAlways = true;
 			this.m_objToolTip.RemoveAll();
-			this.m_objToolTip.SetToolTip(((System.Windows.Forms.Control)(sender)),p_sStr );
+			this.m_objToolTip.SetToolTip(((System.Windows.Forms.Control)(sender)),sToolTipText );
 			System.Diagnostics.Trace.WriteLine("MouseHover : " + MarkName );
 
 		}
