@@ -251,7 +251,7 @@ namespace CommLib.Dialogs {
 					continue;
 				}
 				l_Str = m_objInstrument.InstrumentName;
-				DataSourceComboBox.Items.Add((object) l_Str);
+				DataSourceComboBox.Items.Add(l_Str);
 			}
 			if (DataSourceComboBox.Items.Count != 0)
 			{

@@ -338,7 +338,7 @@ namespace CommLib.Dialogs
 			// After a paste into another module, this completes the move.
 			if( null != m_cPreviousTreeNode )
 			{
-				CmInstrument objInstrument = m_objComponentManager.InstrumentManager.GetInstrument( ((System.Windows.Forms.TreeNode)m_cPreviousTreeNode).Text );
+				CmInstrument objInstrument = m_objComponentManager.InstrumentManager.GetInstrument( m_cPreviousTreeNode.Text );
 
 				if( m_bClipBoard == true )
 				{

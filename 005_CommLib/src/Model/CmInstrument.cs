@@ -880,7 +880,7 @@ namespace CommLib.Model
                 SubscribeEvents();
                 // The reference flag decides every later branch that touches physical modules.
                 // Reference modules skip slot, mainframe and merged-count setup.
-                m_bReference = ((IDataSource)((ILAModule)p_objDataSource)).IsReference;
+                m_bReference = p_objDataSource.IsReference;
                 if (m_bReference == false)
                 {
                     // Only the first physical module supplies the mainframe number; merged modules
@@ -940,7 +940,7 @@ namespace CommLib.Model
 
             if (m_bReference == false)
             {
-                this.m_nSlotNumber = (int) ((IPhysicalInternalModule) ((ILAModule)m_iLAModule).PhysicalLAModules[0]).Slot;
+                this.m_nSlotNumber = (int) ((IPhysicalInternalModule) m_iLAModule.PhysicalLAModules[0]).Slot;
             }
 
             if (m_bReference == false)
@@ -952,7 +952,7 @@ namespace CommLib.Model
                     {
                         this.m_sPhysicalModuleNames += " + ";
                     }
-                    this.m_sPhysicalModuleNames += ((IPhysicalLAModule)((ILAModule)m_iLAModule).PhysicalLAModules[nIndex]).ModelName;
+                    this.m_sPhysicalModuleNames += m_iLAModule.PhysicalLAModules[nIndex].ModelName;
                 }
             }
 

@@ -364,8 +364,8 @@ namespace CommLib.Model
 
 				for (int i = 0; i < objNewInstrument.MergedModuleCount; i++)
 				{
-					sOldModuleName = ((ILAModule)(object)objOldInstrument.DataSource).PhysicalLAModules[i].ModelName;
-					sNewModuleName = ((ILAModule)(object)objNewInstrument.DataSource).PhysicalLAModules[i].ModelName;
+					sOldModuleName = ((ILAModule)objOldInstrument.DataSource).PhysicalLAModules[i].ModelName;
+					sNewModuleName = ((ILAModule)objNewInstrument.DataSource).PhysicalLAModules[i].ModelName;
 					if (sOldModuleName != sNewModuleName)
 						return false;
 				}
