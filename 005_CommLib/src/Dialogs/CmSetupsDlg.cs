@@ -65,8 +65,8 @@ namespace CommLib.Dialogs
 		/// Static, so the size and position saved on close are shared by every later instance of
 		/// this dialog.
 		/// </summary>
-		private static System.Drawing.Size m_nSize;
-		private static System.Drawing.Point m_nLocation;
+		private static System.Drawing.Size m_objSize;
+		private static System.Drawing.Point m_objLocation;
 		private static bool m_bFirstTime = true;
 
 		public CmSetupsDlg()
@@ -348,8 +348,8 @@ namespace CommLib.Dialogs
 			}
 
 			// Saved here and restored in CmSetupsDlg_Load for every instance after the first.
-			m_nSize = ClientSize;
-			m_nLocation = Location;
+			m_objSize = ClientSize;
+			m_objLocation = Location;
 		}
 
 		private void CmSetupsDlg_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -527,14 +527,14 @@ namespace CommLib.Dialogs
 		{
             string setupName = "";
             int index = 0;
-            string bareInstrumentName = "";
+            string bareSetupName = "";
 
             setupName = p_sInstrumentAndSetupName;
 
             index = setupName.LastIndexOf("-") + 1;
-            bareInstrumentName = setupName.Remove(0, index + 1);
+            bareSetupName = setupName.Remove(0, index + 1);
 
-            return bareInstrumentName;
+            return bareSetupName;
 		}
 
 		private void LoadSetup()
@@ -590,7 +590,7 @@ namespace CommLib.Dialogs
 				TreeNode objSetNode = null;
 				ArrayList aInstrumentSetups = null;
 				string sInstrumentAndSetupName = "";
-				string sBareInstrumentName = "";
+				string sBareSetupName = "";
 				string sNewName = "";
 				int nCount = 0;
 				string sSetupName = "";
@@ -618,16 +618,16 @@ namespace CommLib.Dialogs
 					for (int i=0; i < nNumberOfSetupsSelected; i++)
 					{
 						sInstrumentAndSetupName = aInstrumentSetups[i].ToString();
-						sBareInstrumentName = GetSetupName( sInstrumentAndSetupName );
+						sBareSetupName = GetSetupName( sInstrumentAndSetupName );
 
-						sSetupName = sBareInstrumentName;
+						sSetupName = sBareSetupName;
 						nCount = 0;
 						// Finds a free name by appending a counter. If "Setup" and "Setup1" exist,
 						// the result is "Setup2". nCount restarts at 0 for each selected setup.
 						while (objInstrument.IsSetupPresent(sSetupName)==true)
 						{
 							nCount ++;
-							sSetupName = sBareInstrumentName + nCount.ToString();
+							sSetupName = sBareSetupName + nCount.ToString();
 						}
 
 						// get the index from the file information to make sure the Setup is from the same component...
@@ -652,13 +652,13 @@ namespace CommLib.Dialogs
 					for (int i=0; i < nNumberOfSetupsSelected; i++)
 					{
 						sInstrumentAndSetupName = aInstrumentSetups[i].ToString();
-						sBareInstrumentName = GetSetupName( sInstrumentAndSetupName );
+						sBareSetupName = GetSetupName( sInstrumentAndSetupName );
 
-						sNewName = sBareInstrumentName;
+						sNewName = sBareSetupName;
 						while (objInstrument.IsSetupPresent(sNewName)==true)
 						{
 							nCount ++;
-							sNewName = sBareInstrumentName + nCount.ToString();
+							sNewName = sBareSetupName + nCount.ToString();
 						}
 
 						// get the index from the file information to make sure the Setup is from the same component...
@@ -666,9 +666,9 @@ namespace CommLib.Dialogs
 
 						// A setup with the same name as the one being replaced keeps its name
 						// instead of receiving a counter suffix.
-						if (sBareInstrumentName == m_cModuleSetupsTree.SelectedNode.Text)	// replacing selected setup with setup of same name from file
+						if (sBareSetupName == m_cModuleSetupsTree.SelectedNode.Text)	// replacing selected setup with setup of same name from file
 						{
-							sNewName = sBareInstrumentName;
+							sNewName = sBareSetupName;
 						}
 
 						// the Info object is being passed in here, however the index from the GetInstrumentSetupIndex call may be "", if
@@ -970,8 +970,8 @@ namespace CommLib.Dialogs
 			// where the last one was closed.
 			if (m_bFirstTime == false)
 			{
-				ClientSize = m_nSize;
-				Location = m_nLocation;
+				ClientSize = m_objSize;
+				Location = m_objLocation;
 			}
 			m_bFirstTime = false;
 
@@ -1057,7 +1057,7 @@ namespace CommLib.Dialogs
 		
 			TreeNode objParentNode = null;
 			TreeNode objSetupNode = null;
-			CmInstrument objObject = null;
+			CmInstrument objInstrument = null;
 			
 			objParentNode = m_cModuleSetupsTree.SelectedNode.Parent;
 
@@ -1067,9 +1067,9 @@ namespace CommLib.Dialogs
 			if (objParentNode == null)
 			{
 				
-				objObject = m_objComponentManager.InstrumentManager.GetInstrument( GetInstrumentNameFromNode( m_cModuleSetupsTree.SelectedNode.Text), m_aFilePaths[m_cModuleSetupsTree.SelectedNode.Index].ToString() );
+				objInstrument = m_objComponentManager.InstrumentManager.GetInstrument( GetInstrumentNameFromNode( m_cModuleSetupsTree.SelectedNode.Text), m_aFilePaths[m_cModuleSetupsTree.SelectedNode.Index].ToString() );
 				
-				if (objObject.ReadOnly == true)
+				if (objInstrument.ReadOnly == true)
 				{
 					VirtualInstrumentContextMenu();
 				}
@@ -1082,11 +1082,11 @@ namespace CommLib.Dialogs
 			}
 
 			objSetupNode = m_cModuleSetupsTree.SelectedNode;
-			objObject = m_objComponentManager.InstrumentManager.GetInstrument( GetInstrumentNameFromNode(objSetupNode.Parent.Text), m_aFilePaths[objSetupNode.Parent.Index].ToString() );
+			objInstrument = m_objComponentManager.InstrumentManager.GetInstrument( GetInstrumentNameFromNode(objSetupNode.Parent.Text), m_aFilePaths[objSetupNode.Parent.Index].ToString() );
 
 			if (IsLastSetup() == true)
 			{
-				if (objObject.ReadOnly == true)
+				if (objInstrument.ReadOnly == true)
 				{
 					VirtualLastSetupContextMenu();
 				}
@@ -1098,7 +1098,7 @@ namespace CommLib.Dialogs
 				return;
 			}
 
-			if (objObject.ReadOnly == true)
+			if (objInstrument.ReadOnly == true)
 			{
 				VirtualSetupContextMenu();
 			}
@@ -1365,7 +1365,7 @@ namespace CommLib.Dialogs
 
 		private void ModuleSetupsTree_Enter(object sender, System.EventArgs e)
 		{
-			CmInstrument objObject = null;
+			CmInstrument objInstrument = null;
 
 			if (m_cModuleSetupsTree.Nodes.Count == 0)
 			{
@@ -1387,9 +1387,9 @@ namespace CommLib.Dialogs
 				TreeNode objParentNode = objSelectedNode.Parent;
 				if (objParentNode == null)
 				{
-					objObject = m_objComponentManager.InstrumentManager.GetInstrument(GetInstrumentNameFromNode( objSelectedNode.Text), m_aFilePaths[objSelectedNode.Index].ToString());
+					objInstrument = m_objComponentManager.InstrumentManager.GetInstrument(GetInstrumentNameFromNode( objSelectedNode.Text), m_aFilePaths[objSelectedNode.Index].ToString());
 					
-					if (objObject.ReadOnly == true)
+					if (objInstrument.ReadOnly == true)
 					{
 						VirtualInstrumentContextMenu();
 					}
@@ -1401,11 +1401,11 @@ namespace CommLib.Dialogs
 				}
 
 			
-				objObject = m_objComponentManager.InstrumentManager.GetInstrument( GetInstrumentNameFromNode(objSelectedNode.Parent.Text), m_aFilePaths[objSelectedNode.Parent.Index].ToString() );
+				objInstrument = m_objComponentManager.InstrumentManager.GetInstrument( GetInstrumentNameFromNode(objSelectedNode.Parent.Text), m_aFilePaths[objSelectedNode.Parent.Index].ToString() );
 
 				if (IsLastSetup() == true)
 				{
-					if (objObject.ReadOnly == true)
+					if (objInstrument.ReadOnly == true)
 					{
 						// Gives the same state as VirtualLastSetupContextMenu.
 						VirtualSetupContextMenu();
@@ -1417,7 +1417,7 @@ namespace CommLib.Dialogs
 					return;
 				}
 
-				if (objObject.ReadOnly == true)
+				if (objInstrument.ReadOnly == true)
 				{
 					VirtualSetupContextMenu();
 				}
