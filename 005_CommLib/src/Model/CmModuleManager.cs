@@ -151,9 +151,9 @@ namespace CommLib.Model
 	
 				for(int i=0; i < aDataSourceList.Count; i++)
 				{
-					CmModule nModule = new CmModule();
-					nModule.Initialize((IPhysicalLAModule)aDataSourceList[i]);
-					m_aModuleList.Add(nModule);					
+					CmModule objModule = new CmModule();
+					objModule.Initialize((IPhysicalLAModule)aDataSourceList[i]);
+					m_aModuleList.Add(objModule);					
 				}	
 
 				// Set only after every module is added; an exception leaves the flag false so a
@@ -184,9 +184,9 @@ namespace CommLib.Model
 			
 			if(!FindModule(p_sModuleName))
 			{
-				CmModule nNewModule = new CmModule();
-				m_aModuleList.Add(nNewModule);
-				nNewModule.ModuleName = p_sModuleName;				
+				CmModule objNewModule = new CmModule();
+				m_aModuleList.Add(objNewModule);
+				objNewModule.ModuleName = p_sModuleName;				
 			}
 		}
 
@@ -209,13 +209,13 @@ namespace CommLib.Model
 
 		public void DeleteAll()
 		{			
-			CmModule nModule = null;
+			CmModule objModule = null;
 			if(m_aModuleList != null)
 			{
 				for(int i=0; i < m_aModuleList.Count; i++)
 				{
-					nModule = (CmModule) m_aModuleList[i];
-					nModule.Dispose();
+					objModule = (CmModule) m_aModuleList[i];
+					objModule.Dispose();
 				}
 				m_aModuleList.Clear();
 				// Most other methods need the list, so Initialize must run again after this.

@@ -41,15 +41,15 @@ namespace CommLib.Utils
             long nResult = (long)ErrorCode.OK;
             int nCount = 0;
             ArrayList objChannelList = null;
-			IChannelGrouping m_objChannelGrouping = null;
+			IChannelGrouping objChannelGrouping = null;
 
             try 
             {
                 m_objInstrument = p_objInstrument;
                 if (m_objInstrument != null)
                 {
-                    m_objChannelGrouping = ((IStandardDataSource)m_objInstrument.ModuleInterface).GetChannelGroupingObject();
-					objChannelList = m_objChannelGrouping.Bits;
+                    objChannelGrouping = ((IStandardDataSource)m_objInstrument.ModuleInterface).GetChannelGroupingObject();
+					objChannelList = objChannelGrouping.Bits;
 					nCount = objChannelList.Count;
 
 					for (int i = 0; i < nCount; i++)
