@@ -761,9 +761,9 @@ public class CmErrorManager
 	{
 		string			l_sErrorMessage;
 		string			l_sPlugInName;
-		// 0 is DialogResult.None. Every Show overload returns it when no dialog was shown or when
+		// Every Show overload returns None when no dialog was shown or when
 		// showing one threw.
-		DialogResult	l_nReturn = 0;
+		DialogResult	l_nReturn = DialogResult.None;
 		
 		// Any exception from the name lookup or the message box is swallowed, and None is
 		// returned.
@@ -809,7 +809,7 @@ public class CmErrorManager
 	{
 		// Unlike the other overloads, this one applies no "TLA" fallback and does no empty-message
 		// check. The caption and text go to the message box exactly as passed.
-		DialogResult	l_nReturn = 0;
+		DialogResult	l_nReturn = DialogResult.None;
 		
 		try		
 		{
@@ -833,7 +833,7 @@ public class CmErrorManager
 		// Same caption rules as the ErrorType overload, but the text is supplied by the caller
 		// rather than looked up.
 		string			l_sPlugInName;
-		DialogResult	l_nReturn = 0;
+		DialogResult	l_nReturn = DialogResult.None;
 		
 		try		
 		{
@@ -871,7 +871,7 @@ public class CmErrorManager
         // This overload has no try/catch, so an exception from the message box reaches the caller
         // instead of becoming None.
         string l_sErrorMessage;
-        DialogResult l_nReturn = 0;
+        DialogResult l_nReturn = DialogResult.None;
 
         // The caller supplies the caption directly, and no plug-in lookup is done. Only an empty
         // caption is replaced with "TLA".
