@@ -89,8 +89,7 @@ namespace CommLib.Model
 		{
 			get
 			{				
-				int nTemp = m_aInstrumentList.Count;
-				return nTemp;
+				return m_aInstrumentList.Count;
 			}
 		}
 
