@@ -214,9 +214,9 @@ namespace MultiColTreeCtrlLib {
             UCOMIConnectionPoint connectionPoint = null;
             // These sixteen bytes form the IID of the event interface whose connection point is
             // looked up.
-            System.Guid eventsGuid = new System.Guid((new byte[] { (byte)82, (byte)241, (byte)86, (byte)122, (byte)219, (byte)188, (byte)70, (byte)74, (byte)146, (byte)30, (byte)240, (byte)162, (byte)13, (byte)197, (byte)20, (byte)128 }));
+            System.Guid eventsGuid = new System.Guid(new byte[] { 82, 241, 86, 122, 219, 188, 70, 74, 146, 30, 240, 162, 13, 197, 20, 128 });
             m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (UCOMIConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         public event _DMultiColTreeCtrlEvents_OnCellClickEventHandler OnCellClick {
@@ -258,7 +258,7 @@ namespace MultiColTreeCtrlLib {
                             // Delegate equality compares target and method. Only the first
                             // matching sink is removed, so a handler added twice must be removed
                             // twice.
-                            if (sinkHelper.m_OnCellClickDelegate != null && (System.Convert.ToBoolean(sinkHelper.m_OnCellClickDelegate.Equals(value) ? 1 : 0) != false)) {
+                            if (sinkHelper.m_OnCellClickDelegate != null && sinkHelper.m_OnCellClickDelegate.Equals(value)) {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                 // count was read before RemoveAt, so 1 here means the list is now
@@ -304,7 +304,7 @@ namespace MultiColTreeCtrlLib {
                     if (0 < count) {
                         do {
                             _DMultiColTreeCtrlEvents_SinkHelper sinkHelper = (_DMultiColTreeCtrlEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            if (sinkHelper.m_OnCheckBoxClickDelegate != null && (System.Convert.ToBoolean(sinkHelper.m_OnCheckBoxClickDelegate.Equals(value) ? 1 : 0) != false)) {
+                            if (sinkHelper.m_OnCheckBoxClickDelegate != null && sinkHelper.m_OnCheckBoxClickDelegate.Equals(value)) {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                 if (count == 1) {
