@@ -16,8 +16,8 @@ namespace GenericFramer.Model
 		private byte[] m_abValue = null;
 		private byte[] m_abMask = null;
 		private byte[] m_abPrevGroupValue = null;
-		private Int16 m_sOffset = 0;
-		private Int16 m_sNoOfBytes = 0;
+		private Int16 m_nOffset = 0;
+		private Int16 m_nNoOfBytes = 0;
 		private string m_sValue = "";
 		private bool m_bUsed = false;
 
@@ -63,14 +63,14 @@ namespace GenericFramer.Model
 
 		public Int16 Offset
 		{
-			get { return m_sOffset; }
-			set { m_sOffset = value; }
+			get { return m_nOffset; }
+			set { m_nOffset = value; }
 		}
 
 		public Int16 NoOfBytes
 		{
-			get { return m_sNoOfBytes; }
-			set { m_sNoOfBytes = value; }
+			get { return m_nNoOfBytes; }
+			set { m_nNoOfBytes = value; }
 		}
 
 		public string ValueTemp
