@@ -236,7 +236,7 @@ namespace ProtocolWindow.Dialogs
 				PwColorInfo objPwColorInfo = null;
 				objPwColorInfo = new PwColorInfo();
 				objPwColorInfo = (PwColorInfo)m_aTempColorInfoList[(iCount)];
-				objPwColorInfo.ProtocolColor = (System.Drawing.Color)(System.Drawing.Color.Black);
+				objPwColorInfo.ProtocolColor = System.Drawing.Color.Black;
 			}
 			PwPropertiesDlg objPropDlg = null;
 			objPropDlg = GetParentDlg();
@@ -305,7 +305,7 @@ namespace ProtocolWindow.Dialogs
 			// get the currently selected index
 			if((m_cPwProtocolCmbBx.SelectedIndex > -1)&&(m_cPwProtocolCmbBx.SelectedIndex < m_aTempColorInfoList.Count))
 			{
-				int iIndex = (int)(m_cPwProtocolCmbBx.SelectedIndex);
+				int iIndex = m_cPwProtocolCmbBx.SelectedIndex;
 				// obtain the information from the temp list
             
                 PwColorInfo objPwColorInfo = null;
@@ -331,7 +331,7 @@ namespace ProtocolWindow.Dialogs
 				// get the currently selected index
 				if((m_cPwProtocolCmbBx.SelectedIndex > -1)&&(m_cPwProtocolCmbBx.SelectedIndex < m_aTempColorInfoList.Count))
 				{
-					int iIndex = (int)(m_cPwProtocolCmbBx.SelectedIndex);
+					int iIndex = m_cPwProtocolCmbBx.SelectedIndex;
 					// obtain the information from the temp list
 					
                     PwColorInfo objPwColorInfo = null;

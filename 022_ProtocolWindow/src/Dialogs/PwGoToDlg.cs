@@ -354,7 +354,7 @@ namespace ProtocolWindow.Dialogs
 				
 				objColumnInfo =(PwColumnInfo) m_objPwColumnSetup.m_aShownColumnInfoList[nCnt];
 				if(objColumnInfo != null)
-					strName=(string)objColumnInfo.ColumnName;	//Merge3.0
+					strName=objColumnInfo.ColumnName;	//Merge3.0
 				m_cPwSelMarkLstBox.Items.Add(strName);
 			}
 

@@ -91,7 +91,7 @@ namespace ProtocolWindow.Forms
 		{
 			m_nLockTime = 0;
 			int nCursorPosition = 0;
-			Int64 nCursorPos = (Int64)0;
+			Int64 nCursorPos = 0;
 			m_objPwData = m_objPwComponentManager.m_objPwDataManager.Data;
 			if (ActiveCursor == LockingWindowItem.Start)
 			{
@@ -423,7 +423,7 @@ namespace ProtocolWindow.Forms
 				{
 					pTemp = (PwPacket)p_aPacketList[nCnt];
 					abTimeStamp[nCnt] = pTemp.TimeStamp;
-					abPacketLength[nCnt] = (ulong)pTemp.PacketLength;
+					abPacketLength[nCnt] = pTemp.PacketLength;
 
 					if (p_abPacket != null)
 					{
@@ -1441,7 +1441,7 @@ namespace ProtocolWindow.Forms
 			byte nBlue = p_objBkColor.B;
 			// Packs the colour as 0x00BBGGRR; red 0x12, green 0x34 and blue 0x56 give 0x563412.
 			int nCol = nRed | (nGreen << 8) | (nBlue << 16);
-			return (int)nCol;
+			return nCol;
 		}
 
 

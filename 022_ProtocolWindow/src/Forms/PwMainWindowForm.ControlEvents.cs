@@ -515,7 +515,7 @@ namespace ProtocolWindow.Forms
 			m_cPwLeftMarkBarCtrl.DataAreaOffset = (int)gridPacView.ColumnHeaderHeight;
 			// The skip region is the header height plus 16 plus the partly shown last row. For
 			// example, a 20 pixel header and an 8 pixel last row give 44.
-			m_cPwLeftMarkBarCtrl.SkipRegionWidth = (int) ( (int)gridPacView.ColumnHeaderHeight + 16 + gridPacView.LastRowVisibleSize );
+			m_cPwLeftMarkBarCtrl.SkipRegionWidth = (int)gridPacView.ColumnHeaderHeight + 16 + gridPacView.LastRowVisibleSize;
 			m_cPwLeftMarkBarCtrl.UpdateMarkPositions();
 		}
 
@@ -614,7 +614,7 @@ namespace ProtocolWindow.Forms
 				}
 				int colType = (int)colInfo.ColumnTypeName;
 
-                m_objPwPacketManager.GetFilteredPacketWithPacketNumber((ulong)gpacevent.RowIndex, out packet, ref PacketNumber, ref sBadPacket, ref nNumber);
+                m_objPwPacketManager.GetFilteredPacketWithPacketNumber(gpacevent.RowIndex, out packet, ref PacketNumber, ref sBadPacket, ref nNumber);
 
 				if(colType == (int)PwColumnInfo.ColumnType.CT_PACKETNO)
 				{

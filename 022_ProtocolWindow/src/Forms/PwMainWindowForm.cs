@@ -684,7 +684,7 @@ namespace ProtocolWindow.Forms
 			// The left bar skips the header, the horizontal scroll bar and the partly visible last
 			// row, plus 2 pixels; with a 20 pixel header, a 17 pixel scroll bar and an 8 pixel
 			// last row it skips 47 pixels.
-			m_cPwLeftMarkBarCtrl.SkipRegionWidth = (int)gridPacView.ColumnHeaderHeight + (int)gridPacView.HScrollHeight + (int)gridPacView.LastRowVisibleSize + 2;
+			m_cPwLeftMarkBarCtrl.SkipRegionWidth = (int)gridPacView.ColumnHeaderHeight + (int)gridPacView.HScrollHeight + gridPacView.LastRowVisibleSize + 2;
 
 			m_cPwRightMarkBarCtrl.DataAreaOffset = (int)gridPacView.HScrollHeight;
 			// The right bar skips three scroll bar heights less 2 pixels; a 17 pixel scroll bar

@@ -454,7 +454,7 @@ namespace ProtocolWindow.Model
             
             // This packs the colour in the same order GetProtocolColor reads it, and alpha is
             // dropped. For example, R=0x40, G=0x80, B=0xFF gives 0x00FF8040.
-            nColor = (Int32)(R | ((G) << 8) | ((B) << 16));
+            nColor = R | ((G) << 8) | ((B) << 16);
 
 			m_iprotocolinfo.SetProtocolColor(sTmpPath,nColor);
 		}
@@ -529,7 +529,7 @@ namespace ProtocolWindow.Model
             // Pinning needs a non-empty array. Any nonzero decoder result is reported as 1.
             fixed (Byte* pByte = &p_abPacket[0])
             {
-                return (m_refDecoder.IsErrorPacket(pByte, lPacLength)==0)?(Int32)0:(Int32)1;
+                return (m_refDecoder.IsErrorPacket(pByte, lPacLength)==0)?0:1;
             }
         }
 		public long GetLayerCount()

@@ -264,12 +264,12 @@ namespace ProtocolWindow.Model
                     // The framer's success code 1 becomes -1 here; other framer results give 0,
                     // and having no framer gives -1 as well.
                     if (blCheck == 1)
-                        return (long)-1;
+                        return -1;
                 }
-                return (long)0;
+                return 0;
             }
             else
-                return (long)-1;
+                return -1;
         }
 
         /// <summary>
@@ -351,12 +351,12 @@ namespace ProtocolWindow.Model
                     // Same mapping as SetGroupSizes: framer code 1 becomes -1, other codes 0, no
                     // framer -1.
                     if (blCheck == 1)
-                        return (long)-1;
+                        return -1;
                 }
-                return (long)0;
+                return 0;
             }
             else
-                return (long)-1;
+                return -1;
         }
 
         /// <summary>
@@ -375,12 +375,12 @@ namespace ProtocolWindow.Model
                     long blCheck = InstantiatedFramer.GetCurrentSampleList(ref p_aSampleList);
 
                     if (blCheck == 1)
-                        return (long)-1;
+                        return -1;
                 }
-                return (long)0;
+                return 0;
             }
             else
-                return (long)-1;
+                return -1;
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace ProtocolWindow.Model
             }
 
             // Always 0, whether or not a framer was found; callers should check FramerPresent.
-            return (long)0;
+            return 0;
         }
         /// <summary>
         /// Method to send the bus name to the framer
@@ -502,12 +502,12 @@ namespace ProtocolWindow.Model
 
                     // Framer code 1 becomes -1, other codes 0, no framer -1.
                     if (blCheck == 1)
-                        return (long)-1;
+                        return -1;
                 }
-                return (long)0;
+                return 0;
             }
             else
-                return (long)-1;
+                return -1;
         }
 
         /// <summary>

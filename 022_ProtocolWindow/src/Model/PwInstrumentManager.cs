@@ -586,7 +586,7 @@ namespace ProtocolWindow.Model
             m_iFilters = (IFilters)module.GetFiltersObject();
 
             if (p_iFilter != null)
-                m_iCurrentFilter = (IFilter)p_iFilter;
+                m_iCurrentFilter = p_iFilter;
 
             SubscribeCurrentFilter();
 
