@@ -448,7 +448,7 @@ namespace ProtocolWindow.Forms
 				    CreateHexGrid(ref m_nHexColCount);
 				    gridHexView.DeleteAllItems();
 			        DisplayDecodeViewInfo();
-					m_nCopyMarkOrText = false;
+					m_bCopyMarkOrText = false;
 					m_cCopyToolBarBtn.Enabled = true;
 					m_cPasteToolBarBtn.Enabled = false;
 					m_cCutToolBarBtn.Enabled = false;
@@ -474,7 +474,7 @@ namespace ProtocolWindow.Forms
 		    gridHexView.DeleteAllItems();
 	        DisplayDecodeViewInfo();
 				
-			m_nCopyMarkOrText = false;
+			m_bCopyMarkOrText = false;
 			m_cCopyToolBarBtn.Enabled = true;
 		}
 
@@ -921,7 +921,7 @@ namespace ProtocolWindow.Forms
 				m_cCutToolBarBtn.Enabled = true;
 				m_cPasteToolBarBtn.Enabled = false;
 				m_cPwMoveSelMarkCxtMenu.Enabled = true;
-				m_nCopyMarkOrText = true;
+				m_bCopyMarkOrText = true;
 			}
 			DisableUndoMenu();
 			// Resets the previous operation so that a later undo does not act on an earlier edit.

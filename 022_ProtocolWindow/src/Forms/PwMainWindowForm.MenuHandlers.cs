@@ -543,7 +543,7 @@ namespace ProtocolWindow.Forms
 				CutMark();
 			else if (objButton == m_cCopyToolBarBtn)
 			{
-				if (m_nCopyMarkOrText)
+				if (m_bCopyMarkOrText)
 					CopyMarkForPaste();
 				else
 					CopyActiveViewText();
@@ -653,7 +653,7 @@ namespace ProtocolWindow.Forms
 				gridHexView.InsertColumn((ulong)ASCIICOLUMNINDEX, "ASCII", (ulong)ASCIICOLUMNWIDTH);
 				p_nCols++;
 			}
-			m_nHexAsciiFlag = m_cPwHexAsciiCxtMenu.Checked;
+			m_bHexAsciiFlag = m_cPwHexAsciiCxtMenu.Checked;
 		}
 
 		private void ClearHexViewGridContents()
@@ -1406,7 +1406,7 @@ namespace ProtocolWindow.Forms
 			m_bFirstPaste = true;
 			PwPasteMenu.Enabled = true;
 			m_cPasteToolBarBtn.Enabled = true;
-			m_nEnableMarkPasteCxtMenu = true;
+			m_bEnableMarkPasteCxtMenu = true;
 		}
 
 		/// <summary>

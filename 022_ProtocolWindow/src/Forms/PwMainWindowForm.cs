@@ -93,7 +93,7 @@ namespace ProtocolWindow.Forms
 		/// count the grid was actually built with.
 		/// </summary>
 		private int m_nHexColCount = HEX_COL_COUNT;
-		private bool m_nHexAsciiFlag = false;
+		private bool m_bHexAsciiFlag = false;
 		private string m_sFilterString = null;
 		private string m_sGotoColumnName = null;
 		private ulong m_nPrevSelectedIndex = 0;
@@ -139,8 +139,8 @@ namespace ProtocolWindow.Forms
 		private int m_nRowIndex = 0;
 		private bool m_bSelectStackFlag = false;
 		private int m_nProtocolRowIndex = 0;
-		private bool m_nCopyMarkOrText = false;
-		private bool m_nEnableMarkPasteCxtMenu = false;
+		private bool m_bCopyMarkOrText = false;
+		private bool m_bEnableMarkPasteCxtMenu = false;
 		private bool m_bMaxDecodePane = false;
 		private bool m_bMinPacketPanee = false;
 		private bool m_bMinDecodePane = false;

@@ -63,7 +63,7 @@ namespace ProtocolWindow.Model
 		
 		private string m_sProtocolName = null;
 		
-		public bool m_nRepeatFlag = true;
+		public bool m_bRepeatFlag = true;
 		
 		private long m_nSize = 0;
 		
