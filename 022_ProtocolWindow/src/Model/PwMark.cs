@@ -39,7 +39,7 @@ namespace ProtocolWindow.Model
         /// not user defined, id 0, position 0.
         /// </summary>
         Color m_nMarkColor = Color.Magenta;
-        string m_aMarkComment = null;
+        string m_sMarkComment = null;
         bool m_bShowHairLine = true;
         bool m_bUserDefined = false;
         int m_nMarkId = 0;
@@ -92,11 +92,11 @@ namespace ProtocolWindow.Model
         {
             set
             {
-                m_aMarkComment = value;
+                m_sMarkComment = value;
             }
             get
             {
-                return (m_aMarkComment);
+                return (m_sMarkComment);
             }
         } // Mark Comment
 
