@@ -568,7 +568,7 @@ namespace ProtocolWindow.Model
 					int lCounter = 0;
 					decimal l_nTempTime = m_nLastSavedTime;
 					decimal l_nCurTime = 0;
-					decimal l_nTest = 0;
+					decimal l_nTimeStamp = 0;
 					decimal l_nPrevDiff = 0;
 					string time = null;
 					string l_sTimeStamp = null;
@@ -579,7 +579,7 @@ namespace ProtocolWindow.Model
 					m_iAcqSummary = m_iAcquisitionData.TimebaseSummary(dataSetValue);
 					for (lCounter = 0; lCounter < p_aSampleList.Count; lCounter++)
 					{
-						l_nTest = m_iAcquisitionData.GetTimestamp(Convert.ToInt64(m_aSampleList[lCounter]), dataSetValue);
+						l_nTimeStamp = m_iAcquisitionData.GetTimestamp(Convert.ToInt64(m_aSampleList[lCounter]), dataSetValue);
 						
 						if (l_aRawTimeStamp != null)
 						{
@@ -587,18 +587,18 @@ namespace ProtocolWindow.Model
 							l_aRawTimeStamp = null;
 						}
 						l_aRawTimeStamp = new System.Collections.ArrayList();
-						l_nCurTime = RearrangeTimeStamp(l_nTest, l_aRawTimeStamp);
+						l_nCurTime = RearrangeTimeStamp(l_nTimeStamp, l_aRawTimeStamp);
 						GetTimeStampDetails(l_nCurTime, ref time);
 						//Get the time stamp format in the form (xxx,xxx,xxx)
 						l_sTimeStamp = GetTimeStampFormat(l_aRawTimeStamp);
-						l_nLength = Convert.ToString(l_nTest).Length;
+						l_nLength = Convert.ToString(l_nTimeStamp).Length;
 						time = CheckForLength(l_nLength, time, ref l_sTimeStamp);
 						//If prev is empty, store it as 0
-						l_nPrevDiff = (l_nTempTime != 0) ? (l_nTest - l_nTempTime) : 0;
-						l_nTempTime = l_nTest;
+						l_nPrevDiff = (l_nTempTime != 0) ? (l_nTimeStamp - l_nTempTime) : 0;
+						l_nTempTime = l_nTimeStamp;
 						m_aTimeInfoList.Add(l_nPrevDiff);
 						m_aTimeStampList.Add(time);
-                        m_aAbsList.Add(l_nTest);
+                        m_aAbsList.Add(l_nTimeStamp);
                     }
 					return 0;
 				}
@@ -633,17 +633,17 @@ namespace ProtocolWindow.Model
 		}
 		
 		/// <summary>
-		/// Splits the decimal text of p_ntest into groups of three digits taken from the right,
+		/// Splits the decimal text of p_nTimeStamp into groups of three digits taken from the right,
 		/// storing the lowest group first. For example "1234567" gives "567", "234" and then "1".
 		/// If a fifth group exists it is removed from the list and returned as the value; otherwise
 		/// 0 is returned.
 		/// </summary>
-		private decimal RearrangeTimeStamp(decimal p_ntest, System.Collections.ArrayList p_aRawTimeStamp)
+		private decimal RearrangeTimeStamp(decimal p_nTimeStamp, System.Collections.ArrayList p_aRawTimeStamp)
 		{
 			int value = 0;
 			string l_sTimeStamp = null;
-			string l_nTemp = Convert.ToString(p_ntest);
-			int l_nLength = l_nTemp.Length;
+			string l_sDigits = Convert.ToString(p_nTimeStamp);
+			int l_nLength = l_sDigits.Length;
 			decimal l_nCur = 0;
 			value = l_nLength - 3;
 			for (int lCounter = 0; lCounter < l_nLength; lCounter++)
@@ -653,7 +653,7 @@ namespace ProtocolWindow.Model
 				// loop.
 				if(value >= 1)
 				{
-					l_sTimeStamp = l_nTemp.Substring(value, 3);
+					l_sTimeStamp = l_sDigits.Substring(value, 3);
 					value = value - 3;
 					p_aRawTimeStamp.Add(l_sTimeStamp);
 				}
@@ -667,7 +667,7 @@ namespace ProtocolWindow.Model
 			// any other length leaves one.
 			if(value == 0)
 			{
-				l_sTimeStamp = l_nTemp.Substring(0, 3);
+				l_sTimeStamp = l_sDigits.Substring(0, 3);
 			}
 			else if(value != 0)
 			{
@@ -676,11 +676,11 @@ namespace ProtocolWindow.Model
 					l_nLength != 5 &&
 					l_nLength != 2)
 				{
-					l_sTimeStamp = l_nTemp.Substring(0, 1);
+					l_sTimeStamp = l_sDigits.Substring(0, 1);
 				}
 				else
 				{
-					l_sTimeStamp = l_nTemp.Substring(0, 2);
+					l_sTimeStamp = l_sDigits.Substring(0, 2);
 				}
 			}
 			p_aRawTimeStamp.Add(l_sTimeStamp);
