@@ -1243,12 +1243,12 @@ namespace ProtocolWindow.Forms
                     fFile = File.Create(m_strFileName);
                     StreamWriter writeStream = new StreamWriter(fFile);
                     //Packet view selected
-                    if ((int)m_objPwExportManager.Viewtype == 0)
+                    if (m_objPwExportManager.Viewtype == PwExportManager.ExportView.PacketView)
                     {
                         ExportPacketViewData(ref writeStream);
                     }
                     //All packets selected
-                    else if ((int)m_objPwExportManager.PacViewType == 0)
+                    else if (m_objPwExportManager.PacViewType == PwExportManager.PacketViewOptions.All)
                     {
                         ExportDecodeViewData(ref writeStream);
                     }
