@@ -444,7 +444,7 @@ namespace ProtocolWindow.Forms
 			    
 		      	    // CreateHexGrid takes the count by ref and may change it, so it is reset
 		      	    // before each call.
-		      	    m_nHexColCount = 17;
+		      	    m_nHexColCount = HEX_COL_COUNT;
 				    CreateHexGrid(ref m_nHexColCount);
 				    gridHexView.DeleteAllItems();
 			        DisplayDecodeViewInfo();
@@ -469,7 +469,7 @@ namespace ProtocolWindow.Forms
 		private void DisplayDecodeandHexViewContents()
 		{
 			ClearHexViewGridContents();
-      	    m_nHexColCount = 17;
+      	    m_nHexColCount = HEX_COL_COUNT;
 			CreateHexGrid(ref m_nHexColCount);
 		    gridHexView.DeleteAllItems();
 	        DisplayDecodeViewInfo();
@@ -925,7 +925,7 @@ namespace ProtocolWindow.Forms
 			}
 			DisableUndoMenu();
 			// Resets the previous operation so that a later undo does not act on an earlier edit.
-			m_nPrevOperation = 0;
+			m_nPrevOperation = UNDO_NONE;
 			gridPacView.DeselectColumns();
 			PwCopyTextMenu.Enabled = false;
 

@@ -688,7 +688,7 @@ namespace ProtocolWindow.Forms
             nMiddlePart = (this.Height - m_cPwToolBar.Height - PwCursorToolBar.Height) / 3;
             PwPacketViewPanel.Height = nMiddlePart + (nMiddlePart / 2);
             PwDecodeViewPanel.Height = nMiddlePart + (nMiddlePart / 3);
-            PwHexViewPanel.Height = 18;
+            PwHexViewPanel.Height = MINHEXVIEWHEIGHT;
         }
 
         private void MinDecodeView()
@@ -706,30 +706,30 @@ namespace ProtocolWindow.Forms
             nMiddlePart = (this.Height - m_cPwToolBar.Height - PwCursorToolBar.Height) / 3;
             PwHexViewPanel.Height = nMiddlePart + (nMiddlePart / 2);
             PwDecodeViewPanel.Height = nMiddlePart + (nMiddlePart / 3);
-            PwPacketViewPanel.Height = 18;
+            PwPacketViewPanel.Height = MINPACKETVIEWHEIGHT;
         }
 
         private void MinHexandDecodeView()
         {
             // The one pane left open takes all the height not used by the toolbars, both splitters
             // and the two 18 px title strips.
-            PwPacketViewPanel.Height = (((((this.Height - m_cPwToolBar.Height) - PwCursorToolBar.Height) - PwSplitter1.Height) - PwSplitter2.Height) - 18) - 18;
+            PwPacketViewPanel.Height = this.Height - m_cPwToolBar.Height - PwCursorToolBar.Height - PwSplitter1.Height - PwSplitter2.Height - MINDECODEVIEWHEIGHT - MINHEXVIEWHEIGHT;
             PwDecodeViewPanel.Height = m_cDecodeViewTitleLabel.Height;
             PwHexViewPanel.Height = m_cHexViewTitleLabel.Height;
         }
 
         private void MinPacketandDecodeView()
         {
-            PwHexViewPanel.Height = (((((this.Height - m_cPwToolBar.Height) - PwCursorToolBar.Height) - PwSplitter1.Height) - PwSplitter2.Height) - 18) - 18;
-            PwDecodeViewPanel.Height = 18;
-            PwPacketViewPanel.Height = 18;
+            PwHexViewPanel.Height = this.Height - m_cPwToolBar.Height - PwCursorToolBar.Height - PwSplitter1.Height - PwSplitter2.Height - MINDECODEVIEWHEIGHT - MINPACKETVIEWHEIGHT;
+            PwDecodeViewPanel.Height = MINDECODEVIEWHEIGHT;
+            PwPacketViewPanel.Height = MINPACKETVIEWHEIGHT;
         }
 
         private void MinPacketandHexView()
         {
-            PwDecodeViewPanel.Height = (((((this.Height - m_cPwToolBar.Height) - PwCursorToolBar.Height) - PwSplitter1.Height) - PwSplitter2.Height) - 18) - 18;
-            PwHexViewPanel.Height = 18;
-            PwPacketViewPanel.Height = 18;
+            PwDecodeViewPanel.Height = this.Height - m_cPwToolBar.Height - PwCursorToolBar.Height - PwSplitter1.Height - PwSplitter2.Height - MINHEXVIEWHEIGHT - MINPACKETVIEWHEIGHT;
+            PwHexViewPanel.Height = MINHEXVIEWHEIGHT;
+            PwPacketViewPanel.Height = MINPACKETVIEWHEIGHT;
         }
 
         private void ShowAllPanes()
@@ -801,7 +801,7 @@ namespace ProtocolWindow.Forms
             this.PwSendToBackMenu.Enabled = true;
             this.PwUndoMenu.Enabled = true;
             this.DisableCutCopyMenus();
-            this.m_nPrevOperation = 1;
+            this.m_nPrevOperation = UNDO_ADD_MARK;
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace ProtocolWindow.Forms
 	{
 		#region Undo operation codes
 		/// <summary>
-		/// m_nPrevOperation: what Undo reverts. 1 is set by AddUserMark.
+		/// m_nPrevOperation: what Undo reverts. UNDO_ADD_MARK is set by AddUserMark.
 		/// </summary>
 		private const int UNDO_NONE = 0;
 		private const int UNDO_ADD_MARK = 1;

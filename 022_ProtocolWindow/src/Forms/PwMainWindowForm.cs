@@ -99,7 +99,7 @@ namespace ProtocolWindow.Forms
 		private ulong m_nPrevSelectedIndex = 0;
 		public ulong m_nHexByteColumnWidth = 4;
 		private string m_sValidString = null;
-		private int m_nPrevOperation = 0;
+		private int m_nPrevOperation = UNDO_NONE;
 		
 		private ulong m_nHex_ColHdr_Width = 4;
 		private ulong m_nSelPacIndex = 0;
