@@ -630,14 +630,14 @@ namespace ProtocolWindow.Forms
             }
             for (i = 0; i < l_sText.Length; i++)
             {
-                if ((((l_sText[i] >= '0') && (l_sText[i] <= '9')) || (l_sText[i] == '-')) || (l_sText[i] == '.'))
+                if (((l_sText[i] >= '0') && (l_sText[i] <= '9')) || (l_sText[i] == '-') || (l_sText[i] == '.'))
                 {
                     sNewUnit = sNewUnit + l_sText[i];
                 }
                 if ((l_sText[i] >= 'a') && (l_sText[i] <= 'z'))
                 {
                     sCheckChar = l_sText[i];
-                    if ((((sCheckChar == 'p') || (sCheckChar == 'n')) || (sCheckChar == 'u')) || (sCheckChar == 'm'))
+                    if ((sCheckChar == 'p') || (sCheckChar == 'n') || (sCheckChar == 'u') || (sCheckChar == 'm'))
                     {
                         sUnitChar = sCheckChar;
                         break;
