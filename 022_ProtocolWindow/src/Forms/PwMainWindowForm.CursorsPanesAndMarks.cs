@@ -447,20 +447,20 @@ namespace ProtocolWindow.Forms
             decimal nC2TimeStamp = 0;
             ulong markCursor1 = 0;
             ulong markCursor2 = 0;
-            long cursor2_Id, cursor1_Id;
+            long cursor2Pos, cursor1Pos;
             if (p_nCursorID == this.m_objPwMarkManager.Cursor1)
             {
                 nC1TimeStamp = m_objPwData.GetCursorTimeStamp(ref p_nCursorPos);
                 this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor2, ref markCursor2);
-                cursor2_Id = Convert.ToInt64(markCursor2);
-                nC2TimeStamp = m_objPwData.GetCursorTimeStamp(ref cursor2_Id);
+                cursor2Pos = Convert.ToInt64(markCursor2);
+                nC2TimeStamp = m_objPwData.GetCursorTimeStamp(ref cursor2Pos);
             }
             else
             {
                 nC2TimeStamp = m_objPwData.GetCursorTimeStamp(ref p_nCursorPos);
                 this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor1, ref markCursor1);
-                cursor1_Id = Convert.ToInt64(markCursor1);
-                nC1TimeStamp = m_objPwData.GetCursorTimeStamp(ref cursor1_Id);
+                cursor1Pos = Convert.ToInt64(markCursor1);
+                nC1TimeStamp = m_objPwData.GetCursorTimeStamp(ref cursor1Pos);
             }
             decimal nTimeDifference = nC2TimeStamp - nC1TimeStamp;
             PwDomainUpDown3.Text = HelperFunctions.ConvertToDisplayString(nTimeDifference);
@@ -471,8 +471,8 @@ namespace ProtocolWindow.Forms
         private void MoveCursor1Up()
         {
             ulong markCursor = 0;
-            ulong markCursor2 = 0;
-            long cursor2_ID;
+            ulong markOtherCursor = 0;
+            long otherCursorPos;
             // Moving up stops at index 0 and never wraps the unsigned value.
             this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor1, ref markCursor);
             if (markCursor > 0)
@@ -485,18 +485,18 @@ namespace ProtocolWindow.Forms
             }
             PwDomainUpDown1.DomainValue = markCursor;
             this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(this.m_objPwMarkManager.Cursor1, markCursor);
-            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor2, ref markCursor2);
-            cursor2_ID = (long)markCursor2;
+            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(m_objPwMarkManager.Cursor2, ref markOtherCursor);
+            otherCursorPos = (long)markOtherCursor;
             // The position passed here is cursor 2's, yet it is used for whichever cursor is
             // active.
-            MaintainDeltatimeLock(GetActiveCursor(), ref cursor2_ID);
+            MaintainDeltatimeLock(GetActiveCursor(), ref otherCursorPos);
         }
 
         private void MoveCursor2Up()
         {
             ulong markCursor = 0;
-            ulong markCursor1 = 0;
-            long cursor2_ID;
+            ulong markOtherCursor = 0;
+            long otherCursorPos;
             this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor2, ref markCursor);
             if (markCursor > 0)
             {
@@ -508,38 +508,38 @@ namespace ProtocolWindow.Forms
             }
             PwDomainUpDown2.DomainValue = markCursor;
             this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(m_objPwMarkManager.Cursor2, markCursor);
-            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor1, ref markCursor1);
-            cursor2_ID = (long)markCursor1;
-            MaintainDeltatimeLock(GetActiveCursor(), ref cursor2_ID);
+            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor1, ref markOtherCursor);
+            otherCursorPos = (long)markOtherCursor;
+            MaintainDeltatimeLock(GetActiveCursor(), ref otherCursorPos);
         }
 
         private void MoveCursor1Down()
         {
             ulong markCursor = 0;
-            ulong markCursor1 = 0;
-            long cursor2_ID;
+            ulong markOtherCursor = 0;
+            long otherCursorPos;
             this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor1, ref markCursor);
             // Moving down has no upper bound check against the packet count.
             markCursor++;
             PwDomainUpDown1.DomainValue = markCursor;
             this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(this.m_objPwMarkManager.Cursor1, markCursor);
-            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor2, ref markCursor1);
-            cursor2_ID = (long)markCursor1;
-            MaintainDeltatimeLock(GetActiveCursor(), ref cursor2_ID);
+            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor2, ref markOtherCursor);
+            otherCursorPos = (long)markOtherCursor;
+            MaintainDeltatimeLock(GetActiveCursor(), ref otherCursorPos);
         }
 
         private void MoveCursor2Down()
         {
             ulong markCursor = 0;
-            ulong markCursor1 = 0;
-            long cursor2_ID;
+            ulong markOtherCursor = 0;
+            long otherCursorPos;
             this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor2, ref markCursor);
             markCursor++;
             PwDomainUpDown2.DomainValue = markCursor;
             this.m_cPwLeftMarkBarCtrl.SetMarkDataValue(this.m_objPwMarkManager.Cursor2, markCursor);
-            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor1, ref markCursor1);
-            cursor2_ID = (long)markCursor1;
-            MaintainDeltatimeLock(GetActiveCursor(), ref cursor2_ID);
+            this.m_cPwLeftMarkBarCtrl.GetMarkDataValue(this.m_objPwMarkManager.Cursor1, ref markOtherCursor);
+            otherCursorPos = (long)markOtherCursor;
+            MaintainDeltatimeLock(GetActiveCursor(), ref otherCursorPos);
         }
 
         /// <summary>
