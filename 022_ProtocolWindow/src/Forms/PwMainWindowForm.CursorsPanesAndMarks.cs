@@ -779,20 +779,20 @@ namespace ProtocolWindow.Forms
 
         /// <summary>
         /// Adds a magenta area mark at the selected packet, named after the first free mark number.
-        /// Undo is then enabled and the last operation is recorded as 1.
+        /// Undo is then enabled and the last operation is recorded as UNDO_ADD_MARK.
         /// </summary>
         private void AddUserMark()
         {
-            int temp = 0;
+            int nMarkId = 0;
             int nMarkStart = 1;
             ulong nCurIdx = 0;
             nCurIdx = gridPacView.GetSelectedIndex();
             m_objPwMarkManager.GetEmptyMark(ref nMarkStart);
             // The bar control's returned ID is used to register the mark in the manager, so both
             // stay keyed by the same ID.
-            temp = m_cPwLeftMarkBarCtrl.AddMark("Mark " + nMarkStart, MarkTypes.Mark, nCurIdx, Color.Magenta, true);
-            m_objPwMarkManager.CreateUserDefinedMark("Mark " + nMarkStart, Color.FromArgb(0xff, 0, 0xff), temp, nCurIdx, true);
-            this.SetActiveCursor(temp);
+            nMarkId = m_cPwLeftMarkBarCtrl.AddMark("Mark " + nMarkStart, MarkTypes.Mark, nCurIdx, Color.Magenta, true);
+            m_objPwMarkManager.CreateUserDefinedMark("Mark " + nMarkStart, Color.FromArgb(0xff, 0, 0xff), nMarkId, nCurIdx, true);
+            this.SetActiveCursor(nMarkId);
             nMarkStart++;
             this.m_cPwLeftMarkBarCtrl.Invalidate();
             this.m_cPwMoveSelMarkCxtMenu.Enabled = true;
