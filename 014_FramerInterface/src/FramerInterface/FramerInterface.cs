@@ -7,7 +7,7 @@ namespace FramerInterface
 	/// <summary>
 	/// FramerInstantiationAttribute Class [AttributeUsage(AttributeTargets.All)]
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Event | AttributeTargets.Interface | AttributeTargets.Parameter | AttributeTargets.Delegate | AttributeTargets.ReturnValue | AttributeTargets.GenericParameter | AttributeTargets.All)]
+	[AttributeUsage(AttributeTargets.All)]
 	public class FramerInstantiationAttribute : Attribute
     {
 		private bool m_bInstantiate                    = false;
