@@ -861,8 +861,7 @@ namespace BusScope.Dialogs
                     break;
                 case 2://by name
                     if(this.CName.SelectedIndex != -1)
-                        sClockChannel = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames
-                            [this.CName.SelectedIndex]).HardwareName;
+                        GetHardwareNameForName(this.CName.SelectedItem.ToString(), ref sClockChannel);
                     break;
                 default:
                     break;
@@ -885,8 +884,7 @@ namespace BusScope.Dialogs
                     break;
                 case 2://by name
                     if(this.QName.SelectedIndex != -1)
-                        sQualChannel = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)m_objSelectedInstrument.UserChannelNames
-                            [this.QName.SelectedIndex]).HardwareName;
+                        GetHardwareNameForName(this.QName.SelectedItem.ToString(), ref sQualChannel);
                     break;
                 default:
                     break;
@@ -2305,10 +2303,9 @@ namespace BusScope.Dialogs
             string sHardwareName = "";
             try
             {
-                // The hardware name is found by using the list position as an index into
-                // UserChannelNames.
-                sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)
-                    m_objSelectedInstrument.UserChannelNames[QName.SelectedIndex]).HardwareName;
+                // The list holds only the channels of the chosen module, so the hardware name is
+                // found by the user name shown, not by the list position.
+                GetHardwareNameForName(QName.SelectedItem.ToString(), ref sHardwareName);
                 if(IsClockAndQualChannelIndentical(
                     m_objBsClockSetup.ClockChannelSelected, sHardwareName))
                 {
@@ -2370,8 +2367,7 @@ namespace BusScope.Dialogs
             string sHardwareName = "";
             try
             {
-                sHardwareName = ((Zalrotor.LogicAnalyzer.Common.IChannelBit)
-                    m_objSelectedInstrument.UserChannelNames[CName.SelectedIndex]).HardwareName;
+                GetHardwareNameForName(CName.SelectedItem.ToString(), ref sHardwareName);
                 if(IsClockAndQualChannelIndentical(
                     sHardwareName, m_objBsClockSetup.QualChannelSelected))
                 {

@@ -197,7 +197,7 @@ namespace BusScope.Dialogs
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_NAME)
             {
                 GetClockChannelIndex(ref nClockIndex);
-                sModuleString = ((IChannelBit)objInstrument.UserChannelNames[nClockIndex]).HardwareName;
+                m_cClockSetupTbPg.GetHardwareNameForName(m_cClockSetupTbPg.CName.Items[nClockIndex].ToString(), ref sModuleString);
                 sClockChannel = sModuleString;
             }
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_GROUP)
@@ -210,7 +210,7 @@ namespace BusScope.Dialogs
                 GetQualChannelIndex(ref nQualIndex);
                 if (nQualIndex != -1)
                 {
-                    sHardwareNameQual = ((IChannelBit)objInstrument.UserChannelNames[nQualIndex]).HardwareName;
+                    m_cClockSetupTbPg.GetHardwareNameForName(m_cClockSetupTbPg.QName.Items[nQualIndex].ToString(), ref sHardwareNameQual);
                 }
                 sQualChannel = sHardwareNameQual;
             }
@@ -635,7 +635,7 @@ namespace BusScope.Dialogs
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_NAME)
             {
                 GetClockChannelIndex(ref nClockIndex);
-                sHardwareNameClock = ((IChannelBit)objInstrument.UserChannelNames[nClockIndex]).HardwareName;
+                m_cClockSetupTbPg.GetHardwareNameForName(m_cClockSetupTbPg.CName.Items[nClockIndex].ToString(), ref sHardwareNameClock);
                 sClockChannel = sHardwareNameClock;
             }
             if (m_objBsSetup.ClockSetup.ClockSelection == ClockTypeSelection.BY_GROUP)
@@ -675,7 +675,7 @@ namespace BusScope.Dialogs
                     GetQualChannelIndex(ref nQualIndex);
                     if (nQualIndex != -1)
                     {
-                        sHardwareNameQual = ((IChannelBit)objInstrument.UserChannelNames[nQualIndex]).HardwareName;
+                        m_cClockSetupTbPg.GetHardwareNameForName(m_cClockSetupTbPg.QName.Items[nQualIndex].ToString(), ref sHardwareNameQual);
                     }
                     sQualChannel = sHardwareNameQual;
                 }
