@@ -103,6 +103,37 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
+		public void InterProbingPageShowsNoScopeWithoutOne()
+		{
+			// the iVerify acquisition without its oscilloscope
+			string sAcquisition = Path.GetTempFileName();
+			File.WriteAllLines(sAcquisition, Array.FindAll(File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iverify.acq")),
+				s => !s.StartsWith("scope ")));
+			try
+			{
+				using (PlugInRun objRun = new PlugInRun(null, sAcquisition))
+				{
+					bool bScopePresent = true;
+					objRun.Answering(delegate { objRun.Click("BusScopeSetup_Click"); }, "OK", delegate(Form objForm)
+					{
+						BsSetupDlg objDlg = objForm as BsSetupDlg;
+						if (objDlg == null)
+							return false;
+						((TabControl)PlugInRun.Field(objDlg, "m_cSetupTbCtrl")).SelectedIndex = 3;
+						bScopePresent = ((BsInterProbingPage)PlugInRun.Field(objDlg, "m_cInterProbingTbPg")).ScopePresent;
+						objDlg.Close();
+						return true;
+					});
+					Assert.False(bScopePresent);
+				}
+			}
+			finally
+			{
+				File.Delete(sAcquisition);
+			}
+		}
+
+		[Fact]
 		public void AnalysisShowsTheEye()
 		{
 			using (PlugInRun objRun = new PlugInRun())

@@ -26,9 +26,13 @@ namespace BusScope.Tests
 		{
 		}
 
-		public PlugInRun(string p_sSessionFile)
+		public PlugInRun(string p_sSessionFile) : this(p_sSessionFile, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iverify.acq"))
 		{
-			System = new TlaSystem(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iverify.acq"));
+		}
+
+		public PlugInRun(string p_sSessionFile, string p_sAcquisitionFile)
+		{
+			System = new TlaSystem(p_sAcquisitionFile);
 			if (p_sSessionFile != null)
 				System.FilePath = p_sSessionFile;
 			Support = new PlugInSupport(System);

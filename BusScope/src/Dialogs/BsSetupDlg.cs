@@ -1501,8 +1501,8 @@ namespace BusScope.Dialogs
                 }
             }
 
-            // Treated as no scope only when both scope module and module are null.
-            if ((BsComponentManager.BsService.CurrentScopeModule == null) && (BsComponentManager.BsService.CurrentModule == null))
+            // Treated as no scope when either the scope module or the module is null.
+            if ((BsComponentManager.BsService.CurrentScopeModule == null) || (BsComponentManager.BsService.CurrentModule == null))
             {
                 m_cInterProbingTbPg.ScopePresent = false;
             }
