@@ -444,5 +444,26 @@ namespace BusDeskew.Tests
 			}
 			File.Delete(sSession);
 		}
+
+		[Fact]
+		public void SessionFileKeepsTheWindowsOfChannelsPastTheTenth()
+		{
+			// Channel 1's window 10 and channel 11's window 0: their indexes joined both read "110".
+			TimeRange[] aEleven = Windows(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22);
+			string sSession = Path.GetTempFileName();
+			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile))
+			{
+				((BdChannel)objRun.Setup.ChannelSetup.SelectionList[1]).DVW.DVWList = aEleven;
+				((BdChannel)objRun.Setup.ChannelSetup.SelectionList[11]).DVW.DVWList = Windows(-500, 700, 300, 900);
+				Session.Save(sSession, new object[] { objRun.PlugIn });
+			}
+
+			using (DeskewRun objRun = new DeskewRun(DeskewRun.DataFile, sSession))
+			{
+				AssertWindows(aEleven, ((BdChannel)objRun.Setup.ChannelSetup.SelectionList[1]).DVW.DVWList);
+				AssertWindows(Windows(-500, 700, 300, 900), ((BdChannel)objRun.Setup.ChannelSetup.SelectionList[11]).DVW.DVWList);
+			}
+			File.Delete(sSession);
+		}
 	}
 }

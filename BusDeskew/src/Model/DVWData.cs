@@ -88,11 +88,13 @@ namespace BusDeskew.Model
 					//DVWData - set
 					objDVWRange = this.DVWList[nIndex];
 					// The key is the prefix followed by the module, setup, channel and range
-					// indices, joined with no separator.
+					// indices. A range index from 10 on follows a '-', or channel 1's range 10
+					// and channel 11's range 0 would share a key; below 10 it is joined with no
+					// separator, as in the files written before.
 					objSerializeInfo.AddValue("BdDVW" + p_nInstIndex.ToString() +
 						p_nSetupIndex.ToString() +
 						p_nChanIndex.ToString() +
-																	nIndex.ToString(), objDVWRange);
+																	(nIndex < 10 ? "" : "-") + nIndex.ToString(), objDVWRange);
 				}
 			}
 			catch
@@ -130,7 +132,7 @@ namespace BusDeskew.Model
 						(TimeRange)objSerializeInfo.GetValue("BdDVW" + p_nInstIndex.ToString()+
 																p_nSetupIndex.ToString() +
 																p_nChanIndex.ToString() +
-																nIndex.ToString(), typeof(TimeRange));
+																(nIndex < 10 ? "" : "-") + nIndex.ToString(), typeof(TimeRange));
 				}
 			}
 			catch
@@ -195,7 +197,7 @@ namespace BusDeskew.Model
 					objSerializeInfo.AddValue("BdCustomDVW" + 
 						p_nInstIndex.ToString() +
 						p_nChanIndex.ToString() +
-																	nIndex.ToString(), objDVWRange);
+																	(nIndex < 10 ? "" : "-") + nIndex.ToString(), objDVWRange);
 				}
 			}
 			catch
@@ -229,7 +231,7 @@ namespace BusDeskew.Model
 						(TimeRange)objSerializeInfo.GetValue("BdCustomDVW" + 
 						p_nInstIndex.ToString()+
 						p_nChanIndex.ToString() +
-																nIndex.ToString(), typeof(TimeRange));
+																(nIndex < 10 ? "" : "-") + nIndex.ToString(), typeof(TimeRange));
 				}
 			}
 			catch
@@ -270,7 +272,7 @@ namespace BusDeskew.Model
 					objSerializeInfo.AddValue("BdCustomDVW" + p_nInstIndex.ToString() +
 						p_nSetupIndex.ToString() +
 						p_nChanIndex.ToString() +
-																	nIndex.ToString(), objDVWRange);
+																	(nIndex < 10 ? "" : "-") + nIndex.ToString(), objDVWRange);
 				}
 			}
 			catch
@@ -307,7 +309,7 @@ namespace BusDeskew.Model
 						p_nInstIndex.ToString()+
 						p_nSetupIndex.ToString() +
 						p_nChanIndex.ToString() +
-																nIndex.ToString(), typeof(TimeRange));
+																(nIndex < 10 ? "" : "-") + nIndex.ToString(), typeof(TimeRange));
 				}
 			}
 			catch
