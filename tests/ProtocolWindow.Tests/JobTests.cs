@@ -389,6 +389,42 @@ namespace ProtocolWindow.Tests
 		}
 
 		[Fact]
+		public void TheFilteredPacketsStayWhenTheTimestampReferenceChanges()
+		{
+			using (PwWindow w = PwWindow.Open(null))
+			{
+				PwMainWindowForm f = w.Form;
+				Define(f.m_objPwFilterInfo, "DemoLink", "Type", "02");
+				f.m_objPwFilterInfo.m_bEnableFilter = true;
+				Assert.Equal(0L, f.ApplyFilter());
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwPropertiesDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwPropertiesDlg>();
+					if (d == null || !d.Visible)
+						return false;
+					d.m_cPropertiesTbCtrl.SelectedIndex = 2;
+					d.m_objColumnPage.m_cPwColumnCmbBox.SelectedItem = "Timestamp";
+					((ComboBox)PwWindow.Field(d.m_objColumnPage, "m_cPwTimestampCmbBox")).SelectedIndex = 0;
+					((Button)PwWindow.Field(d, "m_cPropertiesDlgOKBtn")).PerformClick();
+					return true;
+				}))
+				{
+					f.InvokePropertiesDialog(1);
+				}
+
+				// Row 1 is still packet 4, with its bytes and its absolute time.
+				byte[] abPacket;
+				ulong nLength = 0, nNumber = 0;
+				string sTime = null;
+				f.m_objPwPacketManager.GetFilteredPacketWithPacketNumber(1, out abPacket, ref nLength, ref sTime, ref nNumber);
+				Assert.Equal(4ul, nNumber);
+				Assert.Equal(PacketBytes(f, 4), Bytes(abPacket));
+				Assert.StartsWith("10:00:00.", sTime);
+				Assert.Equal(2ul, f.m_objPwPacketManager.GetFilteredPacketsCount());
+			}
+		}
+
+		[Fact]
 		public void ADataFilterOfTheModuleIsFramedThrough()
 		{
 			// The data source "LA 1: Port 1" shows only the samples of port 1.

@@ -142,7 +142,6 @@ namespace ProtocolWindow.Model
         {
             if (m_bFilter)
             {
-                m_bFilter = false;
                 ArrayList p_objStraighTimeStampList = TimeStampList;
                 if (p_objStraighTimeStampList != null)
                 {
@@ -445,7 +444,8 @@ namespace ProtocolWindow.Model
 
         public void FilterPackets(bool p_bFilter)
         {
-            // Must be set before GetTimeStampOption, because CheckForFilter reads and clears it.
+            // Must be set before GetTimeStampOption, because CheckForFilter reads it. It stays set for
+            // the later time stamp refills, until the next call.
             m_bFilter = p_bFilter;
             ulong nIndex = 0;
             ulong nPacketLength = 0;
