@@ -120,6 +120,60 @@ namespace GraphWindow.Tests
 			}
 		}
 
+		/// <summary>
+		/// A window of Wave against the sample number counted from the trigger (sample 16), on X or Y.
+		/// </summary>
+		private static GraphHost NewTriggerWindow(bool p_bOnX)
+		{
+			GraphHost objHost = new GraphHost();
+			Assert.True(objHost.Create(delegate (GwNewGraphWindowWizard p_objWizard)
+			{
+				p_objWizard.DataSourcePage.GetDataSourceListBox().SelectedIndex = 0;
+				p_objWizard.InvokeNextButtonEvent();
+				GwAxisTypePage objPage = p_objWizard.AxisTypePage;
+				(p_bOnX ? objPage.GetYAxisValueOfGrpRdButton() : objPage.GetXAxisValueOfGrpRdButton()).Checked = true;
+				(p_bOnX ? objPage.GetYAxisGrpComboBox() : objPage.GetXAxisGrpComboBox()).SelectedItem = "Wave";
+				(p_bOnX ? objPage.GetXAxisSampleNumRdButton() : objPage.GetYAxisSampleNumRdButton()).Checked = true;
+				Find<ComboBox>(objPage, p_bOnX ? "m_cXSampleNumberCmbBx" : "m_cYSampleNumberCmbBx").SelectedItem = "Trigger";
+				p_objWizard.InvokeNextButtonEvent();
+				GraphHost.Finish(p_objWizard);
+			}));
+			return objHost;
+		}
+
+		[Fact]
+		public void CursorDeltaBeforeTheFirstSampleStopsThere()
+		{
+			foreach (string sAxis in new string[] { "X", "Y" })
+			{
+				using (GraphHost objHost = NewTriggerWindow(sAxis == "X"))
+				{
+					GwMarksManager objMarks = objHost.Form.GetGwMarksManagerReference();
+					GwProperties objProperties = objHost.Form.GetGwPropertiesReference();
+					System.Reflection.MethodInfo objValidate = typeof(DataDisplayArea).GetMethod(sAxis == "X" ? "ValidateXMinMaxRangeForSampleandRowLineNumber"
+						: "ValidateYDeltaMinMaxRangeForSampleandRowLineNumber", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					double dFirst = sAxis == "X" ? objProperties.XRangeLogicalMin : objProperties.YRangeLogicalMin;
+					Assert.Equal(-16, dFirst);
+					// Cursor 1 at the trigger (160 ns) and a delta of -1 us: no sample is there, so
+					// cursor 2 stops at the first; 10 ns before the trigger is sample 15, at -1.
+					Control objDelta = Find<Control>(objHost.Area, "m_c" + sAxis + "DeltaDomainUpDown");
+					objDelta.Text = "-1us";
+					objValidate.Invoke(objHost.Area, new object[] { 160000m, -840000m, objMarks.Cursor1 });
+					Assert.Equal(dFirst, Find<GraphWindow.Controls.GwDomainUpDown>(objHost.Area, "m_c" + sAxis + "2DomainUpDown").DomainValue);
+					objDelta.Text = "-10ns";
+					objValidate.Invoke(objHost.Area, new object[] { 160000m, 150000m, objMarks.Cursor1 });
+					Assert.Equal(-1, Find<GraphWindow.Controls.GwDomainUpDown>(objHost.Area, "m_c" + sAxis + "2DomainUpDown").DomainValue);
+					// Cursor 2 at the trigger and a delta of 1 us: cursor 1 stops at the first sample.
+					if (sAxis == "X")
+					{
+						objDelta.Text = "1us";
+						objValidate.Invoke(objHost.Area, new object[] { -840000m, 160000m, objMarks.Cursor2 });
+						Assert.Equal(dFirst, Find<GraphWindow.Controls.GwDomainUpDown>(objHost.Area, "m_c" + sAxis + "1DomainUpDown").DomainValue);
+					}
+				}
+			}
+		}
+
 		[Fact]
 		public void MarkAddedDeletedAndRestoredByUndo()
 		{

@@ -35,7 +35,7 @@ namespace GraphWindow.Forms
             // turned into absolute time.
             GwSeries l_SeriesInstance = m_objGwSeriesManager.GetFirstSeriesWithData();
             // -1 from the lookup means no sample was found. If the data is not valid the value
-            // stays 0, so the found branch runs with mark 0.
+            // stays 0, so the found branch runs with sample 0.
             long l_lMarkData = 0;
             // When cursor 1 is the selected cursor, cursor 2 is the one looked up and moved. The
             // else branch mirrors this with the roles swapped.
@@ -47,14 +47,14 @@ namespace GraphWindow.Forms
                 {
                     DataSetValue l_objDataSetValue = m_iYRecordAccess.DataSet;
                     decimal l_decTimeStamp;
-                    // This finds the sample on or before cursor 2's timestamp. It then maps that
-                    // sample from the original scale to the logical scale the up-down controls
-                    // use.
+                    // This finds the sample on or before cursor 2's timestamp. A found sample is
+                    // then mapped from the original scale to the logical scale the up-down
+                    // controls use.
                     l_lMarkData = m_iAcquisitionData.GetSampleOnOrBefore(l_Curr2TimeStamp, l_objDataSetValue, out l_decTimeStamp);
-                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData,GraphAxisType.YAXIS);
                 }
                 if (-1 != l_lMarkData)
                 {
+                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData,GraphAxisType.YAXIS);
                     m_cY2DomainUpDown.DomainValue = l_lMarkData;
                     if (null != l_SeriesInstance)
                     {
@@ -133,10 +133,10 @@ namespace GraphWindow.Forms
                     // This finds the sample on or before cursor 1's timestamp, which is the mirror
                     // of the cursor 2 case above.
                     l_lMarkData = m_iAcquisitionData.GetSampleOnOrBefore(l_Cur1TimeStamp, l_objDataSetValue, out l_decTimeStamp);
-                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData, GraphAxisType.YAXIS);
                 }
                 if(-1 != l_lMarkData)
                 {
+                    l_lMarkData = (long)m_objGwProperties.GetLogicalValueFromOrigValue((double)l_lMarkData, GraphAxisType.YAXIS);
                     m_cY1DomainUpDown.DomainValue = l_lMarkData;
                     if (null != l_SeriesInstance)
                     {

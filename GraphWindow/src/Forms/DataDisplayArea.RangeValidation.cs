@@ -539,16 +539,15 @@ namespace GraphWindow.Forms
                     DataSetValue objDSV = m_iXRecordAccess.DataSet;
                     dSampleTime = 0;
                     // Finds the sample at or before the target time; -1 means no such sample. If
-                    // the data is not valid, lBuffValue keeps 0 and the cursor goes to logical
-                    // position 0.
+                    // the data is not valid, lBuffValue keeps 0 and the cursor goes to sample 0.
                     lBuffValue = m_iAcquisitionData.GetSampleOnOrBefore(Cur2TimeStamp, objDSV, out dSampleTime);
-                    // The sample number is converted to the logical value that the domain boxes
-                    // and marks use.
-                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.XAXIS);
                 }
 
                 if (lBuffValue != -1)
                 {
+                    // The sample number is converted to the logical value that the domain boxes
+                    // and marks use.
+                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.XAXIS);
                     m_cX2DomainUpDown.DomainValue = lBuffValue;
 
                     if (objGwSeries != null)
@@ -633,11 +632,11 @@ namespace GraphWindow.Forms
                     DataSetValue objDSV = m_iXRecordAccess.DataSet;
                     dSampleTime = 0;
                     lBuffValue = m_iAcquisitionData.GetSampleOnOrBefore(Cur1TimeStamp, objDSV, out dSampleTime);
-                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.XAXIS);
                 }
 
                 if (lBuffValue != -1)
                 {
+                    lBuffValue = (long)m_objGwProperties.GetLogicalValueFromOrigValue(lBuffValue, CommLib.Enums.GraphAxisType.XAXIS);
                     m_cX1DomainUpDown.DomainValue = lBuffValue;
 
                     if (objGwSeries != null)
