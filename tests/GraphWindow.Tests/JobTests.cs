@@ -164,12 +164,9 @@ namespace GraphWindow.Tests
 					objValidate.Invoke(objHost.Area, new object[] { 160000m, 150000m, objMarks.Cursor1 });
 					Assert.Equal(-1, Find<GraphWindow.Controls.GwDomainUpDown>(objHost.Area, "m_c" + sAxis + "2DomainUpDown").DomainValue);
 					// Cursor 2 at the trigger and a delta of 1 us: cursor 1 stops at the first sample.
-					if (sAxis == "X")
-					{
-						objDelta.Text = "1us";
-						objValidate.Invoke(objHost.Area, new object[] { -840000m, 160000m, objMarks.Cursor2 });
-						Assert.Equal(dFirst, Find<GraphWindow.Controls.GwDomainUpDown>(objHost.Area, "m_c" + sAxis + "1DomainUpDown").DomainValue);
-					}
+					objDelta.Text = "1us";
+					objValidate.Invoke(objHost.Area, new object[] { -840000m, 160000m, objMarks.Cursor2 });
+					Assert.Equal(dFirst, Find<GraphWindow.Controls.GwDomainUpDown>(objHost.Area, "m_c" + sAxis + "1DomainUpDown").DomainValue);
 				}
 			}
 		}

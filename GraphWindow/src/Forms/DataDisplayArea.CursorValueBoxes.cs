@@ -155,14 +155,16 @@ namespace GraphWindow.Forms
                 }
                 else
                 {
+                    // Cursor 1 lies at cursor 2 minus the delta, so a leading '-' sends it to the
+                    // logical maximum and anything else to the logical minimum.
                     String l_sText = m_cYDeltaDomainUpDown.Text;
                     if (l_sText[0] == '-')
                     {
-                        minusinfinity = true;
+                        plusinity = true;
                     }
                     else
                     {
-                        plusinity = true;
+                        minusinfinity = true;
                     }
                     if (plusinity && !minusinfinity)
                     {
