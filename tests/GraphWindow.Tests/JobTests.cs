@@ -288,6 +288,42 @@ namespace GraphWindow.Tests
 			File.Delete(sFile);
 		}
 
+		[Fact]
+		public void HitFrequencyColoursDiamondSquareAndTrianglePoints()
+		{
+			// As above: the point 20h/20h is hit 16 times, 40h/40h once.
+			string[] asSamples = new string[17];
+			for (int i = 0; i < 16; i++)
+				asSamples[i] = "20 20";
+			asSamples[16] = "40 40";
+			string sFile = WriteAcquisition(asSamples);
+			using (GraphHost objHost = new GraphHost(sFile))
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(0, "Ramp", "Wave", "Graph A")));
+				GwSeries objSeries = objHost.Series.GetSeries(0);
+				GwHitFrequency objHitFrequency = objHost.Form.GetGwHitFrequencyReference();
+				((MenuItem)FindMenu(objHost.Form.Menu, "&Hit Frequency")).PerformClick();
+				objHost.WaitForPlot();
+				foreach (GwSeriesFormat.DataPointStyle eStyle in new GwSeriesFormat.DataPointStyle[] { GwSeriesFormat.DataPointStyle.Diamond,
+					GwSeriesFormat.DataPointStyle.Square, GwSeriesFormat.DataPointStyle.Triangle })
+				{
+					objSeries.SeriesFormat.SeriesDataPointStyle = eStyle;
+					objHost.Area.InvokePlotting();
+					objHost.WaitForPlot();
+					// The points from left to right: 16 hits, then one.
+					System.Collections.Generic.List<Point> aPoints = new System.Collections.Generic.List<Point>();
+					for (int x = 0; x < objSeries.DataPoints.GetLength(0); x++)
+						for (int y = 0; y < objSeries.DataPoints.GetLength(1); y++)
+							if (objSeries.DataPoints[x, y] != 0)
+								aPoints.Add(new Point(x, y));
+					Assert.Equal(2, aPoints.Count);
+					Assert.Equal(objHitFrequency.HitColor(16).ToArgb(), objSeries.DataPointsBitmap.GetPixel(aPoints[0].X, aPoints[0].Y).ToArgb());
+					Assert.Equal(objHitFrequency.HitColor(1).ToArgb(), objSeries.DataPointsBitmap.GetPixel(aPoints[1].X, aPoints[1].Y).ToArgb());
+				}
+			}
+			File.Delete(sFile);
+		}
+
 		/// <summary>
 		/// Mono's clipboard keeps no images, so only the copy itself and the end of the selection
 		/// are seen here.

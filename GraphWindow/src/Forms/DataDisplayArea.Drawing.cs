@@ -45,8 +45,11 @@ namespace GraphWindow.Forms {
 
             Point[] Diamond = {top_pt,left_pt,vert_bottom_pt,right_pt };
             m_objGraphicsPath.AddPolygon(Diamond);
-            Region region = new Region(m_objGraphicsPath);
-            m_objCurrSeriesBmpGraphics.FillRegion(m_objDataPointBrush, region);
+            // Only this diamond is filled, in the pen's point (or hit) colour: the path holds
+            // every point of the plot.
+            using (SolidBrush objBrush = new SolidBrush(m_objDataPointPen.Color)) {
+                m_objCurrSeriesBmpGraphics.FillPolygon(objBrush, Diamond);
+            }
 
         }
         private void DrawDataPoint_Plus(int p_nX, int p_nY) {
@@ -110,7 +113,9 @@ namespace GraphWindow.Forms {
             m_objGraphicsPath.AddRectangle(rect);
             // The fill is centred on the point with side thickness + 2. For example, thickness 2
             // at (10, 10) fills from (8, 8) with size 4.
-            m_objCurrSeriesBmpGraphics.FillRectangle(m_objDataPointBrush, m_nXDataPointValue - (m_nDataPtThickness + 2) / 2, m_nYDataPointValue - (m_nDataPtThickness + 2) / 2, m_nDataPtThickness + 2, m_nDataPtThickness + 2);
+            using (SolidBrush objBrush = new SolidBrush(m_objDataPointPen.Color)) {
+                m_objCurrSeriesBmpGraphics.FillRectangle(objBrush, m_nXDataPointValue - (m_nDataPtThickness + 2) / 2, m_nYDataPointValue - (m_nDataPtThickness + 2) / 2, m_nDataPtThickness + 2, m_nDataPtThickness + 2);
+            }
 
         }
 
@@ -144,7 +149,9 @@ namespace GraphWindow.Forms {
             m_objTrianglePts[2].X = m_nXDataPointValue + (m_nDataPtThickness + 3) / 2;
             m_objTrianglePts[2].Y = m_nYDataPointValue + (m_nDataPtThickness + 3) / 2;
 
-            m_objCurrSeriesBmpGraphics.FillPolygon(m_objDataPointBrush, m_objTrianglePts);
+            using (SolidBrush objBrush = new SolidBrush(m_objDataPointPen.Color)) {
+                m_objCurrSeriesBmpGraphics.FillPolygon(objBrush, m_objTrianglePts);
+            }
         }
 
         public void DrawGraticule(PaintEventArgs pe) {
