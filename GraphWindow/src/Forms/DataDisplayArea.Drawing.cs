@@ -516,6 +516,9 @@ namespace GraphWindow.Forms {
                     p_objNextDataPoint.Y = l_YPoint;
                     l_eErrorCode = ErrorCode.OK;
                 }
+                else {
+                    l_eErrorCode = ErrorCode.NotFound;
+                }
                 // The sample cursor is advanced even when GetData fails, so the next call
                 // continues after this sample.
                 p_nCurrSample = l_nLastDone;
