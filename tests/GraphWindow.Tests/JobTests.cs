@@ -422,6 +422,25 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
+		public void FilteredDataCountsTheLastSample()
+		{
+			// The filter shows sample 63 alone, the last of the acquisition.
+			string sFile = Path.GetTempFileName();
+			File.WriteAllLines(sFile, Array.ConvertAll(File.ReadAllLines(GraphHost.AcquisitionFile), delegate (string p_sLine)
+			{
+				return p_sLine.StartsWith("filter ") ? "filter \"Ramp FC\" Ramp FC" : p_sLine;
+			}));
+			using (GraphHost objHost = new GraphHost(sFile))
+			{
+				Assert.True(objHost.Create(GraphHost.Choose(1, null, "Ramp FC: Wave", "Graph A")));
+				GwData objData = objHost.Series.GetSeries(0).YGwData;
+				objData.CalculateFilteredSamplesCount();
+				Assert.Equal(1ul, objData.GetFilteredSamplesCount());
+			}
+			File.Delete(sFile);
+		}
+
+		[Fact]
 		public void ToolbarsHideAndShow()
 		{
 			using (GraphHost objHost = NewWaveWindow())

@@ -757,7 +757,8 @@ namespace GraphWindow.Model
             }
 
             // The loop counts each step from one shown sample to the next, starting after sample
-            // 0. The step that returns -1 is counted too, and is removed below.
+            // 0. A step that returns -1 is counted too, and is removed below; when the last
+            // sample is shown the loop ends on it without such a step.
             while (-1 != nPrevSample && nPrevSample + 1 < (long)(m_nAcqDepth))
             {
                 nPrevSample = m_iFilter.ShownAtOrAfter(nPrevSample + 1, (long)m_nAcqDepth);
@@ -765,7 +766,8 @@ namespace GraphWindow.Model
             }
 
             // The last encountered is not a sample - it's the end
-            m_nFilteredSamplesCount--;
+            if (-1 == nPrevSample)
+                m_nFilteredSamplesCount--;
 
             // check if the first One has been encountered
             nPrevSample = m_iFilter.ShownAtOrAfter(0, (long)m_nAcqDepth);
