@@ -234,6 +234,27 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
+		public void SeriesFormatPreviewPaintsBeforeAndAfterItsPoints()
+		{
+			System.Reflection.MethodInfo objOnPaint = typeof(Control).GetMethod("OnPaint", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			foreach (GraphicsControlTest.SeriesType eType in Enum.GetValues(typeof(GraphicsControlTest.SeriesType)))
+			{
+				using (GraphicsControlTest.GraphControl objControl = new GraphicsControlTest.GraphControl())
+				using (Bitmap objBitmap = new Bitmap(objControl.Width, objControl.Height))
+				using (Graphics objGraphics = Graphics.FromImage(objBitmap))
+				{
+					objControl.SeriesType = eType;
+					// Shown before its waveform is added, then with it, then after a reset.
+					objOnPaint.Invoke(objControl, new object[] { new PaintEventArgs(objGraphics, objControl.ClientRectangle) });
+					objControl.AddWaveform();
+					objOnPaint.Invoke(objControl, new object[] { new PaintEventArgs(objGraphics, objControl.ClientRectangle) });
+					objControl.Reset();
+					objOnPaint.Invoke(objControl, new object[] { new PaintEventArgs(objGraphics, objControl.ClientRectangle) });
+				}
+			}
+		}
+
+		[Fact]
 		public void InvertColorsAloneMirrorsTheUserDefinedScheme()
 		{
 			using (GraphHost objHost = NewWaveWindow())

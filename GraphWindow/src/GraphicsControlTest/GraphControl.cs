@@ -182,16 +182,17 @@ namespace GraphicsControlTest
 			formGraphics.DrawRectangle(new Pen(new SolidBrush(Color.Gray),1),LineRect);
 
 			// Draw sets of Lines
+			// Only the points added so far are drawn, seven at most: entries after index 6 are
+			// never drawn, and before AddWaveform or after Reset there are none.
+			int nPoints = Math.Min(7, m_nNumberOfPoints);
 
 			switch( m_SeriesType )
 			{
-				// Every case reads entries 0 to 6, so at least seven points must be present before
-				// the control paints; entries after index 6 are never drawn.
 				case SeriesType.CURVE_WITH_DP:
 				{
-					PointF[] array = new PointF[7];
+					PointF[] array = new PointF[nPoints];
 
-					for( int i=0; i<7; i++ )
+					for( int i=0; i<nPoints; i++ )
 					{
 						PointI p = (PointI)m_points[i];
 						array[i].X = p.X;
@@ -200,10 +201,11 @@ namespace GraphicsControlTest
 						
 					// Tension 0.6 bends a little more than the GDI+ default of 0.5; a tension of 0
 					// gives straight segments.
-					formGraphics.DrawCurve(ThePen,array,(float)0.6);
+					if( nPoints > 1 )
+						formGraphics.DrawCurve(ThePen,array,(float)0.6);
 					
 					// Markers go after the curve so they sit on top of it.
-					for(int i = 0; i < 7; i++)
+					for(int i = 0; i < nPoints; i++)
 					{
 						DrawDataPoints(pe,(PointI)m_points[i]);
 					}
@@ -211,21 +213,22 @@ namespace GraphicsControlTest
 				}
 				case SeriesType.CURVE_WITHOUT_DP:
 				{
-					PointF[] array = new PointF[7];
+					PointF[] array = new PointF[nPoints];
 
-					for( int i=0; i<7; i++ )
+					for( int i=0; i<nPoints; i++ )
 					{
 						PointI p = (PointI)m_points[i];
 						array[i].X = p.X;
 						array[i].Y = p.Y;
 					}
 						
-					formGraphics.DrawCurve(ThePen,array,(float)0.6);
+					if( nPoints > 1 )
+						formGraphics.DrawCurve(ThePen,array,(float)0.6);
 					break;
 				}
 				case SeriesType.DATA_POINTS:
 				{
-					for(int i = 0; i < 7; i++)
+					for(int i = 0; i < nPoints; i++)
 					{
 						DrawDataPoints(pe,(PointI)m_points[i]);
 					}
@@ -233,11 +236,11 @@ namespace GraphicsControlTest
 				}
 				case SeriesType.ST_LINE_WITH_DP:
 				{
-					// Six segments join the seven points.
-					for( int i=0; i<6; i++ )
+					// One segment fewer than the points joins them.
+					for( int i=0; i<nPoints - 1; i++ )
 						formGraphics.DrawLine(ThePen, ((PointI)(m_points[i])).X, ((PointI)(m_points[i])).Y, ((PointI)(m_points[i+1])).X, ((PointI)(m_points[i+1])).Y);
 
-					for(int i = 0; i < 7; i++)
+					for(int i = 0; i < nPoints; i++)
 					{
 						DrawDataPoints(pe,(PointI)m_points[i]);
 					}
@@ -245,7 +248,7 @@ namespace GraphicsControlTest
 				}
 				case SeriesType.ST_LINE_WITHOUT_DP:
 				{
-					for( int i=0; i<6; i++ )
+					for( int i=0; i<nPoints - 1; i++ )
 						formGraphics.DrawLine(ThePen, ((PointI)(m_points[i])).X, ((PointI)(m_points[i])).Y, ((PointI)(m_points[i+1])).X, ((PointI)(m_points[i+1])).Y);
 					break;
 				}
@@ -476,7 +479,7 @@ namespace GraphicsControlTest
 		}
 
 		/// <summary>
-		/// Counts AddPoint calls only; painting always uses seven entries whatever this holds.
+		/// Counts AddPoint calls only; painting draws that many entries, seven at most.
 		/// </summary>
 		public int NumberOfPoints
 		{
@@ -642,8 +645,8 @@ namespace GraphicsControlTest
 		{
 			CurrentIndex = 0;
 			NumberOfPoints = 0;
-			// This also removes the constructor's entry, so nothing is left to paint until seven
-			// points are added again.
+			// This also removes the constructor's entry, so no point is painted until points are
+			// added again.
 			m_points.Clear();
 		}
 
