@@ -217,6 +217,35 @@ namespace GraphWindow.Tests
 		}
 
 		[Fact]
+		public void SeriesAddRestoredOverListsOfOtherLengths()
+		{
+			foreach (bool bUndoFirst in new bool[] { true, false })
+			{
+				using (GraphHost objHost = NewWaveWindow())
+				{
+					GraphHost.Driver objDriver = GraphHost.OnDialog<GwAddSeriesDlg>(delegate (GwAddSeriesDlg p_objDialog)
+					{
+						Find<Button>(p_objDialog, "m_cAddSeriesBtn").PerformClick();
+						Find<Button>(p_objDialog, "m_cAddSeriesOkBtn").PerformClick();
+					});
+					objHost.Form.InvokeAddSeriesDlg();
+					objDriver.Done();
+					objHost.WaitForPlot();
+					// Undone, the window holds Wave alone and the saved list Wave and Ramp, which the
+					// restore brings back; not undone, the saved list holds Wave alone.
+					if (bUndoFirst)
+						objHost.Area.InvokeUndoRedoOperation();
+					objHost.Area.RestoreAddRemoveList();
+					objHost.WaitForPlot();
+					Assert.Equal(bUndoFirst ? 2 : 1, objHost.Series.GetSeriesCount());
+					Assert.Equal("Wave", objHost.Series.GetSeries(0).YAxisGroupName);
+					if (bUndoFirst)
+						Assert.Equal("Ramp", objHost.Series.GetSeries(1).YAxisGroupName);
+				}
+			}
+		}
+
+		[Fact]
 		public void PropertiesDialogChangesTheHitFrequencyScheme()
 		{
 			using (GraphHost objHost = NewWaveWindow())

@@ -341,16 +341,17 @@ namespace GraphWindow.Forms
                 GwSeries objSeriesManagerGwSeries = null;
                 objSeriesManagerGwSeries = m_objGwSeriesManager.GetSeries(removeSeriesLoopCntr);
                 //If the series is not exists then remove it from the manager.
-                if(objSeriesManagerGwSeries.SeriesData.SeriesTitle != ((GwSeries) existingSearchedList[removeSeriesLoopCntr]).SeriesData.SeriesTitle)
+                if(!IsSeriesExists(ref objSeriesManagerGwSeries, ref existingSearchedList))
                 {
                     GwSeries newSeries = new GwSeries();
                     newSeries.Initialize(objSeriesManagerGwSeries.SeriesData.SeriesTitle, 1);
                     newSeries.Copy(ref objSeriesManagerGwSeries);			
                     backupeSearchedStateList.Add(newSeries);		
 					
-                    // After a delete, the index is not stepped back, so the series that moves into
-                    // this slot is not checked in this pass.
+                    // Steps the index back after a delete, because the next series moves into the
+                    // current slot.
                     m_objGwSeriesManager.DeleteSeries(ref objSeriesManagerGwSeries);
+                    removeSeriesLoopCntr--;
                 }					
             }
             #endregion
@@ -360,9 +361,8 @@ namespace GraphWindow.Forms
             {
                 GwSeries objSeriesManagerGwSeries = null;
                 objSeriesManagerGwSeries =	(GwSeries) existingSearchedList[removeSeriesLoopCntr];
-                //If the series is exists then Add it in the manager.
-                if(objSeriesManagerGwSeries.SeriesData.SeriesTitle != 
-                    m_objGwSeriesManager.GetSeries(removeSeriesLoopCntr).SeriesData.SeriesTitle)
+                //If the series is not in the manager then Add it in the manager.
+                if(!IsSeriesExists(ref objSeriesManagerGwSeries, ref currenctManagerList))
                 {
                     m_objGwSeriesManager.AddSeries(ref objSeriesManagerGwSeries);
                     backupeSearchedStateList.Add(objSeriesManagerGwSeries);
