@@ -334,26 +334,8 @@ namespace GraphWindow.Tests
 				objHitFrequency.GetColor(GwHitFrequency.TotalColors - 1, out objMost);
 				Assert.Equal(objFewest, objHitFrequency.HitColor(1));
 				Assert.Equal(objMost, objHitFrequency.HitColor(16));
-			}
-			File.Delete(sFile);
-		}
-
-		[Fact]
-		public void HitFrequencyColoursDiamondSquareAndTrianglePoints()
-		{
-			// As above: the point 20h/20h is hit 16 times, 40h/40h once.
-			string[] asSamples = new string[17];
-			for (int i = 0; i < 16; i++)
-				asSamples[i] = "20 20";
-			asSamples[16] = "40 40";
-			string sFile = WriteAcquisition(asSamples);
-			using (GraphHost objHost = new GraphHost(sFile))
-			{
-				Assert.True(objHost.Create(GraphHost.Choose(0, "Ramp", "Wave", "Graph A")));
+				// Diamond, square and triangle points are filled in their hit colour.
 				GwSeries objSeries = objHost.Series.GetSeries(0);
-				GwHitFrequency objHitFrequency = objHost.Form.GetGwHitFrequencyReference();
-				((MenuItem)FindMenu(objHost.Form.Menu, "&Hit Frequency")).PerformClick();
-				objHost.WaitForPlot();
 				foreach (GwSeriesFormat.DataPointStyle eStyle in new GwSeriesFormat.DataPointStyle[] { GwSeriesFormat.DataPointStyle.Diamond,
 					GwSeriesFormat.DataPointStyle.Square, GwSeriesFormat.DataPointStyle.Triangle })
 				{
@@ -467,25 +449,6 @@ namespace GraphWindow.Tests
 				objHost.WaitForPlot();
 				Assert.Equal(0, objHost.Series.GetSeriesCount());
 				Assert.False(objHost.Blocked);
-			}
-			File.Delete(sFile);
-		}
-
-		[Fact]
-		public void FilteredDataCountsTheLastSample()
-		{
-			// The filter shows sample 63 alone, the last of the acquisition.
-			string sFile = Path.GetTempFileName();
-			File.WriteAllLines(sFile, Array.ConvertAll(File.ReadAllLines(GraphHost.AcquisitionFile), delegate (string p_sLine)
-			{
-				return p_sLine.StartsWith("filter ") ? "filter \"Ramp FC\" Ramp FC" : p_sLine;
-			}));
-			using (GraphHost objHost = new GraphHost(sFile))
-			{
-				Assert.True(objHost.Create(GraphHost.Choose(1, null, "Ramp FC: Wave", "Graph A")));
-				GwData objData = objHost.Series.GetSeries(0).YGwData;
-				objData.CalculateFilteredSamplesCount();
-				Assert.Equal(1ul, objData.GetFilteredSamplesCount());
 			}
 			File.Delete(sFile);
 		}

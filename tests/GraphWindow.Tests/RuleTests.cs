@@ -160,6 +160,10 @@ namespace GraphWindow.Tests
 			{
 				Assert.True(objHost.Create(GraphHost.Choose(1, null, "Ramp FC: Wave", "Graph A")));
 				Assert.Equal(1ul, objHost.Area.CalculateFilteredSamplesCount(objHost.Series.GetSeries(0).YGwData));
+				// The data's own count, too.
+				GwData objData = objHost.Series.GetSeries(0).YGwData;
+				objData.CalculateFilteredSamplesCount();
+				Assert.Equal(1ul, objData.GetFilteredSamplesCount());
 			}
 			File.Delete(sFile);
 		}
