@@ -185,6 +185,13 @@ namespace GraphWindow.Tests
 				Assert.Null(objMarks.GetMarkByName("Mark 1"));
 				objHost.Area.InvokeUndoRedoOperation();
 				Assert.NotNull(objMarks.GetMarkByName("Mark 1"));
+				// Deleted again by redo, while another mark takes its name on the Marks page: the
+				// undo finds the name taken and restores nothing, without failing.
+				objHost.Area.AddMarkAtCenter();
+				objHost.Area.InvokeUndoRedoOperation();
+				objMarks.GetMarkByName("Mark 2").MarkName = "Mark 1";
+				objHost.Area.InvokeUndoRedoOperation();
+				Assert.Equal(nCount + 1, objMarks.GetMarkCount());
 			}
 		}
 

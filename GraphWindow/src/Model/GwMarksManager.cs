@@ -725,8 +725,9 @@ namespace GraphWindow.Model
 			GwMark l_markTobeBackedUp = GetMarkById(p_nMarkId);
 
 
-			// Marks that are not user-defined are never backed up, so the list can be left empty.
-			if(l_markTobeBackedUp.UserDefined)
+			// Marks that are not user-defined, or an ID that no mark has, are never backed up, so
+			// the list can be left empty.
+			if(l_markTobeBackedUp != null && l_markTobeBackedUp.UserDefined)
 			{
 				m_aDeletedMarksList.Add(l_markTobeBackedUp);
 			}
