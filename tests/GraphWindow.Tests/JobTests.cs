@@ -200,11 +200,12 @@ namespace GraphWindow.Tests
 		{
 			using (GraphHost objHost = NewWaveWindow())
 			{
-				GraphHost.Driver objDriver = GraphHost.OnDialog<GwAddSeriesDlg>(delegate (GwAddSeriesDlg p_objDialog)
+				Action<GwAddSeriesDlg> objAdd = delegate (GwAddSeriesDlg p_objDialog)
 				{
 					Find<Button>(p_objDialog, "m_cAddSeriesBtn").PerformClick();
 					Find<Button>(p_objDialog, "m_cAddSeriesOkBtn").PerformClick();
-				});
+				};
+				GraphHost.Driver objDriver = GraphHost.OnDialog<GwAddSeriesDlg>(objAdd);
 				objHost.Form.InvokeAddSeriesDlg();
 				objDriver.Done();
 				objHost.WaitForPlot();
@@ -220,6 +221,20 @@ namespace GraphWindow.Tests
 				objHost.Area.InvokeUndoRedoOperation();
 				objHost.WaitForPlot();
 				Assert.Equal(2, objHost.Series.GetSeriesCount());
+
+				// A third series; two cut and pasted twice: the second paste numbers their titles.
+				objDriver = GraphHost.OnDialog<GwAddSeriesDlg>(objAdd);
+				objHost.Form.InvokeAddSeriesDlg();
+				objDriver.Done();
+				for (int i = 0; i < 3; i++)
+					objHost.Series.GetSeries(i).IsSelected = i > 0;
+				objHost.Area.Cut();
+				objHost.Area.Paste();
+				objHost.Area.Paste();
+				objHost.WaitForPlot();
+				Assert.Equal(5, objHost.Series.GetSeriesCount());
+				Assert.Equal("Series 21", objHost.Series.GetSeries(3).SeriesData.SeriesTitle);
+				Assert.Equal("Series 31", objHost.Series.GetSeries(4).SeriesData.SeriesTitle);
 			}
 		}
 

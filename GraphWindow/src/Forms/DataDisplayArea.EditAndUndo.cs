@@ -181,9 +181,9 @@ namespace GraphWindow.Forms
                 {
                     objGwSeriesData.SeriesTitle = objTempGwSeries.SeriesData.SeriesTitle;
                     // When several series are pasted after a cut, the flag stays set through the
-                    // whole loop, so every series keeps its original title. When only one is
-                    // pasted, the flag is cleared, so the next paste gets a suffix.
-                    if(nCount > 1)
+                    // whole loop, so every series keeps its original title. It is cleared with the
+                    // last series, so the next paste gets a suffix.
+                    if(nCounter < nCount - 1)
                     {
                         m_bFirstPasteInSeries = true;
                     }
