@@ -67,6 +67,11 @@ namespace GraphWindow.Tests
 				foreach (int nHit in objSeries.DataPoints)
 					nPoints += nHit;
 				Assert.Equal(64, nPoints);
+				// Unfiltered, the sample before sample 8 is sample 7; sample 0 has none.
+				long nPrevious = 0;
+				Assert.Equal(ErrorCode.OK, objSeries.YGwData.GetPreviousSample(8, ref nPrevious));
+				Assert.Equal(7, nPrevious);
+				Assert.Equal(ErrorCode.NotFound, objSeries.YGwData.GetPreviousSample(0, ref nPrevious));
 			}
 		}
 

@@ -298,8 +298,8 @@ namespace GraphWindow.Model
         public CommLib.Enums.ErrorCode GetPreviousSample(long CurrentSampleNumber, ref long PreviousSampleNumber)
         {
             ErrorCode retVal = ErrorCode.OK;
-            // Without a filter the result stays -1, so this method reports NotFound for every
-            // sample unless a filter is set.
+            // Without a filter the previous sample is the one before; sample 0 has none, so the
+            // result stays -1 and NotFound is reported.
             PreviousSampleNumber = -1;
             if (m_iFilter != null)
             {
@@ -312,6 +312,8 @@ namespace GraphWindow.Model
                 else
                     retVal = ErrorCode.NotFound;
             }
+            else if (0 != CurrentSampleNumber)
+                PreviousSampleNumber = CurrentSampleNumber - 1;
             if (PreviousSampleNumber < 0)
                 retVal = ErrorCode.NotFound;
 
