@@ -303,7 +303,12 @@ namespace GraphWindow.Tests
 					// Shown before its waveform is added, then with it, then after a reset.
 					objOnPaint.Invoke(objControl, new object[] { new PaintEventArgs(objGraphics, objControl.ClientRectangle) });
 					objControl.AddWaveform();
+					// Made 20 px lower after the points were added, the first point (10, 16) moves
+					// up with the axes: its black dot is at 30 + 10 * 10, Bottom - 30 - 16 * 10.
+					objControl.Height -= 20;
 					objOnPaint.Invoke(objControl, new object[] { new PaintEventArgs(objGraphics, objControl.ClientRectangle) });
+					if (!eType.ToString().Contains("WITHOUT"))
+						Assert.Equal(Color.Black.ToArgb(), objBitmap.GetPixel(130, objControl.Height - 190).ToArgb());
 					objControl.Reset();
 					objOnPaint.Invoke(objControl, new object[] { new PaintEventArgs(objGraphics, objControl.ClientRectangle) });
 				}

@@ -186,6 +186,15 @@ namespace GraphicsControlTest
 			// never drawn, and before AddWaveform or after Reset there are none.
 			int nPoints = Math.Min(7, m_nNumberOfPoints);
 
+			// The pixels are taken again from the values, so the points follow a new size, origin
+			// or tick value as the axes do.
+			for( int i=0; i<nPoints; i++ )
+			{
+				PointI p = (PointI)m_points[i];
+				p.X = TranslateX(p.XValue);
+				p.Y = TranslateY(p.YValue);
+			}
+
 			switch( m_SeriesType )
 			{
 				case SeriesType.CURVE_WITH_DP:
@@ -422,7 +431,7 @@ namespace GraphicsControlTest
 		{
 			get
 			{
-				return (float)(UntranslateX(((PointI)(m_points[m_nCurrentIndex])).X));
+				return ((PointI)(m_points[m_nCurrentIndex])).XValue;
 			}
 			set
 			{
@@ -431,6 +440,7 @@ namespace GraphicsControlTest
 				if(m_points.Count > 0)
 				{
 					PointI p = (PointI)(m_points[m_nCurrentIndex]);
+					p.XValue = value;
 					p.X = TranslateX(value);
 				}
 			}
@@ -440,13 +450,14 @@ namespace GraphicsControlTest
 		{
 			get
 			{
-				return (float)(UntranslateY(((PointI)(m_points[m_nCurrentIndex])).Y));
+				return ((PointI)(m_points[m_nCurrentIndex])).YValue;
 			}
 			set
 			{
 				if(m_points.Count > 0)
 				{
 					PointI p = (PointI)(m_points[m_nCurrentIndex]);
+					p.YValue = value;
 					p.Y = TranslateY(value);
 				}
 			}
@@ -623,6 +634,8 @@ namespace GraphicsControlTest
 			{
 				PointI p = (PointI)(m_points[i]);
 
+				p.XValue = 0;
+				p.YValue = 0;
 				p.X = TranslateX(0);
 				p.Y = TranslateY(0);
 			}
