@@ -230,15 +230,24 @@ namespace BusScope.Tests
 						cBox.Text = "0s";
 					foreach (BsTextBox cBox in new BsTextBox[] { cPage.m_c4ULVUpDown, cPage.m_c4URVUpDown, cPage.m_c4LLVUpDown, cPage.m_c4LRVUpDown })
 						cBox.Text = "0V";
+					string s6Left = cPage.m_c6ULTUpDown.Text, s6Right = cPage.m_c6URTUpDown.Text;
 					cPage.m_c6ULTUpDown.Text = "5.000 ns";
 					cPage.m_c6URTUpDown.Text = "4.000 ns";
+					PlugInRun.Call(objDlg, "Apply_Click", objDlg, EventArgs.Empty);
+					// slope points sharing a time are still held to the eye's voltage range
+					cPage.m_c6ULTUpDown.Text = s6Left;
+					cPage.m_c6URTUpDown.Text = s6Right;
+					cPage.m_cSlopePt1TimeUpDown.Text = cPage.m_cSlopePt2TimeUpDown.Text = "-2.000 ns";
+					cPage.m_cSlopePt1VoltUpDown.Text = "3.000 V";
+					cPage.m_cSlopePt2VoltUpDown.Text = "-2.000 V";
 					PlugInRun.Call(objDlg, "Apply_Click", objDlg, EventArgs.Empty);
 					objDlg.Close();
 					return true;
 				});
 				Assert.Equal(new object[] {
 					CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_4P_ULT_LESS_THAN_URT),
-					CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_6P_ULT_LESS_THAN_URT) }, objRun.Messages.ToArray());
+					CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_6P_ULT_LESS_THAN_URT),
+					CmErrorManager.GetErrorMessage(CmErrorManager.ErrorType.MSG_SLOPE_POINT2_VOLT_MIN) }, objRun.Messages.ToArray());
 			}
 		}
 	}

@@ -796,8 +796,7 @@ namespace BusScope.Dialogs
 					return false;
 				}
 			}
-			// both points are not identical, full error checking
-			else
+			// points sharing a time or a voltage too, full error checking
 			{
 				// pt1 time < eye min
 				if( m_cBusScopeWindowPage.m_cSlopePt1TimeUpDown.DecimalActualValue < fMinTime )
