@@ -103,6 +103,33 @@ namespace BusScope.Tests
 		}
 
 		[Fact]
+		public void SetupDialogWithoutDataTakesTheMouseOverItsEmptySetupList()
+		{
+			using (PlugInRun objRun = new PlugInRun())
+			{
+				BsComponentManager.CurrentData = null;
+				Exception objError = null;
+				objRun.Answering(delegate { objRun.Click("BusScopeSetup_Click"); }, "OK", delegate(Form objForm)
+				{
+					BsSetupDlg objDlg = objForm as BsSetupDlg;
+					if (objDlg == null)
+						return false;
+					try
+					{
+						PlugInRun.Call(objDlg, "BsSetupsCmbBx_MouseMove", objDlg, new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0));
+					}
+					catch (Exception objException)
+					{
+						objError = objException.InnerException;
+					}
+					objDlg.Close();
+					return true;
+				});
+				Assert.Null(objError);
+			}
+		}
+
+		[Fact]
 		public void InterProbingPageShowsNoScopeWithoutOne()
 		{
 			// the iVerify acquisition without its oscilloscope

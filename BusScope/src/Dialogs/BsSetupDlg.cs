@@ -1592,6 +1592,9 @@ namespace BusScope.Dialogs
             string sFilePath = "";
             BusScope.Model.BsInstrument objInstrument = null;
 
+            // An empty setup list (no current instrument or data) has no path to show.
+            if (m_cBsSetupsCmbBx.SelectedIndex == -1)
+                return;
              // Tooltip shows the file path of the selected setup's instrument.
              objInstrument =
                 (BusScope.Model.BsInstrument)(m_objInstrumentMgr.GetInstrument((int)m_aInstrumentIndices[m_cBsSetupsCmbBx.SelectedIndex]));
