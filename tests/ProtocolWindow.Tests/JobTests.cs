@@ -215,12 +215,13 @@ namespace ProtocolWindow.Tests
 					ProtocolWindow.Dialogs.PwPropertiesDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwPropertiesDlg>();
 					if (d == null || !d.Visible)
 						return false;
-					nPages = d.m_cPropertiesTbCtrl.TabCount;
-					for (int i = 0; i < nPages; i++)
-						d.m_cPropertiesTbCtrl.SelectedIndex = i;
 					d.m_cPropertiesTbCtrl.SelectedIndex = 2;
 					d.m_objColumnPage.m_cPwColumnCmbBox.SelectedItem = "Timestamp";
 					((ComboBox)PwWindow.Field(d.m_objColumnPage, "m_cPwTimestampCmbBox")).SelectedIndex = 0;
+					// The reference chosen is applied by OK on another page too.
+					nPages = d.m_cPropertiesTbCtrl.TabCount;
+					for (int i = 0; i < nPages; i++)
+						d.m_cPropertiesTbCtrl.SelectedIndex = i;
 					((Button)PwWindow.Field(d, "m_cPropertiesDlgOKBtn")).PerformClick();
 					return true;
 				}))

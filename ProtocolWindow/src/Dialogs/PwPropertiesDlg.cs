@@ -535,7 +535,7 @@ namespace ProtocolWindow.Dialogs
         /// </summary>
         private void SetProperties()
         { 
-            if (m_cPropertiesTbCtrl.SelectedIndex == 2)
+            if (m_cPropertiesTbCtrl.SelectedIndex == 2 || m_objColumnPage.m_cPwColumnCmbBox.Text == "Timestamp")
             {
                 GetTimeStampOption();
             }
