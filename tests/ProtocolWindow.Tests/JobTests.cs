@@ -315,6 +315,27 @@ namespace ProtocolWindow.Tests
 				Assert.StartsWith("Register", asDecode[nCmd + 1]);
 				Assert.Contains("0x10", asDecode[nCmd + 1]);
 				Assert.Contains(asDecode, l => l.Contains("12|") && l.Contains("34|") && l.Contains("10|"));
+
+				// A file that cannot be made, or a write that fails partway, is told to the user.
+				int nTold = 0;
+				using (new PwWindow.Driver(delegate { return PwWindow.AnswerMessageBox() && ++nTold == 3; }))
+				{
+					foreach (string sMethod in new[] { "ExportPacketViewData", "ExportDecodeViewData", "ExportSelectedDecodeViewData" })
+						PwWindow.Call(w.Form, sMethod, new StreamWriter(new MemoryStream(new byte[500])) { AutoFlush = true });
+				}
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwExportDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwExportDlg>();
+					if (d != null && d.Visible)
+					{
+						((TextBox)PwWindow.Field(d, "m_cPwFileNameTxtBox")).Text = w.Folder + "absent/export.txt";
+						PwWindow.Call(d, "m_cPwExportDlgSaveBtn_Click", d, EventArgs.Empty);
+					}
+					return PwWindow.AnswerMessageBox();
+				}))
+				{
+					PwWindow.Call(w.Form, "InvokeExportDialog");
+				}
 			}
 		}
 

@@ -533,7 +533,11 @@ namespace ProtocolWindow.Forms
                     ExportAllPackets(ref writeStream);
                 }
             }
-            catch(Exception) { }
+            catch(Exception)
+            {
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SAVE_FILE, CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+            }
         }
         #endregion
         #region ExportDecodeViewData
@@ -623,7 +627,11 @@ namespace ProtocolWindow.Forms
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SAVE_FILE, CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+            }
         }
         #endregion
         #region ExportSelectedDecodeViewData
@@ -753,7 +761,11 @@ namespace ProtocolWindow.Forms
                     }//end if;
                 }//end for
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SAVE_FILE, CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+            }
         }
         #endregion
         #region ExportHexViewColumns
@@ -1261,7 +1273,11 @@ namespace ProtocolWindow.Forms
                     writeStream.Close();
                 }
             }
-            catch (Exception){}
+            catch (Exception)
+            {
+                CmErrorManager.Show(CmErrorManager.ErrorType.MSG_SAVE_FILE, CommLib.Enums.TlaPlugInType.PROTOCOL_WINDOW,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+            }
         }
         #endregion
         #region ApplyColumnSettings
