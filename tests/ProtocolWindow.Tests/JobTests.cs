@@ -419,6 +419,24 @@ namespace ProtocolWindow.Tests
 				Define(f.m_objPwFilterInfo, "DemoLink", "Type", "02");
 				f.m_objPwFilterInfo.m_bEnableFilter = true;
 				Assert.Equal(0L, f.ApplyFilter());
+
+				// OK on the Column page while it shows another column keeps the reference for the
+				// next filter pass.
+				using (new PwWindow.Driver(delegate
+				{
+					ProtocolWindow.Dialogs.PwPropertiesDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwPropertiesDlg>();
+					if (d == null || !d.Visible)
+						return false;
+					d.m_cPropertiesTbCtrl.SelectedIndex = 2;
+					((Button)PwWindow.Field(d, "m_cPropertiesDlgOKBtn")).PerformClick();
+					return true;
+				}))
+				{
+					f.InvokePropertiesDialog(1);
+				}
+				Assert.Equal(0L, f.ApplyFilter());
+				Assert.DoesNotContain("10:00:00.", ((PwPacket)f.m_objPwPacketManager.PacketList[4]).TimeStamp);
+
 				using (new PwWindow.Driver(delegate
 				{
 					ProtocolWindow.Dialogs.PwPropertiesDlg d = PwWindow.FindForm<ProtocolWindow.Dialogs.PwPropertiesDlg>();

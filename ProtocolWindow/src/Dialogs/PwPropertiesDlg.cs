@@ -79,8 +79,7 @@ namespace ProtocolWindow.Dialogs
         /// <summary>
         /// The pages are built before InitializeComponent, so they exist when the tab control takes
         /// them. The order of the AddRange list sets the tab indices: 0 about, 1 protocol window, 2
-        /// columns, 3 colours, 4 marks, 5 framer options. SetProperties and the Help handler both
-        /// rely on these indices.
+        /// columns, 3 colours, 4 marks, 5 framer options. The Help handler relies on these indices.
         /// </summary>
         public PwPropertiesDlg()
         {
@@ -535,7 +534,7 @@ namespace ProtocolWindow.Dialogs
         /// </summary>
         private void SetProperties()
         { 
-            if (m_cPropertiesTbCtrl.SelectedIndex == 2 || m_objColumnPage.m_cPwColumnCmbBox.Text == "Timestamp")
+            if (m_objColumnPage.m_cPwColumnCmbBox.Text == "Timestamp")
             {
                 GetTimeStampOption();
             }
